@@ -1,0 +1,304 @@
+using Common;
+using Models;
+using OpenCvOp;
+using System;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+
+namespace PicNumber
+{
+    public partial class frmMain : Form
+    {
+        /// <summary>
+        /// 复制列表中的文件名
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void playToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            // The menu item's Tag picks the mode, and 1 means cut each name at its first comma.
+            int rdoValue = (sender as ToolStripMenuItem).Tag.ToInt();
+            // An empty list shows a message and leaves the clipboard untouched.
+            if (KDbbyJF0kt.Items.Count < 1)
+            {
+                MessageBox.Show("无图片运行");
+                return;
+            }
+            StringBuilder sb = new StringBuilder();
+            int i = 0;
+            while (i < KDbbyJF0kt.Items.Count)
+            {
+                string itemParam = KDbbyJF0kt.Items[i].Text;
+                bool flag = rdoValue == 1;
+                if (flag)
+                {
+                    int nTemp = itemParam.IndexOf(',');
+                    if (nTemp != -1)
+                    {
+                        sb.Append(itemParam.Substring(0, nTemp - 1));
+                    }
+                    else
+                    {
+                        sb.Append(itemParam);
+                    }
+                }
+                else
+                {
+                    sb.Append(itemParam);
+                }
+                i++;
+            }
+            Clipboard.SetText(sb.ToString());
+            MessageBox.Show(KDbbyJF0kt.Items.Count.ToString() + "全部图片切换完成！");
+        }
+
+        /// <summary>
+        /// 色彩滑块数值改变
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void ColorBar_ValueChanged(object sender, EventArgs e)
+        {
+            // Set while values are pushed into the controls from code. Skipping here leaves the
+            // parameters unchanged and avoids a redraw for each control.
+            if (EReGvQKTf8)
+            {
+                return;
+            }
+            kaliBarNew bar = sender as kaliBarNew;
+            ColorAdjPar colorAdjPar = X1IGhEcOlV.ColorAdjPar;
+            int value = bar.Value;
+            int tag = bar.Tag.ToInt();
+            // Tag 1 is red, 2 is green and any other tag is blue. The checked option button picks
+            // shadows or highlights, and midtones is used when neither is checked.
+            if (tag == 1)
+            {
+                if (qVrg4FyIyk.Checked)
+                {
+                    colorAdjPar.ShadowsRed = value;
+                }
+                else if (OU7gl8tSGM.Checked)
+                {
+                    colorAdjPar.HighlightsRed = value;
+                }
+                else
+                {
+                    colorAdjPar.MidtonesRed = value;
+                }
+                cyeg55qTda.Text = value.ToString();
+            }
+            else if (tag == 2)
+            {
+                if (qVrg4FyIyk.Checked)
+                {
+                    colorAdjPar.ShadowsGreen = value;
+                }
+                else if (OU7gl8tSGM.Checked)
+                {
+                    colorAdjPar.HighlightsGreen = value;
+                }
+                else
+                {
+                    colorAdjPar.MidtonesGreen = value;
+                }
+                V6wg0HL3IG.Text = value.ToString();
+            }
+            else
+            {
+                if (qVrg4FyIyk.Checked)
+                {
+                    colorAdjPar.ShadowsBlue = value;
+                }
+                else if (OU7gl8tSGM.Checked)
+                {
+                    colorAdjPar.HighlightsBlue = value;
+                }
+                else
+                {
+                    colorAdjPar.MidtonesBlue = value;
+                }
+                qsHgkt7eWe.Text = value.ToString();
+            }
+            RefreshPreview();
+        }
+
+        /// <summary>
+        /// 调整滑块数值改变
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void AdjustBar_ValueChanged(object sender, EventArgs e)
+        {
+            if (EReGvQKTf8)
+            {
+                return;
+            }
+            kaliBarNew bar = sender as kaliBarNew;
+            int value = bar.Value;
+            ColorAdjPar colorAdjPar = X1IGhEcOlV.ColorAdjPar;
+            // Tags 1 to 3 are brightness, contrast and saturation, and any other tag is hue.
+            switch (bar.Tag.ToInt())
+            {
+                case 1:
+                    fncgeppRSa.Text = value.ToString();
+                    colorAdjPar.Brightness = value;
+                    break;
+                case 2:
+                    JUwgUfyiJx.Text = value.ToString();
+                    colorAdjPar.Contrast = value;
+                    break;
+                case 3:
+                    XaLgy7j6nJ.Text = value.ToString();
+                    colorAdjPar.Saturation = value;
+                    break;
+                default:
+                    w5DgcdACgx.Text = value.ToString();
+                    colorAdjPar.Hue = value;
+                    break;
+            }
+            RefreshPreview();
+        }
+
+        /// <summary>
+        /// 色彩数值输入回车确认
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void ColorText_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            // Only the Enter key commits the typed value.
+            if (e.KeyChar != '\r')
+            {
+                return;
+            }
+            TextBox textBox = sender as TextBox;
+            int value = 0;
+            // Text that is not an integer changes nothing and returns focus to the box.
+            if (!int.TryParse(textBox.Text, out value))
+            {
+                MessageBox.Show("");
+                textBox.Focus();
+                return;
+            }
+            // Entered values are clamped to -100..100, so 150 becomes 100 and -130 becomes -100,
+            // and the text box is rewritten to match.
+            if (value > 100)
+            {
+                value = 100;
+                textBox.Text = value.ToString();
+                MessageBox.Show("");
+            }
+            if (value < -100)
+            {
+                value = -100;
+                textBox.Text = value.ToString();
+                MessageBox.Show("");
+            }
+            bool isUpdating = EReGvQKTf8;
+            // Keep the previous flag value so it can be restored afterwards. A call made while
+            // another update is under way then leaves that caller's flag set.
+            EReGvQKTf8 = true;
+            // While the flag is set, any ValueChanged raised by moving the slider below returns
+            // early. The value is written once here, and no refresh happens mid-update.
+            ColorAdjPar colorAdjPar = X1IGhEcOlV.ColorAdjPar;
+            int tag = textBox.Tag.ToInt();
+            if (tag == 1)
+            {
+                if (qVrg4FyIyk.Checked)
+                {
+                    colorAdjPar.ShadowsRed = value;
+                }
+                else if (OU7gl8tSGM.Checked)
+                {
+                    colorAdjPar.HighlightsRed = value;
+                }
+                else
+                {
+                    colorAdjPar.MidtonesRed = value;
+                }
+                j9tg78NuXm.Value = value;
+            }
+            else if (tag == 2)
+            {
+                if (qVrg4FyIyk.Checked)
+                {
+                    colorAdjPar.ShadowsGreen = value;
+                }
+                else if (OU7gl8tSGM.Checked)
+                {
+                    colorAdjPar.HighlightsGreen = value;
+                }
+                else
+                {
+                    colorAdjPar.MidtonesGreen = value;
+                }
+                ra4gjOL1Ms.Value = value;
+            }
+            else
+            {
+                if (qVrg4FyIyk.Checked)
+                {
+                    colorAdjPar.ShadowsBlue = value;
+                }
+                else if (OU7gl8tSGM.Checked)
+                {
+                    colorAdjPar.HighlightsBlue = value;
+                }
+                else
+                {
+                    colorAdjPar.MidtonesBlue = value;
+                }
+                oIdgajXjUG.Value = value;
+            }
+            EReGvQKTf8 = isUpdating;
+            // Inside an outer update the outer caller redraws, so only a top-level entry refreshes
+            // the preview.
+            if (!isUpdating)
+            {
+                RefreshPreview();
+            }
+        }
+
+        /// <summary>
+        /// 重置参数
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void btnReset_Click(object sender, EventArgs e)
+        {
+            X1IGhEcOlV.ColorAdjPar.Reset();
+            X1IGhEcOlV.InitTemplate(false);
+            X1IGhEcOlV.ParSet = 0;
+            // Showing the reset values moves the sliders. The flag stops their handlers from
+            // writing back and redrawing once per control, and a single refresh follows.
+            EReGvQKTf8 = true;
+            ShowColorAdjPar(X1IGhEcOlV.ColorAdjPar);
+            EReGvQKTf8 = false;
+            RefreshPreview();
+        }
+
+        /// <summary>
+        /// 显示替换参数
+        /// </summary>
+        /// <param name="replacePar"></param>
+        private void ShowReplacePar(ReplacePar replacePar)
+        {
+            kENgnU9rMl.Checked = replacePar.Mode == 1;
+            tDwgK71jc2.Text = replacePar.Level.ToString();
+            Qr0gAOTMel.Text = replacePar.MinValue.ToString();
+            ofygBULEWd.Text = replacePar.MaxValue.ToString();
+            YHDgt0kryv.Text = replacePar.ReplaceColor;
+            Pn7wcQXNaf.Checked = replacePar.EnableCacheDel;
+            // Output type 0 selects the first button, and every other value selects the second.
+            if (replacePar.OutputType == 0)
+            {
+                WMYwMH3ExJ.Checked = true;
+            }
+            else
+            {
+                Wapwh7C09W.Checked = true;
+            }
+        }
+    }
+}

@@ -1,0 +1,214 @@
+using Common;
+using Models;
+using OpenCvOp;
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+
+namespace PicNumber
+{
+    public partial class frmMain : Form
+    {
+        private void ShowImgResult(GetImgResult e)
+        {
+            GetImgResult result = e;
+            // A null result is shown as the "NoPic" state, so the lines below never dereference
+            // null.
+            if (result == null)
+            {
+                result = new GetImgResult();
+                result.Status = "NoPic";
+            }
+            this.zOBGrpucZK = result;
+            this.aY1GpQ1633 = (this.zOBGrpucZK.Status == "SuccessNewPic" ? this.zOBGrpucZK.picRectangle : System.Drawing.Rectangle.Empty);
+            this.g3FbuyyTwq.Image = (this.zOBGrpucZK.img ?? Properties.Resources.noPicture);
+            this.PUHbel8xaQ.Image = ((this.zOBGrpucZK.Status == "SuccessNewPic" && this.zOBGrpucZK.face != null) ? this.zOBGrpucZK.face : Properties.Resources.noPicture);
+        }
+
+        private ImageCodecInfo GetEncoderInfo(string mimeType)
+        {
+            ImageCodecInfo[] imageEncoders = ImageCodecInfo.GetImageEncoders();
+            for (int i = 0; i < imageEncoders.Length; i++)
+            {
+                ImageCodecInfo imageCodecInfo = imageEncoders[i];
+                if (imageCodecInfo.MimeType == mimeType)
+                {
+                    return imageCodecInfo;
+                }
+            }
+            // Null when no installed encoder has this MIME type.
+            return null;
+        }
+
+        public bool UpImgCodeInforByExtName(string extName)
+        {
+            bool result;
+            // A null extName throws here. The text itself is not trimmed, so " jpg" is rejected
+            // below as unknown.
+            if (extName.Trim().Length == 0)
+            {
+                result = false;
+            }
+            else
+            {
+                // Matching ignores case, and the lower-cased form is stored. Only these five
+                // extensions are accepted, so "jpeg" and "tiff" fail.
+                string text = extName.ToLower();
+                string text2;
+                if (text == "jpg")
+                {
+                    text2 = "image/jpeg";
+                }
+                else
+                {
+                    if (text == "tif")
+                    {
+                        text2 = "image/tiff";
+                    }
+                    else
+                    {
+                        if (text == "bmp")
+                        {
+                            text2 = "image/bmp";
+                        }
+                        else
+                        {
+                            if (text == "gif")
+                            {
+                                text2 = "image/gif";
+                            }
+                            else
+                            {
+                                if (text == "png")
+                                {
+                                    text2 = "image/png";
+                                }
+                                else
+                                {
+                                    text2 = null;
+                                }
+                            }
+                        }
+                    }
+                }
+                if (text2 == null)
+                {
+                    result = false;
+                }
+                else
+                {
+                    this.f20GQHEblq = this.GetEncoderInfo(text2);
+                    // Encoder and extension change together and only on success. A rejected name
+                    // leaves the previous pair.
+                    this.eAOGkEqf7B = text;
+                    result = true;
+                }
+            }
+            return result;
+        }
+
+        private void CheckLicense()
+        {
+            string[] array = new Secret().ReadSecret("testPic");
+            // The record must have exactly seven fields. A missing or differently sized record
+            // disables processing.
+            if (array == null || array.Length != 7)
+            {
+                this.zXVGsQ6yNo.Enabled = false;
+                this.RalGYfFSjx.Text = HqLwD0X0yJUmILv057f();
+                this.Text = this.ch7SzjJxjo + "  【服务时间到期】";
+                this.FknGdrooHs.Text = "距离服务到期时间：0";
+                return;
+            }
+            // A third field of "1" skips the expiry and clock checks and enables processing at
+            // once.
+            if (array[2] == "1")
+            {
+                AI9jiWu2XylEwadBbG.rwHZoyrj662YJZnGym.ErCWdiLMKI = array[1];
+                this.Text = this.ch7SzjJxjo + "  " + array[5];
+                this.RalGYfFSjx.Text = l2qrX4XImwLEkP3I7T1();
+                this.RalGYfFSjx.Font = new System.Drawing.Font("微软雅黑", 10f);
+                this.zXVGsQ6yNo.Enabled = true;
+                AI9jiWu2XylEwadBbG.rwHZoyrj662YJZnGym.qu6WnmnSGj = true;
+                return;
+            }
+            // Convert.ToDateTime uses the current culture and throws FormatException on an
+            // unparsable field, which is not caught here.
+            DateTime endUseTime = Convert.ToDateTime(array[6]);
+            // There is one day of grace. An end time 20 hours in the past still passes, and one 25
+            // hours in the past is expired.
+            if (endUseTime < DateTime.Now.AddDays(-1.0))
+            {
+                this.Text = this.ch7SzjJxjo + "  【服务时间到期】";
+                this.RalGYfFSjx.Text = HqLwD0X0yJUmILv057f();
+                MessageBox.Show("  【请联系服务商注册】", "提示");
+                this.FknGdrooHs.Text = "距离服务到期时间：0";
+                return;
+            }
+            DateTime? lastRunTime = new Secret().ReadLastRunTime();
+            // A stored last-run time later than now means the clock was turned back. The flag set
+            // here stops frmMain_Load from writing a new last-run time, so the later stored value
+            // is kept, and processing is not enabled on this path.
+            if (lastRunTime.HasValue && lastRunTime > DateTime.Now)
+            {
+                this.A5PGWv9Oui = true;
+                MessageBox.Show("系统时间异常，上次运行时间：" + lastRunTime.Value.ToString("yyyy-MM-dd HH:mm:ss"));
+                this.Text = this.ch7SzjJxjo + "  【请重启操作台重试】";
+                return;
+            }
+            TimeSpan timeSpan = endUseTime.Subtract(DateTime.Now);
+            // TimeSpan.Days truncates toward zero, so the warning shows once fewer than 10 whole
+            // days remain. An expiry up to a day past, still inside the grace period, gives 0 and
+            // also warns.
+            if (timeSpan.Days < 10)
+            {
+                string text = "距离服务到期时间：{0}";
+                text = string.Format(text, endUseTime.ToShortDateString());
+                MessageBox.Show(text, "提示");
+            }
+            AI9jiWu2XylEwadBbG.rwHZoyrj662YJZnGym.ErCWdiLMKI = array[1];
+            this.Text = this.ch7SzjJxjo + "  " + array[5];
+            this.RalGYfFSjx.Text = l2qrX4XImwLEkP3I7T1();
+            this.zXVGsQ6yNo.Enabled = true;
+            AI9jiWu2XylEwadBbG.rwHZoyrj662YJZnGym.qu6WnmnSGj = true;
+        }
+
+        private void frmMain_Load(object sender, EventArgs e)
+        {
+            if (string.Equals(this.ivDA2d2vc(), "SuccessNewPic"))
+            {
+                this.QFaGTXFeRj = true;
+                this.RalGYfFSjx.Text = l2qrX4XImwLEkP3I7T1();
+                this.zXVGsQ6yNo.Enabled = true;
+                this.Text = this.ch7SzjJxjo + "  【已注册】";
+            }
+            else
+            {
+                this.QFaGTXFeRj = false;
+                this.CheckLicense();
+            }
+            this.OMYShqGICS();
+            this.F7kbX3nrCU.SelectedIndex = 1;
+            this.aDXevpYy7(this.XtuGoLmtJ2);
+            this.EReGvQKTf8 = false;
+            this.pWG03Rb9J();
+            string text = this.Sd2GF6moe3.ch9w6uM4zi(this.X1IGhEcOlV);
+            if (text != "SuccessNewPic")
+            {
+                this.qadg96t4f(text);
+            }
+            // The last-run time is written only when no clock anomaly was found.
+            if (!this.A5PGWv9Oui)
+            {
+                new Secret().WriteLastRunTime();
+            }
+            // Subscribed last, so these handlers do not run for value changes made earlier in
+            // load.
+            this.fvbwRZ6hmt.SelectedIndexChanged += new EventHandler(this.eI4SnImoNk);
+            this.LJlwxXYXK3.ValueChanged += new EventHandler(this.wLNSB3ua9r);
+            this.EnSwLFrbkC.ValueChanged += new EventHandler(this.wLNSB3ua9r);
+            this.wnrSdIdlcJ();
+        }
+    }
+}

@@ -1,0 +1,306 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Models;
+using OpenCvOp;
+
+namespace PicNumber
+{
+    public partial class frmMain : Form
+    {
+        #region 条码获取
+        /// <summary>
+        /// 获取条码中的切片代码
+        /// </summary>
+        /// <returns>切片代码</returns>
+        string VerifyD8Code()
+        {
+            // Every early return below leaves vTvGb0HTOf empty; it is set only when all checks
+            // pass.
+            string returnstr = string.Empty;
+            string barcode = string.Empty;
+            string readValue = null;
+            string decodeStr = null;
+            DateTime limitDate;
+
+            vTvGb0HTOf = string.Empty;
+
+            #region D8读取条码操作
+            int errcount = bODGSuWPwO.FindD8(0, Gf4GgtGwgj, ref returnstr);
+
+            if (errcount != 0)
+            {
+                return "Error: " + errcount.ToString();
+            }
+
+            errcount = new Common.CRun().RunFunc(returnstr, ref barcode);
+            if (errcount != 0)
+            {
+                return "Error: " + errcount.ToString() + bODGSuWPwO.ErrorInfo(errcount);
+            }
+            #endregion
+
+            barcode = G1AnvVAgH(barcode);
+            // Only the 32 characters after the "01" prefix are compared with the chip ID; anything
+            // past 34 characters is ignored.
+            if (!barcode.StartsWith("01") || barcode.Length < 34)
+            {
+                return "BarCodeFail";
+            }
+            barcode = barcode.Substring(2, 32);
+
+            //读取D8片的芯片ID
+            if (bODGSuWPwO.GetChipID(ref readValue, returnstr) != 0)
+            {
+                return "ReadChipFail";
+            }
+            if (readValue != barcode)
+            {
+                return "ChipNotMatch";
+            }
+
+            // barcode is replaced through the ref argument; any non-empty return counts as
+            // failure.
+            readValue = K8VBoTsTA(returnstr, ref barcode);
+            if (readValue != string.Empty)
+            {
+                return "CheckFail:" + readValue;
+            }
+
+            barcode = barcode.Trim();
+            barcode = barcode.TrimEnd(new char[] { '\uF8F5' });
+            try
+            {
+                decodeStr = barcode.Replace(UwjGIEUVlk, string.Empty);
+            }
+            catch (Exception vEx)
+            {
+                return "barfail:" + vEx.ToString();
+            }
+
+            // The decoded text must be exactly 47 characters with zeros at 30–37. Characters 0–29
+            // are returned, 6–13 hold year, month and day, and 14–29 must match the produce date.
+            if (decodeStr.Length != 47 || decodeStr.Substring(30, 8) != "00000000")
+            {
+                return "发现不是绿标我不要!";
+            }
+
+            string dateStr = decodeStr.Substring(6, 4) +
+                "-" + decodeStr.Substring(10, 2) +
+                "-" + decodeStr.Substring(12, 2);
+            if (!DateTime.TryParse(dateStr, out limitDate))
+            {
+                return "DateFail";
+            }
+            // The parsed date is midnight, so the key already fails from the start of that day.
+            if (DateTime.Now > limitDate)
+            {
+                return "DateFail";
+            }
+
+            //获取在线生产日期
+            if (bODGSuWPwO.GetProduceDate(ref readValue, returnstr) != 0)
+            {
+                return "OnLineDataFail";
+            }
+            if (readValue != decodeStr.Substring(14, 16))
+            {
+                return "ProduceDateFail";
+            }
+
+            // Kept only after every check has passed.
+            vTvGb0HTOf = returnstr;
+            return decodeStr.Substring(0, 30);
+        }
+        #endregion
+
+        private void frmMain_Load(object sender, EventArgs e)
+        {
+
+        }
+
+        /// <summary>
+        /// Frame width on screen is 80% of the limiting side at the output aspect, at least 48. For
+        /// a 1000x600 client with outSize 300x400: min(800, 480*0.75) = 360.
+        /// </summary>
+        float TheBarWidth()
+        {
+            float width = Math.Max(10, g3FbuyyTwq.ClientSize.Width);
+            float height = Math.Max(10, g3FbuyyTwq.ClientSize.Height);
+            float per = Math.Min(width * 0.8f,
+                height * 0.8f * X1IGhEcOlV.outSizeW / X1IGhEcOlV.outSizeH);
+            return Math.Max(48f, per);
+        }
+
+        void GetUsbPic()
+        {
+
+            if (oCwGCFpUIf == null)
+            {
+                return;
+            }
+
+            if (g3FbuyyTwq.ClientSize.Width < 10 || g3FbuyyTwq.ClientSize.Height < 10)
+            {
+                return;
+            }
+
+            float per = TheBarWidth();
+            // Shrinks the frame when the client has become too small for it; it never grows it.
+            if (UTaGyiVnng > per)
+            {
+                UTaGyiVnng = per;
+            }
+        }
+
+        void FastResetImg(Bitmap img)
+        {
+            // Disposes the previous images first, so oCwGCFpUIf is null inside the try and the
+            // catch falls back to img.
+            ClearImg();
+            rFfGcmcFvt = 0f;
+            OGkGJwCLMN = false;
+            g3FbuyyTwq.Cursor = Cursors.Default;
+
+            if (img == null)
+            {
+                qadg96t4f("Picture is null.");
+                return;
+            }
+
+            bool hasRect = false;
+            Rectangle faceRect = Rectangle.Empty;
+            try
+            {
+                GetImgResult result = Sd2GF6moe3.GetImage(img, g3FbuyyTwq.ClientSize, fpfb7feeIY.Checked,
+                    X1IGhEcOlV.scaleFactor, X1IGhEcOlV.minNeighbors);
+                if (result.ErrInfo == string.Empty)
+                {
+                    oCwGCFpUIf = (Bitmap)Sd2GF6moe3.ResultImage;
+                    if (oCwGCFpUIf != null)
+                    {
+                        faceRect = result.Rect;
+                        hasRect = true;
+                        img.Dispose();
+                    }
+                    else
+                    {
+                        oCwGCFpUIf = img;
+                    }
+                }
+                else if (result.ErrInfo == "NoCut" && result.Rect.Width > 0)
+                {
+                    oCwGCFpUIf = img;
+                    faceRect = result.Rect;
+                    hasRect = true;
+                }
+                else
+                {
+                    oCwGCFpUIf = img;
+                }
+            }
+            catch (Exception)
+            {
+                if (oCwGCFpUIf == null)
+                {
+                    oCwGCFpUIf = img;
+                }
+            }
+
+            if (oCwGCFpUIf == null)
+            {
+                qadg96t4f("Picture is null.");
+                return;
+            }
+
+            aY1GpQ1633 = hasRect ? faceRect : Rectangle.Empty;
+            Sd2GF6moe3.CannyFaceBack(oCwGCFpUIf);
+
+            // Preview is capped at 1200 px on the long side. For 2400x1600, the factor is 0.5 and
+            // the preview is 1200x800. W14GPghxJa stays 1 when there is no downscale.
+            double perpicture = Math.Min(1d,
+                1200d / Math.Max(oCwGCFpUIf.Width, oCwGCFpUIf.Height));
+            if (perpicture < 1d)
+            {
+                int nwidth = Math.Max(1, (int)Math.Round(oCwGCFpUIf.Width * perpicture));
+                int nheight = Math.Max(1, (int)Math.Round(oCwGCFpUIf.Height * perpicture));
+                uoMGHUGgTg = new Bitmap(oCwGCFpUIf, nwidth, nheight);
+                W14GPghxJa = (float)nwidth / (float)oCwGCFpUIf.Width;
+            }
+
+            float markWidth;
+            float hx, hy;
+            if (hasRect)
+            {
+                Rectangle markRect = Sd2GF6moe3.GetFaceRect(X1IGhEcOlV);
+                if (markRect == Rectangle.Empty || markRect.Width < 2 || markRect.Height < 2)
+                {
+                    markRect = GetDefaultRect(faceRect);
+                }
+                markWidth = markRect.Width;
+                hx = markRect.X + markRect.Width / 2f;
+                hy = markRect.Y + markRect.Height / 2f;
+            }
+            else
+            {
+                float vx = oCwGCFpUIf.Width;
+                float vy = oCwGCFpUIf.Height;
+                // With no rectangle, the frame is centred at 80% of the limiting side. For
+                // 1000x500 with outSize 300x400, the height is capped at 400 and the width becomes
+                // 300.
+                markWidth = vx * 0.8f;
+                float markHeight = markWidth * X1IGhEcOlV.outSizeH / X1IGhEcOlV.outSizeW;
+                if (markHeight > vy * 0.8f)
+                {
+                    markHeight = vy * 0.8f;
+                    markWidth = markHeight * X1IGhEcOlV.outSizeW / X1IGhEcOlV.outSizeH;
+                }
+                hx = vx / 2f;
+                hy = vy / 2f;
+            }
+
+            // Keeps the divisor below from being zero.
+            if (markWidth < 2f)
+            {
+                markWidth = 2f;
+            }
+            v1nG9up986 = new PointF(hx, hy);
+            UTaGyiVnng = TheBarWidth();
+            f4fGq16JSh = UTaGyiVnng / markWidth;
+
+            q9nSTdepT9();
+            Ar6SSZSLNv(false);
+        }
+
+        Rectangle GetDefaultRect(Rectangle faceRect)
+        {
+            // Face 100x100 at (100,100), hPer 0.5, outSize 300x400: the frame is 200x266.67 with
+            // left 50. vPer 0 sets y to -66.67, so the frame bottom sits on the face bottom. vPer
+            // 1 sets y to 100, so the frame top sits on the face top.
+            float width = Convert.ToSingle(faceRect.Width) / X1IGhEcOlV.hPer;
+            float height = width * Convert.ToSingle(X1IGhEcOlV.outSizeH) / Convert.ToSingle(X1IGhEcOlV.outSizeW);
+            float left = faceRect.X + faceRect.Width / 2 - width / 2f;
+            float bottomTop = faceRect.Bottom - height;
+            float top = faceRect.Top;
+            float y = bottomTop + (top - bottomTop) * X1IGhEcOlV.vPer;
+            return new Rectangle(Convert.ToInt32(left), Convert.ToInt32(y),
+                Convert.ToInt32(width), Convert.ToInt32(height));
+        }
+
+        void ClearImg()
+        {
+            if (oCwGCFpUIf != null)
+            {
+                oCwGCFpUIf.Dispose();
+                oCwGCFpUIf = null;
+            }
+            if (uoMGHUGgTg != null)
+            {
+                uoMGHUGgTg.Dispose();
+                uoMGHUGgTg = null;
+            }
+            W14GPghxJa = 1f;
+            Sd2GF6moe3.Reset();
+        }
+    }
+}

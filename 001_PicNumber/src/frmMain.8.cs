@@ -1,0 +1,320 @@
+using Common;
+using OpenCvOp;
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using static Common.CommonHelper;
+using static OpenCvOp.OPHelper;
+
+namespace PicNumber
+{
+    public partial class frmMain : Form
+    {
+        /// <summary>
+        /// 鼠标是否在取景框内
+        /// </summary>
+        /// <param name="e"></param>
+        /// <returns></returns>
+        bool GetMouseDirection(Point e)
+        {
+
+            float halfWidth = g3FbuyyTwq.Width / 2f;
+            float halfHeight = g3FbuyyTwq.Height / 2f;
+            // The frame height follows the output aspect; width 200 with output 300×400 gives
+            // about 266.7.
+            float heigH = UTaGyiVnng * X1IGhEcOlV.outSizeH / X1IGhEcOlV.outSizeW;
+            return (e.X >= halfWidth - UTaGyiVnng / 2)
+                && (e.X <= halfWidth + UTaGyiVnng / 2)
+                && (e.Y >= halfHeight - heigH / 2)
+                && (e.Y <= halfHeight + heigH / 2);
+        }
+
+        double GetMouseAngle(Point e)
+        {
+
+            float halfWidth = g3FbuyyTwq.Width / 2f;
+            float halfHeight = g3FbuyyTwq.Height / 2f;
+            return Math.Atan2(e.Y - halfHeight, e.X - halfWidth);
+        }
+
+        /// <summary>
+        /// 缩放取景框
+        /// </summary>
+        /// <param name="isUp"></param>
+        /// <param name="yDirection"></param>
+        void Change(bool isUp, double yDirection)
+        {
+            if (oCwGCFpUIf == null)
+            {
+                return;
+            }
+
+            if (isUp)
+            {
+                f4fGq16JSh = (float)(f4fGq16JSh * yDirection);
+            }
+            else
+            {
+                UTaGyiVnng = (float)(UTaGyiVnng * yDirection);
+            }
+
+            // The minimum of 48 is applied after the maximum, so it wins if the maximum is
+            // smaller.
+            float maxWidth = TVf3kSwBy();
+            if (UTaGyiVnng > maxWidth)
+            {
+                UTaGyiVnng = maxWidth;
+            }
+            if (UTaGyiVnng < 48)
+            {
+                UTaGyiVnng = 48;
+            }
+
+            // The crop width is kept between 2% and 800% of the picture width, so 20 to 8000 for a
+            // 1000 px picture. The zoom is then recomputed so frame width over crop width stays
+            // consistent.
+            float cutWidth = g20SVpdXPf();
+            if (cutWidth > oCwGCFpUIf.Width * 8f)
+            {
+                cutWidth = oCwGCFpUIf.Width * 8f;
+            }
+            if (cutWidth < oCwGCFpUIf.Width * 0.02f)
+            {
+                cutWidth = oCwGCFpUIf.Width * 0.02f;
+            }
+
+            f4fGq16JSh = UTaGyiVnng / cutWidth;
+        }
+
+        private void OnFormTick(object sender, EventArgs e)
+        {
+            if (mPBSt27VC4())
+            {
+                g3FbuyyTwq.Focus();
+            }
+        }
+
+
+
+        void DrawFaceImage()
+        {
+
+            if (oCwGCFpUIf == null)
+            {
+                return;
+            }
+
+            int picWidth = g3FbuyyTwq.Width;
+            int picHeight = g3FbuyyTwq.Height;
+
+            // A zero-sized Bitmap cannot be created, so tiny controls are skipped.
+            if (picWidth < 2 || picHeight < 2)
+            {
+                return;
+            }
+
+            Bitmap canvas = new Bitmap(picWidth, picHeight);
+            using (Graphics g = Graphics.FromImage(canvas))
+            {
+                g.Clear(g3FbuyyTwq.BackColor);
+                g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic; //指定高质量、低速度呈现。
+
+                g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.Half;
+
+                float halfWidth = picWidth / 2.0f;
+                float halfHeight = picHeight / 2.0f;
+
+                Bitmap drawingImage = uoMGHUGgTg != null ? uoMGHUGgTg : oCwGCFpUIf;
+                float ratio = uoMGHUGgTg != null ? W14GPghxJa : 1.0f;
+
+                g.TranslateTransform(halfWidth, halfHeight);
+                g.RotateTransform(rFfGcmcFvt);
+                g.ScaleTransform(f4fGq16JSh / ratio, f4fGq16JSh / ratio);
+                // The order matters: the picture point at the view centre lands at the control
+                // centre, then rotation and zoom act about it. With the alternative bitmap,
+                // coordinates are the source's times ratio, so the centre is multiplied and the
+                // scale divided by it.
+                g.TranslateTransform(-v1nG9up986.X * ratio, -v1nG9up986.Y * ratio);
+
+                g.DrawImage(drawingImage, 0, 0, drawingImage.Width, drawingImage.Height);
+                // The frame and guide line are drawn untransformed, so they stay fixed and
+                // unrotated while the picture moves.
+                g.ResetTransform();
+                float heigH = UTaGyiVnng * X1IGhEcOlV.outSizeH / X1IGhEcOlV.outSizeW;
+                using (Pen pen = new Pen(Color.LightBlue, 2))
+                {
+                    g.DrawRectangle(pen, halfWidth - UTaGyiVnng / 2, halfHeight - heigH / 2, UTaGyiVnng, heigH);
+                }
+                using (Pen pen1 = new Pen(Color.LightBlue, 1.2f))
+                {
+                    pen1.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+                    g.DrawLine(pen1, halfWidth, halfHeight - heigH / 2 + 2, halfWidth, halfHeight + heigH / 2 - 2);
+                }
+            }
+
+            g3FbuyyTwq.Image = canvas;
+        }
+
+        /// <summary>
+        /// 取照片识别的结果，放进pic
+        /// </summary>
+        /// <param name="isPreview">是否为拖动中的预览</param>
+        private void SetFaceImage(bool isPreview)
+        {
+            if (oCwGCFpUIf == null)
+                return;
+            // Guards the aspect division against a zero output width.
+            if (X1IGhEcOlV.outSizeW < 1 || X1IGhEcOlV.outSizeH < 1)
+                return;
+            float width = g20SVpdXPf();
+            float hidth = width * X1IGhEcOlV.outSizeH / X1IGhEcOlV.outSizeW;
+            RectangleF WH = new RectangleF(v1nG9up986.X - width / 2, v1nG9up986.Y - hidth / 2, width, hidth);
+
+            if (isPreview)
+            {
+                double ang = Math.Abs(rFfGcmcFvt) * Math.PI / 180.0;
+
+                // Bounding box of the rotated crop plus an 8 px margin; a 100×50 crop at 90° gives
+                // 58×108. It is clipped to the picture before being passed on.
+                float w = (float)(width * Math.Cos(ang) + hidth * Math.Sin(ang)) + 8;
+                float wh = (float)(width * Math.Sin(ang) + hidth * Math.Cos(ang)) + 8;
+
+                Rectangle cutR = new Rectangle(Point.Empty, oCwGCFpUIf.Size);
+                Rectangle r2 = Rectangle.Round(new RectangleF(v1nG9up986.X - w / 2, v1nG9up986.Y - wh / 2, w, wh));
+                Rectangle initRect = Rectangle.Intersect(cutR, r2);
+
+                this.zOBGrpucZK = (Models.GetImgResult)Sd2GF6moe3.SetImgFaceSpell(oCwGCFpUIf, WH, rFfGcmcFvt, X1IGhEcOlV, true, initRect);
+            }
+            else
+            {
+                this.zOBGrpucZK = (Models.GetImgResult)Sd2GF6moe3.GetPicChangeDistanceAfterFaceModelsResultTopPhoto(oCwGCFpUIf, WH, rFfGcmcFvt, X1IGhEcOlV, false);
+            }
+
+            // Success needs both an empty message and a thumbnail. Errors are shown only on
+            // release, not while dragging.
+            if (zOBGrpucZK.msg == "" && zOBGrpucZK.oImageMini != null)
+            {
+                this.PUHbel8xaQ.Image = zOBGrpucZK.oImageMini;
+                return;
+            }
+
+            this.PUHbel8xaQ.Image = null;
+            if (!isPreview)
+            {
+                qadg96t4f(zOBGrpucZK.msg);
+            }
+        }
+
+
+        private void picCut_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (!mPBSt27VC4() || !OGkGJwCLMN)
+            {
+                return;
+            }
+
+            if (s0uGOZwWVO)
+            {
+                double angle = GetMouseAngle(e.Location);
+
+                // Wrap the change into [-π, π] so crossing the ±π seam left of centre is not read
+                // as a full turn; from 3.1 to -3.1 the raw -6.2 becomes about +0.08.
+                double angdistance = angle - t9VGeL1HJK;
+                while (angdistance > Math.PI)
+                {
+                    angdistance -= Math.PI * 2;
+                }
+                while (angdistance < -Math.PI)
+                {
+                    angdistance += Math.PI * 2;
+                }
+                // Only half the mouse's angular motion, converted to degrees, is added to the
+                // rotation.
+                rFfGcmcFvt += (float)(angdistance * 180 / Math.PI * 0.5);
+                t9VGeL1HJK = angle;
+            }
+            else
+            {
+                int dx = e.X - BCeGUuSMKL.X;
+                int dy = e.Y - BCeGUuSMKL.Y;
+                var rotation_angle_degrees = rFfGcmcFvt * Math.PI / 180;
+
+                // The screen drag is rotated back into picture axes and divided by the zoom, then
+                // halved. It is subtracted from the centre, so the picture follows the mouse under
+                // the fixed frame.
+                float rotatedx = (float)((dx * Math.Cos(rotation_angle_degrees) + dy * Math.Sin(rotation_angle_degrees)) / f4fGq16JSh * 0.5);
+                float rotatedy = (float)((-dx * Math.Sin(rotation_angle_degrees) + dy * Math.Cos(rotation_angle_degrees)) / f4fGq16JSh * 0.5);
+
+                v1nG9up986 = new PointF(v1nG9up986.X - rotatedx, v1nG9up986.Y - rotatedy);
+                BCeGUuSMKL = e.Location;
+            }
+
+            SOnGuuDmfU.Stop();
+            DrawFaceImage();
+            SetFaceImage(true);
+        }
+
+        private void picCut_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (!mPBSt27VC4())
+            {
+                return;
+            }
+
+            g3FbuyyTwq.Focus();
+
+            if (e.Button != MouseButtons.Left)
+            {
+                return;
+            }
+
+            OGkGJwCLMN = true;
+            // A press outside the frame rotates; inside it moves.
+            s0uGOZwWVO = !GetMouseDirection(e.Location);
+            BCeGUuSMKL = e.Location;
+            if (s0uGOZwWVO)
+            {
+                t9VGeL1HJK = GetMouseAngle(e.Location);
+                g3FbuyyTwq.Cursor = Cursors.Hand;
+            }
+            else
+            {
+                g3FbuyyTwq.Cursor = Cursors.SizeAll;
+            }
+        }
+
+        private void picCut_MouseUp(object sender, MouseEventArgs e)
+        {
+            // A release without a matching left press is ignored.
+            if (!OGkGJwCLMN)
+            {
+                return;
+            }
+
+            OGkGJwCLMN = false;
+            g3FbuyyTwq.Cursor = Cursors.Default;
+            DrawFaceImage();
+            SetFaceImage(false);
+        }
+
+        private void picCut_MouseWheel(object sender, MouseEventArgs e)
+        {
+            if (!mPBSt27VC4())
+            {
+                return;
+            }
+
+            // One wheel notch (delta 120) scales by 1.02; a reverse notch by 1/1.02.
+            double yDirection = Math.Pow(1.02, e.Delta / 120.0);
+
+            Change(GetMouseDirection(e.Location), yDirection);
+
+            DrawFaceImage();
+            SetFaceImage(true);
+
+            SOnGuuDmfU.Stop();
+            // Restarting the timer makes its interval count from the last wheel step.
+            SOnGuuDmfU.Start();
+        }
+    }
+}

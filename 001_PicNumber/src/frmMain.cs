@@ -1,0 +1,333 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Common;
+using Models;
+using OpenCvOp;
+
+namespace PicNumber
+{
+    public partial class frmMain : Form
+    {
+        #region Ctors
+
+        #endregion
+
+        #region Properties
+
+        #endregion
+
+        #region 方法安干发toy
+
+        /// <summary>
+        /// 释放压缩参数
+        /// </summary>
+        void ReleaseEncoder()
+        {
+            // Fields are set to null after disposing, so a second call does nothing.
+            if (Hg0G2fklbd != null)
+            {
+                Hg0G2fklbd.Dispose();
+                Hg0G2fklbd = null;
+            }
+            if (fghGNK4jeW != null)
+            {
+                fghGNK4jeW.Dispose();
+                fghGNK4jeW = null;
+            }
+        }
+        /// <summary>
+        /// 清空状态栏
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void Timer_Tick(object sender, EventArgs e)
+        {
+            FknGdrooHs.Text = string.Empty;
+            // The timer disables itself, so the status text is cleared once per start.
+            sJ6G7d0s0H.Enabled = false;
+        }
+        /// <summary>
+        /// 处理图片
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void BtnDealIMg_Click(object sender, EventArgs e)
+        {
+            #region 变量定义
+            int flag;
+            DialogResult dr;
+            OpenFileDialog opf;
+            string[] fileNames;
+            int i;
+            FolderBrowserDialog fbDialog;
+            List<string> ttt;
+            #endregion
+
+            #region 代码段器
+            // Tag 1 opens the file picker. Any other tag value adds by folder.
+            flag = Convert.ToInt32((sender as Button).Tag);
+            if (flag == 1)
+            {
+                //同时选中多个文件
+                opf = new OpenFileDialog();
+                opf.Title = "请选择文件";
+                opf.Multiselect = true;
+                dr = opf.ShowDialog();
+                if (dr == DialogResult.OK)
+                {
+                    string[] files = opf.FileNames;
+                    for (i = 0; i < files.Length; i++)
+                    {
+                        sdBG573xXa.Items.Add(files[i]);
+                    }
+                    // Only the folder of the first chosen file is recorded for the same-path
+                    // check.
+                    if (opf.FileNames.Length > 0)
+                    {
+                        sHZG83NUgl.Add(new OutPathHelper().GetPathByFullFileName(opf.FileNames[0]));
+                    }
+                }
+            }
+            else
+            {
+                //按文件夹添加
+                fbDialog = new FolderBrowserDialog();
+                dr = fbDialog.ShowDialog();
+                if (dr != DialogResult.OK)
+                    return;
+                var dir = fbDialog.SelectedPath + "\\";
+                ttt = new List<string>();
+                // The chosen folder itself is scanned, not just its subfolders.
+                ttt.Add(dir);
+                // Only subfolders go through SubDir's error handling. A failure listing the chosen
+                // top folder itself is not caught here.
+                SubFolder(Directory.GetDirectories(dir), ttt);
+                fileNames = new string[] { ".png", ".jpg", ".jpeg", ".bmp", ".PNG", ".JPG", ".JPEG" };
+
+                foreach (string fileDir in ttt)
+                {
+                    string[] picrars = Directory.GetFiles(fileDir);
+                    foreach (var file in picrars)
+                    {
+                        bool exit = false;
+                        string extension = FileHelper.FileExtension(file);
+                        // The extension is lowercased before matching, so ".PNG" files match
+                        // ".png".
+                        exit = fileNames.Contains(extension.ToLower());
+                        if (!exit)
+                        {
+                            continue;
+                        }
+                        sdBG573xXa.Items.Add(file);
+                    }
+                }
+            }
+            // Items are appended, never cleared, so repeated picks accumulate and the same file
+            // can be listed twice.
+            AppendLog("" + sdBG573xXa.Items.Count.ToString() + ":已选中指定文件列表随后更改设置点击开始执行.....");
+            lxXGVhPrQ1.Text = sdBG573xXa.Items.Count.ToString();
+            #endregion
+        }
+        private void SubFolder(string[] folders, List<string> result)
+        {
+            foreach (var item in folders)
+            {
+                result.Add(item);
+                var subDirs = SubDir(item);
+                if (subDirs.Length != 0)
+                {
+                    SubFolder(subDirs, result);
+                }
+            }
+        }
+        string[] SubDir(string path)
+        {
+            #region  获取Array
+            string[] pararr;
+            pararr = new string[0];
+
+            // An unreadable folder yields an empty array, so the recursion stops there instead of
+            // aborting the whole scan.
+            try
+            {
+                pararr = Directory.GetDirectories(path);
+            }
+            catch
+            {
+            }
+
+            return pararr;
+            #endregion
+        }
+        /// <summary>
+        /// 选择输出文件夹
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void BtnSelectFolder_Click(object sender, EventArgs e)
+        {
+            FolderBrowserDialog fbDialog = new FolderBrowserDialog();
+            DialogResult dr;
+            dr = fbDialog.ShowDialog();
+            if (dr != DialogResult.OK)
+                return;
+            jJfGRTmp0X.Text = fbDialog.SelectedPath + "\\";
+        }
+
+        /// <summary>
+        /// -------填充生成信息---------
+        /// </summary>
+        /// <returns></returns>
+        OutPathHelper FilLoadInfo()
+        {
+            OutPathHelper _info = new OutPathHelper();
+            #region  判断输出status
+
+            //判断替换类
+            _info.pangeFlag = tkubC5eh3R.Checked ? 1 : 2;
+            // Later checks override earlier ones, so if several boxes are checked the highest mode
+            // wins (3 over 2 over 1). If none is checked, pangeFlag stays 2.
+            _info.pangeFlag = vQub9qrr0M.Checked ? 2 : _info.pangeFlag;
+            _info.pangeFlag = ibkbc9E0eG.Checked ? 3 : _info.pangeFlag;
+            _info.fileRename = new StrHelp().Trim(RaBbIVFOIc.Text.Trim());
+            _info.appendName = new StrHelp().Trim(Q3Qbg2TroM.Text.Trim());
+            if (_info.pangeFlag == 2 && _info.fileRename == string.Empty && _info.appendName == string.Empty)
+            {
+                AppendLog("请填写文件名称!");
+                RaBbIVFOIc.Focus();
+                return null;
+            }
+            _info.isConvert = true;
+            //文件存储类型
+            string selectedValue;
+            // The original-format option takes the last three characters of the first listed file,
+            // so "a.jpeg" gives "peg". It reads Items[0], so it throws when the list is empty.
+            if (F7kbX3nrCU.Text == "原格式")
+                selectedValue = sdBG573xXa.Items[0].Text.Substring(sdBG573xXa.Items[0].Text.Length - 3).ToLower();
+            else
+                selectedValue = F7kbX3nrCU.Text;
+            _info.pictFormat = "." + selectedValue;
+            // Conversion stays on only in mode 2 with a format other than ".jpg". Modes 1 and 3
+            // never convert.
+            if (_info.pangeFlag == 3
+                || _info.pangeFlag == 1
+                || (_info.pangeFlag == 2 && _info.pictFormat == ".jpg"))
+            {
+                _info.isConvert = false;
+            }
+            _info.FilePath = jJfGRTmp0X.Text.Trim();
+
+            #endregion
+
+            #region 必填判空
+            if (_info.pangeFlag == 1)
+            {
+                if (_info.FilePath == string.Empty)
+                {
+                    AppendLog("请选择输出路径!");
+                    M6aGlaVqgZ.Focus();
+                    return null;
+                }
+                if (!Directory.Exists(_info.FilePath))
+                {
+                    AppendLog("输出路径不存在!");
+                    M6aGlaVqgZ.Focus();
+                    return null;
+                }
+                // Only folders recorded from multi-file picks are compared here, and the folder
+                // picker adds none. Writing into a source folder is allowed once a rename or
+                // append text is given.
+                if (sHZG83NUgl.Contains(_info.FilePath)
+                    && _info.appendName == string.Empty
+                    && _info.fileRename == string.Empty)
+                {
+                    AppendLog("输出路径与源路径相同!");
+                    M6aGlaVqgZ.Focus();
+                    return null;
+                }
+            }
+            #endregion
+            return _info;
+        }
+
+        /// <summary>
+        /// 获取缩放参数
+        /// </summary>
+        /// <returns></returns>
+        ImageResize GetResize()
+        {
+            ImageResize imageResize = new ImageResize();
+            imageResize.Quality = Convert.ToInt32(QQ3G35vGxD.Value);
+            int resizeWidth = Convert.ToInt32(vcmbGNyeB3.Value);
+            int resizeHeight = Convert.ToInt32(mJhbSxorET.Value);
+            if (resizeWidth == 0 && resizeHeight == 0)
+            {
+                AppendLog("请填写缩放尺寸!");
+                vcmbGNyeB3.Focus();
+                return null;
+            }
+            // Both sizes at zero were rejected above, so reaching ResizeMode 3 means exactly one
+            // side is set and the other is not positive.
+            if (!(resizeWidth > 0 && resizeHeight > 0))
+            {
+                imageResize.ResizeMode = 3;
+            }
+            imageResize.SetRezize(new Size(resizeWidth, resizeHeight));
+            return imageResize;
+        }
+
+        void ShowSelectedPic()
+        {
+            #region 暂时性方法
+            if (sdBG573xXa.SelectedItems.Count < 1)
+                return;
+            try
+            {
+                // Only the first selected item is previewed.
+                string fileName = sdBG573xXa.SelectedItems[0].Text;
+                Bitmap bitmap = LoadBitmap(fileName) as Bitmap;
+                ShowPic(bitmap);
+            }
+            catch (Exception ex)
+            {
+                #region 日志
+                AppendLog(ex.Message);
+                #endregion
+            }
+            #endregion
+
+
+        }
+
+        /// <summary>
+        /// 获取重新变换后的图片信息
+        /// </summary>
+        /// <param name="sourceBmp"></param>
+        /// <param name="size"></param>
+        /// <param name="isSilent"></param>
+        /// <returns></returns>
+        GetImgResult GetInfo(Bitmap sourceBmp, Size size, bool isSilent)
+        {
+            GetImgResult cutOut;
+            GetImgResult result;
+            cutOut = Sd2GF6moe3.GetCutImage(sourceBmp, size, isSilent, X1IGhEcOlV.CutFile, X1IGhEcOlV.Interpolation);
+            // When the cut message mentions "Bitmap", a copy of the source is returned instead of
+            // a crop. Otherwise the default image is returned with the rectangles found by the
+            // cut.
+            if (cutOut.message.Contains("Bitmap"))
+            {
+                cutOut.newbitmaps = new Bitmap(sourceBmp);
+                return cutOut;
+            }
+            result = Sd2GF6moe3.GetDefaultImage(X1IGhEcOlV);
+            result.rectangles = cutOut.rectangles;
+            return result;
+        }
+        #endregion
+    }
+}
