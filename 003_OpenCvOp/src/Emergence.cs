@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Linq;
 using OpenCvSharp;
-using OpenCvSharp.Extensions;
 using Size = OpenCvSharp.Size;
 
 namespace OpenCvOp
@@ -50,7 +49,7 @@ namespace OpenCvOp
             Cv2.Merge(dstPicArray, AddedChannelMat);
             Cv2.ImShow(GetLocalizedString(246), AddedChannelMat);
             Cv2.ImWrite(GetLocalizedString(260), AddedChannelMat);
-            return AddedChannelMat.ToBitmap();
+            return FaceDetect.MatToBitmapDirect(AddedChannelMat);
         }
         #endregion
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using OpenCvSharp;
-using OpenCvSharp.Extensions;
 using OpenCvSharp.Dnn;
 using Models;
 using Point = OpenCvSharp.Point;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OpenCvSharp;
 using System.Drawing;
-using OpenCvSharp.Extensions;
 
 namespace OpenCvOp
 {
@@ -70,7 +69,7 @@ namespace OpenCvOp
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static FaceDetect.CalibrationParams ToCalibrationParams(object o) { return (ComputeLabStatistics(o)); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object CreateRoi(OpenCvSharp.Size o, OpenCvSharp.Rect ac) { return (MakeRoi(o, ac)); }
+        internal static object CreateRoi(OpenCvSharp.Size o, OpenCvSharp.Rect ac) { return (CreateFaceMask(o, ac)); }
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void MinMat(object o, object ac, object ad) { Cv2.Min((Mat)o, (Mat)ac, (Mat)ad); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

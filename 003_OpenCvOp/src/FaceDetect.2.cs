@@ -19,7 +19,7 @@ namespace OpenCvOp
             Mat results = this.faceNet.Forward("detection_out");
             // Wraps the N×7 plane of the 4-D detector output without copying. Column 2 holds
             // confidence and columns 3–6 hold normalized box corners.
-            Mat detections = new Mat(results.Size(2), results.Size(3), MatType.CV_32F, results.Ptr(0));
+            Mat detections = Mat.FromPixelData(results.Size(2), results.Size(3), MatType.CV_32F, results.Ptr(0));
             if (detections.Rows < 1)
             {
                 return "No detection result";
@@ -68,12 +68,12 @@ namespace OpenCvOp
         private GetImgResult CropFaceImage(System.Drawing.Size desSz, bool enableXAngle, bool enableYAngle, float yRate)
         {
             Rect outRect = default(Rect);
-            this.faceRect = Rect.Empty;
+            this.faceRect = default(Rect);
             GetImgResult getImgResult = new GetImgResult();
             String error = DetectFace(ref outRect);
             if (error != "")
             {
-                getImgResult.SetResultInformation("Face detection failed");
+                SetResultInformation(getImgResult, "Face detection failed");
                 return getImgResult;
             }
 
@@ -85,9 +85,9 @@ namespace OpenCvOp
                 bool enableHollow = !this.TryGetFaceAngle(outRect, enableYAngle, out roll);
                 if (enableHollow)//空洞可以返回了
                 {
-                    getImgResult.SetResultInformation("空洞可以返回了");
+                    SetResultInformation(getImgResult, "空洞可以返回了");
                     this.faceRect = outRect;
-                    getImgResult.SetFaceRect(new System.Drawing.Rectangle(outRect.X, outRect.Y, outRect.Width, outRect.Height));
+                    SetFaceRect(getImgResult, new System.Drawing.Rectangle(outRect.X, outRect.Y, outRect.Width, outRect.Height));
                     return getImgResult;
                 }
 
@@ -104,13 +104,13 @@ namespace OpenCvOp
                     error = this.DetectFace(ref outRect);
                     if (error != "")
                     {
-                        getImgResult.SetResultInformation("Face detection after rotation failed: " + error);
+                        SetResultInformation(getImgResult, "Face detection after rotation failed: " + error);
                         return getImgResult;
                     }
 
                     if (Math.Abs(roll) > 4)
                     {
-                        getImgResult.SetSecondInformation("Face rotated");
+                        SetSecondInformation(getImgResult, "Face rotated");
                     }
                 }
             }
@@ -118,10 +118,10 @@ namespace OpenCvOp
             System.Drawing.Rectangle rect = new System.Drawing.Rectangle(outRect.X, outRect.Y, outRect.Width, outRect.Height);
             this.faceRect = outRect;
             // The previous matrix is released before CropFace supplies a new one.
-            this.DisposeMat(ref this.rotationMatrix);
-            this.rotationMatrix = this.CropFace(this.sourceImage, this.faceRect, desSz, out this.minConfidence);
-            getImgResult.SetFaceRect(rect);
-            getImgResult.SetResultInformation("");
+            DisposeMat(ref this.rotationMatrix);
+            this.rotationMatrix = this.ResizeForDisplay(this.sourceImage, this.faceRect, desSz, out this.minConfidence);
+            SetFaceRect(getImgResult, rect);
+            SetResultInformation(getImgResult, "");
             return getImgResult;
         }
 

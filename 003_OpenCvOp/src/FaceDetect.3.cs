@@ -1,5 +1,4 @@
 using OpenCvSharp;
-using OpenCvSharp.Extensions;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;

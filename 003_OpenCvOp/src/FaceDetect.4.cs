@@ -1,7 +1,6 @@
 using Models;
 using OpenCvSharp;
 using OpenCvSharp.Dnn;
-using OpenCvSharp.Extensions;
 using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -30,9 +29,9 @@ namespace OpenCvOp
             string cropMsg = string.Empty;
             Rect targetRect = ComputeCropRect(outPar, ref cropMsg);
             // An empty frame is an error only when the cut mode is not 0.
-            if (targetRect == Rect.Empty && GetCutMode(outPar) != 0)
+            if (targetRect == default(Rect) && GetCutMode(outPar) != 0)
             {
-                SetSmallPreviewImage(strResult, previewMat.ToBitmap());
+                SetSmallPreviewImage(strResult, MatToBitmapDirect(previewMat));
                 SetResultInformation(strResult, BoxInt(880));
                 return strResult;
             }
@@ -47,7 +46,7 @@ namespace OpenCvOp
             Point bottomRight = new Point(markRect.Right > previewMat.Width - 1 ? previewMat.Width - 1 : markRect.Right,
                 markRect.Bottom > previewMat.Height - 1 ? previewMat.Height - 1 : markRect.Bottom);
             Cv2.Rectangle(previewMat, topLeft, bottomRight, Scalar.Red, 2, LineTypes.Link8, 0);
-            SetSmallPreviewImage(strResult, previewMat.ToBitmap());
+            SetSmallPreviewImage(strResult, MatToBitmapDirect(previewMat));
 
             // Right and Bottom are exclusive, so a frame ending exactly on the image edge also
             // takes this path. It then crops one column or row less and pads one back.
@@ -128,7 +127,7 @@ namespace OpenCvOp
             // Area interpolation keeps detail when the crop is shrunk to targetSize.
             Cv2.Resize(scaledImage, scaledImage, targetSize, 0d, 0d, InterpolationFlags.Area);
             scaledImage = PatchImgFrame(scaledImage, outPar, false);
-            SetCutResultImage(strResult, scaledImage.ToBitmap());
+            SetCutResultImage(strResult, MatToBitmapDirect(scaledImage));
             SetResultInformation(strResult, BoxInt(440));
 
             return strResult;
@@ -172,7 +171,7 @@ namespace OpenCvOp
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool TryDetectFace(Mat o, out Rect outputT)
         {
-            outputT = Rect.Empty;
+            outputT = default(Rect);
             if (o == null
                 || o.Empty()
                 || faceNet == null)
@@ -191,7 +190,7 @@ namespace OpenCvOp
                 // The output has shape [1,1,N,7] and is viewed as N rows of 7 floats without
                 // copying. The view is disposed before detection.
                 using (var detection = faceNet.Forward("detection_out"))
-                using (var detectionMat = new Mat(detection.Size(2), detection.Size(3), MatType.CV_32F, detection.Ptr(0)))
+                using (var detectionMat = Mat.FromPixelData(detection.Size(2), detection.Size(3), MatType.CV_32F, detection.Ptr(0)))
                 {
                     if (detectionMat.Rows < 1)
                     {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using Models;
 using OpenCvSharp;
-using OpenCvSharp.Extensions;
 using static OpenCvSharp.LineTypes;
 using Bitmap = System.Drawing.Bitmap;
 using static OpenCvSharp.BorderTypes;
@@ -74,7 +73,7 @@ namespace OpenCvOp
 
             if (width < 1 || height < 1)
             {
-                return Rect.Empty;
+                return default(Rect);
             }
 
             return new Rect(left, top, width, height);
@@ -85,7 +84,7 @@ namespace OpenCvOp
         {
             if (rect.Width < 1 || rect.Height < 1 || detectZone.Width < 1 || detectZone.Height < 1)
             {
-                return Rect.Empty;
+                return default(Rect);
             }
 
             // This converts detect-zone coordinates to frame coordinates, using doubles to avoid
@@ -195,7 +194,7 @@ namespace OpenCvOp
             var background = new Mat(source, MatType.CV_8UC1, Scalar.Black);
 
             // An empty roi yields an all-black mask.
-            if (AreRectsEqual(roi, Rect.Empty))
+            if (AreRectsEqual(roi, default(Rect)))
             {
                 return background;
             }

@@ -70,7 +70,7 @@ namespace OpenCvOp
                     table[v] = ToByteValue(mapped);
                 }
 
-                using (var lookup = new Mat(1, 256, MatType.CV_8UC1, table))
+                using (var lookup = Mat.FromPixelData(1, 256, MatType.CV_8UC1, table))
                 {
                     Cv2.LUT(blurredL, lookup, mappedL);
                 }
@@ -224,7 +224,7 @@ namespace OpenCvOp
                 var cropRect = ComputeCropRect(outPar, ref cropInfo);
                 var roiRect = ClampRect(faceRect, cropRect, targetSize);
 
-                if (sampleRect != Rect.Empty && roiRect != Rect.Empty)
+                if (sampleRect != default(Rect) && roiRect != default(Rect))
                 {
                     // Calibration is measured on sourceImage, not on the partly adjusted result.
                     var sample = (Mat)GetSubMat(sourceImage, sampleRect);

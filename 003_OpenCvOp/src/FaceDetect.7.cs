@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OpenCvSharp;
 
-using OpenCvSharp.Extensions;
 
 namespace OpenCvOp
 {
@@ -31,7 +30,7 @@ namespace OpenCvOp
             if (adjustLightness)
             {
                 // Adjust hue and clamp
-                hsv[0] += hueDelta;
+                Cv2.Add(hsv[0], new Scalar(hueDelta), hsv[0]);
                 // On an 8-bit Mat the addition has already saturated at 0..255, so only the upper
                 // bound of 180 still matters here.
                 Cv2.Min(hsv[0], 180, hsv[0]);

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using OpenCvSharp;
-using OpenCvSharp.Extensions;
 using System.Runtime.CompilerServices;
 using Models;
 
@@ -19,14 +18,14 @@ namespace OpenCvOp
 
             if (cutMode == 0)
             {
-                var w = ToFloat(faceRect.Width) / o.hPer;
+                var w = ToFloat(faceRect.Width) / o.horizontalPercent;
                 var h = w * ToFloat(o.outSizeH) / ToFloat(o.outSizeW);
                 var x = faceRect.X + faceRect.Width / 2 - w / 2f;
                 var bottom = faceRect.Bottom - h;
                 float top = faceRect.Top;
                 // With vPer at 0 the box bottom sits on the face bottom, and with vPer at 1 the
                 // box top sits on the face top.
-                var y = bottom + (top - bottom) * o.vPer;
+                var y = bottom + (top - bottom) * o.verticalPercent;
                 curRect = new Rect(ToInt(x), ToInt(y), ToInt(w), ToInt(h));
                 return curRect;
             }
@@ -52,20 +51,20 @@ namespace OpenCvOp
                 if (cRect.Height < 1 || cRect.Right >= GetMatWidth(sourceImage))
                 {
                     s = (string)BoxInt(1094);
-                    return Rect.Empty;
+                    return default(Rect);
                 }
             }
             else if (cRect.Height < 1)
             {
                 s = (string)BoxInt(1094);
-                return Rect.Empty;
+                return default(Rect);
             }
 
             var ct = (Mat)GetSubMat(sourceImage, cRect);
             var headTop = LocateBoundary(ct, GetHeadTopMode(o));
             if (headTop == -1)
             {
-                return Rect.Empty;
+                return default(Rect);
             }
             // headTop is measured within the band, so cTop converts it back to image rows.
             headTop += cTop;
@@ -90,7 +89,7 @@ namespace OpenCvOp
 
             // If the face would be narrower than hPer of the crop width, the width-based box is
             // used instead and status 1112 is reported.
-            if (GetIsMode2UseWide(o) && ToFloat(faceRect.Width) / ToFloat(outW) < o.hPer)
+            if (GetIsMode2UseWide(o) && ToFloat(faceRect.Width) / ToFloat(outW) < o.horizontalPercent)
             {
                 curRect = BuildRowRect(o, headTop);
                 s = (string)BoxInt(1112);
@@ -110,7 +109,7 @@ namespace OpenCvOp
             // height h.
             var sp = ToInt(GetSideDis(o) / 25.4f * o.dpi);
             var r1 = ToFloat(sp) / o.outSizeH;
-            var w = ToFloat(faceRect.Width) / o.hPer;
+            var w = ToFloat(faceRect.Width) / o.horizontalPercent;
             var h = w * ToFloat(o.outSizeH) / ToFloat(o.outSizeW);
             var x = faceRect.X + faceRect.Width / 2 - w / 2f;
             var space = ToInt(h * r1);
@@ -213,7 +212,7 @@ namespace OpenCvOp
                 double limit = 1.25, limit2 = 0.8;
                 for (var tries = 0; tries < 2; tries++)
                 {
-                    var row = FindBoundaryRow(smoothed, hs, ss, vs, start, rows, gap, span, limit, limit2, cut);
+                    var row = light_range_judge(smoothed, hs, ss, vs, start, rows, gap, span, limit, limit2, cut);
                     if (row >= 0)
                     {
                         return row;

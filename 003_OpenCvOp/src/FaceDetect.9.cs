@@ -354,19 +354,19 @@ namespace OpenCvOp
 
         internal static object ConcatStrings(object first, object second) => string.Concat((string)first, (string)second);
 
-        internal static object GetTensorflowWeightsBytes() => Properties.Resources.GetResourceBytesC();
+        internal static object GetTensorflowWeightsBytes() => Properties.Resources.kuaQueryInferenc;
 
-        internal static object GetTensorflowConfigBytes() => Properties.Resources.GetResourceBytesB();
+        internal static object GetTensorflowConfigBytes() => Properties.Resources.faceInference;
 
         internal static object ReadTensorflowNet(object model, object config) => CvDnn.ReadNetFromTensorflow((byte[])model, (byte[])config);
 
-        internal static object GetOnnxModelBytes() => Properties.Resources.GetResourceBytesD();
+        internal static object GetOnnxModelBytes() => Properties.Resources.slimeV2MasterFaceOnnx;
 
         internal static object ReadOnnxNet(object model) => CvDnn.ReadNetFromOnnx((byte[])model);
 
         internal static object GetExceptionMessage(object ex) => ((Exception)ex).Message;
 
-        internal static object GetSupportResource() => Properties.Resources.GetResourceBytesA();
+        internal static object GetSupportResource() => Properties.Resources.face;
 
         internal static object GetReplacePar(object par) => ((outParStru)par).replacePar;
 

@@ -2,7 +2,6 @@ using System;
 using OpenCvSharp;
 using OpenCvSharp.Dnn;
 using Models;
-using OpenCvSharp.Extensions;
 using System.IO;
 using System.Runtime.CompilerServices;
 
@@ -191,7 +190,7 @@ namespace OpenCvOp
             DisposeWorkImages();
             try
             {
-                sourceImage = BitmapConverter.ToMat(sysImg);
+                sourceImage = ToMat(sysImg);
                 // Bitmaps with alpha are converted in place to 3-channel BGR for the networks.
                 if (sourceImage.Type() == MatType.CV_8UC4) Cv2.CvtColor(sourceImage, sourceImage, ColorConversionCodes.BGRA2BGR);
             }

@@ -1,6 +1,5 @@
 using Models; // 添加这行，解决 outParStru 找不到的问题
 using OpenCvSharp;
-using OpenCvSharp.Extensions;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -63,7 +62,7 @@ namespace OpenCvOp
             if (src == null || src.Empty()) { return src; }
 
             //这里取决否执行美颜
-            int beautyValue = output.beautyValue;
+            int beautyValue = output.BeautyValue;
             if (beautyValue <= 0)
             {
                 return src; // 不启用美颜，返回原图
@@ -114,7 +113,7 @@ namespace OpenCvOp
         {
             if (sourceImage == null) return null;
             // ToBitmap creates a new Bitmap, which the caller must dispose.
-            return (Bitmap)sourceImage.ToBitmap();
+            return MatToBitmapDirect(sourceImage);
         }
 
         /// <summary>
@@ -128,7 +127,7 @@ namespace OpenCvOp
             Rect r = ComputeCropRect(outPar, ref msg);
             // Rect.Empty signals that ComputeCropRect failed. The message it fills in is not
             // passed on.
-            if (r != Rect.Empty)
+            if (r != default(Rect))
                 return new Rectangle(r.X, r.Y, r.Width, r.Height);
             return Rectangle.Empty;
         }
@@ -169,7 +168,7 @@ namespace OpenCvOp
             try
             {
                 // 将 Bitmap 转换为 OpenCV 的 Mat 格式
-                mat = BitmapConverter.ToMat(src);
+                mat = ToMat(src);
 
                 // 强制统一为 8位 3通道 BGR（核心！）
                 if (mat.Type() == MatType.CV_8UC4)
@@ -222,20 +221,20 @@ namespace OpenCvOp
 
             if (!detectorReady)
             {
-                res.strResult = "ManualCut：未初始化";
+                res.resultInfor = "ManualCut：未初始化";
                 return res;
             }
 
             if (src == null)
             {
-                res.strResult = "ManualCut：图片为空";
+                res.resultInfor = "ManualCut：图片为空";
                 return res;
             }
 
             // 基础校验
             if (cropRect.Width < 2 || cropRect.Height < 2 || outPar.outSizeW < 1 || outPar.outSizeH < 1)
             {
-                res.strResult = "ManualCut：参数无效";
+                res.resultInfor = "ManualCut：参数无效";
                 return res;
             }
 
@@ -273,7 +272,7 @@ namespace OpenCvOp
                     srcMat = ToStandardMat(src);
                     if (srcMat == null)
                     {
-                        res.strResult = "ManualCut：GetMat 失败";
+                        res.resultInfor = "ManualCut：GetMat 失败";
                         return res;
                     }
                 }
@@ -308,7 +307,7 @@ namespace OpenCvOp
                 int padBottom = Math.Max(0, (int)Math.Ceiling(maxY - (srcMat.Rows - 1))) + 2;
 
                 // 背景色
-                OpenCvSharp.BorderTypes borderType = outPar.isComplementColor ? OpenCvSharp.BorderTypes.Replicate : OpenCvSharp.BorderTypes.Constant;
+                OpenCvSharp.BorderTypes borderType = outPar.IsComplementColor ? OpenCvSharp.BorderTypes.Replicate : OpenCvSharp.BorderTypes.Constant;
 
                 // The fill colour applies only to Constant borders. Replicate copies edge pixels
                 // instead.
@@ -391,17 +390,17 @@ namespace OpenCvOp
                         Mat cropped = new Mat();
                         Cv2.Resize(new Mat(rotatedMat, new Rect(tlX, tlY, destW, destH)), cropped, new OpenCvSharp.Size(outPar.outSizeW, outPar.outSizeH), 0, 0, InterpolationFlags.Area);
 
-                        Mat finalMat = PostProcessOutput(cropped, outPar, fast);
+                        Mat finalMat = PatchImgFrame(cropped, outPar, fast);
 
                         try
                         {
-                            res.GameBitmap = (Bitmap)finalMat.ToBitmap();
+                            res.CutResultImg = MatToBitmapDirect(finalMat);
                         }
                         finally
                         {
                             finalMat.Dispose();
                         }
-                        res.strResult = "ManualCut：成功";
+                        res.resultInfor = "ManualCut：成功";
 
 
 
@@ -422,7 +421,7 @@ namespace OpenCvOp
             }
             catch (Exception ex)
             {
-                res.strResult = "ManualCut：失败 " + ex.Message;
+                res.resultInfor = "ManualCut：失败 " + ex.Message;
             }
             finally
             {
