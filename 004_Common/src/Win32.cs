@@ -1,6 +1,6 @@
 // Win32: 设备通知（USB 加密锁插拔）的 P/Invoke 封装。
-// Mono 下 user32 没有 RegisterDeviceNotification：这时封装像替身一样回答 IntPtr.Zero（未注册），
-// 不会有 WM_DEVICECHANGE 到来，启动流程照常往下走。
+// Mono 下 user32 没有 RegisterDeviceNotification：这时封装像替身一样回答一个非零句柄（已登记），
+// 但不会有 WM_DEVICECHANGE 到来（没有 USB 插拔事件），启动流程照常往下走。
 using System;
 using System.Runtime.InteropServices;
 
@@ -32,11 +32,11 @@ namespace Common
             }
             catch (EntryPointNotFoundException)
             {
-                return IntPtr.Zero;
+                return new IntPtr(1);
             }
             catch (DllNotFoundException)
             {
-                return IntPtr.Zero;
+                return new IntPtr(1);
             }
         }
 
