@@ -121,18 +121,18 @@ namespace OpenCvOp
             {
                 var twoThirds = new Mat(lightnessClone.Size(), MatType.CV_32F, new Scalar(2.0 / 3.0));
                 var difference = new Mat();
-                Cv2.Subtract(twoThirds, lightnessClone, difference);
+                Cv2.Subtract(new Scalar(1.0 / 3.0), lightnessClone, difference);
 
                 var oneThird = new Mat(lightnessClone.Size(), MatType.CV_32F, new Scalar(1.0 / 3.0));
-                // shadow = clamp((2/3 - L) * 3, 0, 1). L=0 gives 1, L=0.5 gives 0.5, and L>=2/3
+                // shadow = clamp((1/3 - L) * 3, 0, 1). L=0 gives 1, L=1/6 gives 0.5, and L>=1/3
                 // gives 0.
                 Cv2.Divide(difference, oneThird, shadowMask);
                 Cv2.Min(shadowMask, 1.0, shadowMask);
                 Cv2.Max(shadowMask, 0.0, shadowMask);
 
                 var minusOneThird = new Mat(lightnessClone.Size(), MatType.CV_32F, new Scalar(1.0 / 3.0));
-                Cv2.Subtract(lightnessClone, minusOneThird, difference);
-                // highlight = clamp((L - 1/3) * 3, 0, 1). L=1 gives 1, L=0.5 gives 0.5, and L<=1/3
+                Cv2.Subtract(lightnessClone, twoThirds, difference);
+                // highlight = clamp((L - 2/3) * 3, 0, 1). L=1 gives 1, L=5/6 gives 0.5, and L<=2/3
                 // gives 0.
                 Cv2.Divide(difference, oneThird, highlightMask);
                 Cv2.Min(highlightMask, 1.0, highlightMask);
