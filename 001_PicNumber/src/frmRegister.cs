@@ -17,6 +17,10 @@ namespace PicNumber
             statusTimer.Interval = 4000;
             statusTimer.Enabled = false;
         }
+        public frmRegister(Models.outParStru parameters) : this()
+        {
+            this.parameters = parameters;
+        }
         private void ShowStatus(string message)
         {
             this.lblStatus.Text = message;

@@ -1,0 +1,2723 @@
+namespace PicNumber
+{
+    partial class frmMain
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer aTIG0XAKfE = null;
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.aTIG0XAKfE = new System.ComponentModel.Container();
+            this.tmrCutTime = new System.Windows.Forms.Timer(this.aTIG0XAKfE);
+            this.cmsErrList = new System.Windows.Forms.ContextMenuStrip(this.aTIG0XAKfE);
+            this.pnlCenter = new System.Windows.Forms.Panel();
+            this.pnlRight = new System.Windows.Forms.Panel();
+            this.pnlLeft = new System.Windows.Forms.Panel();
+            this.flpTop = new System.Windows.Forms.FlowLayoutPanel();
+            this.statusStrip1 = new System.Windows.Forms.StatusStrip();
+            this.btnAddFiles = new System.Windows.Forms.Button();
+            this.btnAddFolder = new System.Windows.Forms.Button();
+            this.btnClear = new System.Windows.Forms.Button();
+            this.cmdStart = new System.Windows.Forms.Button();
+            this.zXVGsQ6yNo = new System.Windows.Forms.Button();
+            this.KMMwYfBtkC = new System.Windows.Forms.Button();
+            this.btnSpeedTest = new System.Windows.Forms.Button();
+            this.btnRegister = new System.Windows.Forms.Button();
+            this.Ta6wzjpXru = new PicNumber.AutoManualSwitch();
+            this.chbIsAuto = new System.Windows.Forms.CheckBox();
+            this.RalGYfFSjx = new System.Windows.Forms.Label();
+            this.s3gwiySfWQ = new System.Windows.Forms.Label();
+            this.U57wHwASIE = new System.Windows.Forms.Label();
+            this.lblTimeOut = new System.Windows.Forms.ToolStripStatusLabel();
+            this.tspb = new System.Windows.Forms.ToolStripProgressBar();
+            this.VWpbDinwbn = new System.Windows.Forms.ToolStripStatusLabel();
+            this.mnuAddAppend = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuAddReplace = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuCopyNames = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuCopyAll = new System.Windows.Forms.ToolStripMenuItem();
+            this.lblFileList = new System.Windows.Forms.Label();
+            this.lblFileCount = new System.Windows.Forms.Label();
+            this.FileCountTxt = new System.Windows.Forms.Label();
+            this.lvFileList = new System.Windows.Forms.ListView();
+            this.chFileName = new System.Windows.Forms.ColumnHeader();
+            this.lblErrList = new System.Windows.Forms.Label();
+            this.lvErr = new System.Windows.Forms.ListView();
+            this.chErrInfo = new System.Windows.Forms.ColumnHeader();
+            this.picSplitArea = new System.Windows.Forms.PictureBox();
+            this.lblResult = new System.Windows.Forms.Label();
+            this.pbResult = new System.Windows.Forms.PictureBox();
+            this.lblPreview = new System.Windows.Forms.Label();
+            this.PreviewPic = new System.Windows.Forms.PictureBox();
+            this.tabSettings = new System.Windows.Forms.TabControl();
+            this.tpOutput = new System.Windows.Forms.TabPage();
+            this.tpSize = new System.Windows.Forms.TabPage();
+            this.tpLayout = new System.Windows.Forms.TabPage();
+            this.tpOptions = new System.Windows.Forms.TabPage();
+            this.tpColor = new System.Windows.Forms.TabPage();
+            this.tpBackground = new System.Windows.Forms.TabPage();
+            this.tpTemplate = new System.Windows.Forms.TabPage();
+            this.grpOutMode = new System.Windows.Forms.GroupBox();
+            this.WhiteBtn = new System.Windows.Forms.RadioButton();
+            this.BlcakBtn = new System.Windows.Forms.RadioButton();
+            this.BlueBtn = new System.Windows.Forms.RadioButton();
+            this.h7hbFtyt2V = new System.Windows.Forms.Panel();
+            this.lblNameBefore = new System.Windows.Forms.Label();
+            this.StandPhotoSizeTxt = new System.Windows.Forms.TextBox();
+            this.lblNameAfter = new System.Windows.Forms.Label();
+            this.GuideTxt = new System.Windows.Forms.TextBox();
+            this.lblOutPath = new System.Windows.Forms.Label();
+            this.OutputPathTxt = new System.Windows.Forms.TextBox();
+            this.M6aGlaVqgZ = new System.Windows.Forms.Button();
+            this.lblOutExt = new System.Windows.Forms.Label();
+            this.cboOutExt = new System.Windows.Forms.ComboBox();
+            this.lblCompression = new System.Windows.Forms.Label();
+            this.cbxFileExtName = new System.Windows.Forms.ComboBox();
+            this.lblMaxMemory = new System.Windows.Forms.Label();
+            this.numMaxMemory = new System.Windows.Forms.NumericUpDown();
+            this.lblWidthPx = new System.Windows.Forms.Label();
+            this.WidthVal = new System.Windows.Forms.NumericUpDown();
+            this.lblHeightPx = new System.Windows.Forms.Label();
+            this.HeightVal = new System.Windows.Forms.NumericUpDown();
+            this.lblWidthMm = new System.Windows.Forms.Label();
+            this.UnitWidthLbl = new System.Windows.Forms.NumericUpDown();
+            this.lblHeightMm = new System.Windows.Forms.Label();
+            this.UnitHeigthLbl = new System.Windows.Forms.NumericUpDown();
+            this.lblDpi = new System.Windows.Forms.Label();
+            this.DpiVal = new System.Windows.Forms.NumericUpDown();
+            this.lblPreSize = new System.Windows.Forms.Label();
+            this.PreSizeCobo = new System.Windows.Forms.ComboBox();
+            this.lblHorPer = new System.Windows.Forms.Label();
+            this.HorPerVal = new System.Windows.Forms.NumericUpDown();
+            this.lblHeadHeight = new System.Windows.Forms.Label();
+            this.PicQualVal = new System.Windows.Forms.NumericUpDown();
+            this.lblSideDis = new System.Windows.Forms.Label();
+            this.OpacityVal = new System.Windows.Forms.NumericUpDown();
+            this.lblVerPer = new System.Windows.Forms.Label();
+            this.VerPerVal = new System.Windows.Forms.TrackBar();
+            this.lblLayout = new System.Windows.Forms.Label();
+            this.cbxCutXNum = new System.Windows.Forms.ComboBox();
+            this.lblGapW = new System.Windows.Forms.Label();
+            this.nudSmallImgHeight = new System.Windows.Forms.NumericUpDown();
+            this.lblGapH = new System.Windows.Forms.Label();
+            this.nudSmallImgWidth = new System.Windows.Forms.NumericUpDown();
+            this.lblSheetW = new System.Windows.Forms.Label();
+            this.PcBwAqg5Jn = new System.Windows.Forms.Label();
+            this.lblSheetH = new System.Windows.Forms.Label();
+            this.dcVwB5hbii = new System.Windows.Forms.Label();
+            this.Dp8w368VB4 = new PicNumber.layOutView();
+            this.grpShape = new System.Windows.Forms.GroupBox();
+            this.IsEllipseBtn = new System.Windows.Forms.CheckBox();
+            this.isKbB38eDU = new System.Windows.Forms.CheckBox();
+            this.lblEllipDis = new System.Windows.Forms.Label();
+            this.EllipDisVal = new System.Windows.Forms.NumericUpDown();
+            this.grpDetect = new System.Windows.Forms.GroupBox();
+            this.cbxUnSimple = new System.Windows.Forms.CheckBox();
+            this.OptionChk2 = new System.Windows.Forms.CheckBox();
+            this.OptionChk3 = new System.Windows.Forms.CheckBox();
+            this.OptionChk4 = new System.Windows.Forms.CheckBox();
+            this.AutoCutFltBtn = new System.Windows.Forms.CheckBox();
+            this.grpCutStyle = new System.Windows.Forms.GroupBox();
+            this.rbtnSingleLine = new System.Windows.Forms.RadioButton();
+            this.rbtnDoubleLine = new System.Windows.Forms.RadioButton();
+            this.SidebysideNone = new System.Windows.Forms.RadioButton();
+            this.chkShowCutLine = new System.Windows.Forms.CheckBox();
+            this.labSelPer = new System.Windows.Forms.Label();
+            this.tbSelPer = new System.Windows.Forms.TextBox();
+            this.labX = new System.Windows.Forms.Label();
+            this.numX = new System.Windows.Forms.NumericUpDown();
+            this.chkWriteNumber = new System.Windows.Forms.CheckBox();
+            this.labBeginCutPer = new System.Windows.Forms.Label();
+            this.numBeginCutPer = new System.Windows.Forms.NumericUpDown();
+            this.labDoublePer = new System.Windows.Forms.Label();
+            this.numDBpercent = new System.Windows.Forms.NumericUpDown();
+            this.lblSelPercent = new System.Windows.Forms.Label();
+            this.numSelPercent = new System.Windows.Forms.NumericUpDown();
+            this.labCutPoint = new System.Windows.Forms.Label();
+            this.labEndCutPoint = new System.Windows.Forms.Label();
+            this.PbRect = new System.Windows.Forms.PictureBox();
+            this.OptionChk5 = new System.Windows.Forms.CheckBox();
+            this.Option5Panel = new System.Windows.Forms.Panel();
+            this.lblAdjHint = new System.Windows.Forms.Label();
+            this.TlkwCEbL95 = new System.Windows.Forms.CheckBox();
+            this.lblAiLevel = new System.Windows.Forms.Label();
+            this.C9bw96RNo6 = new System.Windows.Forms.NumericUpDown();
+            this.VfUgrU5WQU = new System.Windows.Forms.Panel();
+            this.qVrg4FyIyk = new System.Windows.Forms.RadioButton();
+            this.OU7gl8tSGM = new System.Windows.Forms.RadioButton();
+            this.KfZgZ2Bb12 = new System.Windows.Forms.RadioButton();
+            this.fQvgiQnQnM = new System.Windows.Forms.CheckBox();
+            this.cKZguQ9yqi = new System.Windows.Forms.Panel();
+            this.lblBalance1 = new System.Windows.Forms.Label();
+            this.j9tg78NuXm = new PicNumber.kaliBarNew();
+            this.cyeg55qTda = new System.Windows.Forms.TextBox();
+            this.lblBalance2 = new System.Windows.Forms.Label();
+            this.ra4gjOL1Ms = new PicNumber.kaliBarNew();
+            this.V6wg0HL3IG = new System.Windows.Forms.TextBox();
+            this.lblBalance3 = new System.Windows.Forms.Label();
+            this.oIdgajXjUG = new PicNumber.kaliBarNew();
+            this.qsHgkt7eWe = new System.Windows.Forms.TextBox();
+            this.h1Tgqiphvh = new System.Windows.Forms.Panel();
+            this.lblAdjust1 = new System.Windows.Forms.Label();
+            this.eScgNWWD6u = new PicNumber.kaliBarNew();
+            this.fncgeppRSa = new System.Windows.Forms.TextBox();
+            this.lblAdjust2 = new System.Windows.Forms.Label();
+            this.CrpgEaNSZ2 = new PicNumber.kaliBarNew();
+            this.JUwgUfyiJx = new System.Windows.Forms.TextBox();
+            this.lblAdjust3 = new System.Windows.Forms.Label();
+            this.bKtgQw9wDA = new PicNumber.kaliBarNew();
+            this.XaLgy7j6nJ = new System.Windows.Forms.TextBox();
+            this.lblAdjust4 = new System.Windows.Forms.Label();
+            this.Thbg298G6u = new PicNumber.kaliBarNew();
+            this.w5DgcdACgx = new System.Windows.Forms.TextBox();
+            this.btnResetColor = new System.Windows.Forms.Button();
+            this.grpBeauty = new System.Windows.Forms.GroupBox();
+            this.xTAISejoeg = new System.Windows.Forms.CheckBox();
+            this.UsLIGBggVw = new PicNumber.kaliBarNew();
+            this.sArIblqxk7 = new System.Windows.Forms.TextBox();
+            this.OptionChk6 = new System.Windows.Forms.CheckBox();
+            this.JrJwXPvIj7 = new System.Windows.Forms.Panel();
+            this.NqPgsavhro = new System.Windows.Forms.RadioButton();
+            this.kENgnU9rMl = new System.Windows.Forms.RadioButton();
+            this.rYow6IcydH = new System.Windows.Forms.Panel();
+            this.lblRgb1 = new System.Windows.Forms.Label();
+            this.tDwgK71jc2 = new System.Windows.Forms.TextBox();
+            this.lblRgb2 = new System.Windows.Forms.Label();
+            this.Qr0gAOTMel = new System.Windows.Forms.TextBox();
+            this.lblRgb3 = new System.Windows.Forms.Label();
+            this.ofygBULEWd = new System.Windows.Forms.TextBox();
+            this.YhCgYxx2U6 = new System.Windows.Forms.Panel();
+            this.lblSwatch = new System.Windows.Forms.Label();
+            this.labColor1 = new System.Windows.Forms.Label();
+            this.labColor2 = new System.Windows.Forms.Label();
+            this.labColor3 = new System.Windows.Forms.Label();
+            this.Pn7wcQXNaf = new System.Windows.Forms.CheckBox();
+            this.nCIwWhrw88 = new System.Windows.Forms.Panel();
+            this.YHDgt0kryv = new System.Windows.Forms.TextBox();
+            this.btnBgImage = new System.Windows.Forms.Button();
+            this.xwNgxcvROl = new System.Windows.Forms.Panel();
+            this.lblKoutu = new System.Windows.Forms.Label();
+            this.WMYwMH3ExJ = new System.Windows.Forms.RadioButton();
+            this.Wapwh7C09W = new System.Windows.Forms.RadioButton();
+            this.btnDefaultTemplate = new System.Windows.Forms.Button();
+            this.labTemplate1 = new System.Windows.Forms.Label();
+            this.labParFile1 = new System.Windows.Forms.Label();
+            this.btnDefaultPar = new System.Windows.Forms.Button();
+            this.btnSavePar = new System.Windows.Forms.Button();
+            this.cmsErrList.SuspendLayout();
+            this.pnlCenter.SuspendLayout();
+            this.pnlRight.SuspendLayout();
+            this.pnlLeft.SuspendLayout();
+            this.flpTop.SuspendLayout();
+            this.statusStrip1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.picSplitArea)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbResult)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PreviewPic)).BeginInit();
+            this.tabSettings.SuspendLayout();
+            this.tpOutput.SuspendLayout();
+            this.tpSize.SuspendLayout();
+            this.tpLayout.SuspendLayout();
+            this.tpOptions.SuspendLayout();
+            this.tpColor.SuspendLayout();
+            this.tpBackground.SuspendLayout();
+            this.tpTemplate.SuspendLayout();
+            this.grpOutMode.SuspendLayout();
+            this.h7hbFtyt2V.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numMaxMemory)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.WidthVal)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.HeightVal)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.UnitWidthLbl)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.UnitHeigthLbl)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.DpiVal)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.HorPerVal)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PicQualVal)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.OpacityVal)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.VerPerVal)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudSmallImgHeight)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudSmallImgWidth)).BeginInit();
+            this.grpShape.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.EllipDisVal)).BeginInit();
+            this.grpDetect.SuspendLayout();
+            this.grpCutStyle.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numX)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numBeginCutPer)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numDBpercent)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numSelPercent)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PbRect)).BeginInit();
+            this.Option5Panel.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.C9bw96RNo6)).BeginInit();
+            this.VfUgrU5WQU.SuspendLayout();
+            this.cKZguQ9yqi.SuspendLayout();
+            this.h1Tgqiphvh.SuspendLayout();
+            this.grpBeauty.SuspendLayout();
+            this.JrJwXPvIj7.SuspendLayout();
+            this.rYow6IcydH.SuspendLayout();
+            this.YhCgYxx2U6.SuspendLayout();
+            this.nCIwWhrw88.SuspendLayout();
+            this.xwNgxcvROl.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // tmrCutTime
+            // 
+            this.tmrCutTime.Interval = 5000;
+            this.tmrCutTime.Tick += new System.EventHandler(this.Timer_Tick);
+            // 
+            // cmsErrList
+            // 
+            this.cmsErrList.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuAddAppend,
+            this.mnuAddReplace,
+            this.mnuCopyNames,
+            this.mnuCopyAll});
+            this.cmsErrList.Name = "cmsErrList";
+            this.cmsErrList.Size = new System.Drawing.Size(161, 92);
+            // 
+            // pnlCenter
+            // 
+            this.pnlCenter.Controls.Add(this.picSplitArea);
+            this.pnlCenter.Controls.Add(this.lblResult);
+            this.pnlCenter.Controls.Add(this.pbResult);
+            this.pnlCenter.Controls.Add(this.lblPreview);
+            this.pnlCenter.Controls.Add(this.PreviewPic);
+            this.pnlCenter.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlCenter.Location = new System.Drawing.Point(280, 40);
+            this.pnlCenter.Name = "pnlCenter";
+            this.pnlCenter.Size = new System.Drawing.Size(600, 758);
+            this.pnlCenter.TabIndex = 0;
+            // 
+            // pnlRight
+            // 
+            this.pnlRight.Controls.Add(this.tabSettings);
+            this.pnlRight.Dock = System.Windows.Forms.DockStyle.Right;
+            this.pnlRight.Location = new System.Drawing.Point(880, 40);
+            this.pnlRight.Name = "pnlRight";
+            this.pnlRight.Size = new System.Drawing.Size(440, 758);
+            this.pnlRight.TabIndex = 1;
+            // 
+            // pnlLeft
+            // 
+            this.pnlLeft.Controls.Add(this.lblFileList);
+            this.pnlLeft.Controls.Add(this.lblFileCount);
+            this.pnlLeft.Controls.Add(this.FileCountTxt);
+            this.pnlLeft.Controls.Add(this.lvFileList);
+            this.pnlLeft.Controls.Add(this.lblErrList);
+            this.pnlLeft.Controls.Add(this.lvErr);
+            this.pnlLeft.Dock = System.Windows.Forms.DockStyle.Left;
+            this.pnlLeft.Location = new System.Drawing.Point(0, 40);
+            this.pnlLeft.Name = "pnlLeft";
+            this.pnlLeft.Size = new System.Drawing.Size(280, 758);
+            this.pnlLeft.TabIndex = 2;
+            // 
+            // flpTop
+            // 
+            this.flpTop.Controls.Add(this.btnAddFiles);
+            this.flpTop.Controls.Add(this.btnAddFolder);
+            this.flpTop.Controls.Add(this.btnClear);
+            this.flpTop.Controls.Add(this.cmdStart);
+            this.flpTop.Controls.Add(this.zXVGsQ6yNo);
+            this.flpTop.Controls.Add(this.KMMwYfBtkC);
+            this.flpTop.Controls.Add(this.btnSpeedTest);
+            this.flpTop.Controls.Add(this.btnRegister);
+            this.flpTop.Controls.Add(this.Ta6wzjpXru);
+            this.flpTop.Controls.Add(this.chbIsAuto);
+            this.flpTop.Controls.Add(this.RalGYfFSjx);
+            this.flpTop.Controls.Add(this.s3gwiySfWQ);
+            this.flpTop.Controls.Add(this.U57wHwASIE);
+            this.flpTop.Dock = System.Windows.Forms.DockStyle.Top;
+            this.flpTop.Location = new System.Drawing.Point(0, 0);
+            this.flpTop.Name = "flpTop";
+            this.flpTop.Padding = new System.Windows.Forms.Padding(3, 5, 3, 0);
+            this.flpTop.Size = new System.Drawing.Size(1320, 40);
+            this.flpTop.TabIndex = 3;
+            this.flpTop.WrapContents = false;
+            // 
+            // statusStrip1
+            // 
+            this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.lblTimeOut,
+            this.tspb,
+            this.VWpbDinwbn});
+            this.statusStrip1.Location = new System.Drawing.Point(0, 798);
+            this.statusStrip1.Name = "statusStrip1";
+            this.statusStrip1.Size = new System.Drawing.Size(1320, 22);
+            this.statusStrip1.TabIndex = 4;
+            // 
+            // btnAddFiles
+            // 
+            this.btnAddFiles.Name = "btnAddFiles";
+            this.btnAddFiles.Size = new System.Drawing.Size(80, 27);
+            this.btnAddFiles.TabIndex = 0;
+            this.btnAddFiles.Tag = "1";
+            this.btnAddFiles.Text = "添加图片";
+            this.btnAddFiles.UseVisualStyleBackColor = true;
+            this.btnAddFiles.Click += new System.EventHandler(this.BtnDealIMg_Click);
+            // 
+            // btnAddFolder
+            // 
+            this.btnAddFolder.Name = "btnAddFolder";
+            this.btnAddFolder.Size = new System.Drawing.Size(90, 27);
+            this.btnAddFolder.TabIndex = 1;
+            this.btnAddFolder.Tag = "2";
+            this.btnAddFolder.Text = "添加文件夹";
+            this.btnAddFolder.UseVisualStyleBackColor = true;
+            this.btnAddFolder.Click += new System.EventHandler(this.BtnDealIMg_Click);
+            // 
+            // btnClear
+            // 
+            this.btnClear.Name = "btnClear";
+            this.btnClear.Size = new System.Drawing.Size(60, 27);
+            this.btnClear.TabIndex = 2;
+            this.btnClear.Text = "清空";
+            this.btnClear.UseVisualStyleBackColor = true;
+            this.btnClear.Click += new System.EventHandler(this.ClearBtn_Click);
+            // 
+            // cmdStart
+            // 
+            this.cmdStart.Name = "cmdStart";
+            this.cmdStart.Size = new System.Drawing.Size(80, 27);
+            this.cmdStart.TabIndex = 3;
+            this.cmdStart.Text = "批量切图";
+            this.cmdStart.UseVisualStyleBackColor = true;
+            this.cmdStart.Click += new System.EventHandler(this.btRestore_Click);
+            // 
+            // zXVGsQ6yNo
+            // 
+            this.zXVGsQ6yNo.Enabled = false;
+            this.zXVGsQ6yNo.Name = "zXVGsQ6yNo";
+            this.zXVGsQ6yNo.Size = new System.Drawing.Size(80, 27);
+            this.zXVGsQ6yNo.TabIndex = 4;
+            this.zXVGsQ6yNo.Text = "保存当前";
+            this.zXVGsQ6yNo.UseVisualStyleBackColor = true;
+            this.zXVGsQ6yNo.Click += new System.EventHandler(this.OZDRfCSSg);
+            // 
+            // KMMwYfBtkC
+            // 
+            this.KMMwYfBtkC.Enabled = false;
+            this.KMMwYfBtkC.Name = "KMMwYfBtkC";
+            this.KMMwYfBtkC.Size = new System.Drawing.Size(60, 27);
+            this.KMMwYfBtkC.TabIndex = 5;
+            this.KMMwYfBtkC.Text = "停止";
+            this.KMMwYfBtkC.UseVisualStyleBackColor = true;
+            this.KMMwYfBtkC.Click += new System.EventHandler(this.btnStop_Click);
+            // 
+            // btnSpeedTest
+            // 
+            this.btnSpeedTest.Name = "btnSpeedTest";
+            this.btnSpeedTest.Size = new System.Drawing.Size(80, 27);
+            this.btnSpeedTest.TabIndex = 6;
+            this.btnSpeedTest.Text = "速度测试";
+            this.btnSpeedTest.UseVisualStyleBackColor = true;
+            this.btnSpeedTest.Click += new System.EventHandler(this.SpeedTestButton_Click);
+            // 
+            // btnRegister
+            // 
+            this.btnRegister.Name = "btnRegister";
+            this.btnRegister.Size = new System.Drawing.Size(90, 27);
+            this.btnRegister.TabIndex = 7;
+            this.btnRegister.Text = "注册/设置";
+            this.btnRegister.UseVisualStyleBackColor = true;
+            this.btnRegister.Click += new System.EventHandler(this.RegisterBtn_Click);
+            // 
+            // Ta6wzjpXru
+            // 
+            this.Ta6wzjpXru.AutoSize = true;
+            this.Ta6wzjpXru.Checked = true;
+            this.Ta6wzjpXru.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.Ta6wzjpXru.Margin = new System.Windows.Forms.Padding(10, 7, 3, 3);
+            this.Ta6wzjpXru.Name = "Ta6wzjpXru";
+            this.Ta6wzjpXru.TabIndex = 8;
+            this.Ta6wzjpXru.Text = "自动识别";
+            this.Ta6wzjpXru.UseVisualStyleBackColor = true;
+            this.Ta6wzjpXru.CheckedChanged += new System.EventHandler(this.swAutoManual_Changed);
+            // 
+            // chbIsAuto
+            // 
+            this.chbIsAuto.AutoSize = true;
+            this.chbIsAuto.Margin = new System.Windows.Forms.Padding(3, 7, 3, 3);
+            this.chbIsAuto.Name = "chbIsAuto";
+            this.chbIsAuto.TabIndex = 9;
+            this.chbIsAuto.Text = "自动";
+            this.chbIsAuto.UseVisualStyleBackColor = true;
+            // 
+            // RalGYfFSjx
+            // 
+            this.RalGYfFSjx.AutoSize = true;
+            this.RalGYfFSjx.Margin = new System.Windows.Forms.Padding(10, 8, 3, 0);
+            this.RalGYfFSjx.Name = "RalGYfFSjx";
+            this.RalGYfFSjx.TabIndex = 10;
+            this.RalGYfFSjx.Text = "";
+            // 
+            // s3gwiySfWQ
+            // 
+            this.s3gwiySfWQ.AutoSize = true;
+            this.s3gwiySfWQ.Margin = new System.Windows.Forms.Padding(10, 8, 3, 0);
+            this.s3gwiySfWQ.Name = "s3gwiySfWQ";
+            this.s3gwiySfWQ.TabIndex = 11;
+            this.s3gwiySfWQ.Text = "模板";
+            this.s3gwiySfWQ.Visible = false;
+            // 
+            // U57wHwASIE
+            // 
+            this.U57wHwASIE.AutoSize = true;
+            this.U57wHwASIE.ForeColor = System.Drawing.Color.Red;
+            this.U57wHwASIE.Margin = new System.Windows.Forms.Padding(10, 8, 3, 0);
+            this.U57wHwASIE.Name = "U57wHwASIE";
+            this.U57wHwASIE.TabIndex = 12;
+            this.U57wHwASIE.Text = "参数已修改";
+            this.U57wHwASIE.Visible = false;
+            // 
+            // lblTimeOut
+            // 
+            this.lblTimeOut.Name = "lblTimeOut";
+            this.lblTimeOut.Size = new System.Drawing.Size(1060, 17);
+            this.lblTimeOut.Spring = true;
+            this.lblTimeOut.Text = "";
+            this.lblTimeOut.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tspb
+            // 
+            this.tspb.Name = "tspb";
+            this.tspb.Size = new System.Drawing.Size(180, 16);
+            // 
+            // VWpbDinwbn
+            // 
+            this.VWpbDinwbn.Name = "VWpbDinwbn";
+            this.VWpbDinwbn.Size = new System.Drawing.Size(44, 17);
+            this.VWpbDinwbn.Text = "加密狗";
+            // 
+            // mnuAddAppend
+            // 
+            this.mnuAddAppend.Name = "mnuAddAppend";
+            this.mnuAddAppend.Size = new System.Drawing.Size(180, 22);
+            this.mnuAddAppend.Tag = "1";
+            this.mnuAddAppend.Text = "添加到图片列表";
+            this.mnuAddAppend.Click += new System.EventHandler(this.mnuAddImages_Click);
+            // 
+            // mnuAddReplace
+            // 
+            this.mnuAddReplace.Name = "mnuAddReplace";
+            this.mnuAddReplace.Size = new System.Drawing.Size(180, 22);
+            this.mnuAddReplace.Tag = "2";
+            this.mnuAddReplace.Text = "替换图片列表";
+            this.mnuAddReplace.Click += new System.EventHandler(this.mnuAddImages_Click);
+            // 
+            // mnuCopyNames
+            // 
+            this.mnuCopyNames.Name = "mnuCopyNames";
+            this.mnuCopyNames.Size = new System.Drawing.Size(180, 22);
+            this.mnuCopyNames.Tag = "1";
+            this.mnuCopyNames.Text = "复制文件名";
+            this.mnuCopyNames.Click += new System.EventHandler(this.playToolStripMenuItem_Click);
+            // 
+            // mnuCopyAll
+            // 
+            this.mnuCopyAll.Name = "mnuCopyAll";
+            this.mnuCopyAll.Size = new System.Drawing.Size(180, 22);
+            this.mnuCopyAll.Tag = "0";
+            this.mnuCopyAll.Text = "复制全部信息";
+            this.mnuCopyAll.Click += new System.EventHandler(this.playToolStripMenuItem_Click);
+            // 
+            // lblFileList
+            // 
+            this.lblFileList.AutoSize = true;
+            this.lblFileList.Location = new System.Drawing.Point(6, 8);
+            this.lblFileList.Name = "lblFileList";
+            this.lblFileList.TabIndex = 0;
+            this.lblFileList.Text = "图片列表";
+            // 
+            // lblFileCount
+            // 
+            this.lblFileCount.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.lblFileCount.AutoSize = true;
+            this.lblFileCount.Location = new System.Drawing.Point(150, 8);
+            this.lblFileCount.Name = "lblFileCount";
+            this.lblFileCount.TabIndex = 1;
+            this.lblFileCount.Text = "数量:";
+            // 
+            // FileCountTxt
+            // 
+            this.FileCountTxt.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.FileCountTxt.AutoSize = true;
+            this.FileCountTxt.Location = new System.Drawing.Point(190, 8);
+            this.FileCountTxt.Name = "FileCountTxt";
+            this.FileCountTxt.TabIndex = 2;
+            this.FileCountTxt.Text = "0";
+            // 
+            // lvFileList
+            // 
+            this.lvFileList.AllowDrop = true;
+            this.lvFileList.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.lvFileList.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.chFileName});
+            this.lvFileList.FullRowSelect = true;
+            this.lvFileList.HideSelection = false;
+            this.lvFileList.Location = new System.Drawing.Point(6, 28);
+            this.lvFileList.MultiSelect = false;
+            this.lvFileList.Name = "lvFileList";
+            this.lvFileList.Size = new System.Drawing.Size(268, 528);
+            this.lvFileList.TabIndex = 3;
+            this.lvFileList.UseCompatibleStateImageBehavior = false;
+            this.lvFileList.View = System.Windows.Forms.View.Details;
+            this.lvFileList.SelectedIndexChanged += new System.EventHandler(this.ListView_SelectedIndexChanged);
+            this.lvFileList.DragDrop += new System.Windows.Forms.DragEventHandler(this.ListView_DragDrop);
+            this.lvFileList.DragEnter += new System.Windows.Forms.DragEventHandler(this.ListView_DragEnter);
+            // 
+            // chFileName
+            // 
+            this.chFileName.Text = "文件";
+            this.chFileName.Width = 600;
+            // 
+            // lblErrList
+            // 
+            this.lblErrList.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.lblErrList.AutoSize = true;
+            this.lblErrList.Location = new System.Drawing.Point(6, 562);
+            this.lblErrList.Name = "lblErrList";
+            this.lblErrList.TabIndex = 4;
+            this.lblErrList.Text = "失败列表（右键菜单）";
+            // 
+            // lvErr
+            // 
+            this.lvErr.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.lvErr.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.chErrInfo});
+            this.lvErr.ContextMenuStrip = this.cmsErrList;
+            this.lvErr.FullRowSelect = true;
+            this.lvErr.HideSelection = false;
+            this.lvErr.Location = new System.Drawing.Point(6, 582);
+            this.lvErr.Name = "lvErr";
+            this.lvErr.Size = new System.Drawing.Size(268, 170);
+            this.lvErr.TabIndex = 5;
+            this.lvErr.UseCompatibleStateImageBehavior = false;
+            this.lvErr.View = System.Windows.Forms.View.Details;
+            // 
+            // chErrInfo
+            // 
+            this.chErrInfo.Text = "文件：原因";
+            this.chErrInfo.Width = 600;
+            // 
+            // picSplitArea
+            // 
+            this.picSplitArea.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.picSplitArea.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.picSplitArea.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.picSplitArea.Location = new System.Drawing.Point(6, 6);
+            this.picSplitArea.Name = "picSplitArea";
+            this.picSplitArea.Size = new System.Drawing.Size(388, 746);
+            this.picSplitArea.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.picSplitArea.TabIndex = 0;
+            this.picSplitArea.TabStop = false;
+            // 
+            // lblResult
+            // 
+            this.lblResult.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.lblResult.AutoSize = true;
+            this.lblResult.Location = new System.Drawing.Point(402, 6);
+            this.lblResult.Name = "lblResult";
+            this.lblResult.TabIndex = 1;
+            this.lblResult.Text = "切图结果";
+            // 
+            // pbResult
+            // 
+            this.pbResult.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.pbResult.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.pbResult.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.pbResult.Location = new System.Drawing.Point(402, 26);
+            this.pbResult.Name = "pbResult";
+            this.pbResult.Size = new System.Drawing.Size(180, 240);
+            this.pbResult.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.pbResult.TabIndex = 2;
+            this.pbResult.TabStop = false;
+            // 
+            // lblPreview
+            // 
+            this.lblPreview.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.lblPreview.AutoSize = true;
+            this.lblPreview.Location = new System.Drawing.Point(402, 276);
+            this.lblPreview.Name = "lblPreview";
+            this.lblPreview.TabIndex = 3;
+            this.lblPreview.Text = "预览";
+            // 
+            // PreviewPic
+            // 
+            this.PreviewPic.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.PreviewPic.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.PreviewPic.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.PreviewPic.Location = new System.Drawing.Point(402, 296);
+            this.PreviewPic.Name = "PreviewPic";
+            this.PreviewPic.Size = new System.Drawing.Size(180, 135);
+            this.PreviewPic.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.PreviewPic.TabIndex = 4;
+            this.PreviewPic.TabStop = false;
+            // 
+            // tabSettings
+            // 
+            this.tabSettings.Controls.Add(this.tpOutput);
+            this.tabSettings.Controls.Add(this.tpSize);
+            this.tabSettings.Controls.Add(this.tpLayout);
+            this.tabSettings.Controls.Add(this.tpOptions);
+            this.tabSettings.Controls.Add(this.tpColor);
+            this.tabSettings.Controls.Add(this.tpBackground);
+            this.tabSettings.Controls.Add(this.tpTemplate);
+            this.tabSettings.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabSettings.Location = new System.Drawing.Point(0, 0);
+            this.tabSettings.Multiline = true;
+            this.tabSettings.Name = "tabSettings";
+            this.tabSettings.SelectedIndex = 0;
+            this.tabSettings.Size = new System.Drawing.Size(440, 758);
+            this.tabSettings.TabIndex = 0;
+            // 
+            // tpOutput
+            // 
+            this.tpOutput.Controls.Add(this.grpOutMode);
+            this.tpOutput.Controls.Add(this.h7hbFtyt2V);
+            this.tpOutput.Controls.Add(this.lblOutPath);
+            this.tpOutput.Controls.Add(this.OutputPathTxt);
+            this.tpOutput.Controls.Add(this.M6aGlaVqgZ);
+            this.tpOutput.Controls.Add(this.lblOutExt);
+            this.tpOutput.Controls.Add(this.cboOutExt);
+            this.tpOutput.Controls.Add(this.lblCompression);
+            this.tpOutput.Controls.Add(this.cbxFileExtName);
+            this.tpOutput.Controls.Add(this.lblMaxMemory);
+            this.tpOutput.Controls.Add(this.numMaxMemory);
+            this.tpOutput.Location = new System.Drawing.Point(4, 24);
+            this.tpOutput.Name = "tpOutput";
+            this.tpOutput.Padding = new System.Windows.Forms.Padding(3);
+            this.tpOutput.Size = new System.Drawing.Size(432, 708);
+            this.tpOutput.TabIndex = 0;
+            this.tpOutput.Text = "输出";
+            this.tpOutput.UseVisualStyleBackColor = true;
+            // 
+            // tpSize
+            // 
+            this.tpSize.Controls.Add(this.lblWidthPx);
+            this.tpSize.Controls.Add(this.WidthVal);
+            this.tpSize.Controls.Add(this.lblHeightPx);
+            this.tpSize.Controls.Add(this.HeightVal);
+            this.tpSize.Controls.Add(this.lblWidthMm);
+            this.tpSize.Controls.Add(this.UnitWidthLbl);
+            this.tpSize.Controls.Add(this.lblHeightMm);
+            this.tpSize.Controls.Add(this.UnitHeigthLbl);
+            this.tpSize.Controls.Add(this.lblDpi);
+            this.tpSize.Controls.Add(this.DpiVal);
+            this.tpSize.Controls.Add(this.lblPreSize);
+            this.tpSize.Controls.Add(this.PreSizeCobo);
+            this.tpSize.Controls.Add(this.lblHorPer);
+            this.tpSize.Controls.Add(this.HorPerVal);
+            this.tpSize.Controls.Add(this.lblHeadHeight);
+            this.tpSize.Controls.Add(this.PicQualVal);
+            this.tpSize.Controls.Add(this.lblSideDis);
+            this.tpSize.Controls.Add(this.OpacityVal);
+            this.tpSize.Controls.Add(this.lblVerPer);
+            this.tpSize.Controls.Add(this.VerPerVal);
+            this.tpSize.Location = new System.Drawing.Point(4, 24);
+            this.tpSize.Name = "tpSize";
+            this.tpSize.Padding = new System.Windows.Forms.Padding(3);
+            this.tpSize.Size = new System.Drawing.Size(432, 708);
+            this.tpSize.TabIndex = 1;
+            this.tpSize.Text = "尺寸";
+            this.tpSize.UseVisualStyleBackColor = true;
+            // 
+            // tpLayout
+            // 
+            this.tpLayout.Controls.Add(this.lblLayout);
+            this.tpLayout.Controls.Add(this.cbxCutXNum);
+            this.tpLayout.Controls.Add(this.lblGapW);
+            this.tpLayout.Controls.Add(this.nudSmallImgHeight);
+            this.tpLayout.Controls.Add(this.lblGapH);
+            this.tpLayout.Controls.Add(this.nudSmallImgWidth);
+            this.tpLayout.Controls.Add(this.lblSheetW);
+            this.tpLayout.Controls.Add(this.PcBwAqg5Jn);
+            this.tpLayout.Controls.Add(this.lblSheetH);
+            this.tpLayout.Controls.Add(this.dcVwB5hbii);
+            this.tpLayout.Controls.Add(this.Dp8w368VB4);
+            this.tpLayout.Location = new System.Drawing.Point(4, 24);
+            this.tpLayout.Name = "tpLayout";
+            this.tpLayout.Padding = new System.Windows.Forms.Padding(3);
+            this.tpLayout.Size = new System.Drawing.Size(432, 708);
+            this.tpLayout.TabIndex = 2;
+            this.tpLayout.Text = "排版";
+            this.tpLayout.UseVisualStyleBackColor = true;
+            // 
+            // tpOptions
+            // 
+            this.tpOptions.Controls.Add(this.grpShape);
+            this.tpOptions.Controls.Add(this.grpDetect);
+            this.tpOptions.Controls.Add(this.grpCutStyle);
+            this.tpOptions.Location = new System.Drawing.Point(4, 24);
+            this.tpOptions.Name = "tpOptions";
+            this.tpOptions.Padding = new System.Windows.Forms.Padding(3);
+            this.tpOptions.Size = new System.Drawing.Size(432, 708);
+            this.tpOptions.TabIndex = 3;
+            this.tpOptions.Text = "选项";
+            this.tpOptions.UseVisualStyleBackColor = true;
+            // 
+            // tpColor
+            // 
+            this.tpColor.Controls.Add(this.OptionChk5);
+            this.tpColor.Controls.Add(this.Option5Panel);
+            this.tpColor.Controls.Add(this.TlkwCEbL95);
+            this.tpColor.Controls.Add(this.lblAiLevel);
+            this.tpColor.Controls.Add(this.C9bw96RNo6);
+            this.tpColor.Controls.Add(this.VfUgrU5WQU);
+            this.tpColor.Controls.Add(this.cKZguQ9yqi);
+            this.tpColor.Controls.Add(this.h1Tgqiphvh);
+            this.tpColor.Controls.Add(this.btnResetColor);
+            this.tpColor.Controls.Add(this.grpBeauty);
+            this.tpColor.Location = new System.Drawing.Point(4, 24);
+            this.tpColor.Name = "tpColor";
+            this.tpColor.Padding = new System.Windows.Forms.Padding(3);
+            this.tpColor.Size = new System.Drawing.Size(432, 708);
+            this.tpColor.TabIndex = 4;
+            this.tpColor.Text = "色彩";
+            this.tpColor.UseVisualStyleBackColor = true;
+            // 
+            // tpBackground
+            // 
+            this.tpBackground.Controls.Add(this.OptionChk6);
+            this.tpBackground.Controls.Add(this.JrJwXPvIj7);
+            this.tpBackground.Controls.Add(this.xwNgxcvROl);
+            this.tpBackground.Location = new System.Drawing.Point(4, 24);
+            this.tpBackground.Name = "tpBackground";
+            this.tpBackground.Padding = new System.Windows.Forms.Padding(3);
+            this.tpBackground.Size = new System.Drawing.Size(432, 708);
+            this.tpBackground.TabIndex = 5;
+            this.tpBackground.Text = "背景";
+            this.tpBackground.UseVisualStyleBackColor = true;
+            // 
+            // tpTemplate
+            // 
+            this.tpTemplate.Controls.Add(this.btnDefaultTemplate);
+            this.tpTemplate.Controls.Add(this.labTemplate1);
+            this.tpTemplate.Controls.Add(this.labParFile1);
+            this.tpTemplate.Controls.Add(this.btnDefaultPar);
+            this.tpTemplate.Controls.Add(this.btnSavePar);
+            this.tpTemplate.Location = new System.Drawing.Point(4, 24);
+            this.tpTemplate.Name = "tpTemplate";
+            this.tpTemplate.Padding = new System.Windows.Forms.Padding(3);
+            this.tpTemplate.Size = new System.Drawing.Size(432, 708);
+            this.tpTemplate.TabIndex = 6;
+            this.tpTemplate.Text = "模板";
+            this.tpTemplate.UseVisualStyleBackColor = true;
+            // 
+            // grpOutMode
+            // 
+            this.grpOutMode.Controls.Add(this.WhiteBtn);
+            this.grpOutMode.Controls.Add(this.BlcakBtn);
+            this.grpOutMode.Controls.Add(this.BlueBtn);
+            this.grpOutMode.Location = new System.Drawing.Point(6, 6);
+            this.grpOutMode.Name = "grpOutMode";
+            this.grpOutMode.Size = new System.Drawing.Size(420, 52);
+            this.grpOutMode.TabIndex = 0;
+            this.grpOutMode.Text = "输出方式";
+            // 
+            // WhiteBtn
+            // 
+            this.WhiteBtn.AutoSize = true;
+            this.WhiteBtn.Checked = true;
+            this.WhiteBtn.Location = new System.Drawing.Point(10, 22);
+            this.WhiteBtn.Name = "WhiteBtn";
+            this.WhiteBtn.TabIndex = 0;
+            this.WhiteBtn.TabStop = true;
+            this.WhiteBtn.Text = "输出到文件夹";
+            this.WhiteBtn.UseVisualStyleBackColor = true;
+            this.WhiteBtn.CheckedChanged += new System.EventHandler(this.rdoSizeType_CheckedChanged);
+            // 
+            // BlcakBtn
+            // 
+            this.BlcakBtn.AutoSize = true;
+            this.BlcakBtn.Location = new System.Drawing.Point(150, 22);
+            this.BlcakBtn.Name = "BlcakBtn";
+            this.BlcakBtn.TabIndex = 1;
+            this.BlcakBtn.Text = "原位置改名";
+            this.BlcakBtn.UseVisualStyleBackColor = true;
+            this.BlcakBtn.CheckedChanged += new System.EventHandler(this.rdoSizeType_CheckedChanged);
+            // 
+            // BlueBtn
+            // 
+            this.BlueBtn.AutoSize = true;
+            this.BlueBtn.Location = new System.Drawing.Point(280, 22);
+            this.BlueBtn.Name = "BlueBtn";
+            this.BlueBtn.TabIndex = 2;
+            this.BlueBtn.Text = "覆盖原图";
+            this.BlueBtn.UseVisualStyleBackColor = true;
+            this.BlueBtn.CheckedChanged += new System.EventHandler(this.rdoSizeType_CheckedChanged);
+            // 
+            // h7hbFtyt2V
+            // 
+            this.h7hbFtyt2V.Controls.Add(this.lblNameBefore);
+            this.h7hbFtyt2V.Controls.Add(this.StandPhotoSizeTxt);
+            this.h7hbFtyt2V.Controls.Add(this.lblNameAfter);
+            this.h7hbFtyt2V.Controls.Add(this.GuideTxt);
+            this.h7hbFtyt2V.Location = new System.Drawing.Point(6, 64);
+            this.h7hbFtyt2V.Name = "h7hbFtyt2V";
+            this.h7hbFtyt2V.Size = new System.Drawing.Size(420, 62);
+            this.h7hbFtyt2V.TabIndex = 1;
+            // 
+            // lblNameBefore
+            // 
+            this.lblNameBefore.AutoSize = true;
+            this.lblNameBefore.Location = new System.Drawing.Point(4, 8);
+            this.lblNameBefore.Name = "lblNameBefore";
+            this.lblNameBefore.TabIndex = 0;
+            this.lblNameBefore.Text = "文件名(前):";
+            // 
+            // StandPhotoSizeTxt
+            // 
+            this.StandPhotoSizeTxt.Location = new System.Drawing.Point(110, 4);
+            this.StandPhotoSizeTxt.Name = "StandPhotoSizeTxt";
+            this.StandPhotoSizeTxt.Size = new System.Drawing.Size(300, 23);
+            this.StandPhotoSizeTxt.TabIndex = 1;
+            // 
+            // lblNameAfter
+            // 
+            this.lblNameAfter.AutoSize = true;
+            this.lblNameAfter.Location = new System.Drawing.Point(4, 38);
+            this.lblNameAfter.Name = "lblNameAfter";
+            this.lblNameAfter.TabIndex = 2;
+            this.lblNameAfter.Text = "追加名(后):";
+            // 
+            // GuideTxt
+            // 
+            this.GuideTxt.Location = new System.Drawing.Point(110, 34);
+            this.GuideTxt.Name = "GuideTxt";
+            this.GuideTxt.Size = new System.Drawing.Size(300, 23);
+            this.GuideTxt.TabIndex = 3;
+            // 
+            // lblOutPath
+            // 
+            this.lblOutPath.AutoSize = true;
+            this.lblOutPath.Location = new System.Drawing.Point(10, 138);
+            this.lblOutPath.Name = "lblOutPath";
+            this.lblOutPath.TabIndex = 2;
+            this.lblOutPath.Text = "输出文件夹:";
+            // 
+            // OutputPathTxt
+            // 
+            this.OutputPathTxt.Location = new System.Drawing.Point(116, 134);
+            this.OutputPathTxt.Name = "OutputPathTxt";
+            this.OutputPathTxt.Size = new System.Drawing.Size(226, 23);
+            this.OutputPathTxt.TabIndex = 3;
+            this.OutputPathTxt.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.OutputPathTxt_MouseDoubleClick);
+            // 
+            // M6aGlaVqgZ
+            // 
+            this.M6aGlaVqgZ.Location = new System.Drawing.Point(348, 132);
+            this.M6aGlaVqgZ.Name = "M6aGlaVqgZ";
+            this.M6aGlaVqgZ.Size = new System.Drawing.Size(78, 27);
+            this.M6aGlaVqgZ.TabIndex = 4;
+            this.M6aGlaVqgZ.Text = "选择...";
+            this.M6aGlaVqgZ.UseVisualStyleBackColor = true;
+            this.M6aGlaVqgZ.Click += new System.EventHandler(this.BtnSelectFolder_Click);
+            // 
+            // lblOutExt
+            // 
+            this.lblOutExt.AutoSize = true;
+            this.lblOutExt.Location = new System.Drawing.Point(10, 172);
+            this.lblOutExt.Name = "lblOutExt";
+            this.lblOutExt.TabIndex = 5;
+            this.lblOutExt.Text = "输出格式:";
+            // 
+            // cboOutExt
+            // 
+            this.cboOutExt.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboOutExt.FormattingEnabled = true;
+            this.cboOutExt.Items.AddRange(new object[] {
+            "原格式",
+            "jpg",
+            "png",
+            "bmp",
+            "gif",
+            "tif",
+            "不保存"});
+            this.cboOutExt.Location = new System.Drawing.Point(116, 168);
+            this.cboOutExt.Name = "cboOutExt";
+            this.cboOutExt.Size = new System.Drawing.Size(120, 23);
+            this.cboOutExt.TabIndex = 6;
+            this.cboOutExt.SelectionChangeCommitted += new System.EventHandler(this.para_ValueChanged);
+            // 
+            // lblCompression
+            // 
+            this.lblCompression.AutoSize = true;
+            this.lblCompression.Location = new System.Drawing.Point(10, 206);
+            this.lblCompression.Name = "lblCompression";
+            this.lblCompression.TabIndex = 7;
+            this.lblCompression.Text = "压缩质量:";
+            // 
+            // cbxFileExtName
+            // 
+            this.cbxFileExtName.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbxFileExtName.FormattingEnabled = true;
+            this.cbxFileExtName.Items.AddRange(new object[] {
+            "质量 100",
+            "质量 90",
+            "质量 80",
+            "质量 70",
+            "质量 60",
+            "质量 50",
+            "质量 40",
+            "质量 30",
+            "质量 20",
+            "按最大文件大小"});
+            this.cbxFileExtName.Location = new System.Drawing.Point(116, 202);
+            this.cbxFileExtName.Name = "cbxFileExtName";
+            this.cbxFileExtName.Size = new System.Drawing.Size(160, 23);
+            this.cbxFileExtName.TabIndex = 8;
+            this.cbxFileExtName.SelectedIndexChanged += new System.EventHandler(this.cboMode_SelectedIndexChanged);
+            this.cbxFileExtName.SelectionChangeCommitted += new System.EventHandler(this.para_ValueChanged);
+            // 
+            // lblMaxMemory
+            // 
+            this.lblMaxMemory.AutoSize = true;
+            this.lblMaxMemory.Location = new System.Drawing.Point(10, 240);
+            this.lblMaxMemory.Name = "lblMaxMemory";
+            this.lblMaxMemory.TabIndex = 9;
+            this.lblMaxMemory.Text = "最大文件(KB):";
+            // 
+            // numMaxMemory
+            // 
+            this.numMaxMemory.Enabled = false;
+            this.numMaxMemory.Location = new System.Drawing.Point(116, 236);
+            this.numMaxMemory.Maximum = new decimal(new int[] {
+            10240,
+            0,
+            0,
+            0});
+            this.numMaxMemory.Minimum = new decimal(new int[] {
+            16,
+            0,
+            0,
+            0});
+            this.numMaxMemory.Name = "numMaxMemory";
+            this.numMaxMemory.Size = new System.Drawing.Size(100, 23);
+            this.numMaxMemory.TabIndex = 10;
+            this.numMaxMemory.Value = new decimal(new int[] {
+            200,
+            0,
+            0,
+            0});
+            // 
+            // lblWidthPx
+            // 
+            this.lblWidthPx.AutoSize = true;
+            this.lblWidthPx.Location = new System.Drawing.Point(10, 14);
+            this.lblWidthPx.Name = "lblWidthPx";
+            this.lblWidthPx.TabIndex = 0;
+            this.lblWidthPx.Text = "宽(像素):";
+            // 
+            // WidthVal
+            // 
+            this.WidthVal.Location = new System.Drawing.Point(110, 10);
+            this.WidthVal.Maximum = new decimal(new int[] {
+            10000,
+            0,
+            0,
+            0});
+            this.WidthVal.Name = "WidthVal";
+            this.WidthVal.Size = new System.Drawing.Size(90, 23);
+            this.WidthVal.TabIndex = 1;
+            this.WidthVal.Tag = "1";
+            this.WidthVal.Value = new decimal(new int[] {
+            800,
+            0,
+            0,
+            0});
+            this.WidthVal.ValueChanged += new System.EventHandler(this.SizeVal_ValueChanged);
+            // 
+            // lblHeightPx
+            // 
+            this.lblHeightPx.AutoSize = true;
+            this.lblHeightPx.Location = new System.Drawing.Point(215, 14);
+            this.lblHeightPx.Name = "lblHeightPx";
+            this.lblHeightPx.TabIndex = 2;
+            this.lblHeightPx.Text = "高(像素):";
+            // 
+            // HeightVal
+            // 
+            this.HeightVal.Location = new System.Drawing.Point(315, 10);
+            this.HeightVal.Maximum = new decimal(new int[] {
+            10000,
+            0,
+            0,
+            0});
+            this.HeightVal.Name = "HeightVal";
+            this.HeightVal.Size = new System.Drawing.Size(90, 23);
+            this.HeightVal.TabIndex = 3;
+            this.HeightVal.Tag = "2";
+            this.HeightVal.Value = new decimal(new int[] {
+            1400,
+            0,
+            0,
+            0});
+            this.HeightVal.ValueChanged += new System.EventHandler(this.SizeVal_ValueChanged);
+            // 
+            // lblWidthMm
+            // 
+            this.lblWidthMm.AutoSize = true;
+            this.lblWidthMm.Location = new System.Drawing.Point(10, 46);
+            this.lblWidthMm.Name = "lblWidthMm";
+            this.lblWidthMm.TabIndex = 4;
+            this.lblWidthMm.Text = "宽(毫米):";
+            // 
+            // UnitWidthLbl
+            // 
+            this.UnitWidthLbl.DecimalPlaces = 2;
+            this.UnitWidthLbl.Location = new System.Drawing.Point(110, 42);
+            this.UnitWidthLbl.Maximum = new decimal(new int[] {
+            1000,
+            0,
+            0,
+            0});
+            this.UnitWidthLbl.Name = "UnitWidthLbl";
+            this.UnitWidthLbl.Size = new System.Drawing.Size(90, 23);
+            this.UnitWidthLbl.TabIndex = 5;
+            this.UnitWidthLbl.Tag = "1";
+            this.UnitWidthLbl.Value = new decimal(new int[] {
+            6773,
+            0,
+            0,
+            131072});
+            this.UnitWidthLbl.ValueChanged += new System.EventHandler(this.numSizeMm_ValueChanged);
+            // 
+            // lblHeightMm
+            // 
+            this.lblHeightMm.AutoSize = true;
+            this.lblHeightMm.Location = new System.Drawing.Point(215, 46);
+            this.lblHeightMm.Name = "lblHeightMm";
+            this.lblHeightMm.TabIndex = 6;
+            this.lblHeightMm.Text = "高(毫米):";
+            // 
+            // UnitHeigthLbl
+            // 
+            this.UnitHeigthLbl.DecimalPlaces = 2;
+            this.UnitHeigthLbl.Location = new System.Drawing.Point(315, 42);
+            this.UnitHeigthLbl.Maximum = new decimal(new int[] {
+            1000,
+            0,
+            0,
+            0});
+            this.UnitHeigthLbl.Name = "UnitHeigthLbl";
+            this.UnitHeigthLbl.Size = new System.Drawing.Size(90, 23);
+            this.UnitHeigthLbl.TabIndex = 7;
+            this.UnitHeigthLbl.Tag = "2";
+            this.UnitHeigthLbl.Value = new decimal(new int[] {
+            11853,
+            0,
+            0,
+            131072});
+            this.UnitHeigthLbl.ValueChanged += new System.EventHandler(this.numSizeMm_ValueChanged);
+            // 
+            // lblDpi
+            // 
+            this.lblDpi.AutoSize = true;
+            this.lblDpi.Location = new System.Drawing.Point(10, 78);
+            this.lblDpi.Name = "lblDpi";
+            this.lblDpi.TabIndex = 8;
+            this.lblDpi.Text = "分辨率(DPI):";
+            // 
+            // DpiVal
+            // 
+            this.DpiVal.Location = new System.Drawing.Point(110, 74);
+            this.DpiVal.Maximum = new decimal(new int[] {
+            1200,
+            0,
+            0,
+            0});
+            this.DpiVal.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.DpiVal.Name = "DpiVal";
+            this.DpiVal.Size = new System.Drawing.Size(90, 23);
+            this.DpiVal.TabIndex = 9;
+            this.DpiVal.Tag = "3";
+            this.DpiVal.Value = new decimal(new int[] {
+            300,
+            0,
+            0,
+            0});
+            this.DpiVal.ValueChanged += new System.EventHandler(this.SizeVal_ValueChanged);
+            // 
+            // lblPreSize
+            // 
+            this.lblPreSize.AutoSize = true;
+            this.lblPreSize.Location = new System.Drawing.Point(10, 110);
+            this.lblPreSize.Name = "lblPreSize";
+            this.lblPreSize.TabIndex = 10;
+            this.lblPreSize.Text = "预设尺寸:";
+            // 
+            // PreSizeCobo
+            // 
+            this.PreSizeCobo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.PreSizeCobo.FormattingEnabled = true;
+            this.PreSizeCobo.Location = new System.Drawing.Point(110, 106);
+            this.PreSizeCobo.Name = "PreSizeCobo";
+            this.PreSizeCobo.Size = new System.Drawing.Size(295, 23);
+            this.PreSizeCobo.TabIndex = 11;
+            this.PreSizeCobo.SelectedValueChanged += new System.EventHandler(this.cbPresetPara_SelectedValueChanged);
+            this.PreSizeCobo.SelectionChangeCommitted += new System.EventHandler(this.para_ValueChanged);
+            // 
+            // lblHorPer
+            // 
+            this.lblHorPer.AutoSize = true;
+            this.lblHorPer.Location = new System.Drawing.Point(10, 142);
+            this.lblHorPer.Name = "lblHorPer";
+            this.lblHorPer.TabIndex = 12;
+            this.lblHorPer.Text = "脸宽占比(%):";
+            // 
+            // HorPerVal
+            // 
+            this.HorPerVal.Location = new System.Drawing.Point(110, 138);
+            this.HorPerVal.Maximum = new decimal(new int[] {
+            100,
+            0,
+            0,
+            0});
+            this.HorPerVal.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.HorPerVal.Name = "HorPerVal";
+            this.HorPerVal.Size = new System.Drawing.Size(90, 23);
+            this.HorPerVal.TabIndex = 13;
+            this.HorPerVal.Value = new decimal(new int[] {
+            60,
+            0,
+            0,
+            0});
+            // 
+            // lblHeadHeight
+            // 
+            this.lblHeadHeight.AutoSize = true;
+            this.lblHeadHeight.Location = new System.Drawing.Point(10, 174);
+            this.lblHeadHeight.Name = "lblHeadHeight";
+            this.lblHeadHeight.TabIndex = 14;
+            this.lblHeadHeight.Text = "头部高度(mm):";
+            // 
+            // PicQualVal
+            // 
+            this.PicQualVal.DecimalPlaces = 1;
+            this.PicQualVal.Location = new System.Drawing.Point(110, 170);
+            this.PicQualVal.Maximum = new decimal(new int[] {
+            200,
+            0,
+            0,
+            0});
+            this.PicQualVal.Name = "PicQualVal";
+            this.PicQualVal.Size = new System.Drawing.Size(90, 23);
+            this.PicQualVal.TabIndex = 15;
+            // 
+            // lblSideDis
+            // 
+            this.lblSideDis.AutoSize = true;
+            this.lblSideDis.Location = new System.Drawing.Point(215, 174);
+            this.lblSideDis.Name = "lblSideDis";
+            this.lblSideDis.TabIndex = 16;
+            this.lblSideDis.Text = "头顶距(mm):";
+            // 
+            // OpacityVal
+            // 
+            this.OpacityVal.DecimalPlaces = 1;
+            this.OpacityVal.Location = new System.Drawing.Point(315, 170);
+            this.OpacityVal.Maximum = new decimal(new int[] {
+            200,
+            0,
+            0,
+            0});
+            this.OpacityVal.Name = "OpacityVal";
+            this.OpacityVal.Size = new System.Drawing.Size(90, 23);
+            this.OpacityVal.TabIndex = 17;
+            // 
+            // lblVerPer
+            // 
+            this.lblVerPer.AutoSize = true;
+            this.lblVerPer.Location = new System.Drawing.Point(10, 210);
+            this.lblVerPer.Name = "lblVerPer";
+            this.lblVerPer.TabIndex = 18;
+            this.lblVerPer.Text = "纵向位置:";
+            // 
+            // VerPerVal
+            // 
+            this.VerPerVal.Location = new System.Drawing.Point(110, 204);
+            this.VerPerVal.Maximum = 100;
+            this.VerPerVal.Name = "VerPerVal";
+            this.VerPerVal.Size = new System.Drawing.Size(295, 45);
+            this.VerPerVal.TabIndex = 19;
+            this.VerPerVal.TickFrequency = 10;
+            this.VerPerVal.Value = 70;
+            this.VerPerVal.Scroll += new System.EventHandler(this.trbPos_Scroll);
+            this.VerPerVal.Scroll += new System.EventHandler(this.para_ValueChanged);
+            // 
+            // lblLayout
+            // 
+            this.lblLayout.AutoSize = true;
+            this.lblLayout.Location = new System.Drawing.Point(10, 14);
+            this.lblLayout.Name = "lblLayout";
+            this.lblLayout.TabIndex = 0;
+            this.lblLayout.Text = "排版方式:";
+            // 
+            // cbxCutXNum
+            // 
+            this.cbxCutXNum.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbxCutXNum.FormattingEnabled = true;
+            this.cbxCutXNum.Items.AddRange(new object[] {
+            "单张",
+            "竖排9张1寸",
+            "横排8张1寸",
+            "横排10张1寸",
+            "横排8张小二寸",
+            "竖排4张2寸",
+            "混合4张1寸+2张2寸",
+            "混合10张1寸+6张2寸"});
+            this.cbxCutXNum.Location = new System.Drawing.Point(110, 10);
+            this.cbxCutXNum.Name = "cbxCutXNum";
+            this.cbxCutXNum.Size = new System.Drawing.Size(220, 23);
+            this.cbxCutXNum.TabIndex = 1;
+            this.cbxCutXNum.SelectionChangeCommitted += new System.EventHandler(this.para_ValueChanged);
+            // 
+            // lblGapW
+            // 
+            this.lblGapW.AutoSize = true;
+            this.lblGapW.Location = new System.Drawing.Point(10, 46);
+            this.lblGapW.Name = "lblGapW";
+            this.lblGapW.TabIndex = 2;
+            this.lblGapW.Text = "水平间距(mm):";
+            // 
+            // nudSmallImgHeight
+            // 
+            this.nudSmallImgHeight.DecimalPlaces = 1;
+            this.nudSmallImgHeight.Location = new System.Drawing.Point(110, 42);
+            this.nudSmallImgHeight.Maximum = new decimal(new int[] {
+            20,
+            0,
+            0,
+            0});
+            this.nudSmallImgHeight.Name = "nudSmallImgHeight";
+            this.nudSmallImgHeight.Size = new System.Drawing.Size(90, 23);
+            this.nudSmallImgHeight.TabIndex = 3;
+            this.nudSmallImgHeight.Value = new decimal(new int[] {
+            20,
+            0,
+            0,
+            65536});
+            // 
+            // lblGapH
+            // 
+            this.lblGapH.AutoSize = true;
+            this.lblGapH.Location = new System.Drawing.Point(215, 46);
+            this.lblGapH.Name = "lblGapH";
+            this.lblGapH.TabIndex = 4;
+            this.lblGapH.Text = "垂直间距(mm):";
+            // 
+            // nudSmallImgWidth
+            // 
+            this.nudSmallImgWidth.DecimalPlaces = 1;
+            this.nudSmallImgWidth.Location = new System.Drawing.Point(315, 42);
+            this.nudSmallImgWidth.Maximum = new decimal(new int[] {
+            20,
+            0,
+            0,
+            0});
+            this.nudSmallImgWidth.Name = "nudSmallImgWidth";
+            this.nudSmallImgWidth.Size = new System.Drawing.Size(90, 23);
+            this.nudSmallImgWidth.TabIndex = 5;
+            this.nudSmallImgWidth.Value = new decimal(new int[] {
+            20,
+            0,
+            0,
+            65536});
+            // 
+            // lblSheetW
+            // 
+            this.lblSheetW.AutoSize = true;
+            this.lblSheetW.Location = new System.Drawing.Point(10, 78);
+            this.lblSheetW.Name = "lblSheetW";
+            this.lblSheetW.TabIndex = 6;
+            this.lblSheetW.Text = "版面宽(mm):";
+            // 
+            // PcBwAqg5Jn
+            // 
+            this.PcBwAqg5Jn.AutoSize = true;
+            this.PcBwAqg5Jn.Location = new System.Drawing.Point(110, 78);
+            this.PcBwAqg5Jn.Name = "PcBwAqg5Jn";
+            this.PcBwAqg5Jn.TabIndex = 7;
+            this.PcBwAqg5Jn.Text = "0.0";
+            // 
+            // lblSheetH
+            // 
+            this.lblSheetH.AutoSize = true;
+            this.lblSheetH.Location = new System.Drawing.Point(215, 78);
+            this.lblSheetH.Name = "lblSheetH";
+            this.lblSheetH.TabIndex = 8;
+            this.lblSheetH.Text = "版面高(mm):";
+            // 
+            // dcVwB5hbii
+            // 
+            this.dcVwB5hbii.AutoSize = true;
+            this.dcVwB5hbii.Location = new System.Drawing.Point(315, 78);
+            this.dcVwB5hbii.Name = "dcVwB5hbii";
+            this.dcVwB5hbii.TabIndex = 9;
+            this.dcVwB5hbii.Text = "0.0";
+            // 
+            // Dp8w368VB4
+            // 
+            this.Dp8w368VB4.BackColor = System.Drawing.Color.White;
+            this.Dp8w368VB4.Location = new System.Drawing.Point(10, 106);
+            this.Dp8w368VB4.Name = "Dp8w368VB4";
+            this.Dp8w368VB4.Size = new System.Drawing.Size(410, 300);
+            this.Dp8w368VB4.TabIndex = 10;
+            // 
+            // grpShape
+            // 
+            this.grpShape.Controls.Add(this.IsEllipseBtn);
+            this.grpShape.Controls.Add(this.isKbB38eDU);
+            this.grpShape.Controls.Add(this.lblEllipDis);
+            this.grpShape.Controls.Add(this.EllipDisVal);
+            this.grpShape.Location = new System.Drawing.Point(6, 6);
+            this.grpShape.Name = "grpShape";
+            this.grpShape.Size = new System.Drawing.Size(420, 82);
+            this.grpShape.TabIndex = 0;
+            this.grpShape.Text = "照片形状";
+            // 
+            // IsEllipseBtn
+            // 
+            this.IsEllipseBtn.AutoSize = true;
+            this.IsEllipseBtn.Location = new System.Drawing.Point(10, 22);
+            this.IsEllipseBtn.Name = "IsEllipseBtn";
+            this.IsEllipseBtn.TabIndex = 0;
+            this.IsEllipseBtn.Text = "椭圆照片";
+            this.IsEllipseBtn.UseVisualStyleBackColor = true;
+            this.IsEllipseBtn.CheckedChanged += new System.EventHandler(this.renLJwc0L);
+            // 
+            // isKbB38eDU
+            // 
+            this.isKbB38eDU.AutoSize = true;
+            this.isKbB38eDU.Location = new System.Drawing.Point(150, 22);
+            this.isKbB38eDU.Name = "isKbB38eDU";
+            this.isKbB38eDU.TabIndex = 1;
+            this.isKbB38eDU.Text = "边缘平滑";
+            this.isKbB38eDU.UseVisualStyleBackColor = true;
+            this.isKbB38eDU.CheckedChanged += new System.EventHandler(this.renLJwc0L);
+            // 
+            // lblEllipDis
+            // 
+            this.lblEllipDis.AutoSize = true;
+            this.lblEllipDis.Location = new System.Drawing.Point(10, 54);
+            this.lblEllipDis.Name = "lblEllipDis";
+            this.lblEllipDis.TabIndex = 2;
+            this.lblEllipDis.Text = "边缘过渡:";
+            // 
+            // EllipDisVal
+            // 
+            this.EllipDisVal.Enabled = false;
+            this.EllipDisVal.Location = new System.Drawing.Point(110, 50);
+            this.EllipDisVal.Maximum = new decimal(new int[] {
+            100,
+            0,
+            0,
+            0});
+            this.EllipDisVal.Name = "EllipDisVal";
+            this.EllipDisVal.Size = new System.Drawing.Size(80, 23);
+            this.EllipDisVal.TabIndex = 3;
+            this.EllipDisVal.Value = new decimal(new int[] {
+            15,
+            0,
+            0,
+            0});
+            this.EllipDisVal.ValueChanged += new System.EventHandler(this.Cjax2HvTH);
+            // 
+            // grpDetect
+            // 
+            this.grpDetect.Controls.Add(this.cbxUnSimple);
+            this.grpDetect.Controls.Add(this.OptionChk2);
+            this.grpDetect.Controls.Add(this.OptionChk3);
+            this.grpDetect.Controls.Add(this.OptionChk4);
+            this.grpDetect.Controls.Add(this.AutoCutFltBtn);
+            this.grpDetect.Location = new System.Drawing.Point(6, 94);
+            this.grpDetect.Name = "grpDetect";
+            this.grpDetect.Size = new System.Drawing.Size(420, 82);
+            this.grpDetect.TabIndex = 1;
+            this.grpDetect.Text = "识别选项";
+            // 
+            // cbxUnSimple
+            // 
+            this.cbxUnSimple.AutoSize = true;
+            this.cbxUnSimple.Location = new System.Drawing.Point(10, 22);
+            this.cbxUnSimple.Name = "cbxUnSimple";
+            this.cbxUnSimple.TabIndex = 0;
+            this.cbxUnSimple.Text = "自动校正角度";
+            this.cbxUnSimple.UseVisualStyleBackColor = true;
+            // 
+            // OptionChk2
+            // 
+            this.OptionChk2.AutoSize = true;
+            this.OptionChk2.Location = new System.Drawing.Point(150, 22);
+            this.OptionChk2.Name = "OptionChk2";
+            this.OptionChk2.TabIndex = 1;
+            this.OptionChk2.Text = "显示头顶线";
+            this.OptionChk2.UseVisualStyleBackColor = true;
+            // 
+            // OptionChk3
+            // 
+            this.OptionChk3.AutoSize = true;
+            this.OptionChk3.Location = new System.Drawing.Point(290, 22);
+            this.OptionChk3.Name = "OptionChk3";
+            this.OptionChk3.TabIndex = 2;
+            this.OptionChk3.Text = "补全颜色";
+            this.OptionChk3.UseVisualStyleBackColor = true;
+            // 
+            // OptionChk4
+            // 
+            this.OptionChk4.AutoSize = true;
+            this.OptionChk4.Location = new System.Drawing.Point(10, 52);
+            this.OptionChk4.Name = "OptionChk4";
+            this.OptionChk4.TabIndex = 3;
+            this.OptionChk4.Text = "模式二加宽";
+            this.OptionChk4.UseVisualStyleBackColor = true;
+            // 
+            // AutoCutFltBtn
+            // 
+            this.AutoCutFltBtn.AutoSize = true;
+            this.AutoCutFltBtn.Location = new System.Drawing.Point(150, 52);
+            this.AutoCutFltBtn.Name = "AutoCutFltBtn";
+            this.AutoCutFltBtn.TabIndex = 4;
+            this.AutoCutFltBtn.Text = "自动裁切";
+            this.AutoCutFltBtn.UseVisualStyleBackColor = true;
+            // 
+            // grpCutStyle
+            // 
+            this.grpCutStyle.Controls.Add(this.rbtnSingleLine);
+            this.grpCutStyle.Controls.Add(this.rbtnDoubleLine);
+            this.grpCutStyle.Controls.Add(this.SidebysideNone);
+            this.grpCutStyle.Controls.Add(this.chkShowCutLine);
+            this.grpCutStyle.Controls.Add(this.labSelPer);
+            this.grpCutStyle.Controls.Add(this.tbSelPer);
+            this.grpCutStyle.Controls.Add(this.labX);
+            this.grpCutStyle.Controls.Add(this.numX);
+            this.grpCutStyle.Controls.Add(this.chkWriteNumber);
+            this.grpCutStyle.Controls.Add(this.labBeginCutPer);
+            this.grpCutStyle.Controls.Add(this.numBeginCutPer);
+            this.grpCutStyle.Controls.Add(this.labDoublePer);
+            this.grpCutStyle.Controls.Add(this.numDBpercent);
+            this.grpCutStyle.Controls.Add(this.lblSelPercent);
+            this.grpCutStyle.Controls.Add(this.numSelPercent);
+            this.grpCutStyle.Controls.Add(this.labCutPoint);
+            this.grpCutStyle.Controls.Add(this.labEndCutPoint);
+            this.grpCutStyle.Controls.Add(this.PbRect);
+            this.grpCutStyle.Location = new System.Drawing.Point(6, 182);
+            this.grpCutStyle.Name = "grpCutStyle";
+            this.grpCutStyle.Size = new System.Drawing.Size(420, 306);
+            this.grpCutStyle.TabIndex = 2;
+            this.grpCutStyle.Text = "切图样式";
+            // 
+            // rbtnSingleLine
+            // 
+            this.rbtnSingleLine.AutoSize = true;
+            this.rbtnSingleLine.Checked = true;
+            this.rbtnSingleLine.Location = new System.Drawing.Point(10, 22);
+            this.rbtnSingleLine.Name = "rbtnSingleLine";
+            this.rbtnSingleLine.TabIndex = 0;
+            this.rbtnSingleLine.TabStop = true;
+            this.rbtnSingleLine.Text = "单线";
+            this.rbtnSingleLine.UseVisualStyleBackColor = true;
+            this.rbtnSingleLine.CheckedChanged += new System.EventHandler(this.ParValueChanged);
+            // 
+            // rbtnDoubleLine
+            // 
+            this.rbtnDoubleLine.AutoSize = true;
+            this.rbtnDoubleLine.Location = new System.Drawing.Point(90, 22);
+            this.rbtnDoubleLine.Name = "rbtnDoubleLine";
+            this.rbtnDoubleLine.TabIndex = 1;
+            this.rbtnDoubleLine.Text = "双线";
+            this.rbtnDoubleLine.UseVisualStyleBackColor = true;
+            this.rbtnDoubleLine.CheckedChanged += new System.EventHandler(this.ParValueChanged);
+            // 
+            // SidebysideNone
+            // 
+            this.SidebysideNone.AutoSize = true;
+            this.SidebysideNone.Location = new System.Drawing.Point(170, 22);
+            this.SidebysideNone.Name = "SidebysideNone";
+            this.SidebysideNone.TabIndex = 2;
+            this.SidebysideNone.Text = "无";
+            this.SidebysideNone.UseVisualStyleBackColor = true;
+            this.SidebysideNone.CheckedChanged += new System.EventHandler(this.ParValueChanged);
+            // 
+            // chkShowCutLine
+            // 
+            this.chkShowCutLine.AutoSize = true;
+            this.chkShowCutLine.Location = new System.Drawing.Point(250, 22);
+            this.chkShowCutLine.Name = "chkShowCutLine";
+            this.chkShowCutLine.TabIndex = 3;
+            this.chkShowCutLine.Text = "显示切线";
+            this.chkShowCutLine.UseVisualStyleBackColor = true;
+            this.chkShowCutLine.CheckedChanged += new System.EventHandler(this.chkShowCutLine_CheckedChanged);
+            // 
+            // labSelPer
+            // 
+            this.labSelPer.AutoSize = true;
+            this.labSelPer.Location = new System.Drawing.Point(10, 56);
+            this.labSelPer.Name = "labSelPer";
+            this.labSelPer.TabIndex = 4;
+            this.labSelPer.Text = "选择比例:";
+            // 
+            // tbSelPer
+            // 
+            this.tbSelPer.Location = new System.Drawing.Point(110, 52);
+            this.tbSelPer.Name = "tbSelPer";
+            this.tbSelPer.Size = new System.Drawing.Size(70, 23);
+            this.tbSelPer.TabIndex = 5;
+            // 
+            // labX
+            // 
+            this.labX.AutoSize = true;
+            this.labX.Location = new System.Drawing.Point(215, 56);
+            this.labX.Name = "labX";
+            this.labX.TabIndex = 6;
+            this.labX.Text = "编号:";
+            // 
+            // numX
+            // 
+            this.numX.Location = new System.Drawing.Point(280, 52);
+            this.numX.Maximum = new decimal(new int[] {
+            9999,
+            0,
+            0,
+            0});
+            this.numX.Name = "numX";
+            this.numX.Size = new System.Drawing.Size(80, 23);
+            this.numX.TabIndex = 7;
+            // 
+            // chkWriteNumber
+            // 
+            this.chkWriteNumber.AutoSize = true;
+            this.chkWriteNumber.Enabled = false;
+            this.chkWriteNumber.Location = new System.Drawing.Point(10, 86);
+            this.chkWriteNumber.Name = "chkWriteNumber";
+            this.chkWriteNumber.TabIndex = 8;
+            this.chkWriteNumber.Text = "写入编号";
+            this.chkWriteNumber.UseVisualStyleBackColor = true;
+            this.chkWriteNumber.CheckedChanged += new System.EventHandler(this.ParValueChanged);
+            // 
+            // labBeginCutPer
+            // 
+            this.labBeginCutPer.AutoSize = true;
+            this.labBeginCutPer.Enabled = false;
+            this.labBeginCutPer.Location = new System.Drawing.Point(10, 118);
+            this.labBeginCutPer.Name = "labBeginCutPer";
+            this.labBeginCutPer.TabIndex = 9;
+            this.labBeginCutPer.Text = "起切比例:";
+            // 
+            // numBeginCutPer
+            // 
+            this.numBeginCutPer.Enabled = false;
+            this.numBeginCutPer.Location = new System.Drawing.Point(110, 114);
+            this.numBeginCutPer.Maximum = new decimal(new int[] {
+            100,
+            0,
+            0,
+            0});
+            this.numBeginCutPer.Name = "numBeginCutPer";
+            this.numBeginCutPer.Size = new System.Drawing.Size(70, 23);
+            this.numBeginCutPer.TabIndex = 10;
+            this.numBeginCutPer.ValueChanged += new System.EventHandler(this.numCutPer_ValueChanged);
+            // 
+            // labDoublePer
+            // 
+            this.labDoublePer.AutoSize = true;
+            this.labDoublePer.Enabled = false;
+            this.labDoublePer.Location = new System.Drawing.Point(215, 118);
+            this.labDoublePer.Name = "labDoublePer";
+            this.labDoublePer.TabIndex = 11;
+            this.labDoublePer.Text = "双切比例:";
+            // 
+            // numDBpercent
+            // 
+            this.numDBpercent.Enabled = false;
+            this.numDBpercent.Location = new System.Drawing.Point(280, 114);
+            this.numDBpercent.Maximum = new decimal(new int[] {
+            100,
+            0,
+            0,
+            0});
+            this.numDBpercent.Name = "numDBpercent";
+            this.numDBpercent.Size = new System.Drawing.Size(70, 23);
+            this.numDBpercent.TabIndex = 12;
+            this.numDBpercent.ValueChanged += new System.EventHandler(this.numCutPer_ValueChanged);
+            // 
+            // lblSelPercent
+            // 
+            this.lblSelPercent.AutoSize = true;
+            this.lblSelPercent.Location = new System.Drawing.Point(10, 150);
+            this.lblSelPercent.Name = "lblSelPercent";
+            this.lblSelPercent.TabIndex = 13;
+            this.lblSelPercent.Text = "比例基数:";
+            // 
+            // numSelPercent
+            // 
+            this.numSelPercent.Location = new System.Drawing.Point(110, 146);
+            this.numSelPercent.Maximum = new decimal(new int[] {
+            1000,
+            0,
+            0,
+            0});
+            this.numSelPercent.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.numSelPercent.Name = "numSelPercent";
+            this.numSelPercent.Size = new System.Drawing.Size(70, 23);
+            this.numSelPercent.TabIndex = 14;
+            this.numSelPercent.Value = new decimal(new int[] {
+            100,
+            0,
+            0,
+            0});
+            // 
+            // labCutPoint
+            // 
+            this.labCutPoint.BackColor = System.Drawing.Color.Red;
+            this.labCutPoint.Location = new System.Drawing.Point(10, 178);
+            this.labCutPoint.Name = "labCutPoint";
+            this.labCutPoint.Size = new System.Drawing.Size(2, 118);
+            this.labCutPoint.TabIndex = 15;
+            this.labCutPoint.Visible = false;
+            // 
+            // labEndCutPoint
+            // 
+            this.labEndCutPoint.BackColor = System.Drawing.Color.Blue;
+            this.labEndCutPoint.Location = new System.Drawing.Point(10, 178);
+            this.labEndCutPoint.Name = "labEndCutPoint";
+            this.labEndCutPoint.Size = new System.Drawing.Size(2, 118);
+            this.labEndCutPoint.TabIndex = 16;
+            this.labEndCutPoint.Visible = false;
+            // 
+            // PbRect
+            // 
+            this.PbRect.BackColor = System.Drawing.Color.White;
+            this.PbRect.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.PbRect.Location = new System.Drawing.Point(10, 178);
+            this.PbRect.Name = "PbRect";
+            this.PbRect.Size = new System.Drawing.Size(400, 118);
+            this.PbRect.TabIndex = 17;
+            this.PbRect.TabStop = false;
+            this.PbRect.SizeChanged += new System.EventHandler(this.PbRect_SizeChanged);
+            // 
+            // OptionChk5
+            // 
+            this.OptionChk5.AutoSize = true;
+            this.OptionChk5.Location = new System.Drawing.Point(10, 8);
+            this.OptionChk5.Name = "OptionChk5";
+            this.OptionChk5.TabIndex = 0;
+            this.OptionChk5.Text = "启用色彩调整";
+            this.OptionChk5.UseVisualStyleBackColor = true;
+            this.OptionChk5.CheckedChanged += new System.EventHandler(this.cbIsAdj_CheckedChanged);
+            // 
+            // Option5Panel
+            // 
+            this.Option5Panel.Controls.Add(this.lblAdjHint);
+            this.Option5Panel.Enabled = false;
+            this.Option5Panel.Location = new System.Drawing.Point(6, 32);
+            this.Option5Panel.Name = "Option5Panel";
+            this.Option5Panel.Size = new System.Drawing.Size(420, 22);
+            this.Option5Panel.TabIndex = 1;
+            // 
+            // lblAdjHint
+            // 
+            this.lblAdjHint.AutoSize = true;
+            this.lblAdjHint.Location = new System.Drawing.Point(4, 4);
+            this.lblAdjHint.Name = "lblAdjHint";
+            this.lblAdjHint.TabIndex = 0;
+            this.lblAdjHint.Text = "色彩平衡 / 亮度对比度 / 色相饱和度";
+            // 
+            // TlkwCEbL95
+            // 
+            this.TlkwCEbL95.AutoSize = true;
+            this.TlkwCEbL95.Enabled = false;
+            this.TlkwCEbL95.Location = new System.Drawing.Point(10, 60);
+            this.TlkwCEbL95.Name = "TlkwCEbL95";
+            this.TlkwCEbL95.TabIndex = 2;
+            this.TlkwCEbL95.Text = "自动调整";
+            this.TlkwCEbL95.UseVisualStyleBackColor = true;
+            this.TlkwCEbL95.CheckedChanged += new System.EventHandler(this.cbAi_CheckedChanged);
+            // 
+            // lblAiLevel
+            // 
+            this.lblAiLevel.AutoSize = true;
+            this.lblAiLevel.Location = new System.Drawing.Point(120, 62);
+            this.lblAiLevel.Name = "lblAiLevel";
+            this.lblAiLevel.TabIndex = 3;
+            this.lblAiLevel.Text = "强度:";
+            // 
+            // C9bw96RNo6
+            // 
+            this.C9bw96RNo6.Enabled = false;
+            this.C9bw96RNo6.Location = new System.Drawing.Point(170, 58);
+            this.C9bw96RNo6.Maximum = new decimal(new int[] {
+            100,
+            0,
+            0,
+            0});
+            this.C9bw96RNo6.Name = "C9bw96RNo6";
+            this.C9bw96RNo6.Size = new System.Drawing.Size(70, 23);
+            this.C9bw96RNo6.TabIndex = 4;
+            this.C9bw96RNo6.ValueChanged += new System.EventHandler(this.numAi_ValueChanged);
+            // 
+            // VfUgrU5WQU
+            // 
+            this.VfUgrU5WQU.Controls.Add(this.qVrg4FyIyk);
+            this.VfUgrU5WQU.Controls.Add(this.OU7gl8tSGM);
+            this.VfUgrU5WQU.Controls.Add(this.KfZgZ2Bb12);
+            this.VfUgrU5WQU.Controls.Add(this.fQvgiQnQnM);
+            this.VfUgrU5WQU.Enabled = false;
+            this.VfUgrU5WQU.Location = new System.Drawing.Point(6, 88);
+            this.VfUgrU5WQU.Name = "VfUgrU5WQU";
+            this.VfUgrU5WQU.Size = new System.Drawing.Size(420, 28);
+            this.VfUgrU5WQU.TabIndex = 5;
+            // 
+            // qVrg4FyIyk
+            // 
+            this.qVrg4FyIyk.AutoSize = true;
+            this.qVrg4FyIyk.Location = new System.Drawing.Point(4, 4);
+            this.qVrg4FyIyk.Name = "qVrg4FyIyk";
+            this.qVrg4FyIyk.TabIndex = 0;
+            this.qVrg4FyIyk.Text = "阴影";
+            this.qVrg4FyIyk.UseVisualStyleBackColor = true;
+            this.qVrg4FyIyk.CheckedChanged += new System.EventHandler(this.rbTone_CheckedChanged);
+            // 
+            // OU7gl8tSGM
+            // 
+            this.OU7gl8tSGM.AutoSize = true;
+            this.OU7gl8tSGM.Checked = true;
+            this.OU7gl8tSGM.Location = new System.Drawing.Point(84, 4);
+            this.OU7gl8tSGM.Name = "OU7gl8tSGM";
+            this.OU7gl8tSGM.TabIndex = 1;
+            this.OU7gl8tSGM.TabStop = true;
+            this.OU7gl8tSGM.Text = "中间调";
+            this.OU7gl8tSGM.UseVisualStyleBackColor = true;
+            this.OU7gl8tSGM.CheckedChanged += new System.EventHandler(this.rbTone_CheckedChanged);
+            // 
+            // KfZgZ2Bb12
+            // 
+            this.KfZgZ2Bb12.AutoSize = true;
+            this.KfZgZ2Bb12.Location = new System.Drawing.Point(174, 4);
+            this.KfZgZ2Bb12.Name = "KfZgZ2Bb12";
+            this.KfZgZ2Bb12.TabIndex = 2;
+            this.KfZgZ2Bb12.Text = "高光";
+            this.KfZgZ2Bb12.UseVisualStyleBackColor = true;
+            this.KfZgZ2Bb12.CheckedChanged += new System.EventHandler(this.rbTone_CheckedChanged);
+            // 
+            // fQvgiQnQnM
+            // 
+            this.fQvgiQnQnM.AutoSize = true;
+            this.fQvgiQnQnM.Location = new System.Drawing.Point(264, 4);
+            this.fQvgiQnQnM.Name = "fQvgiQnQnM";
+            this.fQvgiQnQnM.TabIndex = 3;
+            this.fQvgiQnQnM.Text = "保持明度";
+            this.fQvgiQnQnM.UseVisualStyleBackColor = true;
+            this.fQvgiQnQnM.CheckedChanged += new System.EventHandler(this.cbEffective_CheckedChanged);
+            // 
+            // cKZguQ9yqi
+            // 
+            this.cKZguQ9yqi.Controls.Add(this.lblBalance1);
+            this.cKZguQ9yqi.Controls.Add(this.j9tg78NuXm);
+            this.cKZguQ9yqi.Controls.Add(this.cyeg55qTda);
+            this.cKZguQ9yqi.Controls.Add(this.lblBalance2);
+            this.cKZguQ9yqi.Controls.Add(this.ra4gjOL1Ms);
+            this.cKZguQ9yqi.Controls.Add(this.V6wg0HL3IG);
+            this.cKZguQ9yqi.Controls.Add(this.lblBalance3);
+            this.cKZguQ9yqi.Controls.Add(this.oIdgajXjUG);
+            this.cKZguQ9yqi.Controls.Add(this.qsHgkt7eWe);
+            this.cKZguQ9yqi.Enabled = false;
+            this.cKZguQ9yqi.Location = new System.Drawing.Point(6, 120);
+            this.cKZguQ9yqi.Name = "cKZguQ9yqi";
+            this.cKZguQ9yqi.Size = new System.Drawing.Size(420, 94);
+            this.cKZguQ9yqi.TabIndex = 6;
+            // 
+            // lblBalance1
+            // 
+            this.lblBalance1.AutoSize = true;
+            this.lblBalance1.Location = new System.Drawing.Point(4, 8);
+            this.lblBalance1.Name = "lblBalance1";
+            this.lblBalance1.TabIndex = 0;
+            this.lblBalance1.Text = "青-红";
+            // 
+            // j9tg78NuXm
+            // 
+            this.j9tg78NuXm.Location = new System.Drawing.Point(80, 4);
+            this.j9tg78NuXm.Max = 100;
+            this.j9tg78NuXm.Min = -100;
+            this.j9tg78NuXm.Name = "j9tg78NuXm";
+            this.j9tg78NuXm.Size = new System.Drawing.Size(260, 24);
+            this.j9tg78NuXm.TabIndex = 1;
+            this.j9tg78NuXm.Tag = "1";
+            this.j9tg78NuXm.Value = 0;
+            this.j9tg78NuXm.ValueChanged += new System.EventHandler(this.ColorBar_ValueChanged);
+            // 
+            // cyeg55qTda
+            // 
+            this.cyeg55qTda.Location = new System.Drawing.Point(350, 4);
+            this.cyeg55qTda.Name = "cyeg55qTda";
+            this.cyeg55qTda.Size = new System.Drawing.Size(56, 23);
+            this.cyeg55qTda.TabIndex = 2;
+            this.cyeg55qTda.Tag = "1";
+            this.cyeg55qTda.Text = "0";
+            this.cyeg55qTda.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ColorText_KeyPress);
+            // 
+            // lblBalance2
+            // 
+            this.lblBalance2.AutoSize = true;
+            this.lblBalance2.Location = new System.Drawing.Point(4, 38);
+            this.lblBalance2.Name = "lblBalance2";
+            this.lblBalance2.TabIndex = 3;
+            this.lblBalance2.Text = "洋红-绿";
+            // 
+            // ra4gjOL1Ms
+            // 
+            this.ra4gjOL1Ms.Location = new System.Drawing.Point(80, 34);
+            this.ra4gjOL1Ms.Max = 100;
+            this.ra4gjOL1Ms.Min = -100;
+            this.ra4gjOL1Ms.Name = "ra4gjOL1Ms";
+            this.ra4gjOL1Ms.Size = new System.Drawing.Size(260, 24);
+            this.ra4gjOL1Ms.TabIndex = 4;
+            this.ra4gjOL1Ms.Tag = "2";
+            this.ra4gjOL1Ms.Value = 0;
+            this.ra4gjOL1Ms.ValueChanged += new System.EventHandler(this.ColorBar_ValueChanged);
+            // 
+            // V6wg0HL3IG
+            // 
+            this.V6wg0HL3IG.Location = new System.Drawing.Point(350, 34);
+            this.V6wg0HL3IG.Name = "V6wg0HL3IG";
+            this.V6wg0HL3IG.Size = new System.Drawing.Size(56, 23);
+            this.V6wg0HL3IG.TabIndex = 5;
+            this.V6wg0HL3IG.Tag = "2";
+            this.V6wg0HL3IG.Text = "0";
+            this.V6wg0HL3IG.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ColorText_KeyPress);
+            // 
+            // lblBalance3
+            // 
+            this.lblBalance3.AutoSize = true;
+            this.lblBalance3.Location = new System.Drawing.Point(4, 68);
+            this.lblBalance3.Name = "lblBalance3";
+            this.lblBalance3.TabIndex = 6;
+            this.lblBalance3.Text = "黄-蓝";
+            // 
+            // oIdgajXjUG
+            // 
+            this.oIdgajXjUG.Location = new System.Drawing.Point(80, 64);
+            this.oIdgajXjUG.Max = 100;
+            this.oIdgajXjUG.Min = -100;
+            this.oIdgajXjUG.Name = "oIdgajXjUG";
+            this.oIdgajXjUG.Size = new System.Drawing.Size(260, 24);
+            this.oIdgajXjUG.TabIndex = 7;
+            this.oIdgajXjUG.Tag = "3";
+            this.oIdgajXjUG.Value = 0;
+            this.oIdgajXjUG.ValueChanged += new System.EventHandler(this.ColorBar_ValueChanged);
+            // 
+            // qsHgkt7eWe
+            // 
+            this.qsHgkt7eWe.Location = new System.Drawing.Point(350, 64);
+            this.qsHgkt7eWe.Name = "qsHgkt7eWe";
+            this.qsHgkt7eWe.Size = new System.Drawing.Size(56, 23);
+            this.qsHgkt7eWe.TabIndex = 8;
+            this.qsHgkt7eWe.Tag = "3";
+            this.qsHgkt7eWe.Text = "0";
+            this.qsHgkt7eWe.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ColorText_KeyPress);
+            // 
+            // h1Tgqiphvh
+            // 
+            this.h1Tgqiphvh.Controls.Add(this.lblAdjust1);
+            this.h1Tgqiphvh.Controls.Add(this.eScgNWWD6u);
+            this.h1Tgqiphvh.Controls.Add(this.fncgeppRSa);
+            this.h1Tgqiphvh.Controls.Add(this.lblAdjust2);
+            this.h1Tgqiphvh.Controls.Add(this.CrpgEaNSZ2);
+            this.h1Tgqiphvh.Controls.Add(this.JUwgUfyiJx);
+            this.h1Tgqiphvh.Controls.Add(this.lblAdjust3);
+            this.h1Tgqiphvh.Controls.Add(this.bKtgQw9wDA);
+            this.h1Tgqiphvh.Controls.Add(this.XaLgy7j6nJ);
+            this.h1Tgqiphvh.Controls.Add(this.lblAdjust4);
+            this.h1Tgqiphvh.Controls.Add(this.Thbg298G6u);
+            this.h1Tgqiphvh.Controls.Add(this.w5DgcdACgx);
+            this.h1Tgqiphvh.Enabled = false;
+            this.h1Tgqiphvh.Location = new System.Drawing.Point(6, 218);
+            this.h1Tgqiphvh.Name = "h1Tgqiphvh";
+            this.h1Tgqiphvh.Size = new System.Drawing.Size(420, 124);
+            this.h1Tgqiphvh.TabIndex = 7;
+            // 
+            // lblAdjust1
+            // 
+            this.lblAdjust1.AutoSize = true;
+            this.lblAdjust1.Location = new System.Drawing.Point(4, 8);
+            this.lblAdjust1.Name = "lblAdjust1";
+            this.lblAdjust1.TabIndex = 0;
+            this.lblAdjust1.Text = "亮度";
+            // 
+            // eScgNWWD6u
+            // 
+            this.eScgNWWD6u.Location = new System.Drawing.Point(80, 4);
+            this.eScgNWWD6u.Max = 150;
+            this.eScgNWWD6u.Min = -150;
+            this.eScgNWWD6u.Name = "eScgNWWD6u";
+            this.eScgNWWD6u.Size = new System.Drawing.Size(260, 24);
+            this.eScgNWWD6u.TabIndex = 1;
+            this.eScgNWWD6u.Tag = "1";
+            this.eScgNWWD6u.Value = 0;
+            this.eScgNWWD6u.ValueChanged += new System.EventHandler(this.AdjustBar_ValueChanged);
+            // 
+            // fncgeppRSa
+            // 
+            this.fncgeppRSa.Location = new System.Drawing.Point(350, 4);
+            this.fncgeppRSa.Name = "fncgeppRSa";
+            this.fncgeppRSa.Size = new System.Drawing.Size(56, 23);
+            this.fncgeppRSa.TabIndex = 2;
+            this.fncgeppRSa.Tag = "1";
+            this.fncgeppRSa.Text = "0";
+            this.fncgeppRSa.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtParam_KeyPress);
+            // 
+            // lblAdjust2
+            // 
+            this.lblAdjust2.AutoSize = true;
+            this.lblAdjust2.Location = new System.Drawing.Point(4, 38);
+            this.lblAdjust2.Name = "lblAdjust2";
+            this.lblAdjust2.TabIndex = 3;
+            this.lblAdjust2.Text = "对比度";
+            // 
+            // CrpgEaNSZ2
+            // 
+            this.CrpgEaNSZ2.Location = new System.Drawing.Point(80, 34);
+            this.CrpgEaNSZ2.Max = 100;
+            this.CrpgEaNSZ2.Min = -100;
+            this.CrpgEaNSZ2.Name = "CrpgEaNSZ2";
+            this.CrpgEaNSZ2.Size = new System.Drawing.Size(260, 24);
+            this.CrpgEaNSZ2.TabIndex = 4;
+            this.CrpgEaNSZ2.Tag = "2";
+            this.CrpgEaNSZ2.Value = 0;
+            this.CrpgEaNSZ2.ValueChanged += new System.EventHandler(this.AdjustBar_ValueChanged);
+            // 
+            // JUwgUfyiJx
+            // 
+            this.JUwgUfyiJx.Location = new System.Drawing.Point(350, 34);
+            this.JUwgUfyiJx.Name = "JUwgUfyiJx";
+            this.JUwgUfyiJx.Size = new System.Drawing.Size(56, 23);
+            this.JUwgUfyiJx.TabIndex = 5;
+            this.JUwgUfyiJx.Tag = "2";
+            this.JUwgUfyiJx.Text = "0";
+            this.JUwgUfyiJx.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtParam_KeyPress);
+            // 
+            // lblAdjust3
+            // 
+            this.lblAdjust3.AutoSize = true;
+            this.lblAdjust3.Location = new System.Drawing.Point(4, 68);
+            this.lblAdjust3.Name = "lblAdjust3";
+            this.lblAdjust3.TabIndex = 6;
+            this.lblAdjust3.Text = "色相";
+            // 
+            // bKtgQw9wDA
+            // 
+            this.bKtgQw9wDA.Location = new System.Drawing.Point(80, 64);
+            this.bKtgQw9wDA.Max = 180;
+            this.bKtgQw9wDA.Min = -180;
+            this.bKtgQw9wDA.Name = "bKtgQw9wDA";
+            this.bKtgQw9wDA.Size = new System.Drawing.Size(260, 24);
+            this.bKtgQw9wDA.TabIndex = 7;
+            this.bKtgQw9wDA.Tag = "3";
+            this.bKtgQw9wDA.Value = 0;
+            this.bKtgQw9wDA.ValueChanged += new System.EventHandler(this.AdjustBar_ValueChanged);
+            // 
+            // XaLgy7j6nJ
+            // 
+            this.XaLgy7j6nJ.Location = new System.Drawing.Point(350, 64);
+            this.XaLgy7j6nJ.Name = "XaLgy7j6nJ";
+            this.XaLgy7j6nJ.Size = new System.Drawing.Size(56, 23);
+            this.XaLgy7j6nJ.TabIndex = 8;
+            this.XaLgy7j6nJ.Tag = "3";
+            this.XaLgy7j6nJ.Text = "0";
+            this.XaLgy7j6nJ.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtParam_KeyPress);
+            // 
+            // lblAdjust4
+            // 
+            this.lblAdjust4.AutoSize = true;
+            this.lblAdjust4.Location = new System.Drawing.Point(4, 98);
+            this.lblAdjust4.Name = "lblAdjust4";
+            this.lblAdjust4.TabIndex = 9;
+            this.lblAdjust4.Text = "饱和度";
+            // 
+            // Thbg298G6u
+            // 
+            this.Thbg298G6u.Location = new System.Drawing.Point(80, 94);
+            this.Thbg298G6u.Max = 100;
+            this.Thbg298G6u.Min = -100;
+            this.Thbg298G6u.Name = "Thbg298G6u";
+            this.Thbg298G6u.Size = new System.Drawing.Size(260, 24);
+            this.Thbg298G6u.TabIndex = 10;
+            this.Thbg298G6u.Tag = "4";
+            this.Thbg298G6u.Value = 0;
+            this.Thbg298G6u.ValueChanged += new System.EventHandler(this.AdjustBar_ValueChanged);
+            // 
+            // w5DgcdACgx
+            // 
+            this.w5DgcdACgx.Location = new System.Drawing.Point(350, 94);
+            this.w5DgcdACgx.Name = "w5DgcdACgx";
+            this.w5DgcdACgx.Size = new System.Drawing.Size(56, 23);
+            this.w5DgcdACgx.TabIndex = 11;
+            this.w5DgcdACgx.Tag = "4";
+            this.w5DgcdACgx.Text = "0";
+            this.w5DgcdACgx.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtParam_KeyPress);
+            // 
+            // btnResetColor
+            // 
+            this.btnResetColor.Location = new System.Drawing.Point(10, 348);
+            this.btnResetColor.Name = "btnResetColor";
+            this.btnResetColor.Size = new System.Drawing.Size(100, 27);
+            this.btnResetColor.TabIndex = 8;
+            this.btnResetColor.Text = "重置色彩";
+            this.btnResetColor.UseVisualStyleBackColor = true;
+            this.btnResetColor.Click += new System.EventHandler(this.btnReset_Click);
+            // 
+            // grpBeauty
+            // 
+            this.grpBeauty.Controls.Add(this.xTAISejoeg);
+            this.grpBeauty.Controls.Add(this.UsLIGBggVw);
+            this.grpBeauty.Controls.Add(this.sArIblqxk7);
+            this.grpBeauty.Location = new System.Drawing.Point(6, 384);
+            this.grpBeauty.Name = "grpBeauty";
+            this.grpBeauty.Size = new System.Drawing.Size(420, 60);
+            this.grpBeauty.TabIndex = 9;
+            this.grpBeauty.Text = "美颜";
+            // 
+            // xTAISejoeg
+            // 
+            this.xTAISejoeg.AutoSize = true;
+            this.xTAISejoeg.Location = new System.Drawing.Point(10, 26);
+            this.xTAISejoeg.Name = "xTAISejoeg";
+            this.xTAISejoeg.TabIndex = 0;
+            this.xTAISejoeg.Text = "美颜";
+            this.xTAISejoeg.UseVisualStyleBackColor = true;
+            this.xTAISejoeg.CheckedChanged += new System.EventHandler(this.cbIsOp_CheckedChanged);
+            // 
+            // UsLIGBggVw
+            // 
+            this.UsLIGBggVw.Enabled = false;
+            this.UsLIGBggVw.Location = new System.Drawing.Point(80, 24);
+            this.UsLIGBggVw.Max = 100;
+            this.UsLIGBggVw.Min = 0;
+            this.UsLIGBggVw.Name = "UsLIGBggVw";
+            this.UsLIGBggVw.Size = new System.Drawing.Size(260, 24);
+            this.UsLIGBggVw.TabIndex = 1;
+            this.UsLIGBggVw.Value = 0;
+            this.UsLIGBggVw.ValueChanged += new System.EventHandler(this.trNofit_ValueChanged);
+            // 
+            // sArIblqxk7
+            // 
+            this.sArIblqxk7.Enabled = false;
+            this.sArIblqxk7.Location = new System.Drawing.Point(350, 24);
+            this.sArIblqxk7.Name = "sArIblqxk7";
+            this.sArIblqxk7.Size = new System.Drawing.Size(56, 23);
+            this.sArIblqxk7.TabIndex = 2;
+            this.sArIblqxk7.Text = "0";
+            this.sArIblqxk7.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbCutPercent_KeyPress);
+            // 
+            // OptionChk6
+            // 
+            this.OptionChk6.AutoSize = true;
+            this.OptionChk6.Location = new System.Drawing.Point(10, 8);
+            this.OptionChk6.Name = "OptionChk6";
+            this.OptionChk6.TabIndex = 0;
+            this.OptionChk6.Text = "替换背景";
+            this.OptionChk6.UseVisualStyleBackColor = true;
+            this.OptionChk6.CheckedChanged += new System.EventHandler(this.cbReplace_CheckedChanged);
+            // 
+            // JrJwXPvIj7
+            // 
+            this.JrJwXPvIj7.Controls.Add(this.NqPgsavhro);
+            this.JrJwXPvIj7.Controls.Add(this.kENgnU9rMl);
+            this.JrJwXPvIj7.Controls.Add(this.rYow6IcydH);
+            this.JrJwXPvIj7.Controls.Add(this.YhCgYxx2U6);
+            this.JrJwXPvIj7.Controls.Add(this.Pn7wcQXNaf);
+            this.JrJwXPvIj7.Controls.Add(this.nCIwWhrw88);
+            this.JrJwXPvIj7.Enabled = false;
+            this.JrJwXPvIj7.Location = new System.Drawing.Point(6, 32);
+            this.JrJwXPvIj7.Name = "JrJwXPvIj7";
+            this.JrJwXPvIj7.Size = new System.Drawing.Size(420, 170);
+            this.JrJwXPvIj7.TabIndex = 1;
+            // 
+            // NqPgsavhro
+            // 
+            this.NqPgsavhro.AutoSize = true;
+            this.NqPgsavhro.Checked = true;
+            this.NqPgsavhro.Location = new System.Drawing.Point(4, 4);
+            this.NqPgsavhro.Name = "NqPgsavhro";
+            this.NqPgsavhro.TabIndex = 0;
+            this.NqPgsavhro.TabStop = true;
+            this.NqPgsavhro.Text = "纯色背景";
+            this.NqPgsavhro.UseVisualStyleBackColor = true;
+            this.NqPgsavhro.CheckedChanged += new System.EventHandler(this.rbReplace_CheckedChanged);
+            // 
+            // kENgnU9rMl
+            // 
+            this.kENgnU9rMl.AutoSize = true;
+            this.kENgnU9rMl.Location = new System.Drawing.Point(130, 4);
+            this.kENgnU9rMl.Name = "kENgnU9rMl";
+            this.kENgnU9rMl.TabIndex = 1;
+            this.kENgnU9rMl.Text = "图片背景";
+            this.kENgnU9rMl.UseVisualStyleBackColor = true;
+            this.kENgnU9rMl.CheckedChanged += new System.EventHandler(this.rbReplace_CheckedChanged);
+            // 
+            // rYow6IcydH
+            // 
+            this.rYow6IcydH.Controls.Add(this.lblRgb1);
+            this.rYow6IcydH.Controls.Add(this.tDwgK71jc2);
+            this.rYow6IcydH.Controls.Add(this.lblRgb2);
+            this.rYow6IcydH.Controls.Add(this.Qr0gAOTMel);
+            this.rYow6IcydH.Controls.Add(this.lblRgb3);
+            this.rYow6IcydH.Controls.Add(this.ofygBULEWd);
+            this.rYow6IcydH.Location = new System.Drawing.Point(4, 30);
+            this.rYow6IcydH.Name = "rYow6IcydH";
+            this.rYow6IcydH.Size = new System.Drawing.Size(410, 30);
+            this.rYow6IcydH.TabIndex = 2;
+            // 
+            // lblRgb1
+            // 
+            this.lblRgb1.AutoSize = true;
+            this.lblRgb1.Location = new System.Drawing.Point(4, 6);
+            this.lblRgb1.Name = "lblRgb1";
+            this.lblRgb1.TabIndex = 0;
+            this.lblRgb1.Text = "R:";
+            // 
+            // tDwgK71jc2
+            // 
+            this.tDwgK71jc2.Location = new System.Drawing.Point(28, 2);
+            this.tDwgK71jc2.Name = "tDwgK71jc2";
+            this.tDwgK71jc2.Size = new System.Drawing.Size(50, 23);
+            this.tDwgK71jc2.TabIndex = 1;
+            this.tDwgK71jc2.Text = "255";
+            this.tDwgK71jc2.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbRgb_KeyPress);
+            // 
+            // lblRgb2
+            // 
+            this.lblRgb2.AutoSize = true;
+            this.lblRgb2.Location = new System.Drawing.Point(94, 6);
+            this.lblRgb2.Name = "lblRgb2";
+            this.lblRgb2.TabIndex = 2;
+            this.lblRgb2.Text = "G:";
+            // 
+            // Qr0gAOTMel
+            // 
+            this.Qr0gAOTMel.Location = new System.Drawing.Point(118, 2);
+            this.Qr0gAOTMel.Name = "Qr0gAOTMel";
+            this.Qr0gAOTMel.Size = new System.Drawing.Size(50, 23);
+            this.Qr0gAOTMel.TabIndex = 3;
+            this.Qr0gAOTMel.Text = "255";
+            this.Qr0gAOTMel.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbRgb_KeyPress);
+            // 
+            // lblRgb3
+            // 
+            this.lblRgb3.AutoSize = true;
+            this.lblRgb3.Location = new System.Drawing.Point(184, 6);
+            this.lblRgb3.Name = "lblRgb3";
+            this.lblRgb3.TabIndex = 4;
+            this.lblRgb3.Text = "B:";
+            // 
+            // ofygBULEWd
+            // 
+            this.ofygBULEWd.Location = new System.Drawing.Point(208, 2);
+            this.ofygBULEWd.Name = "ofygBULEWd";
+            this.ofygBULEWd.Size = new System.Drawing.Size(50, 23);
+            this.ofygBULEWd.TabIndex = 5;
+            this.ofygBULEWd.Text = "255";
+            this.ofygBULEWd.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbRgb_KeyPress);
+            // 
+            // YhCgYxx2U6
+            // 
+            this.YhCgYxx2U6.Controls.Add(this.lblSwatch);
+            this.YhCgYxx2U6.Controls.Add(this.labColor1);
+            this.YhCgYxx2U6.Controls.Add(this.labColor2);
+            this.YhCgYxx2U6.Controls.Add(this.labColor3);
+            this.YhCgYxx2U6.Location = new System.Drawing.Point(4, 62);
+            this.YhCgYxx2U6.Name = "YhCgYxx2U6";
+            this.YhCgYxx2U6.Size = new System.Drawing.Size(410, 30);
+            this.YhCgYxx2U6.TabIndex = 3;
+            // 
+            // lblSwatch
+            // 
+            this.lblSwatch.AutoSize = true;
+            this.lblSwatch.Location = new System.Drawing.Point(4, 7);
+            this.lblSwatch.Name = "lblSwatch";
+            this.lblSwatch.TabIndex = 0;
+            this.lblSwatch.Text = "常用颜色:";
+            // 
+            // labColor1
+            // 
+            this.labColor1.BackColor = System.Drawing.Color.White;
+            this.labColor1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.labColor1.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.labColor1.Location = new System.Drawing.Point(90, 3);
+            this.labColor1.Name = "labColor1";
+            this.labColor1.Size = new System.Drawing.Size(40, 22);
+            this.labColor1.TabIndex = 1;
+            this.labColor1.Click += new System.EventHandler(this.setSelectColor);
+            // 
+            // labColor2
+            // 
+            this.labColor2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(67)))), ((int)(((byte)(142)))), ((int)(((byte)(219)))));
+            this.labColor2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.labColor2.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.labColor2.Location = new System.Drawing.Point(136, 3);
+            this.labColor2.Name = "labColor2";
+            this.labColor2.Size = new System.Drawing.Size(40, 22);
+            this.labColor2.TabIndex = 2;
+            this.labColor2.Click += new System.EventHandler(this.setSelectColor);
+            // 
+            // labColor3
+            // 
+            this.labColor3.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.labColor3.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.labColor3.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.labColor3.Location = new System.Drawing.Point(182, 3);
+            this.labColor3.Name = "labColor3";
+            this.labColor3.Size = new System.Drawing.Size(40, 22);
+            this.labColor3.TabIndex = 3;
+            this.labColor3.Click += new System.EventHandler(this.setSelectColor);
+            // 
+            // Pn7wcQXNaf
+            // 
+            this.Pn7wcQXNaf.AutoSize = true;
+            this.Pn7wcQXNaf.Location = new System.Drawing.Point(8, 98);
+            this.Pn7wcQXNaf.Name = "Pn7wcQXNaf";
+            this.Pn7wcQXNaf.TabIndex = 4;
+            this.Pn7wcQXNaf.Text = "透明背景";
+            this.Pn7wcQXNaf.UseVisualStyleBackColor = true;
+            this.Pn7wcQXNaf.CheckedChanged += new System.EventHandler(this.cbWhiteBalance_CheckedChanged);
+            // 
+            // nCIwWhrw88
+            // 
+            this.nCIwWhrw88.Controls.Add(this.YHDgt0kryv);
+            this.nCIwWhrw88.Controls.Add(this.btnBgImage);
+            this.nCIwWhrw88.Enabled = false;
+            this.nCIwWhrw88.Location = new System.Drawing.Point(4, 126);
+            this.nCIwWhrw88.Name = "nCIwWhrw88";
+            this.nCIwWhrw88.Size = new System.Drawing.Size(410, 34);
+            this.nCIwWhrw88.TabIndex = 5;
+            // 
+            // YHDgt0kryv
+            // 
+            this.YHDgt0kryv.Location = new System.Drawing.Point(4, 5);
+            this.YHDgt0kryv.Name = "YHDgt0kryv";
+            this.YHDgt0kryv.ReadOnly = true;
+            this.YHDgt0kryv.Size = new System.Drawing.Size(310, 23);
+            this.YHDgt0kryv.TabIndex = 0;
+            // 
+            // btnBgImage
+            // 
+            this.btnBgImage.Location = new System.Drawing.Point(320, 3);
+            this.btnBgImage.Name = "btnBgImage";
+            this.btnBgImage.Size = new System.Drawing.Size(86, 27);
+            this.btnBgImage.TabIndex = 1;
+            this.btnBgImage.Text = "选择图片...";
+            this.btnBgImage.UseVisualStyleBackColor = true;
+            this.btnBgImage.Click += new System.EventHandler(this.btAddImg_Click);
+            // 
+            // xwNgxcvROl
+            // 
+            this.xwNgxcvROl.Controls.Add(this.lblKoutu);
+            this.xwNgxcvROl.Controls.Add(this.WMYwMH3ExJ);
+            this.xwNgxcvROl.Controls.Add(this.Wapwh7C09W);
+            this.xwNgxcvROl.Enabled = false;
+            this.xwNgxcvROl.Location = new System.Drawing.Point(6, 208);
+            this.xwNgxcvROl.Name = "xwNgxcvROl";
+            this.xwNgxcvROl.Size = new System.Drawing.Size(420, 32);
+            this.xwNgxcvROl.TabIndex = 2;
+            // 
+            // lblKoutu
+            // 
+            this.lblKoutu.AutoSize = true;
+            this.lblKoutu.Location = new System.Drawing.Point(4, 8);
+            this.lblKoutu.Name = "lblKoutu";
+            this.lblKoutu.TabIndex = 0;
+            this.lblKoutu.Text = "抠图方式:";
+            // 
+            // WMYwMH3ExJ
+            // 
+            this.WMYwMH3ExJ.AutoSize = true;
+            this.WMYwMH3ExJ.Checked = true;
+            this.WMYwMH3ExJ.Location = new System.Drawing.Point(90, 6);
+            this.WMYwMH3ExJ.Name = "WMYwMH3ExJ";
+            this.WMYwMH3ExJ.TabIndex = 1;
+            this.WMYwMH3ExJ.TabStop = true;
+            this.WMYwMH3ExJ.Text = "方式一";
+            this.WMYwMH3ExJ.UseVisualStyleBackColor = true;
+            this.WMYwMH3ExJ.CheckedChanged += new System.EventHandler(this.rbBinary_CheckedChanged);
+            // 
+            // Wapwh7C09W
+            // 
+            this.Wapwh7C09W.AutoSize = true;
+            this.Wapwh7C09W.Location = new System.Drawing.Point(190, 6);
+            this.Wapwh7C09W.Name = "Wapwh7C09W";
+            this.Wapwh7C09W.TabIndex = 2;
+            this.Wapwh7C09W.Text = "方式二";
+            this.Wapwh7C09W.UseVisualStyleBackColor = true;
+            this.Wapwh7C09W.CheckedChanged += new System.EventHandler(this.rbBinary_CheckedChanged);
+            // 
+            // btnDefaultTemplate
+            // 
+            this.btnDefaultTemplate.Location = new System.Drawing.Point(10, 10);
+            this.btnDefaultTemplate.Name = "btnDefaultTemplate";
+            this.btnDefaultTemplate.Size = new System.Drawing.Size(100, 27);
+            this.btnDefaultTemplate.TabIndex = 0;
+            this.btnDefaultTemplate.Text = "默认模板";
+            this.btnDefaultTemplate.UseVisualStyleBackColor = true;
+            this.btnDefaultTemplate.Click += new System.EventHandler(this.menuClick);
+            // 
+            // labTemplate1
+            // 
+            this.labTemplate1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.labTemplate1.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.labTemplate1.Location = new System.Drawing.Point(10, 48);
+            this.labTemplate1.Name = "labTemplate1";
+            this.labTemplate1.Size = new System.Drawing.Size(100, 24);
+            this.labTemplate1.TabIndex = 1;
+            this.labTemplate1.Tag = "pa2";
+            this.labTemplate1.Text = "模板1";
+            this.labTemplate1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.labTemplate1.Click += new System.EventHandler(this.menuClick);
+            // 
+            // labParFile1
+            // 
+            this.labParFile1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.labParFile1.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.labParFile1.Location = new System.Drawing.Point(120, 48);
+            this.labParFile1.Name = "labParFile1";
+            this.labParFile1.Size = new System.Drawing.Size(120, 24);
+            this.labParFile1.TabIndex = 2;
+            this.labParFile1.Tag = "pa2";
+            this.labParFile1.Text = "保存到模板1";
+            this.labParFile1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.labParFile1.Click += new System.EventHandler(this.parSetClick);
+            // 
+            // btnDefaultPar
+            // 
+            this.btnDefaultPar.Location = new System.Drawing.Point(10, 86);
+            this.btnDefaultPar.Name = "btnDefaultPar";
+            this.btnDefaultPar.Size = new System.Drawing.Size(120, 27);
+            this.btnDefaultPar.TabIndex = 3;
+            this.btnDefaultPar.Text = "恢复默认参数";
+            this.btnDefaultPar.UseVisualStyleBackColor = true;
+            this.btnDefaultPar.Click += new System.EventHandler(this.dZjd9wsgy);
+            // 
+            // btnSavePar
+            // 
+            this.btnSavePar.Location = new System.Drawing.Point(140, 86);
+            this.btnSavePar.Name = "btnSavePar";
+            this.btnSavePar.Size = new System.Drawing.Size(100, 27);
+            this.btnSavePar.TabIndex = 4;
+            this.btnSavePar.Text = "保存参数";
+            this.btnSavePar.UseVisualStyleBackColor = true;
+            this.btnSavePar.Click += new System.EventHandler(this.ShowParamFileState);
+            // 
+            // frmMain
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1320, 820);
+            this.Controls.Add(this.pnlCenter);
+            this.Controls.Add(this.pnlRight);
+            this.Controls.Add(this.pnlLeft);
+            this.Controls.Add(this.flpTop);
+            this.Controls.Add(this.statusStrip1);
+            this.MinimumSize = new System.Drawing.Size(1100, 700);
+            this.Name = "frmMain";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "证件照处理";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmMain_FormClosing);
+            this.Load += new System.EventHandler(this.frmMain_Load);
+            this.cmsErrList.ResumeLayout(false);
+            this.pnlCenter.ResumeLayout(false);
+            this.pnlCenter.PerformLayout();
+            this.pnlRight.ResumeLayout(false);
+            this.pnlRight.PerformLayout();
+            this.pnlLeft.ResumeLayout(false);
+            this.pnlLeft.PerformLayout();
+            this.flpTop.ResumeLayout(false);
+            this.flpTop.PerformLayout();
+            this.statusStrip1.ResumeLayout(false);
+            this.statusStrip1.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.picSplitArea)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbResult)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PreviewPic)).EndInit();
+            this.tabSettings.ResumeLayout(false);
+            this.tpOutput.ResumeLayout(false);
+            this.tpOutput.PerformLayout();
+            this.tpSize.ResumeLayout(false);
+            this.tpSize.PerformLayout();
+            this.tpLayout.ResumeLayout(false);
+            this.tpLayout.PerformLayout();
+            this.tpOptions.ResumeLayout(false);
+            this.tpOptions.PerformLayout();
+            this.tpColor.ResumeLayout(false);
+            this.tpColor.PerformLayout();
+            this.tpBackground.ResumeLayout(false);
+            this.tpBackground.PerformLayout();
+            this.tpTemplate.ResumeLayout(false);
+            this.tpTemplate.PerformLayout();
+            this.grpOutMode.ResumeLayout(false);
+            this.grpOutMode.PerformLayout();
+            this.h7hbFtyt2V.ResumeLayout(false);
+            this.h7hbFtyt2V.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numMaxMemory)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.WidthVal)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.HeightVal)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.UnitWidthLbl)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.UnitHeigthLbl)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.DpiVal)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.HorPerVal)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PicQualVal)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.OpacityVal)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.VerPerVal)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudSmallImgHeight)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudSmallImgWidth)).EndInit();
+            this.grpShape.ResumeLayout(false);
+            this.grpShape.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.EllipDisVal)).EndInit();
+            this.grpDetect.ResumeLayout(false);
+            this.grpDetect.PerformLayout();
+            this.grpCutStyle.ResumeLayout(false);
+            this.grpCutStyle.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numX)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numBeginCutPer)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numDBpercent)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numSelPercent)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PbRect)).EndInit();
+            this.Option5Panel.ResumeLayout(false);
+            this.Option5Panel.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.C9bw96RNo6)).EndInit();
+            this.VfUgrU5WQU.ResumeLayout(false);
+            this.VfUgrU5WQU.PerformLayout();
+            this.cKZguQ9yqi.ResumeLayout(false);
+            this.cKZguQ9yqi.PerformLayout();
+            this.h1Tgqiphvh.ResumeLayout(false);
+            this.h1Tgqiphvh.PerformLayout();
+            this.grpBeauty.ResumeLayout(false);
+            this.grpBeauty.PerformLayout();
+            this.JrJwXPvIj7.ResumeLayout(false);
+            this.JrJwXPvIj7.PerformLayout();
+            this.rYow6IcydH.ResumeLayout(false);
+            this.rYow6IcydH.PerformLayout();
+            this.YhCgYxx2U6.ResumeLayout(false);
+            this.YhCgYxx2U6.PerformLayout();
+            this.nCIwWhrw88.ResumeLayout(false);
+            this.nCIwWhrw88.PerformLayout();
+            this.xwNgxcvROl.ResumeLayout(false);
+            this.xwNgxcvROl.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.Timer tmrCutTime;
+        private System.Windows.Forms.ContextMenuStrip cmsErrList;
+        private System.Windows.Forms.Panel pnlCenter;
+        private System.Windows.Forms.Panel pnlRight;
+        private System.Windows.Forms.Panel pnlLeft;
+        private System.Windows.Forms.FlowLayoutPanel flpTop;
+        private System.Windows.Forms.StatusStrip statusStrip1;
+        private System.Windows.Forms.Button btnAddFiles;
+        private System.Windows.Forms.Button btnAddFolder;
+        private System.Windows.Forms.Button btnClear;
+        private System.Windows.Forms.Button cmdStart;
+        private System.Windows.Forms.Button zXVGsQ6yNo;
+        private System.Windows.Forms.Button KMMwYfBtkC;
+        private System.Windows.Forms.Button btnSpeedTest;
+        private System.Windows.Forms.Button btnRegister;
+        private PicNumber.AutoManualSwitch Ta6wzjpXru;
+        private System.Windows.Forms.CheckBox chbIsAuto;
+        private System.Windows.Forms.Label RalGYfFSjx;
+        private System.Windows.Forms.Label s3gwiySfWQ;
+        private System.Windows.Forms.Label U57wHwASIE;
+        private System.Windows.Forms.ToolStripStatusLabel lblTimeOut;
+        private System.Windows.Forms.ToolStripProgressBar tspb;
+        private System.Windows.Forms.ToolStripStatusLabel VWpbDinwbn;
+        private System.Windows.Forms.ToolStripMenuItem mnuAddAppend;
+        private System.Windows.Forms.ToolStripMenuItem mnuAddReplace;
+        private System.Windows.Forms.ToolStripMenuItem mnuCopyNames;
+        private System.Windows.Forms.ToolStripMenuItem mnuCopyAll;
+        private System.Windows.Forms.Label lblFileList;
+        private System.Windows.Forms.Label lblFileCount;
+        private System.Windows.Forms.Label FileCountTxt;
+        private System.Windows.Forms.ListView lvFileList;
+        private System.Windows.Forms.ColumnHeader chFileName;
+        private System.Windows.Forms.Label lblErrList;
+        private System.Windows.Forms.ListView lvErr;
+        private System.Windows.Forms.ColumnHeader chErrInfo;
+        private System.Windows.Forms.PictureBox picSplitArea;
+        private System.Windows.Forms.Label lblResult;
+        private System.Windows.Forms.PictureBox pbResult;
+        private System.Windows.Forms.Label lblPreview;
+        private System.Windows.Forms.PictureBox PreviewPic;
+        private System.Windows.Forms.TabControl tabSettings;
+        private System.Windows.Forms.TabPage tpOutput;
+        private System.Windows.Forms.TabPage tpSize;
+        private System.Windows.Forms.TabPage tpLayout;
+        private System.Windows.Forms.TabPage tpOptions;
+        private System.Windows.Forms.TabPage tpColor;
+        private System.Windows.Forms.TabPage tpBackground;
+        private System.Windows.Forms.TabPage tpTemplate;
+        private System.Windows.Forms.GroupBox grpOutMode;
+        private System.Windows.Forms.RadioButton WhiteBtn;
+        private System.Windows.Forms.RadioButton BlcakBtn;
+        private System.Windows.Forms.RadioButton BlueBtn;
+        private System.Windows.Forms.Panel h7hbFtyt2V;
+        private System.Windows.Forms.Label lblNameBefore;
+        private System.Windows.Forms.TextBox StandPhotoSizeTxt;
+        private System.Windows.Forms.Label lblNameAfter;
+        private System.Windows.Forms.TextBox GuideTxt;
+        private System.Windows.Forms.Label lblOutPath;
+        private System.Windows.Forms.TextBox OutputPathTxt;
+        private System.Windows.Forms.Button M6aGlaVqgZ;
+        private System.Windows.Forms.Label lblOutExt;
+        private System.Windows.Forms.ComboBox cboOutExt;
+        private System.Windows.Forms.Label lblCompression;
+        private System.Windows.Forms.ComboBox cbxFileExtName;
+        private System.Windows.Forms.Label lblMaxMemory;
+        private System.Windows.Forms.NumericUpDown numMaxMemory;
+        private System.Windows.Forms.Label lblWidthPx;
+        private System.Windows.Forms.NumericUpDown WidthVal;
+        private System.Windows.Forms.Label lblHeightPx;
+        private System.Windows.Forms.NumericUpDown HeightVal;
+        private System.Windows.Forms.Label lblWidthMm;
+        private System.Windows.Forms.NumericUpDown UnitWidthLbl;
+        private System.Windows.Forms.Label lblHeightMm;
+        private System.Windows.Forms.NumericUpDown UnitHeigthLbl;
+        private System.Windows.Forms.Label lblDpi;
+        private System.Windows.Forms.NumericUpDown DpiVal;
+        private System.Windows.Forms.Label lblPreSize;
+        private System.Windows.Forms.ComboBox PreSizeCobo;
+        private System.Windows.Forms.Label lblHorPer;
+        private System.Windows.Forms.NumericUpDown HorPerVal;
+        private System.Windows.Forms.Label lblHeadHeight;
+        private System.Windows.Forms.NumericUpDown PicQualVal;
+        private System.Windows.Forms.Label lblSideDis;
+        private System.Windows.Forms.NumericUpDown OpacityVal;
+        private System.Windows.Forms.Label lblVerPer;
+        private System.Windows.Forms.TrackBar VerPerVal;
+        private System.Windows.Forms.Label lblLayout;
+        private System.Windows.Forms.ComboBox cbxCutXNum;
+        private System.Windows.Forms.Label lblGapW;
+        private System.Windows.Forms.NumericUpDown nudSmallImgHeight;
+        private System.Windows.Forms.Label lblGapH;
+        private System.Windows.Forms.NumericUpDown nudSmallImgWidth;
+        private System.Windows.Forms.Label lblSheetW;
+        private System.Windows.Forms.Label PcBwAqg5Jn;
+        private System.Windows.Forms.Label lblSheetH;
+        private System.Windows.Forms.Label dcVwB5hbii;
+        private PicNumber.layOutView Dp8w368VB4;
+        private System.Windows.Forms.GroupBox grpShape;
+        private System.Windows.Forms.CheckBox IsEllipseBtn;
+        private System.Windows.Forms.CheckBox isKbB38eDU;
+        private System.Windows.Forms.Label lblEllipDis;
+        private System.Windows.Forms.NumericUpDown EllipDisVal;
+        private System.Windows.Forms.GroupBox grpDetect;
+        private System.Windows.Forms.CheckBox cbxUnSimple;
+        private System.Windows.Forms.CheckBox OptionChk2;
+        private System.Windows.Forms.CheckBox OptionChk3;
+        private System.Windows.Forms.CheckBox OptionChk4;
+        private System.Windows.Forms.CheckBox AutoCutFltBtn;
+        private System.Windows.Forms.GroupBox grpCutStyle;
+        private System.Windows.Forms.RadioButton rbtnSingleLine;
+        private System.Windows.Forms.RadioButton rbtnDoubleLine;
+        private System.Windows.Forms.RadioButton SidebysideNone;
+        private System.Windows.Forms.CheckBox chkShowCutLine;
+        private System.Windows.Forms.Label labSelPer;
+        private System.Windows.Forms.TextBox tbSelPer;
+        private System.Windows.Forms.Label labX;
+        private System.Windows.Forms.NumericUpDown numX;
+        private System.Windows.Forms.CheckBox chkWriteNumber;
+        private System.Windows.Forms.Label labBeginCutPer;
+        private System.Windows.Forms.NumericUpDown numBeginCutPer;
+        private System.Windows.Forms.Label labDoublePer;
+        private System.Windows.Forms.NumericUpDown numDBpercent;
+        private System.Windows.Forms.Label lblSelPercent;
+        private System.Windows.Forms.NumericUpDown numSelPercent;
+        private System.Windows.Forms.Label labCutPoint;
+        private System.Windows.Forms.Label labEndCutPoint;
+        private System.Windows.Forms.PictureBox PbRect;
+        private System.Windows.Forms.CheckBox OptionChk5;
+        private System.Windows.Forms.Panel Option5Panel;
+        private System.Windows.Forms.Label lblAdjHint;
+        private System.Windows.Forms.CheckBox TlkwCEbL95;
+        private System.Windows.Forms.Label lblAiLevel;
+        private System.Windows.Forms.NumericUpDown C9bw96RNo6;
+        private System.Windows.Forms.Panel VfUgrU5WQU;
+        private System.Windows.Forms.RadioButton qVrg4FyIyk;
+        private System.Windows.Forms.RadioButton OU7gl8tSGM;
+        private System.Windows.Forms.RadioButton KfZgZ2Bb12;
+        private System.Windows.Forms.CheckBox fQvgiQnQnM;
+        private System.Windows.Forms.Panel cKZguQ9yqi;
+        private System.Windows.Forms.Label lblBalance1;
+        private PicNumber.kaliBarNew j9tg78NuXm;
+        private System.Windows.Forms.TextBox cyeg55qTda;
+        private System.Windows.Forms.Label lblBalance2;
+        private PicNumber.kaliBarNew ra4gjOL1Ms;
+        private System.Windows.Forms.TextBox V6wg0HL3IG;
+        private System.Windows.Forms.Label lblBalance3;
+        private PicNumber.kaliBarNew oIdgajXjUG;
+        private System.Windows.Forms.TextBox qsHgkt7eWe;
+        private System.Windows.Forms.Panel h1Tgqiphvh;
+        private System.Windows.Forms.Label lblAdjust1;
+        private PicNumber.kaliBarNew eScgNWWD6u;
+        private System.Windows.Forms.TextBox fncgeppRSa;
+        private System.Windows.Forms.Label lblAdjust2;
+        private PicNumber.kaliBarNew CrpgEaNSZ2;
+        private System.Windows.Forms.TextBox JUwgUfyiJx;
+        private System.Windows.Forms.Label lblAdjust3;
+        private PicNumber.kaliBarNew bKtgQw9wDA;
+        private System.Windows.Forms.TextBox XaLgy7j6nJ;
+        private System.Windows.Forms.Label lblAdjust4;
+        private PicNumber.kaliBarNew Thbg298G6u;
+        private System.Windows.Forms.TextBox w5DgcdACgx;
+        private System.Windows.Forms.Button btnResetColor;
+        private System.Windows.Forms.GroupBox grpBeauty;
+        private System.Windows.Forms.CheckBox xTAISejoeg;
+        private PicNumber.kaliBarNew UsLIGBggVw;
+        private System.Windows.Forms.TextBox sArIblqxk7;
+        private System.Windows.Forms.CheckBox OptionChk6;
+        private System.Windows.Forms.Panel JrJwXPvIj7;
+        private System.Windows.Forms.RadioButton NqPgsavhro;
+        private System.Windows.Forms.RadioButton kENgnU9rMl;
+        private System.Windows.Forms.Panel rYow6IcydH;
+        private System.Windows.Forms.Label lblRgb1;
+        private System.Windows.Forms.TextBox tDwgK71jc2;
+        private System.Windows.Forms.Label lblRgb2;
+        private System.Windows.Forms.TextBox Qr0gAOTMel;
+        private System.Windows.Forms.Label lblRgb3;
+        private System.Windows.Forms.TextBox ofygBULEWd;
+        private System.Windows.Forms.Panel YhCgYxx2U6;
+        private System.Windows.Forms.Label lblSwatch;
+        private System.Windows.Forms.Label labColor1;
+        private System.Windows.Forms.Label labColor2;
+        private System.Windows.Forms.Label labColor3;
+        private System.Windows.Forms.CheckBox Pn7wcQXNaf;
+        private System.Windows.Forms.Panel nCIwWhrw88;
+        private System.Windows.Forms.TextBox YHDgt0kryv;
+        private System.Windows.Forms.Button btnBgImage;
+        private System.Windows.Forms.Panel xwNgxcvROl;
+        private System.Windows.Forms.Label lblKoutu;
+        private System.Windows.Forms.RadioButton WMYwMH3ExJ;
+        private System.Windows.Forms.RadioButton Wapwh7C09W;
+        private System.Windows.Forms.Button btnDefaultTemplate;
+        private System.Windows.Forms.Label labTemplate1;
+        private System.Windows.Forms.Label labParFile1;
+        private System.Windows.Forms.Button btnDefaultPar;
+        private System.Windows.Forms.Button btnSavePar;
+    }
+}
