@@ -15,9 +15,82 @@ namespace PicNumber
     {
         #region Ctors
 
+        public frmMain()
+        {
+            InitializeComponent();
+            // 滚轮停止后再做一次完整切图
+            SOnGuuDmfU = new System.Windows.Forms.Timer();
+            SOnGuuDmfU.Interval = 300;
+            SOnGuuDmfU.Tick += new EventHandler(WheelTimer_Tick);
+            // 鼠标进入取景框后开始计时，手动模式下让取景框取得焦点以接收滚轮
+            d7nGmoQcJi = new System.Windows.Forms.Timer(aTIG0XAKfE);
+            d7nGmoQcJi.Interval = 200;
+            d7nGmoQcJi.Tick += new EventHandler(OnFormTick);
+            picSplitArea.MouseEnter += new EventHandler(StartDetailTimer);
+            picSplitArea.MouseDown += new MouseEventHandler(picCut_MouseDown);
+            picSplitArea.MouseMove += new MouseEventHandler(picCut_MouseMove);
+            picSplitArea.MouseUp += new MouseEventHandler(picCut_MouseUp);
+            picSplitArea.MouseWheel += new MouseEventHandler(picCut_MouseWheel);
+            picSplitArea.Resize += new EventHandler(PictureBox_SizeChanged);
+            sizeChecker = new FaceDetect();
+            outPar = new outParStru();
+            d8Ord = new D8();
+            parXmlPath = StrHelp.parPath + "pa1";
+            ch7SzjJxjo = Text;
+        }
+
         #endregion
 
         #region Properties
+
+        private outParStru outPar;
+        private FaceDetect sizeChecker;
+        private GetImgResult lastImgResult;
+        private string parXmlPath;
+        private string ch7SzjJxjo;
+        // 代码赋值期间为true，变更事件直接返回；frmMain_Load载入参数后置为false
+        private bool isUpdating = true;
+        private bool noSaveRunTime;
+        private bool QFaGTXFeRj;
+        private bool isRegistered;
+        private bool useRegCode;
+        private bool isRunning;
+        private System.Threading.CancellationTokenSource restoreCts;
+        private System.Windows.Forms.Timer SOnGuuDmfU;
+        private System.Windows.Forms.Timer d7nGmoQcJi;
+        private List<string> sHZG83NUgl = new List<string>();
+        private List<WrongInfor> _wrongInfors = new List<WrongInfor>();
+        private Rectangle aY1GpQ1633;
+
+        // 压缩参数
+        private static System.Drawing.Imaging.Encoder myEncoder;
+        private EncoderParameters eps;
+        private EncoderParameter ep;
+        private ImageCodecInfo ici;
+        private string extNameNow;
+
+        // 手动取景
+        private Bitmap oCwGCFpUIf;
+        private Bitmap uoMGHUGgTg;
+        private float W14GPghxJa = 1f;
+        private PointF v1nG9up986;
+        private float UTaGyiVnng;
+        private float f4fGq16JSh;
+        private float rFfGcmcFvt;
+        private bool OGkGJwCLMN;
+        private bool s0uGOZwWVO;
+        private Point BCeGUuSMKL;
+        private double t9VGeL1HJK;
+
+        // 加密狗
+        private D8 d8Ord;
+        private string regCode = string.Empty;
+        private string Gf4GgtGwgj = string.Empty;
+        private string PlpG61FUHX = string.Empty;
+        private string wgeGXpkJVO = string.Empty;
+        private string UwjGIEUVlk = string.Empty;
+        private string machineCode = string.Empty;
+        private Random num1Ord = new Random();
 
         #endregion
 
