@@ -20,16 +20,16 @@ namespace PicNumber
             // The menu item's Tag picks the mode, and 1 means cut each name at its first comma.
             int rdoValue = (sender as ToolStripMenuItem).Tag.ToInt();
             // An empty list shows a message and leaves the clipboard untouched.
-            if (KDbbyJF0kt.Items.Count < 1)
+            if (lvErr.Items.Count < 1)
             {
                 MessageBox.Show("无图片运行");
                 return;
             }
             StringBuilder sb = new StringBuilder();
             int i = 0;
-            while (i < KDbbyJF0kt.Items.Count)
+            while (i < lvErr.Items.Count)
             {
-                string itemParam = KDbbyJF0kt.Items[i].Text;
+                string itemParam = lvErr.Items[i].Text;
                 bool flag = rdoValue == 1;
                 if (flag)
                 {
@@ -50,7 +50,7 @@ namespace PicNumber
                 i++;
             }
             Clipboard.SetText(sb.ToString());
-            MessageBox.Show(KDbbyJF0kt.Items.Count.ToString() + "全部图片切换完成！");
+            MessageBox.Show(lvErr.Items.Count.ToString() + "全部图片切换完成！");
         }
 
         /// <summary>
@@ -62,29 +62,29 @@ namespace PicNumber
         {
             // Set while values are pushed into the controls from code. Skipping here leaves the
             // parameters unchanged and avoids a redraw for each control.
-            if (EReGvQKTf8)
+            if (isUpdating)
             {
                 return;
             }
             kaliBarNew bar = sender as kaliBarNew;
-            ColorAdjPar colorAdjPar = X1IGhEcOlV.ColorAdjPar;
+            ColorAdjPar colorAdjPar = outPar.AdjPar;
             int value = bar.Value;
             int tag = bar.Tag.ToInt();
             // Tag 1 is red, 2 is green and any other tag is blue. The checked option button picks
-            // shadows or highlights, and midtones is used when neither is checked.
+            // shadows or midtones, and highlights is used when neither is checked.
             if (tag == 1)
             {
                 if (qVrg4FyIyk.Checked)
                 {
-                    colorAdjPar.ShadowsRed = value;
+                    colorAdjPar.CdlCyanRed = value;
                 }
                 else if (OU7gl8tSGM.Checked)
                 {
-                    colorAdjPar.HighlightsRed = value;
+                    colorAdjPar.CdmCyanRed = value;
                 }
                 else
                 {
-                    colorAdjPar.MidtonesRed = value;
+                    colorAdjPar.CdhCyanRed = value;
                 }
                 cyeg55qTda.Text = value.ToString();
             }
@@ -92,15 +92,15 @@ namespace PicNumber
             {
                 if (qVrg4FyIyk.Checked)
                 {
-                    colorAdjPar.ShadowsGreen = value;
+                    colorAdjPar.CdlMagentaGreen = value;
                 }
                 else if (OU7gl8tSGM.Checked)
                 {
-                    colorAdjPar.HighlightsGreen = value;
+                    colorAdjPar.CdmMagentaGreen = value;
                 }
                 else
                 {
-                    colorAdjPar.MidtonesGreen = value;
+                    colorAdjPar.CdhMagentaGreen = value;
                 }
                 V6wg0HL3IG.Text = value.ToString();
             }
@@ -108,15 +108,15 @@ namespace PicNumber
             {
                 if (qVrg4FyIyk.Checked)
                 {
-                    colorAdjPar.ShadowsBlue = value;
+                    colorAdjPar.CdlYellowBlue = value;
                 }
                 else if (OU7gl8tSGM.Checked)
                 {
-                    colorAdjPar.HighlightsBlue = value;
+                    colorAdjPar.CdmYellowBlue = value;
                 }
                 else
                 {
-                    colorAdjPar.MidtonesBlue = value;
+                    colorAdjPar.CdhYellowBlue = value;
                 }
                 qsHgkt7eWe.Text = value.ToString();
             }
@@ -130,14 +130,14 @@ namespace PicNumber
         /// <param name="e"></param>
         private void AdjustBar_ValueChanged(object sender, EventArgs e)
         {
-            if (EReGvQKTf8)
+            if (isUpdating)
             {
                 return;
             }
             kaliBarNew bar = sender as kaliBarNew;
             int value = bar.Value;
-            ColorAdjPar colorAdjPar = X1IGhEcOlV.ColorAdjPar;
-            // Tags 1 to 3 are brightness, contrast and saturation, and any other tag is hue.
+            ColorAdjPar colorAdjPar = outPar.AdjPar;
+            // Tags 1 to 3 are brightness, contrast and hue, and any other tag is saturation.
             switch (bar.Tag.ToInt())
             {
                 case 1:
@@ -146,15 +146,15 @@ namespace PicNumber
                     break;
                 case 2:
                     JUwgUfyiJx.Text = value.ToString();
-                    colorAdjPar.Contrast = value;
+                    colorAdjPar.ContrastUi = value;
                     break;
                 case 3:
                     XaLgy7j6nJ.Text = value.ToString();
-                    colorAdjPar.Saturation = value;
+                    colorAdjPar.HueDelta = value;
                     break;
                 default:
                     w5DgcdACgx.Text = value.ToString();
-                    colorAdjPar.Hue = value;
+                    colorAdjPar.SaturationScaleUi = value;
                     break;
             }
             RefreshPreview();
@@ -195,27 +195,27 @@ namespace PicNumber
                 textBox.Text = value.ToString();
                 MessageBox.Show("");
             }
-            bool isUpdating = EReGvQKTf8;
+            bool updating = isUpdating;
             // Keep the previous flag value so it can be restored afterwards. A call made while
             // another update is under way then leaves that caller's flag set.
-            EReGvQKTf8 = true;
+            isUpdating = true;
             // While the flag is set, any ValueChanged raised by moving the slider below returns
             // early. The value is written once here, and no refresh happens mid-update.
-            ColorAdjPar colorAdjPar = X1IGhEcOlV.ColorAdjPar;
+            ColorAdjPar colorAdjPar = outPar.AdjPar;
             int tag = textBox.Tag.ToInt();
             if (tag == 1)
             {
                 if (qVrg4FyIyk.Checked)
                 {
-                    colorAdjPar.ShadowsRed = value;
+                    colorAdjPar.CdlCyanRed = value;
                 }
                 else if (OU7gl8tSGM.Checked)
                 {
-                    colorAdjPar.HighlightsRed = value;
+                    colorAdjPar.CdmCyanRed = value;
                 }
                 else
                 {
-                    colorAdjPar.MidtonesRed = value;
+                    colorAdjPar.CdhCyanRed = value;
                 }
                 j9tg78NuXm.Value = value;
             }
@@ -223,15 +223,15 @@ namespace PicNumber
             {
                 if (qVrg4FyIyk.Checked)
                 {
-                    colorAdjPar.ShadowsGreen = value;
+                    colorAdjPar.CdlMagentaGreen = value;
                 }
                 else if (OU7gl8tSGM.Checked)
                 {
-                    colorAdjPar.HighlightsGreen = value;
+                    colorAdjPar.CdmMagentaGreen = value;
                 }
                 else
                 {
-                    colorAdjPar.MidtonesGreen = value;
+                    colorAdjPar.CdhMagentaGreen = value;
                 }
                 ra4gjOL1Ms.Value = value;
             }
@@ -239,22 +239,22 @@ namespace PicNumber
             {
                 if (qVrg4FyIyk.Checked)
                 {
-                    colorAdjPar.ShadowsBlue = value;
+                    colorAdjPar.CdlYellowBlue = value;
                 }
                 else if (OU7gl8tSGM.Checked)
                 {
-                    colorAdjPar.HighlightsBlue = value;
+                    colorAdjPar.CdmYellowBlue = value;
                 }
                 else
                 {
-                    colorAdjPar.MidtonesBlue = value;
+                    colorAdjPar.CdhYellowBlue = value;
                 }
                 oIdgajXjUG.Value = value;
             }
-            EReGvQKTf8 = isUpdating;
+            isUpdating = updating;
             // Inside an outer update the outer caller redraws, so only a top-level entry refreshes
             // the preview.
-            if (!isUpdating)
+            if (!updating)
             {
                 RefreshPreview();
             }
@@ -267,14 +267,14 @@ namespace PicNumber
         /// <param name="e"></param>
         private void btnReset_Click(object sender, EventArgs e)
         {
-            X1IGhEcOlV.ColorAdjPar.Reset();
-            X1IGhEcOlV.InitTemplate(false);
-            X1IGhEcOlV.ParSet = 0;
+            outPar.AdjPar.Reset();
+            outPar.IsUseBeauty = false;
+            outPar.BeautyValue = 0;
             // Showing the reset values moves the sliders. The flag stops their handlers from
             // writing back and redrawing once per control, and a single refresh follows.
-            EReGvQKTf8 = true;
-            ShowColorAdjPar(X1IGhEcOlV.ColorAdjPar);
-            EReGvQKTf8 = false;
+            isUpdating = true;
+            LoadParams(outPar.AdjPar);
+            isUpdating = false;
             RefreshPreview();
         }
 
@@ -284,14 +284,14 @@ namespace PicNumber
         /// <param name="replacePar"></param>
         private void ShowReplacePar(ReplacePar replacePar)
         {
-            kENgnU9rMl.Checked = replacePar.Mode == 1;
-            tDwgK71jc2.Text = replacePar.Level.ToString();
-            Qr0gAOTMel.Text = replacePar.MinValue.ToString();
-            ofygBULEWd.Text = replacePar.MaxValue.ToString();
-            YHDgt0kryv.Text = replacePar.ReplaceColor;
-            Pn7wcQXNaf.Checked = replacePar.EnableCacheDel;
-            // Output type 0 selects the first button, and every other value selects the second.
-            if (replacePar.OutputType == 0)
+            kENgnU9rMl.Checked = replacePar.ReType == 1;
+            tDwgK71jc2.Text = replacePar.R.ToString();
+            Qr0gAOTMel.Text = replacePar.G.ToString();
+            ofygBULEWd.Text = replacePar.B.ToString();
+            YHDgt0kryv.Text = replacePar.RepBgPath;
+            Pn7wcQXNaf.Checked = replacePar.IsTransparent;
+            // Matting mode 0 selects the first button, and every other value selects the second.
+            if (replacePar.KoutuMode == 0)
             {
                 WMYwMH3ExJ.Checked = true;
             }

@@ -8,72 +8,72 @@ namespace PicNumber
 	{
 		private void LoadParams(ColorAdjPar par)
 		{
-			fncgeppRSa.Text = par.nBright.ToString();
-			JUwgUfyiJx.Text = par.nContrast.ToString();
-			XaLgy7j6nJ.Text = par.nHue.ToString();
-			w5DgcdACgx.Text = par.nSaturation.ToString();
-			eScgNWWD6u.Val = par.nBright;
-			CrpgEaNSZ2.Val = par.nContrast;
-			bKtgQw9wDA.Val = par.nHue;
-			Thbg298G6u.Val = par.nSaturation;
+			fncgeppRSa.Text = par.Brightness.ToString();
+			JUwgUfyiJx.Text = par.ContrastUi.ToString();
+			XaLgy7j6nJ.Text = par.HueDelta.ToString();
+			w5DgcdACgx.Text = par.SaturationScaleUi.ToString();
+			eScgNWWD6u.Value = par.Brightness;
+			CrpgEaNSZ2.Value = par.ContrastUi;
+			bKtgQw9wDA.Value = par.HueDelta;
+			Thbg298G6u.Value = par.SaturationScaleUi;
 			// Checks the midtone button so it matches the index 1 balance shown below.
 			OU7gl8tSGM.Checked = true;
-			decimal value = Convert.ToDecimal(par.nPixel);
-			// NumericUpDown throws when Value is outside Minimum..Maximum, so nPixel is clamped
+			decimal value = Convert.ToDecimal(par.AutoAdjValue);
+			// NumericUpDown throws when Value is outside Minimum..Maximum, so AutoAdjValue is clamped
 			// first.
 			C9bw96RNo6.Value = Math.Max(C9bw96RNo6.Minimum, Math.Min(C9bw96RNo6.Maximum, value));
 			ShowBalance(1, par);
-			TlkwCEbL95.Checked = par.bIsAuto;
-			bool flag = par.bIsAuto;
+			TlkwCEbL95.Checked = par.IsAutoBrightLever;
+			bool flag = par.IsAutoBrightLever;
 			if (flag)
 			{
 				VfUgrU5WQU.Enabled = false;
 				cKZguQ9yqi.Enabled = false;
 				h1Tgqiphvh.Enabled = false;
 			}
-			xTAISejoeg.Checked = X1IGhEcOlV.bIsOptimize;
-			UsLIGBggVw.Val = Math.Max(UsLIGBggVw.Min, Math.Min(UsLIGBggVw.Max, X1IGhEcOlV.nNofit));
-			sArIblqxk7.Text = X1IGhEcOlV.nNofit.ToString();
+			xTAISejoeg.Checked = outPar.IsUseBeauty;
+			UsLIGBggVw.Value = Math.Max(UsLIGBggVw.Min, Math.Min(UsLIGBggVw.Max, outPar.BeautyValue));
+			sArIblqxk7.Text = outPar.BeautyValue.ToString();
 		}
 
 		private void ShowBalance(int index, ColorAdjPar par)
 		{
-			// Saves the previous EReGvQKTf8 so a nested call does not clear a guard that its
+			// Saves the previous isUpdating so a nested call does not clear a guard that its
 			// caller set; trNofit_ValueChanged ignores slider changes while the flag is set.
-			bool busy = EReGvQKTf8;
-			EReGvQKTf8 = true;
+			bool busy = isUpdating;
+			isUpdating = true;
 			// Index 0 shows shadows and 1 shows midtones. Any other value shows highlights.
 			switch (index)
 			{
 			case 0:
-				V6wg0HL3IG.Text = par.nShadowR.ToString();
-				cyeg55qTda.Text = par.nShadowG.ToString();
-				qsHgkt7eWe.Text = par.nShadowB.ToString();
-				ra4gjOL1Ms.Val = par.nShadowR;
-				j9tg78NuXm.Val = par.nShadowG;
-				oIdgajXjUG.Val = par.nShadowB;
+				V6wg0HL3IG.Text = par.CdlMagentaGreen.ToString();
+				cyeg55qTda.Text = par.CdlCyanRed.ToString();
+				qsHgkt7eWe.Text = par.CdlYellowBlue.ToString();
+				ra4gjOL1Ms.Value = par.CdlMagentaGreen;
+				j9tg78NuXm.Value = par.CdlCyanRed;
+				oIdgajXjUG.Value = par.CdlYellowBlue;
 				break;
 			case 1:
-				V6wg0HL3IG.Text = par.nMidtoneR.ToString();
-				cyeg55qTda.Text = par.nMidtoneG.ToString();
-				qsHgkt7eWe.Text = par.nMidtoneB.ToString();
-				ra4gjOL1Ms.Val = par.nMidtoneR;
-				j9tg78NuXm.Val = par.nMidtoneG;
-				oIdgajXjUG.Val = par.nMidtoneB;
+				V6wg0HL3IG.Text = par.CdmMagentaGreen.ToString();
+				cyeg55qTda.Text = par.CdmCyanRed.ToString();
+				qsHgkt7eWe.Text = par.CdmYellowBlue.ToString();
+				ra4gjOL1Ms.Value = par.CdmMagentaGreen;
+				j9tg78NuXm.Value = par.CdmCyanRed;
+				oIdgajXjUG.Value = par.CdmYellowBlue;
 				break;
 			default:
-				V6wg0HL3IG.Text = par.nHighlightR.ToString();
-				cyeg55qTda.Text = par.nHighlightG.ToString();
-				qsHgkt7eWe.Text = par.nHighlightB.ToString();
-				ra4gjOL1Ms.Val = par.nHighlightR;
-				j9tg78NuXm.Val = par.nHighlightG;
-				oIdgajXjUG.Val = par.nHighlightB;
+				V6wg0HL3IG.Text = par.CdhMagentaGreen.ToString();
+				cyeg55qTda.Text = par.CdhCyanRed.ToString();
+				qsHgkt7eWe.Text = par.CdhYellowBlue.ToString();
+				ra4gjOL1Ms.Value = par.CdhMagentaGreen;
+				j9tg78NuXm.Value = par.CdhCyanRed;
+				oIdgajXjUG.Value = par.CdhYellowBlue;
 				break;
 			}
 			// Only the call that raised the flag clears it.
 			if (!busy)
 			{
-				EReGvQKTf8 = false;
+				isUpdating = false;
 			}
 		}
 
@@ -94,7 +94,7 @@ namespace PicNumber
 				textBox.Focus();
 				return;
 			}
-			ColorAdjPar par = X1IGhEcOlV.ColorPar;
+			ColorAdjPar par = outPar.AdjPar;
 			// Tag picks the field: 1 brightness, 2 contrast, 3 hue, anything else saturation. A
 			// null Tag converts to 0, so it edits saturation.
 			switch (Convert.ToInt32(textBox.Tag))
@@ -114,11 +114,11 @@ namespace PicNumber
 					textBox.Text = (string)K2c15BlBHIBDJKNUNa(4236);
 					ShowMessage((string)K2c15BlBHIBDJKNUNa(4180));
 				}
-				par.nBright = val;
+				par.Brightness = val;
 				// The flag marks the slider update as coming from code, not from the user.
-				EReGvQKTf8 = true;
-				eScgNWWD6u.Val = val;
-				EReGvQKTf8 = false;
+				isUpdating = true;
+				eScgNWWD6u.Value = val;
+				isUpdating = false;
 				break;
 			case 2:
 				if (val > 100)
@@ -133,10 +133,10 @@ namespace PicNumber
 					textBox.Text = (string)K2c15BlBHIBDJKNUNa(4158);
 					ShowMessage((string)K2c15BlBHIBDJKNUNa(4248));
 				}
-				par.nContrast = val;
-				EReGvQKTf8 = true;
-				CrpgEaNSZ2.Val = val;
-				EReGvQKTf8 = false;
+				par.ContrastUi = val;
+				isUpdating = true;
+				CrpgEaNSZ2.Value = val;
+				isUpdating = false;
 				break;
 			case 3:
 				if (val > 180)
@@ -151,10 +151,10 @@ namespace PicNumber
 					textBox.Text = (string)K2c15BlBHIBDJKNUNa(4372);
 					ShowMessage((string)K2c15BlBHIBDJKNUNa(4316));
 				}
-				par.nHue = val;
-				EReGvQKTf8 = true;
-				bKtgQw9wDA.Val = val;
-				EReGvQKTf8 = false;
+				par.HueDelta = val;
+				isUpdating = true;
+				bKtgQw9wDA.Value = val;
+				isUpdating = false;
 				break;
 			default:
 				if (val > 100)
@@ -169,13 +169,13 @@ namespace PicNumber
 					textBox.Text = (string)K2c15BlBHIBDJKNUNa(4158);
 					ShowMessage((string)K2c15BlBHIBDJKNUNa(4384));
 				}
-				par.nSaturation = val;
-				EReGvQKTf8 = true;
-				Thbg298G6u.Val = val;
-				EReGvQKTf8 = false;
+				par.SaturationScaleUi = val;
+				isUpdating = true;
+				Thbg298G6u.Value = val;
+				isUpdating = false;
 				break;
 			}
-			UpdatePreview();
+			RefreshPreview();
 		}
 
 		private void rbTone_CheckedChanged(object sender, EventArgs e)
@@ -196,50 +196,50 @@ namespace PicNumber
 			}
 			if (idx != -1)
 			{
-				ShowBalance(idx, X1IGhEcOlV.ColorPar);
+				ShowBalance(idx, outPar.AdjPar);
 			}
 		}
 
 		private void cbEffective_CheckedChanged(object sender, EventArgs e)
 		{
-			X1IGhEcOlV.ColorPar.bIsEffective = fQvgiQnQnM.Checked;
-			UpdatePreview();
+			outPar.AdjPar.IsCdKeepLight = fQvgiQnQnM.Checked;
+			RefreshPreview();
 		}
 
 		private void cbIsAdj_CheckedChanged(object sender, EventArgs e)
 		{
-			bool enabled = ajOgTR5x9T.Checked;
+			bool enabled = OptionChk5.Checked;
 			TlkwCEbL95.Enabled = enabled;
 			VfUgrU5WQU.Enabled = enabled;
 			cKZguQ9yqi.Enabled = enabled;
 			h1Tgqiphvh.Enabled = enabled;
-			X1IGhEcOlV.bIsAdjust = ajOgTR5x9T.Checked;
+			outPar.IsUseColorAdj = OptionChk5.Checked;
 			// Runs after the enable step, so auto mode keeps h1Tgqiphvh disabled even when
 			// adjustment is on.
 			if (TlkwCEbL95.Checked)
 			{
 				h1Tgqiphvh.Enabled = false;
 			}
-			UpdatePreview();
+			RefreshPreview();
 		}
 
 		private void cbIsOp_CheckedChanged(object sender, EventArgs e)
 		{
-			X1IGhEcOlV.bIsOptimize = xTAISejoeg.Checked;
+			outPar.IsUseBeauty = xTAISejoeg.Checked;
 			bool enabled = xTAISejoeg.Checked;
 			sArIblqxk7.Enabled = enabled;
 			UsLIGBggVw.Enabled = enabled;
-			UpdatePreview();
+			RefreshPreview();
 		}
 
 		private void trNofit_ValueChanged(object sender, EventArgs e)
 		{
-			if (EReGvQKTf8)
+			if (isUpdating)
 			{
 				return;
 			}
-			int val = UsLIGBggVw.Val;
-			// The stored nNofit is kept within 0..100.
+			int val = UsLIGBggVw.Value;
+			// The stored BeautyValue is kept within 0..100.
 			if (val < 0)
 			{
 				val = 0;
@@ -248,9 +248,9 @@ namespace PicNumber
 			{
 				val = 100;
 			}
-			X1IGhEcOlV.nNofit = val;
+			outPar.BeautyValue = val;
 			sArIblqxk7.Text = val.ToString();
-			UpdatePreview();
+			RefreshPreview();
 		}
 	}
 }

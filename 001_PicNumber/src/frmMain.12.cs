@@ -35,14 +35,14 @@ namespace PicNumber
                 qadg96t4f("");
             }
 
-            X1IGhEcOlV.topCutWidthPer = percent;
-            // The previous state of EReGvQKTf8 is restored rather than cleared, so a call made
-            // while it is already set leaves it set. l7b7FN46d runs only if it was clear on entry.
-            bool locked = EReGvQKTf8;
-            EReGvQKTf8 = true;
+            outPar.BeautyValue = percent;
+            // The previous state of isUpdating is restored rather than cleared, so a call made
+            // while it is already set leaves it set. RefreshPreview runs only if it was clear on entry.
+            bool locked = isUpdating;
+            isUpdating = true;
             UsLIGBggVw.Value = percent;
-            EReGvQKTf8 = locked;
-            if (!locked) l7b7FN46d();
+            isUpdating = locked;
+            if (!locked) RefreshPreview();
         }
 
         private void tbRgb_KeyPress(object sender, KeyPressEventArgs e)
@@ -51,7 +51,7 @@ namespace PicNumber
 
             // The channels are written one at a time. If G or B fails to parse, the earlier
             // channels keep their new values and no refresh runs.
-            Models.ReplacePar par = X1IGhEcOlV.ReplacePar;
+            Models.ReplacePar par = outPar.replacePar;
             byte v = 0;
             // byte.TryParse accepts only 0 to 255, so "256" or "-1" is rejected here.
             if (!byte.TryParse(tDwgK71jc2.Text, out v))
@@ -83,11 +83,11 @@ namespace PicNumber
 
         private void cbPresetPara_SelectedValueChanged(object sender, EventArgs e)
         {
-            if (EReGvQKTf8) return;
+            if (isUpdating) return;
 
             // Expects three comma-separated parts, with the first shaped as "v1xv2(...)". For
             // "3x4(a),b,c", v1 is 3 and v2 is 4.
-            string[] vs = H5JwyLAPjg.Text.Split(new char[] { ',' });
+            string[] vs = PreSizeCobo.Text.Split(new char[] { ',' });
             if (vs.Length != 3) return;
 
             string pars = vs[0];
@@ -104,12 +104,12 @@ namespace PicNumber
             if (!float.TryParse(v2str, out v2)) return;
 
             // Both values are set while the flag is on, which makes this handler return early.
-            // IoK2DwCnQ is then called once, explicitly.
-            EReGvQKTf8 = true;
-            KJ6bj78KRM.Value = (decimal)v1;
-            Frgba6q6jn.Value = (decimal)v2;
-            EReGvQKTf8 = false;
-            IoK2DwCnQ(KJ6bj78KRM, null);
+            // numSizeMm_ValueChanged is then called once, explicitly.
+            isUpdating = true;
+            UnitWidthLbl.Value = (decimal)v1;
+            UnitHeigthLbl.Value = (decimal)v2;
+            isUpdating = false;
+            numSizeMm_ValueChanged(UnitWidthLbl, null);
         }
 
         private void para_ValueChanged(object sender, EventArgs e)
@@ -128,30 +128,30 @@ namespace PicNumber
 
         private void ShowParamFileState(object sender, EventArgs e)
         {
-            qadg96t4f(gOeuhXoc0(XtuGoLmtJ2) ? "" : "");
+            qadg96t4f(SaveArgs(parXmlPath) ? "" : "");
         }
 
         private void RefreshResult()
         {
-            string outStr = (string)Sd2GF6moe3.Go(X1IGhEcOlV);
-            // An empty result is shown and ends the update; otherwise l7b7FN46d runs.
+            string outStr = sizeChecker.UpRepPar(outPar);
+            // An empty result is shown and ends the update; otherwise RefreshPreview runs.
             if (outStr == "")
             {
                 qadg96t4f(outStr);
                 return;
             }
-            l7b7FN46d();
+            RefreshPreview();
         }
 
         private void setSelectColor(object sender, EventArgs e)//选择颜色
         {
-            Color c = getPixelColor(sender as Label);
+            Color c = (sender as Label).BackColor;
             tDwgK71jc2.Text = c.R.ToString();
             Qr0gAOTMel.Text = c.G.ToString();
             ofygBULEWd.Text = c.B.ToString();
-            X1IGhEcOlV.ReplacePar.R = c.R;
-            X1IGhEcOlV.ReplacePar.G = c.G;
-            X1IGhEcOlV.ReplacePar.B = c.B;
+            outPar.replacePar.R = c.R;
+            outPar.replacePar.G = c.G;
+            outPar.replacePar.B = c.B;
             RefreshResult();
         }
 
@@ -160,7 +160,7 @@ namespace PicNumber
             bool replace = NqPgsavhro.Checked;
             if (replace)
             {
-                X1IGhEcOlV.ReplacePar.ReplaceMode = 0;
+                outPar.replacePar.ReType = 0;
                 rYow6IcydH.Enabled = true;
                 YhCgYxx2U6.Enabled = true;
                 nCIwWhrw88.Enabled = false;
@@ -168,7 +168,7 @@ namespace PicNumber
             }
             else
             {
-                X1IGhEcOlV.ReplacePar.ReplaceMode = 1;
+                outPar.replacePar.ReType = 1;
                 rYow6IcydH.Enabled = false;
                 YhCgYxx2U6.Enabled = false;
                 nCIwWhrw88.Enabled = true;
@@ -179,17 +179,16 @@ namespace PicNumber
 
         private void cbReplace_CheckedChanged(object sender, EventArgs e)
         {
-            bool enabled = Ni3gLM97YT.Checked;
+            bool enabled = OptionChk6.Checked;
             JrJwXPvIj7.Enabled = enabled;
             xwNgxcvROl.Enabled = enabled;
-            X1IGhEcOlV.useReplace = Ni3gLM97YT.Checked;
+            outPar.IsUseRepBg = OptionChk6.Checked;
             RefreshResult();
         }
 
         private void rbBinary_CheckedChanged(object sender, EventArgs e)
         {
-            X1IGhEcOlV.ReplacePar.ThresholdMode = WMYwMH3ExJ.Checked ? (byte)0 : (byte)1;
-            string outStr = (string)Sd2GF6moe3.Go(X1IGhEcOlV);
+            outPar.replacePar.KoutuMode = WMYwMH3ExJ.Checked ? (byte)0 : (byte)1;
             RefreshResult();
         }
 
@@ -197,48 +196,48 @@ namespace PicNumber
         {
             h1Tgqiphvh.Enabled = !TlkwCEbL95.Checked;
             C9bw96RNo6.Enabled = TlkwCEbL95.Checked;
-            X1IGhEcOlV.AiPar.Enabled = TlkwCEbL95.Checked;
-            l7b7FN46d();
+            outPar.AdjPar.IsAutoBrightLever = TlkwCEbL95.Checked;
+            RefreshPreview();
         }
 
         private void numAi_ValueChanged(object sender, EventArgs e)
         {
-            X1IGhEcOlV.AiPar.Level = (int)C9bw96RNo6.Value;
-            l7b7FN46d();
+            outPar.AdjPar.AutoAdjValue = (int)C9bw96RNo6.Value;
+            RefreshPreview();
         }
 
         private void cbWhiteBalance_CheckedChanged(object sender, EventArgs e)
         {
-            X1IGhEcOlV.ReplacePar.WhiteBalance = Pn7wcQXNaf.Checked;
+            outPar.replacePar.IsTransparent = Pn7wcQXNaf.Checked;
             RefreshResult();
         }
 
         private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // While dyFGj2ifTt is set, closing is refused and only cancellation is requested, so
+            // While isRunning is set, closing is refused and only cancellation is requested, so
             // the user must close again.
-            if (dyFGj2ifTt)
+            if (isRunning)
             {
                 e.Cancel = true;
-                if (r4hGaX8gkl != null) r4hGaX8gkl.Cancel();
+                if (restoreCts != null) restoreCts.Cancel();
                 KMMwYfBtkC.Enabled = false;
                 qadg96t4f("");
                 return;
             }
 
-            if (!A5PGWv9Oui) new Common.Secret().Save();
+            if (!noSaveRunTime) new Common.Secret().SaveLastRunTime();
             // The previews drop their images before the release calls that follow.
-            g3FbuyyTwq.Image = null;
-            PUHbel8xaQ.Image = null;
-            cCasSjs2X();
+            picSplitArea.Image = null;
+            pbResult.Image = null;
+            ClearImg();
             if (SOnGuuDmfU != null)
             {
                 SOnGuuDmfU.Stop();
                 SOnGuuDmfU.Dispose();
                 SOnGuuDmfU = null;
             }
-            fOBIaRifq();
-            Sd2GF6moe3.Dispose();
+            ReleaseEncoder();
+            sizeChecker.Dispose();
         }
 
         #endregion
@@ -254,10 +253,10 @@ namespace PicNumber
             var result = ofd.ShowDialog();
             if (result == DialogResult.OK)
             {
-                Models.ReplacePar par = X1IGhEcOlV.ReplacePar;
+                Models.ReplacePar par = outPar.replacePar;
                 string fileName = ofd.FileName;
                 YHDgt0kryv.Text = fileName;
-                par.ImagePath = fileName;
+                par.RepBgPath = fileName;
                 RefreshResult();
             }
         }

@@ -23,7 +23,7 @@ namespace PicNumber
             path = (String)((Label)e).Tag;
             // The Label's Tag holds a file name relative to StrHelp.parPath.
             fileName = StrHelp.parPath + "\\" + path;
-            Boolean isOk = gOeuhXoc0(fileName);
+            Boolean isOk = SaveArgs(fileName);
             if (!isOk)
             {
                 qadg96t4f("Failed to load parameters: " + path);
@@ -46,12 +46,12 @@ namespace PicNumber
             Label lab;
             // While this flag is set, cmbChange and dataValChange return without calling
             // resetDataShow.
-            EReGvQKTf8 = true;
+            isUpdating = true;
             // Sampled before loading so the check below can tell whether loading changed it.
-            isChange = X1IGhEcOlV.isChange;
+            isChange = outPar.IsCorrectionAngle;
             ok = e is Button;
             if (ok) {
-                aDXevpYy7(XtuGoLmtJ2);
+                LoadArgs(parXmlPath);
                 qadg96t4f("Default template loaded");
                 s3gwiySfWQ.Visible = false;
             }
@@ -63,30 +63,30 @@ namespace PicNumber
                 {
                     // Cleared before the early return so the change handlers are not left
                     // suppressed.
-                    EReGvQKTf8 = false;
+                    isUpdating = false;
                     qadg96t4f("Template file " + lab.Tag + " not found");
                     return;
                 }
-                aDXevpYy7(uiVal);
+                LoadArgs(uiVal);
                 qadg96t4f("Template loaded: " + lab.Tag);
                 s3gwiySfWQ.Text = lab.Text;
                 s3gwiySfWQ.Visible = true;
             }
-            EReGvQKTf8 = false;
-            if (sdBG573xXa.Items.Count == 0)
+            isUpdating = false;
+            if (lvFileList.Items.Count == 0)
             {
                 return;
             }
             // When the value did not change, the first listed image is not read again.
-            if (X1IGhEcOlV.isChange == isChange)
+            if (outPar.IsCorrectionAngle == isChange)
             {
-                l7b7FN46d();
+                RefreshPreview();
                 return;
             }
-            string fileName = (string)sdBG573xXa.Items[0].Tag;
+            string fileName = (string)lvFileList.Items[0].Text;
             try {
-                Bitmap bmap = DMClQpe3H(fileName) as Bitmap;
-                CyujY6Z9w(bmap, g3FbuyyTwq.Size);
+                Bitmap bmap = LoadImageWithExifOrientationIfAvailable(fileName) as Bitmap;
+                DetectFaceInBitmap(bmap, picSplitArea.Size);
             }
             catch (Exception ms)
             {
@@ -97,8 +97,8 @@ namespace PicNumber
         private bool verifWrong(int way)
         {
             DialogResult result;
-            float xUnit = (float)vcmbGNyeB3.Value;
-            float yUnit = (float)mJhbSxorET.Value;
+            float xUnit = (float)WidthVal.Value;
+            float yUnit = (float)HeightVal.Value;
             // Floats, so a zero height gives Infinity (fails the ratio test) or NaN when both are
             // zero (passes the ratio test and goes to the size test).
             float rateUnit = xUnit / yUnit;
@@ -108,8 +108,8 @@ namespace PicNumber
             bool isLong = way == 4;
             bool isBig = (way == 5) || (way == 6) || (way == 7);
             // Pixels to millimetres; e.g. 600 px at 300 dpi is 600 / 300 * 25.4 = 50.8 mm.
-            float xMm = xUnit / X1IGhEcOlV.dpi * 25.4f;
-            float yMm = yUnit / X1IGhEcOlV.dpi * 25.4f;
+            float xMm = xUnit / outPar.dpi * 25.4f;
+            float yMm = yUnit / outPar.dpi * 25.4f;
             if (isSmall)
             {
                 // Width over height must be 0.70 to 0.73; 24.892 x 35.052 mm is 0.98 x 1.38
@@ -122,8 +122,8 @@ namespace PicNumber
                 else
                 {
                     // At 300 dpi this asks for 294 x 414 px.
-                    int rx = (int)Math.Round(0.98f * X1IGhEcOlV.dpi);
-                    int ry = (int)Math.Round(1.38f * X1IGhEcOlV.dpi);
+                    int rx = (int)Math.Round(0.98f * outPar.dpi);
+                    int ry = (int)Math.Round(1.38f * outPar.dpi);
                     // The + 1f lets a photo fall one pixel short of the rounded minimum without a
                     // prompt.
                     if (xUnit + 1f < rx || yUnit + 1f < ry)
@@ -144,8 +144,8 @@ namespace PicNumber
                 {
                     // At 300 dpi this asks for 414 x 579 px (1.38 x 1.93 inches, i.e. 35.052 x
                     // 49.022 mm).
-                    int rx = (int)Math.Round(1.38f * X1IGhEcOlV.dpi);
-                    int ry = (int)Math.Round(1.93f * X1IGhEcOlV.dpi);
+                    int rx = (int)Math.Round(1.38f * outPar.dpi);
+                    int ry = (int)Math.Round(1.93f * outPar.dpi);
                     if (xUnit + 1f < rx || yUnit + 1f < ry)
                     {
                         result = MessageBox.Show(String.Format("Photo {0} x {1} px is smaller than {2} x {3} px. Continue?", (int)xUnit, (int)yUnit, rx, ry), "Size check", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
@@ -165,8 +165,8 @@ namespace PicNumber
                     return result != DialogResult.No;
                 }
                 // 35 mm and 45 mm in inches; at 300 dpi the minimum is 413 x 531 px.
-                int rx = (int)Math.Round(1.3779528f * X1IGhEcOlV.dpi);
-                int ry = (int)Math.Round(1.7716535f * X1IGhEcOlV.dpi);
+                int rx = (int)Math.Round(1.3779528f * outPar.dpi);
+                int ry = (int)Math.Round(1.7716535f * outPar.dpi);
                 if (xUnit + 1f < rx || yUnit + 1f < ry)
                 {
                     result = MessageBox.Show(String.Format("Photo {0} x {1} px is smaller than {2} x {3} px. Continue?", (int)xUnit, (int)yUnit, rx, ry), "Size check", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
@@ -188,16 +188,16 @@ namespace PicNumber
             float bigH = 49.022f;
             float longW = 35f;
             float longH = 45f;
-            int way = fvbwRZ6hmt.SelectedIndex;
-            float spaceW = (float)EnSwLFrbkC.Value;
-            float spaceH = (float)LJlwxXYXK3.Value;
+            int way = cbxCutXNum.SelectedIndex;
+            float spaceW = (float)nudSmallImgHeight.Value;
+            float spaceH = (float)nudSmallImgWidth.Value;
             // Sheet size in mm: photos times count plus gaps between them; e.g. way 1 with 2 mm
             // gaps is 24.892 * 3 + 2 * 2 = 78.676, shown as "78.68". An index outside 0 to 7 shows
             // 0.0.
             switch (way) {
                 case 0:
-                    xUnit = (float)vcmbGNyeB3.Value / X1IGhEcOlV.dpi * 25.4f;
-                    yUnit = (float)mJhbSxorET.Value / X1IGhEcOlV.dpi * 25.4f;
+                    xUnit = (float)WidthVal.Value / outPar.dpi * 25.4f;
+                    yUnit = (float)HeightVal.Value / outPar.dpi * 25.4f;
                     break;
                 case 1:
                     xUnit = smallW * 3 + spaceW * 2;
@@ -234,7 +234,7 @@ namespace PicNumber
             };
             PcBwAqg5Jn.Text = (xUnit).ToString("0.0#");
             dcVwB5hbii.Text = (yUnit).ToString("0.0#");
-            Dp8w368VB4.drawLayOut(way);
+            Dp8w368VB4.LayoutType = way;
         }
 
         /// <summary>
@@ -243,7 +243,7 @@ namespace PicNumber
         /// <param name="e"></param>
         /// <param name="m"></param>
         private void cmbChange(Object e,EventArgs m) {
-            if (EReGvQKTf8) return;
+            if (isUpdating) return;
             resetDataShow();
         }
         /// <summary>
@@ -252,7 +252,7 @@ namespace PicNumber
         /// <param name="e"></param>
         /// <param name="m"></param>
         private void dataValChange(Object e,EventArgs m) {
-            if (EReGvQKTf8) return;
+            if (isUpdating) return;
             resetDataShow();
         }
 

@@ -21,8 +21,8 @@ namespace PicNumber
         static frmMain() {
             InitializeModule();
             // Encoder.Quality is the GDI+ parameter category for JPEG quality. It is read once
-            // here and kept in sAEGE1jWNk for building EncoderParameters.
-            sAEGE1jWNk = Encoder.Quality;
+            // here and kept in myEncoder for building EncoderParameters.
+            myEncoder = Encoder.Quality;
         }
         internal static void InitializeModule() {
             O4ZChd5HK8rJAx0myB.QOhBkMNF4geX8gAmSl.GYR5b2KzKqNTn();

@@ -16,16 +16,14 @@ namespace PicNumber
     {
         private async Task CutAllAsync(CancellationToken cancellationToken)
         {
-            SetControlState(cmdStart);
-
             //检查目录
             if (lvFileList.Items.Count < 1)
             {
-                AddLog("指定的图片目录没有指定文件。");
+                qadg96t4f("指定的图片目录没有指定文件。");
                 return;
             }
 
-            OutPathHelper outPathHelper = GetOutPathHelper();
+            OutPathHelper outPathHelper = FilLoadInfo();
             if (outPathHelper == null)
                 return;
 
@@ -42,16 +40,16 @@ namespace PicNumber
             bool bCutbacks = cbxFileExtName.SelectedIndex == 9;
 
             if (!bCutbacks)
-                quality = GetQualityValueFromIndex(cbxFileExtName.SelectedIndex);
+                quality = getQuality(cbxFileExtName.SelectedIndex);
 
-            UpImageFormat();
+            ReleaseEncoder();
             ep = new EncoderParameter(myEncoder, Convert.ToInt64(quality));
             eps = new EncoderParameters(1);
             eps.Param[0] = ep;
 
             if (!UpImgCodeInforByExtName(outPathHelper.ExtName.Substring(1)))
             {
-                AddLog("未定义扩展名对应的编码信息");
+                qadg96t4f("未定义扩展名对应的编码信息");
                 cboOutExt.Focus();
                 return;
             }
@@ -113,7 +111,7 @@ namespace PicNumber
             string stopMsg = string.Empty;
             string sFile = string.Empty;
             bool bHasXToAdd = cbxCutXNum.SelectedIndex > 0;
-            if (bHasXToAdd && !CutCutXMargin(cbxCutXNum.SelectedIndex))
+            if (bHasXToAdd && !verifWrong(cbxCutXNum.SelectedIndex))
                 return;
 
             // The cut area is read once so that every file is cut with the same size.
@@ -139,7 +137,7 @@ namespace PicNumber
                     break;
                 }
                 sFile = lvFileList.Items[i].Text;
-                Bitmap bigBitmap = LoadBitmap(sFile) as Bitmap;
+                Bitmap bigBitmap = LoadImageWithExifOrientationIfAvailable(sFile) as Bitmap;
                 if (bigBitmap == null)
                 {
                     lvErr.Items.Add(sFile + "：源图片为空");
@@ -152,11 +150,11 @@ namespace PicNumber
                     // The checkbox is read on the UI thread, because the lambda runs on a pool
                     // thread and must not touch controls.
                     bool bUnSimple = cbxUnSimple.Checked;
-                    imgResult = await Task.Run(() => CutImage(bigBitmap, cutSize, bUnSimple));
+                    imgResult = await Task.Run(() => GetInfo(bigBitmap, cutSize, bUnSimple));
                 }
                 finally
                 {
-                    // The source is disposed even when CutImage throws, and the exception then
+                    // The source is disposed even when GetInfo throws, and the exception then
                     // ends the whole run.
                     bigBitmap.Dispose();
                 }
@@ -185,14 +183,14 @@ namespace PicNumber
                 Bitmap sizeBitmap = null;
                 if (bHasXToAdd)
                 {
-                    sizeBitmap = UnifyWidth(pbResult.Image,
+                    sizeBitmap = GetBitmap(pbResult.Image,
                         cbxCutXNum.SelectedIndex,
-                        btnShowSplitArea.dpi,
+                        outPar.dpi,
                         (float)this.nudSmallImgHeight.Value, (float)this.nudSmallImgWidth.Value);
                     bitmap = sizeBitmap;
                 }
 
-                bitmap.SetResolution(this.btnShowSplitArea.dpi, this.btnShowSplitArea.dpi);
+                bitmap.SetResolution(this.outPar.dpi, this.outPar.dpi);
 
                 if (bVue)
                 {
@@ -209,7 +207,7 @@ namespace PicNumber
                 //仅优化jpg动态生成最明显的质量参数
                 if (bCutbacks && outPathHelper.ExtName == ".jpg")
                 {
-                    quality = GetQualityByMemory(bitmap, ici, lMaxMemnery);
+                    quality = mQeftiIWZ(bitmap, ici, lMaxMemnery);
 
                     // A quality of 15 or less counts as unreachable, and the file is skipped
                     // without writing any output.
@@ -222,7 +220,7 @@ namespace PicNumber
                         lvErr.Items.Add(sFile + "：重复优化，无法到达要求内存大小, 忽略。");
                         continue;
                     }
-                    UpImageFormat();
+                    ReleaseEncoder();
                     ep = new EncoderParameter(myEncoder, Convert.ToInt64(quality));
                     eps = new EncoderParameters(1);
                     eps.Param[0] = ep;
@@ -252,7 +250,7 @@ namespace PicNumber
                     ? "切图完成。"
                     : string.Format("切图完成，{0}个文件出错。", lvErr.Items.Count);
 
-            AddLog(stopMsg);
+            qadg96t4f(stopMsg);
 
             DateTime endTime = DateTime.Now;
             // Only the Minutes and Seconds parts are shown, so whole hours are dropped.

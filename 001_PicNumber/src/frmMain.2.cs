@@ -18,12 +18,12 @@ namespace PicNumber
             if (result == null)
             {
                 result = new GetImgResult();
-                result.Status = "NoPic";
+                result.resultInfor = "NoPic";
             }
-            this.zOBGrpucZK = result;
-            this.aY1GpQ1633 = (this.zOBGrpucZK.Status == "SuccessNewPic" ? this.zOBGrpucZK.picRectangle : System.Drawing.Rectangle.Empty);
-            this.g3FbuyyTwq.Image = (this.zOBGrpucZK.img ?? Properties.Resources.noPicture);
-            this.PUHbel8xaQ.Image = ((this.zOBGrpucZK.Status == "SuccessNewPic" && this.zOBGrpucZK.face != null) ? this.zOBGrpucZK.face : Properties.Resources.noPicture);
+            this.lastImgResult = result;
+            this.aY1GpQ1633 = (this.lastImgResult.resultInfor == "" ? this.lastImgResult.faceRect : System.Drawing.Rectangle.Empty);
+            this.picSplitArea.Image = (this.lastImgResult.SmallPreImg ?? Properties.Resources.noPicture);
+            this.pbResult.Image = ((this.lastImgResult.resultInfor == "" && this.lastImgResult.CutResultImg != null) ? this.lastImgResult.CutResultImg : Properties.Resources.noPicture);
         }
 
         private ImageCodecInfo GetEncoderInfo(string mimeType)
@@ -98,10 +98,10 @@ namespace PicNumber
                 }
                 else
                 {
-                    this.f20GQHEblq = this.GetEncoderInfo(text2);
+                    this.ici = this.GetEncoderInfo(text2);
                     // Encoder and extension change together and only on success. A rejected name
                     // leaves the previous pair.
-                    this.eAOGkEqf7B = text;
+                    this.extNameNow = text;
                     result = true;
                 }
             }
@@ -110,7 +110,7 @@ namespace PicNumber
 
         private void CheckLicense()
         {
-            string[] array = new Secret().ReadSecret("testPic");
+            string[] array = new Secret().GetRegFromFile("reg.nt");
             // The record must have exactly seven fields. A missing or differently sized record
             // disables processing.
             if (array == null || array.Length != 7)
@@ -118,7 +118,7 @@ namespace PicNumber
                 this.zXVGsQ6yNo.Enabled = false;
                 this.RalGYfFSjx.Text = HqLwD0X0yJUmILv057f();
                 this.Text = this.ch7SzjJxjo + "  【服务时间到期】";
-                this.FknGdrooHs.Text = "距离服务到期时间：0";
+                this.lblTimeOut.Text = "距离服务到期时间：0";
                 return;
             }
             // A third field of "1" skips the expiry and clock checks and enables processing at
@@ -143,7 +143,7 @@ namespace PicNumber
                 this.Text = this.ch7SzjJxjo + "  【服务时间到期】";
                 this.RalGYfFSjx.Text = HqLwD0X0yJUmILv057f();
                 MessageBox.Show("  【请联系服务商注册】", "提示");
-                this.FknGdrooHs.Text = "距离服务到期时间：0";
+                this.lblTimeOut.Text = "距离服务到期时间：0";
                 return;
             }
             DateTime? lastRunTime = new Secret().ReadLastRunTime();
@@ -152,7 +152,7 @@ namespace PicNumber
             // is kept, and processing is not enabled on this path.
             if (lastRunTime.HasValue && lastRunTime > DateTime.Now)
             {
-                this.A5PGWv9Oui = true;
+                this.noSaveRunTime = true;
                 MessageBox.Show("系统时间异常，上次运行时间：" + lastRunTime.Value.ToString("yyyy-MM-dd HH:mm:ss"));
                 this.Text = this.ch7SzjJxjo + "  【请重启操作台重试】";
                 return;
@@ -176,7 +176,7 @@ namespace PicNumber
 
         private void frmMain_Load(object sender, EventArgs e)
         {
-            if (string.Equals(this.ivDA2d2vc(), "SuccessNewPic"))
+            if (string.Equals(this.VerifyD8Code(), "SuccessNewPic"))
             {
                 this.QFaGTXFeRj = true;
                 this.RalGYfFSjx.Text = l2qrX4XImwLEkP3I7T1();
@@ -188,27 +188,26 @@ namespace PicNumber
                 this.QFaGTXFeRj = false;
                 this.CheckLicense();
             }
-            this.OMYShqGICS();
-            this.F7kbX3nrCU.SelectedIndex = 1;
-            this.aDXevpYy7(this.XtuGoLmtJ2);
-            this.EReGvQKTf8 = false;
-            this.pWG03Rb9J();
-            string text = this.Sd2GF6moe3.ch9w6uM4zi(this.X1IGhEcOlV);
+            this.RegisterUsbNotification();
+            this.cboOutExt.SelectedIndex = 1;
+            this.LoadArgs(this.parXmlPath);
+            this.isUpdating = false;
+            string text = this.sizeChecker.InitCade(this.outPar);
             if (text != "SuccessNewPic")
             {
                 this.qadg96t4f(text);
             }
             // The last-run time is written only when no clock anomaly was found.
-            if (!this.A5PGWv9Oui)
+            if (!this.noSaveRunTime)
             {
-                new Secret().WriteLastRunTime();
+                new Secret().SaveLastRunTime();
             }
             // Subscribed last, so these handlers do not run for value changes made earlier in
             // load.
-            this.fvbwRZ6hmt.SelectedIndexChanged += new EventHandler(this.eI4SnImoNk);
-            this.LJlwxXYXK3.ValueChanged += new EventHandler(this.wLNSB3ua9r);
-            this.EnSwLFrbkC.ValueChanged += new EventHandler(this.wLNSB3ua9r);
-            this.wnrSdIdlcJ();
+            this.cbxCutXNum.SelectedIndexChanged += new EventHandler(this.cmbChange);
+            this.nudSmallImgWidth.ValueChanged += new EventHandler(this.dataValChange);
+            this.nudSmallImgHeight.ValueChanged += new EventHandler(this.dataValChange);
+            this.resetDataShow();
         }
     }
 }

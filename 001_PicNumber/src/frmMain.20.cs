@@ -1,9 +1,6 @@
 using Common;
-using CommonHandler;
-using IMessage;
 using Models;
 using OpenCvOp;
-using PicNumber.Local;
 using System;
 using System.Threading;
 using System.Windows.Forms;
@@ -23,26 +20,36 @@ namespace PicNumber
             this.SetRunningState(true);
             try
             {
-                await this.RestoreAsync(this.restoreCts.Token);
+                await this.CutAllAsync(this.restoreCts.Token);
             }
             catch (Exception ex)
             {
-                this.AddLog($"操作异常:{ex.Message}");
+                this.qadg96t4f($"操作异常:{ex.Message}");
                 MessageBox.Show(this, ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
                 this.isRunning = false;
                 this.SetRunningState(false);
-                this.RefreshView();
+                this.RefreshPreview();
                 this.restoreCts.Dispose();
                 this.restoreCts = null;
 
                 // Because this is in finally, the follow-up step runs after failure or
                 // cancellation as well as success.
-                if (!this.chbIsAuto.Checked) this.OnRestoreFinished();
+                if (!this.chbIsAuto.Checked) this.ListView_SelectedIndexChanged(this, EventArgs.Empty);
 
             }
+        }
+
+        /// <summary>
+        /// 运行中禁用开始、启用停止；结束后恢复
+        /// </summary>
+        /// <param name="running"></param>
+        private void SetRunningState(bool running)
+        {
+            this.cmdStart.Enabled = !running;
+            this.KMMwYfBtkC.Enabled = running;
         }
     }
 }

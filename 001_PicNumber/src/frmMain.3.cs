@@ -16,35 +16,35 @@ namespace PicNumber
         private void LoadArgs(string xmlAddress)
         {
             bool updating = this.isUpdating;
-            this.outPar = new ParaOp().ReadOutPar(xmlAddress);
+            this.outPar = new ParaOp().ReadOutUiPar(xmlAddress);
 
             #region 装载(预)设置参数
-            this.PicUnitCbo.SelectedIndex = this.outPar.sizeUnit;
-            this.GuideTxt.Text = this.outPar.strokeGuide;
-            this.StandPhotoSizeTxt.Text = this.outPar.StandImgSize;
-            this.OutputPathTxt.Text = this.outPar.outputPath;
+            this.cboOutExt.SelectedIndex = this.outPar.outCmbIndex;
+            this.GuideTxt.Text = this.outPar.nameAfter;
+            this.StandPhotoSizeTxt.Text = this.outPar.nameBefore;
+            this.OutputPathTxt.Text = this.outPar.outPath;
             this.DpiVal.Value = this.outPar.dpi;
-            this.OptionChk1.Checked = this.outPar.option1;
-            this.OptionChk2.Checked = this.outPar.option2;
-            this.OptionChk3.Checked = this.outPar.option3;
-            this.OptionChk4.Checked = this.outPar.option4;
-            this.Option5Panel.Enabled = this.outPar.option5;
-            this.OptionChk5.Checked = this.outPar.option5;
-            this.OptionChk6.Checked = this.outPar.option6;
-            this.OutputFormatCobo.SelectedIndex = this.outPar.imgFmt;
-            this.EllipLenVal.Value = Convert.ToDecimal(this.outPar.ellipLen);
-            this.EllipWidthVal.Value = Convert.ToDecimal(this.outPar.ellipWidth);
-            this.LayoutCobo.SelectedIndex = this.outPar.layoutIndex;
-            this.LayoutCountVal.Value = Convert.ToDecimal(this.outPar.layoutCount);
-            this.LayoutCountVal.Enabled = this.outPar.layoutIndex == 9;
+            this.cbxUnSimple.Checked = this.outPar.IsCorrectionAngle;
+            this.OptionChk2.Checked = this.outPar.IsShowHeadLine;
+            this.OptionChk3.Checked = this.outPar.IsComplementColor;
+            this.OptionChk4.Checked = this.outPar.IsMode2UseWide;
+            this.Option5Panel.Enabled = this.outPar.IsUseColorAdj;
+            this.OptionChk5.Checked = this.outPar.IsUseColorAdj;
+            this.OptionChk6.Checked = this.outPar.IsUseRepBg;
+            this.cbxCutXNum.SelectedIndex = this.outPar.LayoutId;
+            this.nudSmallImgWidth.Value = Convert.ToDecimal(this.outPar.OutSpaceH);
+            this.nudSmallImgHeight.Value = Convert.ToDecimal(this.outPar.OutSpaceW);
+            this.cbxFileExtName.SelectedIndex = this.outPar.CompressionId;
+            this.numMaxMemory.Value = Convert.ToDecimal(this.outPar.MaxFileLenth);
+            this.numMaxMemory.Enabled = this.outPar.CompressionId == 9;
             // A value outside a control's Minimum/Maximum throws here, and the rest of this block
             // is skipped. The same error in the assignments above the try is not caught.
             try 
 			{
-                this.PicQualVal.Value = Convert.ToDecimal(this.outPar.quality);
-                this.OpacityVal.Value = Convert.ToDecimal(this.outPar.opacity);
-                // hPer is stored as a fraction and shown as a percent, so 0.5 shows as 50.
-                this.HorPerVal.Value = Convert.ToDecimal(this.outPar.hPer * 100f);
+                this.PicQualVal.Value = Convert.ToDecimal(this.outPar.HeadHeight);
+                this.OpacityVal.Value = Convert.ToDecimal(this.outPar.SideDis);
+                // horizontalPercent is stored as a fraction and shown as a percent, so 0.5 shows as 50.
+                this.HorPerVal.Value = Convert.ToDecimal(this.outPar.horizontalPercent * 100f);
                 this.HeightVal.Value = Convert.ToDecimal(this.outPar.outSizeH);
                 this.WidthVal.Value = Convert.ToDecimal(this.outPar.outSizeW);
                 // Pixels to millimetres: px / dpi * 25.4. For example, 413 px at 300 dpi gives
@@ -55,12 +55,12 @@ namespace PicNumber
                 this.UnitWidthLbl.Value = Convert.ToDecimal(unitWidth);
                 this.UnitHeigthLbl.Value = Convert.ToDecimal(unitHeight);
                 this.EllipDisVal.Value = Convert.ToDecimal(this.outPar.EllipEmergenceDis);
-                // vPer is stored as a fraction of VerPerVal.Maximum; SaveArgs divides by the same
+                // verticalPercent is stored as a fraction of VerPerVal.Maximum; SaveArgs divides by the same
                 // Maximum.
-                this.VerPerVal.Value = Convert.ToInt32(this.outPar.vPer * this.VerPerVal.Maximum);
+                this.VerPerVal.Value = Convert.ToInt32(this.outPar.verticalPercent * this.VerPerVal.Maximum);
                 this.IsEllipseBtn.Checked = this.outPar.IsEllipse;
-                // A BkgCor other than 0–2 leaves the colour buttons as they were.
-                switch (this.outPar.BkgCor) 
+                // An outRdoIndex other than 0–2 leaves the output-mode buttons as they were.
+                switch (this.outPar.outRdoIndex) 
 			    {
                     case 0:
                         this.WhiteBtn.Checked = true;
@@ -76,15 +76,15 @@ namespace PicNumber
                 // (SizeVal_ValueChanged ends by setting it false), so the value from entry is put
                 // back.
                 this.isUpdating = updating;
-                ushort sidebysideMode = this.outPar.SidebysideMode;
-                // 0 is before, 1 is after, and any other value means none.
+                ushort sidebysideMode = this.outPar.CutMode;
+                // 0 is single line, 1 is double line, and any other value means none.
                 if (sidebysideMode == 0)
                 {
-                    this.SidebysideBef.Checked = true;
+                    this.rbtnSingleLine.Checked = true;
                 }
                 else if (sidebysideMode == 1)
                 {
-                    this.SidebysideAft.Checked = true;
+                    this.rbtnDoubleLine.Checked = true;
                 }
                 else
                 {
@@ -92,15 +92,15 @@ namespace PicNumber
                 }
                 // Setting Checked to a value it already has raises no CheckedChanged, so the
                 // handler is called directly to apply the loaded mode.
-                this.SidebysideBtn_CheckedChanged(null, null);
+                this.rdoSizeType_CheckedChanged(null, null);
             }
 			catch (Exception)
 			{
                 this.isUpdating = updating;
-                this.ShowTip("参数加载出错");
+                this.qadg96t4f("参数加载出错");
 			}
-            this.LoadReplacePar(this.outPar.ReplacePar);
-            this.LoadColorAdjPar(this.outPar.ColorAdjPar);
+            this.ShowReplacePar(this.outPar.replacePar);
+            this.LoadParams(this.outPar.AdjPar);
 			#endregion
 
             List<string> list = new ParaOp().ReadDefaultSizeList();
@@ -114,50 +114,50 @@ namespace PicNumber
 		private bool SaveArgs(string xmlAddress)
 		{
 			#region 设置默认参数
-            this.outPar.sizeUnit = this.PicUnitCbo.SelectedIndex;
-            this.outPar.strokeGuide = GuideTxt.Text;
-            this.outPar.StandImgSize = this.StandPhotoSizeTxt.Text;
-            this.outPar.outputPath = this.OutputPathTxt.Text;
+            this.outPar.outCmbIndex = this.cboOutExt.SelectedIndex;
+            this.outPar.nameAfter = GuideTxt.Text;
+            this.outPar.nameBefore = this.StandPhotoSizeTxt.Text;
+            this.outPar.outPath = this.OutputPathTxt.Text;
             this.outPar.IsAutoCut = AutoCutFltBtn.Checked;
-            this.outPar.option1 = this.OptionChk1.Checked;
-            this.outPar.option2 = this.OptionChk2.Checked;
-            this.outPar.option3 = this.OptionChk3.Checked;
-            this.outPar.option4 = this.OptionChk4.Checked;
+            this.outPar.IsCorrectionAngle = this.cbxUnSimple.Checked;
+            this.outPar.IsShowHeadLine = this.OptionChk2.Checked;
+            this.outPar.IsComplementColor = this.OptionChk3.Checked;
+            this.outPar.IsMode2UseWide = this.OptionChk4.Checked;
             this.outPar.dpi = Convert.ToInt32(DpiVal.Value);
-            this.outPar.quality = Convert.ToInt32(PicQualVal.Value);
+            this.outPar.HeadHeight = Convert.ToSingle(PicQualVal.Value);
             this.outPar.outSizeW = Convert.ToInt32(WidthVal.Value);
             this.outPar.outSizeH = Convert.ToInt32(HeightVal.Value);
-            this.outPar.hPer = Convert.ToSingle(this.HorPerVal.Value / 100);
-            this.outPar.vPer = Convert.ToSingle(this.VerPerVal.Value) / Convert.ToSingle(this.VerPerVal.Maximum);
+            this.outPar.horizontalPercent = Convert.ToSingle(this.HorPerVal.Value / 100);
+            this.outPar.verticalPercent = Convert.ToSingle(this.VerPerVal.Value) / Convert.ToSingle(this.VerPerVal.Maximum);
 			this.outPar.EllipEmergenceDis = Convert.ToInt32(this.EllipDisVal.Value);
-			this.outPar.imgFmt = (ushort)this.OutputFormatCobo.SelectedIndex;
-			this.outPar.ellipLen = Convert.ToSingle(this.EllipLenVal.Value);
-			this.outPar.ellipWidth = Convert.ToSingle(this.EllipWidthVal.Value);
-            this.outPar.layoutIndex = this.LayoutCobo.SelectedIndex;
-            this.outPar.layoutCount = Convert.ToInt32(this.LayoutCountVal.Value);
+			this.outPar.LayoutId = (ushort)this.cbxCutXNum.SelectedIndex;
+			this.outPar.OutSpaceH = Convert.ToSingle(this.nudSmallImgWidth.Value);
+			this.outPar.OutSpaceW = Convert.ToSingle(this.nudSmallImgHeight.Value);
+            this.outPar.CompressionId = this.cbxFileExtName.SelectedIndex;
+            this.outPar.MaxFileLenth = Convert.ToInt32(this.numMaxMemory.Value);
             // These checks run in order, so the last checked button wins. If none is checked,
-            // BkgCor keeps its loaded value.
+            // outRdoIndex keeps its loaded value.
             if (this.WhiteBtn.Checked)
             {
-                this.outPar.BkgCor = 0;
+                this.outPar.outRdoIndex = 0;
             }
             if (this.BlcakBtn.Checked)
             {
-                this.outPar.BkgCor = 1;
+                this.outPar.outRdoIndex = 1;
             }
             if (this.BlueBtn.Checked)
             {
-                this.outPar.BkgCor = 2;
+                this.outPar.outRdoIndex = 2;
             }
 			#endregion
 
             if (!this.isRegistered)
             {
-                new Secret().Save();
+                new Secret().SaveLastRunTime();
             }
 
             #region 写xml
-            bool result = new ParaOp().WriteOutPar(this.outPar, xmlAddress);
+            bool result = new ParaOp().WriteOption(this.outPar, xmlAddress);
             #endregion
 
             return result;
@@ -176,15 +176,10 @@ namespace PicNumber
 
 		private void ClearBtn_Click(object sender, EventArgs e)
 		{
-			// Clearing is allowed when either flag permits it.
-			if (!AppState.Current.AllowClear && !this.allowClear)
-			{
-				return;
-			}
-            this.FileListBox.Items.Clear();
+            this.lvFileList.Items.Clear();
             this.PreviewPic.Refresh();
-            this.ShowTip("已清空");
-            this.FileCountTxt.Text = this.FileListBox.Items.Count.ToString();
+            this.qadg96t4f("已清空");
+            this.FileCountTxt.Text = this.lvFileList.Items.Count.ToString();
 		}
 
 		private void SizeVal_ValueChanged(object sender, EventArgs e)
@@ -201,7 +196,7 @@ namespace PicNumber
 			this.outPar.outSizeW = Convert.ToInt32(this.WidthVal.Value);
 			this.outPar.outSizeH = Convert.ToInt32(this.HeightVal.Value);
 			this.outPar.dpi = Convert.ToInt32(this.DpiVal.Value);
-            this.outPar.hPer = Convert.ToSingle(this.HorPerVal.Value / 100);
+            this.outPar.horizontalPercent = Convert.ToSingle(this.HorPerVal.Value / 100);
 			float unitWidth = Convert.ToSingle(this.outPar.outSizeW) / this.outPar.dpi * 25.4f;
 			float unitHeight = Convert.ToSingle(this.outPar.outSizeH) / this.outPar.dpi * 25.4f;
 			// Set while writing the millimetre boxes so their own change events do not
@@ -226,17 +221,17 @@ namespace PicNumber
                     this.DpiVal.Focus();
 					break;
 				}
-                this.ShowTip("尺寸超出范围");
+                this.qadg96t4f("尺寸超出范围");
 				this.isUpdating = false;
 				return;
 			}
 			this.isUpdating = false;
 			// This runs only after the conversion succeeded. Only the exact string "OK" passes,
 			// and only then is the preview redrawn.
-			string checkResult = this.sizeChecker.Check(this.outPar);
+			string checkResult = this.sizeChecker.UpRepPar(this.outPar);
 			if (checkResult != "OK")
 			{
-				this.ShowTip(checkResult);
+				this.qadg96t4f(checkResult);
 				return;
 			}
 			this.RefreshPreview();

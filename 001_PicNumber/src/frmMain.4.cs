@@ -38,25 +38,25 @@ namespace PicNumber
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void rdoSizeType_CheckedChanged(object sender, EventArgs e)
         {
-            if (tkubC5eh3R.Checked)
+            if (WhiteBtn.Checked)
             {
                 h7hbFtyt2V.Enabled = true;
                 M6aGlaVqgZ.Enabled = true;
-                F7kbX3nrCU.Enabled = true;
-                ibkbc9E0eG.ForeColor = Color.Black;
+                cboOutExt.Enabled = true;
+                BlueBtn.ForeColor = Color.Black;
             }
-            else if (vQub9qrr0M.Checked)
+            else if (BlcakBtn.Checked)
             {
                 h7hbFtyt2V.Enabled = true;
                 M6aGlaVqgZ.Enabled = false;
-                F7kbX3nrCU.Enabled = true;
-                ibkbc9E0eG.ForeColor = Color.Black;
+                cboOutExt.Enabled = true;
+                BlueBtn.ForeColor = Color.Black;
             }
             else
             {
                 h7hbFtyt2V.Enabled = false;
-                F7kbX3nrCU.Enabled = false;
-                ibkbc9E0eG.ForeColor = Color.Red;
+                cboOutExt.Enabled = false;
+                BlueBtn.ForeColor = Color.Red;
             }
         }
 
@@ -65,38 +65,38 @@ namespace PicNumber
         {
             String path;
             Bitmap bitmap;
-            if (EReGvQKTf8)
+            if (isUpdating)
             {
                 return;
             }
-            if (sdBG573xXa.SelectedItems.Count < 1)
+            if (lvFileList.SelectedItems.Count < 1)
             {
                 return;
             }
-            path = (String)(sdBG573xXa.SelectedItems[0].Tag);
+            path = (String)(lvFileList.SelectedItems[0].Text);
             // "as" gives null for a non-Bitmap image; DetectFaceInBitmap copes with a null image.
-            bitmap = DMClQpe3H(path) as Bitmap;
+            bitmap = LoadImageWithExifOrientationIfAvailable(path) as Bitmap;
             if (Ta6wzjpXru.Checked)
             {
-                DetectFaceInBitmap(bitmap, g3FbuyyTwq.Size);
+                DetectFaceInBitmap(bitmap, picSplitArea.Size);
             }
             else
             {
-                RkAKOYgUY(bitmap);
+                FastResetImg(bitmap);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DetectFaceInFile(String path, Size size)
         {
-            zOBGrpucZK = Sd2GF6moe3.GetFaceImg(path, size, fpfb7feeIY.Checked, X1IGhEcOlV.facesl, X1IGhEcOlV.slScale);
-            if (zOBGrpucZK.msg == "fail")
+            lastImgResult = sizeChecker.GetFaceDnnByPath(path, size, cbxUnSimple.Checked, outPar.RoateByHeadMid, outPar.AddAngle);
+            if (lastImgResult.resultInfor != "")
             {
                 aY1GpQ1633 = Rectangle.Empty;
             }
             else
             {
-                aY1GpQ1633 = zOBGrpucZK.faceRect;
+                aY1GpQ1633 = lastImgResult.faceRect;
             }
             RefreshPreview();
         }
@@ -104,19 +104,19 @@ namespace PicNumber
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DetectFaceInBitmap(Bitmap image, Size size)
         {
-            GetImgResult result = Sd2GF6moe3.GetFaceImg(image, size, fpfb7feeIY.Checked, X1IGhEcOlV.facesl, X1IGhEcOlV.slScale);
-            if (result.msg == "fail")
+            GetImgResult result = sizeChecker.GetFaceDnnBySysImage(image, size, cbxUnSimple.Checked, outPar.RoateByHeadMid, outPar.AddAngle);
+            if (result.resultInfor != "")
             {
                 aY1GpQ1633 = Rectangle.Empty;
-                zOBGrpucZK.msg = result.msg;
+                lastImgResult.resultInfor = result.resultInfor;
                 // On failure only the message and a copy of the source go into the kept result, so
                 // it never shares the caller's bitmap; a null image stays null.
-                zOBGrpucZK.srcImg = image == null ? null : new Bitmap(image);
+                lastImgResult.SmallPreImg = image == null ? null : new Bitmap(image);
             }
             else
             {
                 // On success only the rectangle is kept; RefreshPreview replaces the whole result
-                // through GetOutImg.
+                // through GetImgByOutPar.
                 aY1GpQ1633 = result.faceRect;
             }
             RefreshPreview();
@@ -125,7 +125,7 @@ namespace PicNumber
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RefreshPreview()
         {
-            if (EReGvQKTf8)
+            if (isUpdating)
             {
                 return;
             }
@@ -133,33 +133,33 @@ namespace PicNumber
             // runs.
             if (mPBSt27VC4())
             {
-                FYbtREfhK();
-                q9nSTdepT9();
-                Ar6SSZSLNv(false);
+                GetUsbPic();
+                DrawFaceImage();
+                SetFaceImage(false);
                 return;
             }
             // An empty rectangle marks a failed detection: show placeholders and the stored
             // message instead of cropping.
             if (aY1GpQ1633 == Rectangle.Empty)
             {
-                PUHbel8xaQ.Image = Properties.Resources.nopic;
-                g3FbuyyTwq.Image = zOBGrpucZK.outImg == null ? Properties.Resources.nopic : zOBGrpucZK.outImg;
-                qadg96t4f(zOBGrpucZK.msg);
+                pbResult.Image = Properties.Resources.nopic;
+                picSplitArea.Image = lastImgResult.SmallPreImg == null ? Properties.Resources.nopic : lastImgResult.SmallPreImg;
+                qadg96t4f(lastImgResult.resultInfor);
                 return;
             }
-            zOBGrpucZK = Sd2GF6moe3.GetOutImg(X1IGhEcOlV);
+            lastImgResult = sizeChecker.GetImgByOutPar(outPar);
             // Shown before the fail check so any output image appears even when the face preview
             // falls back.
-            g3FbuyyTwq.Image = zOBGrpucZK.outImg != null ? zOBGrpucZK.outImg : Properties.Resources.nopic;
-            if (zOBGrpucZK.msg == "fail")
+            picSplitArea.Image = lastImgResult.SmallPreImg != null ? lastImgResult.SmallPreImg : Properties.Resources.nopic;
+            if (lastImgResult.CutResultImg == null)
             {
-                PUHbel8xaQ.Image = Properties.Resources.noface;
-                qadg96t4f(zOBGrpucZK.msg);
+                pbResult.Image = Properties.Resources.noface;
+                qadg96t4f(lastImgResult.resultInfor);
                 return;
             }
-            if (zOBGrpucZK.showImg != null)
+            if (lastImgResult.CutResultImg != null)
             {
-                PUHbel8xaQ.Image = zOBGrpucZK.showImg;
+                pbResult.Image = lastImgResult.CutResultImg;
             }
         }
 
@@ -167,7 +167,7 @@ namespace PicNumber
         private void trbPos_Scroll(object sender, EventArgs e)
         {
             // Slider position as a fraction of its maximum, e.g. 30 of 100 gives 0.3.
-            X1IGhEcOlV.vPer = Convert.ToSingle(uZxbpt7845.Value) / Convert.ToSingle(uZxbpt7845.Maximum);
+            outPar.verticalPercent = Convert.ToSingle(VerPerVal.Value) / Convert.ToSingle(VerPerVal.Maximum);
             RefreshPreview();
         }
 
@@ -177,7 +177,7 @@ namespace PicNumber
             ToolStripMenuItem menuItem;
             Int32 mode;
             String[] parts;
-            if (KDbbyJF0kt.Items.Count < 1)
+            if (lvErr.Items.Count < 1)
             {
                 qadg96t4f("没有可添加的图片");
                 return;
@@ -187,9 +187,9 @@ namespace PicNumber
             // Tag 2 replaces the list; any other tag appends.
             if (mode == 2)
             {
-                sdBG573xXa.Items.Clear();
+                lvFileList.Items.Clear();
             }
-            foreach (ListViewItem item in KDbbyJF0kt.Items)
+            foreach (ListViewItem item in lvErr.Items)
             {
                 parts = ((String)item.Tag).Split(new char[] { ',' });
                 // Only tags with exactly one comma are taken; the part before it becomes the item
@@ -198,9 +198,9 @@ namespace PicNumber
                 {
                     continue;
                 }
-                sdBG573xXa.Items.Add(new ListViewItem(parts[0]));
+                lvFileList.Items.Add(new ListViewItem(parts[0]));
             }
-            lxXGVhPrQ1.Text = sdBG573xXa.Items.Count.ToString();
+            FileCountTxt.Text = lvFileList.Items.Count.ToString();
             qadg96t4f("添加完成");
         }
 
@@ -211,7 +211,7 @@ namespace PicNumber
             Int32 tag;
             Single widthPx, heightPx;
             String msg;
-            if (EReGvQKTf8)
+            if (isUpdating)
             {
                 return;
             }
@@ -219,40 +219,40 @@ namespace PicNumber
             tag = Convert.ToInt32(num.Tag);
             // Millimetres to pixels at the set dpi, e.g. 35 mm at 300 dpi is 35 / 25.4 * 300 =
             // 413.4, rounded to 413.
-            widthPx = Convert.ToSingle(KJ6bj78KRM.Value) / 25.4f * X1IGhEcOlV.dpi;
-            heightPx = Convert.ToSingle(Frgba6q6jn.Value) / 25.4f * X1IGhEcOlV.dpi;
+            widthPx = Convert.ToSingle(UnitWidthLbl.Value) / 25.4f * outPar.dpi;
+            heightPx = Convert.ToSingle(UnitHeigthLbl.Value) / 25.4f * outPar.dpi;
             // Raised while the pixel boxes are written so that handlers fired by those changes
             // return early instead of recomputing or refreshing mid-update.
-            EReGvQKTf8 = true;
+            isUpdating = true;
             try
             {
                 // Setting a Value outside the control's range throws, which the catch below
                 // reports as a size error.
-                vcmbGNyeB3.Value = Convert.ToDecimal(Math.Round(widthPx));
-                mJhbSxorET.Value = Convert.ToDecimal(Math.Round(heightPx));
-                X1IGhEcOlV.outSizeW = Convert.ToInt32(vcmbGNyeB3.Value);
-                X1IGhEcOlV.outSizeH = Convert.ToInt32(mJhbSxorET.Value);
+                WidthVal.Value = Convert.ToDecimal(Math.Round(widthPx));
+                HeightVal.Value = Convert.ToDecimal(Math.Round(heightPx));
+                outPar.outSizeW = Convert.ToInt32(WidthVal.Value);
+                outPar.outSizeH = Convert.ToInt32(HeightVal.Value);
             }
             catch (Exception)
             {
                 if (tag == 1)
                 {
-                    KJ6bj78KRM.Focus();
+                    UnitWidthLbl.Focus();
                 }
                 else
                 {
-                    Frgba6q6jn.Focus();
+                    UnitHeigthLbl.Focus();
                 }
                 qadg96t4f("尺寸设置错误");
                 // The flag must be cleared on this path too, or every guarded handler would keep
                 // returning early.
-                EReGvQKTf8 = false;
+                isUpdating = false;
                 return;
             }
-            EReGvQKTf8 = false;
+            isUpdating = false;
             // Pushed only after the flag is cleared and both output sizes are stored; a "fail"
             // reply leaves the preview as it was.
-            msg = Sd2GF6moe3.SetOutPar(X1IGhEcOlV);
+            msg = sizeChecker.UpRepPar(outPar);
             if (msg == "fail")
             {
                 qadg96t4f(msg);
@@ -266,23 +266,23 @@ namespace PicNumber
         {
             String path;
             Bitmap bitmap;
-            if (EReGvQKTf8)
+            if (isUpdating)
             {
                 return;
             }
-            if (sdBG573xXa.SelectedItems.Count < 1)
+            if (lvFileList.SelectedItems.Count < 1)
             {
                 return;
             }
-            path = (String)(sdBG573xXa.SelectedItems[0].Tag);
-            bitmap = DMClQpe3H(path) as Bitmap;
+            path = (String)(lvFileList.SelectedItems[0].Text);
+            bitmap = LoadImageWithExifOrientationIfAvailable(path) as Bitmap;
             if (Ta6wzjpXru.Checked)
             {
-                DetectFaceInBitmap(bitmap, g3FbuyyTwq.Size);
+                DetectFaceInBitmap(bitmap, picSplitArea.Size);
             }
             else
             {
-                RkAKOYgUY(bitmap);
+                FastResetImg(bitmap);
             }
         }
     }

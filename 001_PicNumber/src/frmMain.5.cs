@@ -14,16 +14,16 @@ namespace PicNumber
 
         private void ParValueChanged(object sender, EventArgs e)
         {
-            // While ParFillInDone is set, changes are ignored, so filling the controls neither
-            // writes rPar nor redraws.
-            if (ParFillInDone)
+            // While isUpdating is set, changes are ignored, so filling the controls neither
+            // writes outPar nor redraws.
+            if (isUpdating)
             {
                 return; //控件初始化完成前，直接退出
             }
 
             if (rbtnSingleLine.Checked)
             {
-                rPar.PicStyle = 0;
+                outPar.CutMode = 0;
                 labSelPer.Enabled = true;
                 labX.Enabled = true;
                 tbSelPer.Enabled = true;
@@ -36,10 +36,10 @@ namespace PicNumber
             }
             else if (rbtnDoubleLine.Checked)
             {
-                rPar.PicStyle = 1;
-                // WriteNumber is only updated in this branch, so the other styles leave its last
+                outPar.CutMode = 1;
+                // IsMode2UseWide is only updated in this branch, so the other styles leave its last
                 // value in place.
-                rPar.WriteNumber = chkWriteNumber.Checked;
+                outPar.IsMode2UseWide = chkWriteNumber.Checked;
                 labSelPer.Enabled = false;
                 labX.Enabled = false;
                 tbSelPer.Enabled = false;
@@ -54,7 +54,7 @@ namespace PicNumber
             }
             else
             {
-                rPar.PicStyle = 2;
+                outPar.CutMode = 2;
                 labBeginCutPer.Enabled = true;
                 numBeginCutPer.Enabled = true;
                 labX.Enabled = true;
@@ -68,7 +68,7 @@ namespace PicNumber
 
             // The markers are placed before the preview so both reflect the style just chosen.
             PictureBoxRectVale();
-            ShowPreview();
+            RefreshPreview();
         }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace PicNumber
         /// </summary>
         private void PictureBoxRectVale()
         {
-            if (chkShowCutLine.Checked && (rPar.PicStyle == 1 || rPar.PicStyle == 2))
+            if (chkShowCutLine.Checked && (outPar.CutMode == 1 || outPar.CutMode == 2))
             {
                 // Positions are fractions of numSelPercent. For example, a begin value of 30 over
                 // 100 gives 0.3, so the marker sits 30% across PbRect. A zero numSelPercent throws
@@ -86,7 +86,7 @@ namespace PicNumber
                 labCutPoint.Top = PbRect.Top;
                 labCutPoint.Height = PbRect.Height;
                 labCutPoint.Visible = true;
-                if (rPar.PicStyle == 1)
+                if (outPar.CutMode == 1)
                 {
                     labCutPoint.Top = PbRect.Top;
                     labEndCutPoint.Top = PbRect.Top;
@@ -98,7 +98,7 @@ namespace PicNumber
                     labEndCutPoint.Left = Convert.ToInt32(PbRect.Left + (PbRect.Width * (percent + dbPercent)));
                 }
                 // Only the two-line style shows an end marker.
-                labEndCutPoint.Visible = rPar.PicStyle == 1;
+                labEndCutPoint.Visible = outPar.CutMode == 1;
             }
             else
             {
@@ -119,16 +119,16 @@ namespace PicNumber
 
         private void numCutPer_ValueChanged(object sender, EventArgs e)
         {
-            if (ParFillInDone)
+            if (isUpdating)
             {
                 return;
             }
 
             // Both values are stored whatever the style, so switching style keeps them.
-            rPar.DBPercent = (float)numDBpercent.Value;
-            rPar.CutPercent = (float)numBeginCutPer.Value;
+            outPar.HeadHeight = (float)numDBpercent.Value;
+            outPar.SideDis = (float)numBeginCutPer.Value;
             PictureBoxRectVale();
-            ShowPreview();
+            RefreshPreview();
         }
         #endregion
 

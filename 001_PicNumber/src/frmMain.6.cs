@@ -15,100 +15,100 @@ namespace PicNumber
 	{
 		private void OZDRfCSSg(object e, EventArgs m)
 		{
-			this.gOeuhXoc0(this.XtuGoLmtJ2);
-			if (this.sdBG573xXa.Items.Count < 1)
+			this.SaveArgs(this.parXmlPath);
+			if (this.lvFileList.Items.Count < 1)
 			{
 				this.qadg96t4f("没有图片");
 				return;
 			}
-			if (this.PUHbel8xaQ.Image == null)
+			if (this.pbResult.Image == null)
 			{
 				this.qadg96t4f("没有图片");
 				return;
 			}
-			OutPathHelper outPathHelper = this.t61FPPMjW();
+			OutPathHelper outPathHelper = this.FilLoadInfo();
 			if (outPathHelper == null)
 			{
 				return;
 			}
-			if (this.zOBGrpucZK.ErrMsg != "")
+			if (this.lastImgResult.resultInfor != "")
 			{
 				this.qadg96t4f("切图过程出错");
 				return;
 			}
 			// When set, the output keeps the source file's extension instead of the chosen one.
-			bool flag = outPathHelper.OutType == 3 || this.F7kbX3nrCU.Text == "不保存";
+			bool flag = outPathHelper.OutMode == 3 || this.cboOutExt.Text == "不保存";
 			long quality = 100L;
 			// The control value is in KB, so 200 gives 204800 bytes.
-			long sizeLimit = Convert.ToInt64(this.CVAwsKn6A6.Value) * 1024L;
+			long sizeLimit = Convert.ToInt64(this.numMaxMemory.Value) * 1024L;
 			// Index 9 means search for a quality from the size limit. Other indexes map to a fixed
 			// quality.
-			bool autoSize = this.mHPwt2G3Ln.SelectedIndex == 9;
+			bool autoSize = this.cbxFileExtName.SelectedIndex == 9;
 			if (!autoSize)
 			{
-				quality = this.zv04fsvWm(this.mHPwt2G3Ln.SelectedIndex);
+				quality = this.getQuality(this.cbxFileExtName.SelectedIndex);
 			}
-			this.fOBIaRifq();
-			this.fghGNK4jeW = new EncoderParameter(frmMain.sAEGE1jWNk, quality);
-			this.Hg0G2fklbd = new EncoderParameters(1);
-			this.Hg0G2fklbd.Param[0] = this.fghGNK4jeW;
-			Size size = new Size(Convert.ToInt32(this.vcmbGNyeB3.Value), Convert.ToInt32(this.mJhbSxorET.Value));
-			if (!this.UpImgCodeInforByExtName(outPathHelper.strExtName.Substring(1)))
+			this.ReleaseEncoder();
+			this.ep = new EncoderParameter(frmMain.myEncoder, quality);
+			this.eps = new EncoderParameters(1);
+			this.eps.Param[0] = this.ep;
+			Size size = new Size(Convert.ToInt32(this.WidthVal.Value), Convert.ToInt32(this.HeightVal.Value));
+			if (!this.UpImgCodeInforByExtName(outPathHelper.ExtName.Substring(1)))
 			{
 				this.qadg96t4f("扩展名有误");
-				this.F7kbX3nrCU.Focus();
+				this.cboOutExt.Focus();
 				return;
 			}
-			if (this.sdBG573xXa.SelectedItems.Count < 1)
+			if (this.lvFileList.SelectedItems.Count < 1)
 			{
 				this.qadg96t4f("至少需要勾选一个切图");
-				this.sdBG573xXa.Focus();
+				this.lvFileList.Focus();
 				return;
 			}
-			string strFileName = this.sdBG573xXa.SelectedItems[0].Text;
-			Bitmap bitmap = new Bitmap(this.PUHbel8xaQ.Image, size);
-			if (this.fvbwRZ6hmt.SelectedIndex > 0)
+			string strFileName = this.lvFileList.SelectedItems[0].Text;
+			Bitmap bitmap = new Bitmap(this.pbResult.Image, size);
+			if (this.cbxCutXNum.SelectedIndex > 0)
 			{
-				if (!this.cGkSxnxG5d(this.fvbwRZ6hmt.SelectedIndex))
+				if (!this.verifWrong(this.cbxCutXNum.SelectedIndex))
 				{
 					return;
 				}
 				// The shaped bitmap is built from the original image, not the resized copy. The
 				// copy is disposed before it is replaced.
-				Bitmap shapedBitmap = this.HWySA1kItd(this.PUHbel8xaQ.Image, this.fvbwRZ6hmt.SelectedIndex, this.X1IGhEcOlV.dpi, (float)Convert.ToDouble(this.EnSwLFrbkC.Value), (float)Convert.ToDouble(this.LJlwxXYXK3.Value));
+				Bitmap shapedBitmap = this.GetBitmap(this.pbResult.Image, this.cbxCutXNum.SelectedIndex, this.outPar.dpi, (float)Convert.ToDouble(this.nudSmallImgHeight.Value), (float)Convert.ToDouble(this.nudSmallImgWidth.Value));
 				bitmap.Dispose();
 				bitmap = shapedBitmap;
 			}
 			// Set after shaping, so the resolution lands on the bitmap that is saved.
-			bitmap.SetResolution(this.X1IGhEcOlV.dpi, this.X1IGhEcOlV.dpi);
-			string text = outPathHelper.GetOutPath(strFileName);
+			bitmap.SetResolution(this.outPar.dpi, this.outPar.dpi);
+			string text = outPathHelper.GetNewOutPath(strFileName);
 			if (flag)
 			{
 				string extName = strFileName.Substring(strFileName.Length - 3).ToLower();
-				if (extName != this.eAOGkEqf7B)
+				if (extName != this.extNameNow)
 				{
 					this.UpImgCodeInforByExtName(extName);
-					outPathHelper.strExtName = "." + extName;
+					outPathHelper.ExtName = "." + extName;
 				}
 			}
-			if (autoSize && outPathHelper.strExtName == "Jpeg")
+			if (autoSize && outPathHelper.ExtName == ".jpg")
 			{
-				quality = this.mQeftiIWZ(bitmap, this.f20GQHEblq, sizeLimit);
+				quality = this.mQeftiIWZ(bitmap, this.ici, sizeLimit);
 				if (quality <= 15L)
 				{
 					this.qadg96t4f("图片大小需要大于15KB");
-					this.CVAwsKn6A6.Focus();
+					this.numMaxMemory.Focus();
 					return;
 				}
 				// The encoder parameters are rebuilt so the save uses the searched quality.
-				this.fOBIaRifq();
-				this.fghGNK4jeW = new EncoderParameter(frmMain.sAEGE1jWNk, quality);
-				this.Hg0G2fklbd = new EncoderParameters(1);
-				this.Hg0G2fklbd.Param[0] = this.fghGNK4jeW;
+				this.ReleaseEncoder();
+				this.ep = new EncoderParameter(frmMain.myEncoder, quality);
+				this.eps = new EncoderParameters(1);
+				this.eps.Param[0] = this.ep;
 			}
 			try
 			{
-				bitmap.Save(text, this.f20GQHEblq, this.Hg0G2fklbd);
+				bitmap.Save(text, this.ici, this.eps);
 			}
 			catch (Exception)
 			{
@@ -116,9 +116,9 @@ namespace PicNumber
 				return;
 			}
 			this.qadg96t4f("全部保存完成");
-			if (!this.A5PGWv9Oui)
+			if (!this.noSaveRunTime)
 			{
-				new Secret().ShowDialog();
+				new Secret().SaveLastRunTime();
 			}
 		}
 
@@ -139,7 +139,7 @@ namespace PicNumber
 				using (MemoryStream memoryStream = new MemoryStream())
 				{
 					EncoderParameters encoderParameters = new EncoderParameters(1);
-					encoderParameters.Param[0] = new EncoderParameter(frmMain.sAEGE1jWNk, mid);
+					encoderParameters.Param[0] = new EncoderParameter(frmMain.myEncoder, mid);
 					bitmap.Save(memoryStream, codecInfo, encoderParameters);
 					if (memoryStream.Length <= sizeLimit)
 					{
@@ -157,26 +157,25 @@ namespace PicNumber
 
 		private void renLJwc0L(object e, EventArgs m)
 		{
-			bool isChecked = this.X0YbL0nfli.Checked;
-			this.eJPbfYOoqE.Enabled = isChecked;
-			this.X1IGhEcOlV.IsEllipse = isChecked;
-			this.X1IGhEcOlV.IsSmooth = this.isKbB38eDU.Checked;
-			this.l7b7FN46d();
+			bool isChecked = this.IsEllipseBtn.Checked;
+			this.EllipDisVal.Enabled = isChecked;
+			this.outPar.IsEllipse = isChecked;
+			this.RefreshPreview();
 		}
 
 		private void Cjax2HvTH(object e, EventArgs m)
 		{
-			if (this.EReGvQKTf8)
+			if (this.isUpdating)
 			{
 				return;
 			}
-			this.X1IGhEcOlV.EllipEmergenceDis = Convert.ToInt32(this.eJPbfYOoqE.Value);
-			this.l7b7FN46d();
+			this.outPar.EllipEmergenceDis = Convert.ToInt32(this.EllipDisVal.Value);
+			this.RefreshPreview();
 		}
 
 		private void dZjd9wsgy(object e, EventArgs m)
 		{
-			this.aDXevpYy7(this.XtuGoLmtJ2);
+			this.LoadArgs(this.parXmlPath);
 		}
 
 		private string G1AnvVAgH(string inputName)
@@ -197,15 +196,15 @@ namespace PicNumber
 			// Tries the 50u request first and falls back to 14050u when it returns non-zero or an
 			// empty string. strtsgx receives the text. Returns "" on success, otherwise the error
 			// code and its message.
-			int num = this.bODGSuWPwO.GetResult(array, 50u, 200u, this.PlpG61FUHX, this.wgeGXpkJVO, inputStr);
+			int num = this.d8Ord.ReadEprom(array, 50u, 200u, this.PlpG61FUHX, this.wgeGXpkJVO, inputStr);
 			strtsgx = Encoding.Default.GetString(array);
 			if (num != 0 || strtsgx == string.Empty)
 			{
 				array = new byte[200];
-				num = this.bODGSuWPwO.GetResult(array, 14050u, 200u, this.PlpG61FUHX, this.wgeGXpkJVO, inputStr);
+				num = this.d8Ord.ReadEprom(array, 14050u, 200u, this.PlpG61FUHX, this.wgeGXpkJVO, inputStr);
 				if (num != 0)
 				{
-					return "错误码:" + num.ToString() + this.bODGSuWPwO.GetErrorMessage(num);
+					return "错误码:" + num.ToString() + this.d8Ord.GetErrStrByCode(num);
 				}
 				strtsgx = Encoding.Default.GetString(array);
 			}

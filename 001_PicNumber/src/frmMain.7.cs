@@ -15,7 +15,7 @@ namespace PicNumber
         /// <returns>切片代码</returns>
         string VerifyD8Code()
         {
-            // Every early return below leaves vTvGb0HTOf empty; it is set only when all checks
+            // Every early return below leaves regCode empty; it is set only when all checks
             // pass.
             string returnstr = string.Empty;
             string barcode = string.Empty;
@@ -23,10 +23,10 @@ namespace PicNumber
             string decodeStr = null;
             DateTime limitDate;
 
-            vTvGb0HTOf = string.Empty;
+            regCode = string.Empty;
 
             #region D8读取条码操作
-            int errcount = bODGSuWPwO.FindD8(0, Gf4GgtGwgj, ref returnstr);
+            int errcount = d8Ord.FindD8(0, Gf4GgtGwgj, ref returnstr);
 
             if (errcount != 0)
             {
@@ -36,7 +36,7 @@ namespace PicNumber
             errcount = new Common.CRun().RunFunc(returnstr, ref barcode);
             if (errcount != 0)
             {
-                return "Error: " + errcount.ToString() + bODGSuWPwO.ErrorInfo(errcount);
+                return "Error: " + errcount.ToString() + d8Ord.GetErrStrByCode(errcount);
             }
             #endregion
 
@@ -50,7 +50,7 @@ namespace PicNumber
             barcode = barcode.Substring(2, 32);
 
             //读取D8片的芯片ID
-            if (bODGSuWPwO.GetChipID(ref readValue, returnstr) != 0)
+            if (d8Ord.GetChipID(ref readValue, returnstr) != 0)
             {
                 return "ReadChipFail";
             }
@@ -99,7 +99,7 @@ namespace PicNumber
             }
 
             //获取在线生产日期
-            if (bODGSuWPwO.GetProduceDate(ref readValue, returnstr) != 0)
+            if (d8Ord.GetProduceDate(ref readValue, returnstr) != 0)
             {
                 return "OnLineDataFail";
             }
@@ -109,15 +109,10 @@ namespace PicNumber
             }
 
             // Kept only after every check has passed.
-            vTvGb0HTOf = returnstr;
+            regCode = returnstr;
             return decodeStr.Substring(0, 30);
         }
         #endregion
-
-        private void frmMain_Load(object sender, EventArgs e)
-        {
-
-        }
 
         /// <summary>
         /// Frame width on screen is 80% of the limiting side at the output aspect, at least 48. For
@@ -125,10 +120,10 @@ namespace PicNumber
         /// </summary>
         float TheBarWidth()
         {
-            float width = Math.Max(10, g3FbuyyTwq.ClientSize.Width);
-            float height = Math.Max(10, g3FbuyyTwq.ClientSize.Height);
+            float width = Math.Max(10, picSplitArea.ClientSize.Width);
+            float height = Math.Max(10, picSplitArea.ClientSize.Height);
             float per = Math.Min(width * 0.8f,
-                height * 0.8f * X1IGhEcOlV.outSizeW / X1IGhEcOlV.outSizeH);
+                height * 0.8f * outPar.outSizeW / outPar.outSizeH);
             return Math.Max(48f, per);
         }
 
@@ -140,7 +135,7 @@ namespace PicNumber
                 return;
             }
 
-            if (g3FbuyyTwq.ClientSize.Width < 10 || g3FbuyyTwq.ClientSize.Height < 10)
+            if (picSplitArea.ClientSize.Width < 10 || picSplitArea.ClientSize.Height < 10)
             {
                 return;
             }
@@ -160,7 +155,7 @@ namespace PicNumber
             ClearImg();
             rFfGcmcFvt = 0f;
             OGkGJwCLMN = false;
-            g3FbuyyTwq.Cursor = Cursors.Default;
+            picSplitArea.Cursor = Cursors.Default;
 
             if (img == null)
             {
@@ -172,14 +167,14 @@ namespace PicNumber
             Rectangle faceRect = Rectangle.Empty;
             try
             {
-                GetImgResult result = Sd2GF6moe3.GetImage(img, g3FbuyyTwq.ClientSize, fpfb7feeIY.Checked,
-                    X1IGhEcOlV.scaleFactor, X1IGhEcOlV.minNeighbors);
-                if (result.ErrInfo == string.Empty)
+                GetImgResult result = sizeChecker.GetFaceDnnBySysImage(img, picSplitArea.ClientSize, cbxUnSimple.Checked,
+                    outPar.RoateByHeadMid, outPar.AddAngle);
+                if (result.resultInfor == string.Empty)
                 {
-                    oCwGCFpUIf = (Bitmap)Sd2GF6moe3.ResultImage;
+                    oCwGCFpUIf = sizeChecker.GetPubSrcBitmap();
                     if (oCwGCFpUIf != null)
                     {
-                        faceRect = result.Rect;
+                        faceRect = result.faceRect;
                         hasRect = true;
                         img.Dispose();
                     }
@@ -188,10 +183,10 @@ namespace PicNumber
                         oCwGCFpUIf = img;
                     }
                 }
-                else if (result.ErrInfo == "NoCut" && result.Rect.Width > 0)
+                else if (result.faceRect.Width > 0)
                 {
                     oCwGCFpUIf = img;
-                    faceRect = result.Rect;
+                    faceRect = result.faceRect;
                     hasRect = true;
                 }
                 else
@@ -214,7 +209,7 @@ namespace PicNumber
             }
 
             aY1GpQ1633 = hasRect ? faceRect : Rectangle.Empty;
-            Sd2GF6moe3.CannyFaceBack(oCwGCFpUIf);
+            sizeChecker.SetManualCache(oCwGCFpUIf);
 
             // Preview is capped at 1200 px on the long side. For 2400x1600, the factor is 0.5 and
             // the preview is 1200x800. W14GPghxJa stays 1 when there is no downscale.
@@ -232,7 +227,7 @@ namespace PicNumber
             float hx, hy;
             if (hasRect)
             {
-                Rectangle markRect = Sd2GF6moe3.GetFaceRect(X1IGhEcOlV);
+                Rectangle markRect = sizeChecker.GetManualCutRect(outPar);
                 if (markRect == Rectangle.Empty || markRect.Width < 2 || markRect.Height < 2)
                 {
                     markRect = GetDefaultRect(faceRect);
@@ -249,11 +244,11 @@ namespace PicNumber
                 // 1000x500 with outSize 300x400, the height is capped at 400 and the width becomes
                 // 300.
                 markWidth = vx * 0.8f;
-                float markHeight = markWidth * X1IGhEcOlV.outSizeH / X1IGhEcOlV.outSizeW;
+                float markHeight = markWidth * outPar.outSizeH / outPar.outSizeW;
                 if (markHeight > vy * 0.8f)
                 {
                     markHeight = vy * 0.8f;
-                    markWidth = markHeight * X1IGhEcOlV.outSizeW / X1IGhEcOlV.outSizeH;
+                    markWidth = markHeight * outPar.outSizeW / outPar.outSizeH;
                 }
                 hx = vx / 2f;
                 hy = vy / 2f;
@@ -268,8 +263,8 @@ namespace PicNumber
             UTaGyiVnng = TheBarWidth();
             f4fGq16JSh = UTaGyiVnng / markWidth;
 
-            q9nSTdepT9();
-            Ar6SSZSLNv(false);
+            DrawFaceImage();
+            SetFaceImage(false);
         }
 
         Rectangle GetDefaultRect(Rectangle faceRect)
@@ -277,12 +272,12 @@ namespace PicNumber
             // Face 100x100 at (100,100), hPer 0.5, outSize 300x400: the frame is 200x266.67 with
             // left 50. vPer 0 sets y to -66.67, so the frame bottom sits on the face bottom. vPer
             // 1 sets y to 100, so the frame top sits on the face top.
-            float width = Convert.ToSingle(faceRect.Width) / X1IGhEcOlV.hPer;
-            float height = width * Convert.ToSingle(X1IGhEcOlV.outSizeH) / Convert.ToSingle(X1IGhEcOlV.outSizeW);
+            float width = Convert.ToSingle(faceRect.Width) / outPar.horizontalPercent;
+            float height = width * Convert.ToSingle(outPar.outSizeH) / Convert.ToSingle(outPar.outSizeW);
             float left = faceRect.X + faceRect.Width / 2 - width / 2f;
             float bottomTop = faceRect.Bottom - height;
             float top = faceRect.Top;
-            float y = bottomTop + (top - bottomTop) * X1IGhEcOlV.vPer;
+            float y = bottomTop + (top - bottomTop) * outPar.verticalPercent;
             return new Rectangle(Convert.ToInt32(left), Convert.ToInt32(y),
                 Convert.ToInt32(width), Convert.ToInt32(height));
         }
@@ -300,7 +295,7 @@ namespace PicNumber
                 uoMGHUGgTg = null;
             }
             W14GPghxJa = 1f;
-            Sd2GF6moe3.Reset();
+            sizeChecker.ClearManualCache();
         }
     }
 }

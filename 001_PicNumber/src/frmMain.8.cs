@@ -4,7 +4,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using static Common.CommonHelper;
-using static OpenCvOp.OPHelper;
 
 namespace PicNumber
 {
@@ -18,11 +17,11 @@ namespace PicNumber
         bool GetMouseDirection(Point e)
         {
 
-            float halfWidth = g3FbuyyTwq.Width / 2f;
-            float halfHeight = g3FbuyyTwq.Height / 2f;
+            float halfWidth = picSplitArea.Width / 2f;
+            float halfHeight = picSplitArea.Height / 2f;
             // The frame height follows the output aspect; width 200 with output 300×400 gives
             // about 266.7.
-            float heigH = UTaGyiVnng * X1IGhEcOlV.outSizeH / X1IGhEcOlV.outSizeW;
+            float heigH = UTaGyiVnng * outPar.outSizeH / outPar.outSizeW;
             return (e.X >= halfWidth - UTaGyiVnng / 2)
                 && (e.X <= halfWidth + UTaGyiVnng / 2)
                 && (e.Y >= halfHeight - heigH / 2)
@@ -32,8 +31,8 @@ namespace PicNumber
         double GetMouseAngle(Point e)
         {
 
-            float halfWidth = g3FbuyyTwq.Width / 2f;
-            float halfHeight = g3FbuyyTwq.Height / 2f;
+            float halfWidth = picSplitArea.Width / 2f;
+            float halfHeight = picSplitArea.Height / 2f;
             return Math.Atan2(e.Y - halfHeight, e.X - halfWidth);
         }
 
@@ -60,7 +59,7 @@ namespace PicNumber
 
             // The minimum of 48 is applied after the maximum, so it wins if the maximum is
             // smaller.
-            float maxWidth = TVf3kSwBy();
+            float maxWidth = TheBarWidth();
             if (UTaGyiVnng > maxWidth)
             {
                 UTaGyiVnng = maxWidth;
@@ -86,11 +85,27 @@ namespace PicNumber
             f4fGq16JSh = UTaGyiVnng / cutWidth;
         }
 
+        /// <summary>
+        /// 截取宽度（原图像素）= 取景框宽度 / 缩放
+        /// </summary>
+        float g20SVpdXPf()
+        {
+            return UTaGyiVnng / f4fGq16JSh;
+        }
+
+        /// <summary>
+        /// 是否为手动取景模式（自动/手动开关未选中）
+        /// </summary>
+        bool mPBSt27VC4()
+        {
+            return !Ta6wzjpXru.Checked;
+        }
+
         private void OnFormTick(object sender, EventArgs e)
         {
             if (mPBSt27VC4())
             {
-                g3FbuyyTwq.Focus();
+                picSplitArea.Focus();
             }
         }
 
@@ -104,8 +119,8 @@ namespace PicNumber
                 return;
             }
 
-            int picWidth = g3FbuyyTwq.Width;
-            int picHeight = g3FbuyyTwq.Height;
+            int picWidth = picSplitArea.Width;
+            int picHeight = picSplitArea.Height;
 
             // A zero-sized Bitmap cannot be created, so tiny controls are skipped.
             if (picWidth < 2 || picHeight < 2)
@@ -116,7 +131,7 @@ namespace PicNumber
             Bitmap canvas = new Bitmap(picWidth, picHeight);
             using (Graphics g = Graphics.FromImage(canvas))
             {
-                g.Clear(g3FbuyyTwq.BackColor);
+                g.Clear(picSplitArea.BackColor);
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic; //指定高质量、低速度呈现。
 
                 g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.Half;
@@ -140,7 +155,7 @@ namespace PicNumber
                 // The frame and guide line are drawn untransformed, so they stay fixed and
                 // unrotated while the picture moves.
                 g.ResetTransform();
-                float heigH = UTaGyiVnng * X1IGhEcOlV.outSizeH / X1IGhEcOlV.outSizeW;
+                float heigH = UTaGyiVnng * outPar.outSizeH / outPar.outSizeW;
                 using (Pen pen = new Pen(Color.LightBlue, 2))
                 {
                     g.DrawRectangle(pen, halfWidth - UTaGyiVnng / 2, halfHeight - heigH / 2, UTaGyiVnng, heigH);
@@ -152,7 +167,7 @@ namespace PicNumber
                 }
             }
 
-            g3FbuyyTwq.Image = canvas;
+            picSplitArea.Image = canvas;
         }
 
         /// <summary>
@@ -164,10 +179,10 @@ namespace PicNumber
             if (oCwGCFpUIf == null)
                 return;
             // Guards the aspect division against a zero output width.
-            if (X1IGhEcOlV.outSizeW < 1 || X1IGhEcOlV.outSizeH < 1)
+            if (outPar.outSizeW < 1 || outPar.outSizeH < 1)
                 return;
             float width = g20SVpdXPf();
-            float hidth = width * X1IGhEcOlV.outSizeH / X1IGhEcOlV.outSizeW;
+            float hidth = width * outPar.outSizeH / outPar.outSizeW;
             RectangleF WH = new RectangleF(v1nG9up986.X - width / 2, v1nG9up986.Y - hidth / 2, width, hidth);
 
             if (isPreview)
@@ -183,25 +198,24 @@ namespace PicNumber
                 Rectangle r2 = Rectangle.Round(new RectangleF(v1nG9up986.X - w / 2, v1nG9up986.Y - wh / 2, w, wh));
                 Rectangle initRect = Rectangle.Intersect(cutR, r2);
 
-                this.zOBGrpucZK = (Models.GetImgResult)Sd2GF6moe3.SetImgFaceSpell(oCwGCFpUIf, WH, rFfGcmcFvt, X1IGhEcOlV, true, initRect);
+                this.lastImgResult = sizeChecker.GetImgByManualPar(oCwGCFpUIf, WH, rFfGcmcFvt, outPar, true, initRect);
             }
             else
             {
-                this.zOBGrpucZK = (Models.GetImgResult)Sd2GF6moe3.GetPicChangeDistanceAfterFaceModelsResultTopPhoto(oCwGCFpUIf, WH, rFfGcmcFvt, X1IGhEcOlV, false);
+                this.lastImgResult = sizeChecker.GetImgByManualPar(oCwGCFpUIf, WH, rFfGcmcFvt, outPar, false);
             }
 
-            // Success needs both an empty message and a thumbnail. Errors are shown only on
-            // release, not while dragging.
-            if (zOBGrpucZK.msg == "" && zOBGrpucZK.oImageMini != null)
+            // Success is a cut image. Errors are shown only on release, not while dragging.
+            if (lastImgResult.CutResultImg != null)
             {
-                this.PUHbel8xaQ.Image = zOBGrpucZK.oImageMini;
+                this.pbResult.Image = lastImgResult.CutResultImg;
                 return;
             }
 
-            this.PUHbel8xaQ.Image = null;
+            this.pbResult.Image = null;
             if (!isPreview)
             {
-                qadg96t4f(zOBGrpucZK.msg);
+                qadg96t4f(lastImgResult.resultInfor);
             }
         }
 
@@ -261,7 +275,7 @@ namespace PicNumber
                 return;
             }
 
-            g3FbuyyTwq.Focus();
+            picSplitArea.Focus();
 
             if (e.Button != MouseButtons.Left)
             {
@@ -275,11 +289,11 @@ namespace PicNumber
             if (s0uGOZwWVO)
             {
                 t9VGeL1HJK = GetMouseAngle(e.Location);
-                g3FbuyyTwq.Cursor = Cursors.Hand;
+                picSplitArea.Cursor = Cursors.Hand;
             }
             else
             {
-                g3FbuyyTwq.Cursor = Cursors.SizeAll;
+                picSplitArea.Cursor = Cursors.SizeAll;
             }
         }
 
@@ -292,7 +306,7 @@ namespace PicNumber
             }
 
             OGkGJwCLMN = false;
-            g3FbuyyTwq.Cursor = Cursors.Default;
+            picSplitArea.Cursor = Cursors.Default;
             DrawFaceImage();
             SetFaceImage(false);
         }

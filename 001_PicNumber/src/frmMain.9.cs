@@ -22,79 +22,89 @@ namespace PicNumber
             {
                 return;
             }
-            Size size = g3FbuyyTwq.Size;
+            Size size = picSplitArea.Size;
             // A box under 2 pixels in either dimension is skipped, so no work runs for a collapsed
             // view.
             if (size.Width < 2 || size.Height < 2)
             {
                 return;
             }
-            g3FbuyyTwq.Invoke(new Action(gUvS3ngTMT));
+            picSplitArea.Invoke(new Action(gUvS3ngTMT));
         }
 
-        private void Timer_Tick(object sender, EventArgs e)
+        /// <summary>
+        /// 控件尺寸改变后重新适配取景框并重画、重新截取
+        /// </summary>
+        void gUvS3ngTMT()
+        {
+            GetUsbPic();
+            DrawFaceImage();
+            SetFaceImage(false);
+        }
+
+        private void WheelTimer_Tick(object sender, EventArgs e)
         {
             // Stopping first makes each start of the timer produce a single tick.
             SOnGuuDmfU.Stop();
             if (mPBSt27VC4())
             {
-                Ar6SSZSLNv(false);
+                SetFaceImage(false);
             }
         }
 
         private void ListView_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (EReGvQKTf8)
+            if (isUpdating)
             {
                 return;
             }
-            if (sdBG573xXa.SelectedItems.Count < 1)
+            if (lvFileList.SelectedItems.Count < 1)
             {
                 return;
             }
-            string fileName = (string)sdBG573xXa.SelectedItems[0].Tag;
-            Bitmap bitmap = DMClQpe3H(fileName) as Bitmap;
+            string fileName = (string)lvFileList.SelectedItems[0].Text;
+            Bitmap bitmap = LoadImageWithExifOrientationIfAvailable(fileName) as Bitmap;
             if (!Ta6wzjpXru.Checked)
             {
-                RkAKOYgUY(bitmap);
+                FastResetImg(bitmap);
                 return;
             }
-            cCasSjs2X();
-            CyujY6Z9w(bitmap, g3FbuyyTwq.ClientSize);
+            ClearImg();
+            DetectFaceInBitmap(bitmap, picSplitArea.ClientSize);
         }
 
         private void SpeedTestButton_Click(object sender, EventArgs e)
         {
-            VaeGBnTElh.Maximum = sdBG573xXa.Items.Count;
+            tspb.Maximum = lvFileList.Items.Count;
             // The view size is captured once, so both timed passes target the same size even if
             // the window is resized while DoEvents runs.
-            Size viewSize = g3FbuyyTwq.ClientSize;
+            Size viewSize = picSplitArea.ClientSize;
 
             DateTime start = DateTime.Now;
-            for (int i = 0; i < sdBG573xXa.Items.Count; i++)
+            for (int i = 0; i < lvFileList.Items.Count; i++)
             {
                 // The progress value runs from 1 to Count against a maximum of Count, so it ends
                 // full. With an empty list, neither loop runs.
-                VaeGBnTElh.Value = i + 1;
+                tspb.Value = i + 1;
                 // Lets the progress bar repaint and keeps the window responsive during the run.
                 Application.DoEvents();
-                string fileName = (string)sdBG573xXa.Items[i].Tag;
-                Bitmap bitmap = DMClQpe3H(fileName) as Bitmap;
-                CyujY6Z9w(bitmap, viewSize);
+                string fileName = (string)lvFileList.Items[i].Text;
+                Bitmap bitmap = LoadImageWithExifOrientationIfAvailable(fileName) as Bitmap;
+                DetectFaceInBitmap(bitmap, viewSize);
             }
             double elapsed = (DateTime.Now - start).TotalMilliseconds;
-            FknGdrooHs.Text = K2c15BlBHIBDJKNUNa(3928) + elapsed.ToString();
+            lblTimeOut.Text = K2c15BlBHIBDJKNUNa(3928) + elapsed.ToString();
 
             start = DateTime.Now;
-            for (int i = 0; i < sdBG573xXa.Items.Count; i++)
+            for (int i = 0; i < lvFileList.Items.Count; i++)
             {
-                VaeGBnTElh.Value = i + 1;
+                tspb.Value = i + 1;
                 Application.DoEvents();
-                string fileName = (string)sdBG573xXa.Items[i].Tag;
-                gZ7abvSkV(fileName, viewSize);
+                string fileName = (string)lvFileList.Items[i].Text;
+                DetectFaceInFile(fileName, viewSize);
             }
             elapsed = (DateTime.Now - start).TotalMilliseconds;
-            FknGdrooHs.Text = FknGdrooHs.Text + K2c15BlBHIBDJKNUNa(3948) + elapsed.ToString();
+            lblTimeOut.Text = lblTimeOut.Text + K2c15BlBHIBDJKNUNa(3948) + elapsed.ToString();
         }
 
         private void RegisterUsbNotification()
@@ -139,8 +149,8 @@ namespace PicNumber
                 // size, so it is read at byte offset 4.
                 int deviceType = Marshal.ReadInt32(m.LParam, 4);
                 if (deviceType == DBT_DEVTYP_DEVICEINTERFACE
-                    && vTvGb0HTOf == string.Empty
-                    && ivDA2d2vc() == (string)K2c15BlBHIBDJKNUNa(2506))
+                    && regCode == string.Empty
+                    && VerifyD8Code() == (string)K2c15BlBHIBDJKNUNa(2506))
                 {
                     qadg96t4f((string)K2c15BlBHIBDJKNUNa(3980));
                     QFaGTXFeRj = true;
@@ -155,24 +165,24 @@ namespace PicNumber
             {
                 return;
             }
-            if (vTvGb0HTOf != string.Empty
-                && ivDA2d2vc() != (string)K2c15BlBHIBDJKNUNa(2506))
+            if (regCode != string.Empty
+                && VerifyD8Code() != (string)K2c15BlBHIBDJKNUNa(2506))
             {
                 qadg96t4f((string)K2c15BlBHIBDJKNUNa(3994));
                 QFaGTXFeRj = false;
-                FsGOd1VH4();
+                CheckLicense();
                 VWpbDinwbn.BackColor = Color.Red;
             }
         }
 
         private void Options_CheckedChanged(object sender, EventArgs e)
         {
-            X1IGhEcOlV.UseNumber = dXxb3eBJt5.Checked;
-            if (LvwbQt1DA6.Checked)
+            outPar.IsMode2UseWide = chkWriteNumber.Checked;
+            if (rbtnDoubleLine.Checked)
             {
-                TtRbUIHQXj.Enabled = dXxb3eBJt5.Checked;
+                numX.Enabled = chkWriteNumber.Checked;
             }
-            l7b7FN46d();
+            RefreshPreview();
         }
 
         private void ListView_DragEnter(object sender, DragEventArgs e)
@@ -210,9 +220,9 @@ namespace PicNumber
                 {
                     continue;
                 }
-                sdBG573xXa.Items.Add(file);
+                lvFileList.Items.Add(file);
             }
-            lxXGVhPrQ1.Text = sdBG573xXa.Items.Count.ToString();
+            FileCountTxt.Text = lvFileList.Items.Count.ToString();
         }
     }
 }

@@ -102,15 +102,15 @@ namespace PicNumber
         void ReleaseEncoder()
         {
             // Fields are set to null after disposing, so a second call does nothing.
-            if (Hg0G2fklbd != null)
+            if (eps != null)
             {
-                Hg0G2fklbd.Dispose();
-                Hg0G2fklbd = null;
+                eps.Dispose();
+                eps = null;
             }
-            if (fghGNK4jeW != null)
+            if (ep != null)
             {
-                fghGNK4jeW.Dispose();
-                fghGNK4jeW = null;
+                ep.Dispose();
+                ep = null;
             }
         }
         /// <summary>
@@ -120,9 +120,19 @@ namespace PicNumber
         /// <param name="e"></param>
         private void Timer_Tick(object sender, EventArgs e)
         {
-            FknGdrooHs.Text = string.Empty;
+            lblTimeOut.Text = string.Empty;
             // The timer disables itself, so the status text is cleared once per start.
-            sJ6G7d0s0H.Enabled = false;
+            tmrCutTime.Enabled = false;
+        }
+        /// <summary>
+        /// 状态栏显示信息，计时后由Timer_Tick清空
+        /// </summary>
+        /// <param name="msg"></param>
+        void qadg96t4f(string msg)
+        {
+            lblTimeOut.Text = msg;
+            tmrCutTime.Stop();
+            tmrCutTime.Start();
         }
         /// <summary>
         /// 处理图片
@@ -156,13 +166,13 @@ namespace PicNumber
                     string[] files = opf.FileNames;
                     for (i = 0; i < files.Length; i++)
                     {
-                        sdBG573xXa.Items.Add(files[i]);
+                        lvFileList.Items.Add(files[i]);
                     }
                     // Only the folder of the first chosen file is recorded for the same-path
                     // check.
                     if (opf.FileNames.Length > 0)
                     {
-                        sHZG83NUgl.Add(new OutPathHelper().GetPathByFullFileName(opf.FileNames[0]));
+                        sHZG83NUgl.Add(Path.GetDirectoryName(opf.FileNames[0]) + "\\");
                     }
                 }
             }
@@ -188,7 +198,7 @@ namespace PicNumber
                     foreach (var file in picrars)
                     {
                         bool exit = false;
-                        string extension = FileHelper.FileExtension(file);
+                        string extension = Path.GetExtension(file);
                         // The extension is lowercased before matching, so ".PNG" files match
                         // ".png".
                         exit = fileNames.Contains(extension.ToLower());
@@ -196,14 +206,14 @@ namespace PicNumber
                         {
                             continue;
                         }
-                        sdBG573xXa.Items.Add(file);
+                        lvFileList.Items.Add(file);
                     }
                 }
             }
             // Items are appended, never cleared, so repeated picks accumulate and the same file
             // can be listed twice.
-            AppendLog("" + sdBG573xXa.Items.Count.ToString() + ":已选中指定文件列表随后更改设置点击开始执行.....");
-            lxXGVhPrQ1.Text = sdBG573xXa.Items.Count.ToString();
+            qadg96t4f("" + lvFileList.Items.Count.ToString() + ":已选中指定文件列表随后更改设置点击开始执行.....");
+            FileCountTxt.Text = lvFileList.Items.Count.ToString();
             #endregion
         }
         private void SubFolder(string[] folders, List<string> result)
@@ -249,7 +259,7 @@ namespace PicNumber
             dr = fbDialog.ShowDialog();
             if (dr != DialogResult.OK)
                 return;
-            jJfGRTmp0X.Text = fbDialog.SelectedPath + "\\";
+            OutputPathTxt.Text = fbDialog.SelectedPath + "\\";
         }
 
         /// <summary>
@@ -262,64 +272,64 @@ namespace PicNumber
             #region  判断输出status
 
             //判断替换类
-            _info.pangeFlag = tkubC5eh3R.Checked ? 1 : 2;
+            _info.OutMode = WhiteBtn.Checked ? 1 : 2;
             // Later checks override earlier ones, so if several boxes are checked the highest mode
-            // wins (3 over 2 over 1). If none is checked, pangeFlag stays 2.
-            _info.pangeFlag = vQub9qrr0M.Checked ? 2 : _info.pangeFlag;
-            _info.pangeFlag = ibkbc9E0eG.Checked ? 3 : _info.pangeFlag;
-            _info.fileRename = new StrHelp().Trim(RaBbIVFOIc.Text.Trim());
-            _info.appendName = new StrHelp().Trim(Q3Qbg2TroM.Text.Trim());
-            if (_info.pangeFlag == 2 && _info.fileRename == string.Empty && _info.appendName == string.Empty)
+            // wins (3 over 2 over 1). If none is checked, OutMode stays 2.
+            _info.OutMode = BlcakBtn.Checked ? 2 : _info.OutMode;
+            _info.OutMode = BlueBtn.Checked ? 3 : _info.OutMode;
+            _info.BeforeName = new StrHelp().repFileName(StandPhotoSizeTxt.Text.Trim());
+            _info.AfterName = new StrHelp().repFileName(GuideTxt.Text.Trim());
+            if (_info.OutMode == 2 && _info.BeforeName == string.Empty && _info.AfterName == string.Empty)
             {
-                AppendLog("请填写文件名称!");
-                RaBbIVFOIc.Focus();
+                qadg96t4f("请填写文件名称!");
+                StandPhotoSizeTxt.Focus();
                 return null;
             }
-            _info.isConvert = true;
+            _info.IsNeedUpExt = true;
             //文件存储类型
             string selectedValue;
             // The original-format option takes the last three characters of the first listed file,
             // so "a.jpeg" gives "peg". It reads Items[0], so it throws when the list is empty.
-            if (F7kbX3nrCU.Text == "原格式")
-                selectedValue = sdBG573xXa.Items[0].Text.Substring(sdBG573xXa.Items[0].Text.Length - 3).ToLower();
+            if (cboOutExt.Text == "原格式")
+                selectedValue = lvFileList.Items[0].Text.Substring(lvFileList.Items[0].Text.Length - 3).ToLower();
             else
-                selectedValue = F7kbX3nrCU.Text;
-            _info.pictFormat = "." + selectedValue;
+                selectedValue = cboOutExt.Text;
+            _info.ExtName = "." + selectedValue;
             // Conversion stays on only in mode 2 with a format other than ".jpg". Modes 1 and 3
             // never convert.
-            if (_info.pangeFlag == 3
-                || _info.pangeFlag == 1
-                || (_info.pangeFlag == 2 && _info.pictFormat == ".jpg"))
+            if (_info.OutMode == 3
+                || _info.OutMode == 1
+                || (_info.OutMode == 2 && _info.ExtName == ".jpg"))
             {
-                _info.isConvert = false;
+                _info.IsNeedUpExt = false;
             }
-            _info.FilePath = jJfGRTmp0X.Text.Trim();
+            _info.OutPath = OutputPathTxt.Text.Trim();
 
             #endregion
 
             #region 必填判空
-            if (_info.pangeFlag == 1)
+            if (_info.OutMode == 1)
             {
-                if (_info.FilePath == string.Empty)
+                if (_info.OutPath == string.Empty)
                 {
-                    AppendLog("请选择输出路径!");
+                    qadg96t4f("请选择输出路径!");
                     M6aGlaVqgZ.Focus();
                     return null;
                 }
-                if (!Directory.Exists(_info.FilePath))
+                if (!Directory.Exists(_info.OutPath))
                 {
-                    AppendLog("输出路径不存在!");
+                    qadg96t4f("输出路径不存在!");
                     M6aGlaVqgZ.Focus();
                     return null;
                 }
                 // Only folders recorded from multi-file picks are compared here, and the folder
                 // picker adds none. Writing into a source folder is allowed once a rename or
                 // append text is given.
-                if (sHZG83NUgl.Contains(_info.FilePath)
-                    && _info.appendName == string.Empty
-                    && _info.fileRename == string.Empty)
+                if (sHZG83NUgl.Contains(_info.OutPath)
+                    && _info.AfterName == string.Empty
+                    && _info.BeforeName == string.Empty)
                 {
-                    AppendLog("输出路径与源路径相同!");
+                    qadg96t4f("输出路径与源路径相同!");
                     M6aGlaVqgZ.Focus();
                     return null;
                 }
@@ -335,13 +345,13 @@ namespace PicNumber
         ImageResize GetResize()
         {
             ImageResize imageResize = new ImageResize();
-            imageResize.Quality = Convert.ToInt32(QQ3G35vGxD.Value);
-            int resizeWidth = Convert.ToInt32(vcmbGNyeB3.Value);
-            int resizeHeight = Convert.ToInt32(mJhbSxorET.Value);
+            imageResize.Dpi = Convert.ToInt32(DpiVal.Value);
+            int resizeWidth = Convert.ToInt32(WidthVal.Value);
+            int resizeHeight = Convert.ToInt32(HeightVal.Value);
             if (resizeWidth == 0 && resizeHeight == 0)
             {
-                AppendLog("请填写缩放尺寸!");
-                vcmbGNyeB3.Focus();
+                qadg96t4f("请填写缩放尺寸!");
+                WidthVal.Focus();
                 return null;
             }
             // Both sizes at zero were rejected above, so reaching ResizeMode 3 means exactly one
@@ -350,26 +360,26 @@ namespace PicNumber
             {
                 imageResize.ResizeMode = 3;
             }
-            imageResize.SetRezize(new Size(resizeWidth, resizeHeight));
+            imageResize.NewSize = new Size(resizeWidth, resizeHeight);
             return imageResize;
         }
 
         void ShowSelectedPic()
         {
             #region 暂时性方法
-            if (sdBG573xXa.SelectedItems.Count < 1)
+            if (lvFileList.SelectedItems.Count < 1)
                 return;
             try
             {
                 // Only the first selected item is previewed.
-                string fileName = sdBG573xXa.SelectedItems[0].Text;
-                Bitmap bitmap = LoadBitmap(fileName) as Bitmap;
-                ShowPic(bitmap);
+                string fileName = lvFileList.SelectedItems[0].Text;
+                Bitmap bitmap = LoadImageWithExifOrientationIfAvailable(fileName) as Bitmap;
+                FastResetImg(bitmap);
             }
             catch (Exception ex)
             {
                 #region 日志
-                AppendLog(ex.Message);
+                qadg96t4f(ex.Message);
                 #endregion
             }
             #endregion
@@ -388,17 +398,17 @@ namespace PicNumber
         {
             GetImgResult cutOut;
             GetImgResult result;
-            cutOut = Sd2GF6moe3.GetCutImage(sourceBmp, size, isSilent, X1IGhEcOlV.CutFile, X1IGhEcOlV.Interpolation);
-            // When the cut message mentions "Bitmap", a copy of the source is returned instead of
-            // a crop. Otherwise the default image is returned with the rectangles found by the
-            // cut.
-            if (cutOut.message.Contains("Bitmap"))
+            cutOut = sizeChecker.GetFaceDnnBySysImage(sourceBmp, size, isSilent, outPar.RoateByHeadMid, outPar.AddAngle);
+            // When detection reports an error, a copy of the source is returned instead of a
+            // crop. Otherwise the default image is returned with the rectangle found by the
+            // detection.
+            if (cutOut.resultInfor != "")
             {
-                cutOut.newbitmaps = new Bitmap(sourceBmp);
+                cutOut.SmallPreImg = new Bitmap(sourceBmp);
                 return cutOut;
             }
-            result = Sd2GF6moe3.GetDefaultImage(X1IGhEcOlV);
-            result.rectangles = cutOut.rectangles;
+            result = sizeChecker.GetImgByOutPar(outPar);
+            result.faceRect = cutOut.faceRect;
             return result;
         }
         #endregion
