@@ -63,7 +63,7 @@ namespace OpenCvOp
         static OpenCvSharp.Rect ClipRectToSize(Rect rect, Size frame)
         {
             // This intersects the rectangle with the frame. For example, (-5, 10, 20, 20) in a
-            // 100×100 frame becomes (0, 10, 15, 20). No overlap gives Rect.Empty.
+            // 100×100 frame becomes (0, 10, 15, 20). No overlap gives default(Rect).
             int left = MaxInt(0, rect.X);
             int top = MaxInt(0, rect.Y);
             int right = MinInt(frame.Width, rect.Right);

@@ -23,7 +23,7 @@ namespace OpenCvOp
                 var x = faceRect.X + faceRect.Width / 2 - w / 2f;
                 var bottom = faceRect.Bottom - h;
                 float top = faceRect.Top;
-                // With vPer at 0 the box bottom sits on the face bottom, and with vPer at 1 the
+                // With verticalPercent at 0 the box bottom sits on the face bottom, and with verticalPercent at 1 the
                 // box top sits on the face top.
                 var y = bottom + (top - bottom) * o.verticalPercent;
                 curRect = new Rect(ToInt(x), ToInt(y), ToInt(w), ToInt(h));
@@ -87,7 +87,7 @@ namespace OpenCvOp
             var outH = ToInt(faceH * o.outSizeH / (GetHeadHeight(o) / 25.4f * o.dpi));
             var outW = ToInt(faceH * o.outSizeH / (GetHeadHeight(o) / 25.4f * o.dpi) * o.outSizeW / o.outSizeH);
 
-            // If the face would be narrower than hPer of the crop width, the width-based box is
+            // If the face would be narrower than horizontalPercent of the crop width, the width-based box is
             // used instead and status 1112 is reported.
             if (GetIsMode2UseWide(o) && ToFloat(faceRect.Width) / ToFloat(outW) < o.horizontalPercent)
             {

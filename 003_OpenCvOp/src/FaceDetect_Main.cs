@@ -112,7 +112,7 @@ namespace OpenCvOp
         public Bitmap GetPubSrcBitmap()
         {
             if (sourceImage == null) return null;
-            // ToBitmap creates a new Bitmap, which the caller must dispose.
+            // MatToBitmapDirect creates a new Bitmap, which the caller must dispose.
             return MatToBitmapDirect(sourceImage);
         }
 
@@ -125,7 +125,7 @@ namespace OpenCvOp
         {
             string msg = string.Empty;
             Rect r = ComputeCropRect(outPar, ref msg);
-            // Rect.Empty signals that ComputeCropRect failed. The message it fills in is not
+            // default(Rect) signals that ComputeCropRect failed. The message it fills in is not
             // passed on.
             if (r != default(Rect))
                 return new Rectangle(r.X, r.Y, r.Width, r.Height);
