@@ -28,11 +28,11 @@ namespace PicNumber.Tests
         }
 
         /// <summary>An initialised engine with a generated portrait detected (no angle correction).</summary>
-        static FaceDetect Detected(outParStru par, string picture = null)
+        static FaceDetect Detected(outParStru par)
         {
             var fd = new FaceDetect();
             fd.InitCade(par);
-            var found = fd.GetFaceDnnByPath(picture ?? TestImages.Portrait(), Preview, false, false, 0);
+            var found = fd.GetFaceDnnByPath(TestImages.Portrait(), Preview, false, false, 0);
             Assert.Equal("", found.resultInfor);
             return fd;
         }
@@ -192,7 +192,8 @@ namespace PicNumber.Tests
             var par = Par();
             par.IsUseRepBg = true;
             par.replacePar.ReType = 1;
-            par.replacePar.RepBgPath = TestImages.Chessboard(Path.GetTempPath(), Environment.TickCount, 0, 0);
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            par.replacePar.RepBgPath = TestImages.Chessboard(dir, 0, 0, 0);
             using (var fd = Detected(par))
             {
                 Assert.EndsWith(par.replacePar.RepBgPath, fd.UpRepPar(par));
@@ -362,6 +363,7 @@ namespace PicNumber.Tests
             finally
             {
                 Environment.CurrentDirectory = old;
+                Directory.Delete(dir, true);
             }
         }
     }

@@ -9,10 +9,16 @@ namespace PicNumber.Tests
     {
         /// <summary>
         /// A face-like drawing on white (dark hair, skin-coloured face with eyes and mouth, shoulders),
-        /// the face filling about x 0.35–0.65 and y 0.3–0.6 of the picture. Returns the file path.
+        /// the face filling about x 0.35–0.65 and y 0.3–0.6 of the picture. Returns the file path
+        /// (made once per size; don't change the file).
         /// </summary>
         public static string Portrait(int width = 600, int height = 800)
         {
+            lock (portraits)
+            {
+                if (portraits.TryGetValue((width, height), out string made) && File.Exists(made))
+                    return made;
+            }
             using (var m = new Mat(height, width, MatType.CV_8UC3, Scalar.White))
             {
                 int cx = width / 2, w = width, h = height;
@@ -22,7 +28,9 @@ namespace PicNumber.Tests
                 Cv2.Circle(m, new Point(cx - w * 6 / 100, h * 42 / 100), Math.Max(2, w / 60), new Scalar(30, 30, 30), -1);
                 Cv2.Circle(m, new Point(cx + w * 6 / 100, h * 42 / 100), Math.Max(2, w / 60), new Scalar(30, 30, 30), -1);
                 Cv2.Ellipse(m, new Point(cx, h * 52 / 100), new Size(w * 5 / 100, h * 2 / 100), 0, 0, 180, new Scalar(80, 80, 190), -1);
-                return Save(m, "portrait");
+                string path = Save(m, "portrait");
+                lock (portraits) portraits[(width, height)] = path;
+                return path;
             }
         }
 
@@ -69,6 +77,8 @@ namespace PicNumber.Tests
                 }
             }
         }
+
+        static readonly System.Collections.Generic.Dictionary<(int, int), string> portraits = new System.Collections.Generic.Dictionary<(int, int), string>();
 
         static string Save(Mat m, string name)
         {
