@@ -820,10 +820,10 @@ namespace PicNumber
             // 
             // WhiteBtn
             // 
-            this.WhiteBtn.AutoSize = true;
             this.WhiteBtn.Checked = true;
-            this.WhiteBtn.Location = new System.Drawing.Point(10, 22);
+            this.WhiteBtn.Location = new System.Drawing.Point(10, 19);
             this.WhiteBtn.Name = "WhiteBtn";
+            this.WhiteBtn.Size = new System.Drawing.Size(104, 24);
             this.WhiteBtn.TabIndex = 0;
             this.WhiteBtn.TabStop = true;
             this.WhiteBtn.Text = "输出到文件夹";
@@ -832,9 +832,9 @@ namespace PicNumber
             // 
             // BlcakBtn
             // 
-            this.BlcakBtn.AutoSize = true;
-            this.BlcakBtn.Location = new System.Drawing.Point(150, 22);
+            this.BlcakBtn.Location = new System.Drawing.Point(150, 19);
             this.BlcakBtn.Name = "BlcakBtn";
+            this.BlcakBtn.Size = new System.Drawing.Size(91, 24);
             this.BlcakBtn.TabIndex = 1;
             this.BlcakBtn.Text = "原位置改名";
             this.BlcakBtn.UseVisualStyleBackColor = true;
@@ -842,9 +842,9 @@ namespace PicNumber
             // 
             // BlueBtn
             // 
-            this.BlueBtn.AutoSize = true;
-            this.BlueBtn.Location = new System.Drawing.Point(280, 22);
+            this.BlueBtn.Location = new System.Drawing.Point(280, 19);
             this.BlueBtn.Name = "BlueBtn";
+            this.BlueBtn.Size = new System.Drawing.Size(78, 24);
             this.BlueBtn.TabIndex = 2;
             this.BlueBtn.Text = "覆盖原图";
             this.BlueBtn.UseVisualStyleBackColor = true;
@@ -987,11 +987,6 @@ namespace PicNumber
             this.numMaxMemory.Location = new System.Drawing.Point(116, 236);
             this.numMaxMemory.Maximum = new decimal(new int[] {
             10240,
-            0,
-            0,
-            0});
-            this.numMaxMemory.Minimum = new decimal(new int[] {
-            16,
             0,
             0,
             0});
@@ -1390,9 +1385,9 @@ namespace PicNumber
             // 
             // IsEllipseBtn
             // 
-            this.IsEllipseBtn.AutoSize = true;
-            this.IsEllipseBtn.Location = new System.Drawing.Point(10, 22);
+            this.IsEllipseBtn.Location = new System.Drawing.Point(10, 19);
             this.IsEllipseBtn.Name = "IsEllipseBtn";
+            this.IsEllipseBtn.Size = new System.Drawing.Size(78, 24);
             this.IsEllipseBtn.TabIndex = 0;
             this.IsEllipseBtn.Text = "椭圆照片";
             this.IsEllipseBtn.UseVisualStyleBackColor = true;
@@ -1400,9 +1395,9 @@ namespace PicNumber
             // 
             // isKbB38eDU
             // 
-            this.isKbB38eDU.AutoSize = true;
-            this.isKbB38eDU.Location = new System.Drawing.Point(150, 22);
+            this.isKbB38eDU.Location = new System.Drawing.Point(150, 19);
             this.isKbB38eDU.Name = "isKbB38eDU";
+            this.isKbB38eDU.Size = new System.Drawing.Size(78, 24);
             this.isKbB38eDU.TabIndex = 1;
             this.isKbB38eDU.Text = "边缘平滑";
             this.isKbB38eDU.UseVisualStyleBackColor = true;
@@ -1450,45 +1445,45 @@ namespace PicNumber
             // 
             // cbxUnSimple
             // 
-            this.cbxUnSimple.AutoSize = true;
-            this.cbxUnSimple.Location = new System.Drawing.Point(10, 22);
+            this.cbxUnSimple.Location = new System.Drawing.Point(10, 19);
             this.cbxUnSimple.Name = "cbxUnSimple";
+            this.cbxUnSimple.Size = new System.Drawing.Size(104, 24);
             this.cbxUnSimple.TabIndex = 0;
             this.cbxUnSimple.Text = "自动校正角度";
             this.cbxUnSimple.UseVisualStyleBackColor = true;
             // 
             // OptionChk2
             // 
-            this.OptionChk2.AutoSize = true;
-            this.OptionChk2.Location = new System.Drawing.Point(150, 22);
+            this.OptionChk2.Location = new System.Drawing.Point(150, 19);
             this.OptionChk2.Name = "OptionChk2";
+            this.OptionChk2.Size = new System.Drawing.Size(91, 24);
             this.OptionChk2.TabIndex = 1;
             this.OptionChk2.Text = "显示头顶线";
             this.OptionChk2.UseVisualStyleBackColor = true;
             // 
             // OptionChk3
             // 
-            this.OptionChk3.AutoSize = true;
-            this.OptionChk3.Location = new System.Drawing.Point(290, 22);
+            this.OptionChk3.Location = new System.Drawing.Point(290, 19);
             this.OptionChk3.Name = "OptionChk3";
+            this.OptionChk3.Size = new System.Drawing.Size(78, 24);
             this.OptionChk3.TabIndex = 2;
             this.OptionChk3.Text = "补全颜色";
             this.OptionChk3.UseVisualStyleBackColor = true;
             // 
             // OptionChk4
             // 
-            this.OptionChk4.AutoSize = true;
-            this.OptionChk4.Location = new System.Drawing.Point(10, 52);
+            this.OptionChk4.Location = new System.Drawing.Point(10, 49);
             this.OptionChk4.Name = "OptionChk4";
+            this.OptionChk4.Size = new System.Drawing.Size(91, 24);
             this.OptionChk4.TabIndex = 3;
             this.OptionChk4.Text = "模式二加宽";
             this.OptionChk4.UseVisualStyleBackColor = true;
             // 
             // AutoCutFltBtn
             // 
-            this.AutoCutFltBtn.AutoSize = true;
-            this.AutoCutFltBtn.Location = new System.Drawing.Point(150, 52);
+            this.AutoCutFltBtn.Location = new System.Drawing.Point(150, 49);
             this.AutoCutFltBtn.Name = "AutoCutFltBtn";
+            this.AutoCutFltBtn.Size = new System.Drawing.Size(78, 24);
             this.AutoCutFltBtn.TabIndex = 4;
             this.AutoCutFltBtn.Text = "自动裁切";
             this.AutoCutFltBtn.UseVisualStyleBackColor = true;
@@ -1521,10 +1516,10 @@ namespace PicNumber
             // 
             // rbtnSingleLine
             // 
-            this.rbtnSingleLine.AutoSize = true;
             this.rbtnSingleLine.Checked = true;
-            this.rbtnSingleLine.Location = new System.Drawing.Point(10, 22);
+            this.rbtnSingleLine.Location = new System.Drawing.Point(10, 19);
             this.rbtnSingleLine.Name = "rbtnSingleLine";
+            this.rbtnSingleLine.Size = new System.Drawing.Size(52, 24);
             this.rbtnSingleLine.TabIndex = 0;
             this.rbtnSingleLine.TabStop = true;
             this.rbtnSingleLine.Text = "单线";
@@ -1533,9 +1528,9 @@ namespace PicNumber
             // 
             // rbtnDoubleLine
             // 
-            this.rbtnDoubleLine.AutoSize = true;
-            this.rbtnDoubleLine.Location = new System.Drawing.Point(90, 22);
+            this.rbtnDoubleLine.Location = new System.Drawing.Point(90, 19);
             this.rbtnDoubleLine.Name = "rbtnDoubleLine";
+            this.rbtnDoubleLine.Size = new System.Drawing.Size(52, 24);
             this.rbtnDoubleLine.TabIndex = 1;
             this.rbtnDoubleLine.Text = "双线";
             this.rbtnDoubleLine.UseVisualStyleBackColor = true;
@@ -1543,9 +1538,9 @@ namespace PicNumber
             // 
             // SidebysideNone
             // 
-            this.SidebysideNone.AutoSize = true;
-            this.SidebysideNone.Location = new System.Drawing.Point(170, 22);
+            this.SidebysideNone.Location = new System.Drawing.Point(170, 19);
             this.SidebysideNone.Name = "SidebysideNone";
+            this.SidebysideNone.Size = new System.Drawing.Size(39, 24);
             this.SidebysideNone.TabIndex = 2;
             this.SidebysideNone.Text = "无";
             this.SidebysideNone.UseVisualStyleBackColor = true;
@@ -1553,9 +1548,9 @@ namespace PicNumber
             // 
             // chkShowCutLine
             // 
-            this.chkShowCutLine.AutoSize = true;
-            this.chkShowCutLine.Location = new System.Drawing.Point(250, 22);
+            this.chkShowCutLine.Location = new System.Drawing.Point(250, 19);
             this.chkShowCutLine.Name = "chkShowCutLine";
+            this.chkShowCutLine.Size = new System.Drawing.Size(78, 24);
             this.chkShowCutLine.TabIndex = 3;
             this.chkShowCutLine.Text = "显示切线";
             this.chkShowCutLine.UseVisualStyleBackColor = true;
@@ -1598,10 +1593,10 @@ namespace PicNumber
             // 
             // chkWriteNumber
             // 
-            this.chkWriteNumber.AutoSize = true;
             this.chkWriteNumber.Enabled = false;
-            this.chkWriteNumber.Location = new System.Drawing.Point(10, 86);
+            this.chkWriteNumber.Location = new System.Drawing.Point(10, 83);
             this.chkWriteNumber.Name = "chkWriteNumber";
+            this.chkWriteNumber.Size = new System.Drawing.Size(78, 24);
             this.chkWriteNumber.TabIndex = 8;
             this.chkWriteNumber.Text = "写入编号";
             this.chkWriteNumber.UseVisualStyleBackColor = true;
@@ -1714,9 +1709,9 @@ namespace PicNumber
             // 
             // OptionChk5
             // 
-            this.OptionChk5.AutoSize = true;
-            this.OptionChk5.Location = new System.Drawing.Point(10, 8);
+            this.OptionChk5.Location = new System.Drawing.Point(10, 5);
             this.OptionChk5.Name = "OptionChk5";
+            this.OptionChk5.Size = new System.Drawing.Size(104, 24);
             this.OptionChk5.TabIndex = 0;
             this.OptionChk5.Text = "启用色彩调整";
             this.OptionChk5.UseVisualStyleBackColor = true;
@@ -1741,10 +1736,10 @@ namespace PicNumber
             // 
             // TlkwCEbL95
             // 
-            this.TlkwCEbL95.AutoSize = true;
             this.TlkwCEbL95.Enabled = false;
-            this.TlkwCEbL95.Location = new System.Drawing.Point(10, 60);
+            this.TlkwCEbL95.Location = new System.Drawing.Point(10, 57);
             this.TlkwCEbL95.Name = "TlkwCEbL95";
+            this.TlkwCEbL95.Size = new System.Drawing.Size(78, 24);
             this.TlkwCEbL95.TabIndex = 2;
             this.TlkwCEbL95.Text = "自动调整";
             this.TlkwCEbL95.UseVisualStyleBackColor = true;
@@ -1786,9 +1781,9 @@ namespace PicNumber
             // 
             // qVrg4FyIyk
             // 
-            this.qVrg4FyIyk.AutoSize = true;
-            this.qVrg4FyIyk.Location = new System.Drawing.Point(4, 4);
+            this.qVrg4FyIyk.Location = new System.Drawing.Point(4, 1);
             this.qVrg4FyIyk.Name = "qVrg4FyIyk";
+            this.qVrg4FyIyk.Size = new System.Drawing.Size(52, 24);
             this.qVrg4FyIyk.TabIndex = 0;
             this.qVrg4FyIyk.Text = "阴影";
             this.qVrg4FyIyk.UseVisualStyleBackColor = true;
@@ -1796,10 +1791,10 @@ namespace PicNumber
             // 
             // OU7gl8tSGM
             // 
-            this.OU7gl8tSGM.AutoSize = true;
             this.OU7gl8tSGM.Checked = true;
-            this.OU7gl8tSGM.Location = new System.Drawing.Point(84, 4);
+            this.OU7gl8tSGM.Location = new System.Drawing.Point(84, 1);
             this.OU7gl8tSGM.Name = "OU7gl8tSGM";
+            this.OU7gl8tSGM.Size = new System.Drawing.Size(65, 24);
             this.OU7gl8tSGM.TabIndex = 1;
             this.OU7gl8tSGM.TabStop = true;
             this.OU7gl8tSGM.Text = "中间调";
@@ -1808,9 +1803,9 @@ namespace PicNumber
             // 
             // KfZgZ2Bb12
             // 
-            this.KfZgZ2Bb12.AutoSize = true;
-            this.KfZgZ2Bb12.Location = new System.Drawing.Point(174, 4);
+            this.KfZgZ2Bb12.Location = new System.Drawing.Point(174, 1);
             this.KfZgZ2Bb12.Name = "KfZgZ2Bb12";
+            this.KfZgZ2Bb12.Size = new System.Drawing.Size(52, 24);
             this.KfZgZ2Bb12.TabIndex = 2;
             this.KfZgZ2Bb12.Text = "高光";
             this.KfZgZ2Bb12.UseVisualStyleBackColor = true;
@@ -1818,9 +1813,9 @@ namespace PicNumber
             // 
             // fQvgiQnQnM
             // 
-            this.fQvgiQnQnM.AutoSize = true;
-            this.fQvgiQnQnM.Location = new System.Drawing.Point(264, 4);
+            this.fQvgiQnQnM.Location = new System.Drawing.Point(264, 1);
             this.fQvgiQnQnM.Name = "fQvgiQnQnM";
+            this.fQvgiQnQnM.Size = new System.Drawing.Size(78, 24);
             this.fQvgiQnQnM.TabIndex = 3;
             this.fQvgiQnQnM.Text = "保持明度";
             this.fQvgiQnQnM.UseVisualStyleBackColor = true;
@@ -2096,9 +2091,9 @@ namespace PicNumber
             // 
             // xTAISejoeg
             // 
-            this.xTAISejoeg.AutoSize = true;
-            this.xTAISejoeg.Location = new System.Drawing.Point(10, 26);
+            this.xTAISejoeg.Location = new System.Drawing.Point(10, 23);
             this.xTAISejoeg.Name = "xTAISejoeg";
+            this.xTAISejoeg.Size = new System.Drawing.Size(52, 24);
             this.xTAISejoeg.TabIndex = 0;
             this.xTAISejoeg.Text = "美颜";
             this.xTAISejoeg.UseVisualStyleBackColor = true;
@@ -2128,9 +2123,9 @@ namespace PicNumber
             // 
             // OptionChk6
             // 
-            this.OptionChk6.AutoSize = true;
-            this.OptionChk6.Location = new System.Drawing.Point(10, 8);
+            this.OptionChk6.Location = new System.Drawing.Point(10, 5);
             this.OptionChk6.Name = "OptionChk6";
+            this.OptionChk6.Size = new System.Drawing.Size(78, 24);
             this.OptionChk6.TabIndex = 0;
             this.OptionChk6.Text = "替换背景";
             this.OptionChk6.UseVisualStyleBackColor = true;
@@ -2152,10 +2147,10 @@ namespace PicNumber
             // 
             // NqPgsavhro
             // 
-            this.NqPgsavhro.AutoSize = true;
             this.NqPgsavhro.Checked = true;
-            this.NqPgsavhro.Location = new System.Drawing.Point(4, 4);
+            this.NqPgsavhro.Location = new System.Drawing.Point(4, 1);
             this.NqPgsavhro.Name = "NqPgsavhro";
+            this.NqPgsavhro.Size = new System.Drawing.Size(78, 24);
             this.NqPgsavhro.TabIndex = 0;
             this.NqPgsavhro.TabStop = true;
             this.NqPgsavhro.Text = "纯色背景";
@@ -2164,9 +2159,9 @@ namespace PicNumber
             // 
             // kENgnU9rMl
             // 
-            this.kENgnU9rMl.AutoSize = true;
-            this.kENgnU9rMl.Location = new System.Drawing.Point(130, 4);
+            this.kENgnU9rMl.Location = new System.Drawing.Point(130, 1);
             this.kENgnU9rMl.Name = "kENgnU9rMl";
+            this.kENgnU9rMl.Size = new System.Drawing.Size(78, 24);
             this.kENgnU9rMl.TabIndex = 1;
             this.kENgnU9rMl.Text = "图片背景";
             this.kENgnU9rMl.UseVisualStyleBackColor = true;
@@ -2290,9 +2285,9 @@ namespace PicNumber
             // 
             // Pn7wcQXNaf
             // 
-            this.Pn7wcQXNaf.AutoSize = true;
-            this.Pn7wcQXNaf.Location = new System.Drawing.Point(8, 98);
+            this.Pn7wcQXNaf.Location = new System.Drawing.Point(8, 95);
             this.Pn7wcQXNaf.Name = "Pn7wcQXNaf";
+            this.Pn7wcQXNaf.Size = new System.Drawing.Size(78, 24);
             this.Pn7wcQXNaf.TabIndex = 4;
             this.Pn7wcQXNaf.Text = "透明背景";
             this.Pn7wcQXNaf.UseVisualStyleBackColor = true;
@@ -2347,10 +2342,10 @@ namespace PicNumber
             // 
             // WMYwMH3ExJ
             // 
-            this.WMYwMH3ExJ.AutoSize = true;
             this.WMYwMH3ExJ.Checked = true;
-            this.WMYwMH3ExJ.Location = new System.Drawing.Point(90, 6);
+            this.WMYwMH3ExJ.Location = new System.Drawing.Point(90, 3);
             this.WMYwMH3ExJ.Name = "WMYwMH3ExJ";
+            this.WMYwMH3ExJ.Size = new System.Drawing.Size(65, 24);
             this.WMYwMH3ExJ.TabIndex = 1;
             this.WMYwMH3ExJ.TabStop = true;
             this.WMYwMH3ExJ.Text = "方式一";
@@ -2359,9 +2354,9 @@ namespace PicNumber
             // 
             // Wapwh7C09W
             // 
-            this.Wapwh7C09W.AutoSize = true;
-            this.Wapwh7C09W.Location = new System.Drawing.Point(190, 6);
+            this.Wapwh7C09W.Location = new System.Drawing.Point(190, 3);
             this.Wapwh7C09W.Name = "Wapwh7C09W";
+            this.Wapwh7C09W.Size = new System.Drawing.Size(65, 24);
             this.Wapwh7C09W.TabIndex = 2;
             this.Wapwh7C09W.Text = "方式二";
             this.Wapwh7C09W.UseVisualStyleBackColor = true;
