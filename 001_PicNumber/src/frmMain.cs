@@ -45,7 +45,7 @@ namespace PicNumber
 
         private outParStru outPar;
         private FaceDetect sizeChecker;
-        private GetImgResult lastImgResult;
+        private GetImgResult lastImgResult = new GetImgResult();
         private string parXmlPath;
         private string ch7SzjJxjo;
         // 代码赋值期间为true，变更事件直接返回；frmMain_Load载入参数后置为false
