@@ -16,6 +16,7 @@ namespace PicNumber
             // Status text clears 4000 ms after it is shown.
             statusTimer.Interval = 4000;
             statusTimer.Enabled = false;
+            statusTimer.Tick += new EventHandler(this.statusTimer_Tick);
         }
         public frmRegister(Models.outParStru parameters) : this()
         {
@@ -25,7 +26,6 @@ namespace PicNumber
         {
             this.lblStatus.Text = message;
             statusTimer.Enabled = true;
-            statusTimer.Tick += new EventHandler(this.statusTimer_Tick);
         }
         private void statusTimer_Tick(object sender, EventArgs e)
         {
