@@ -17,7 +17,8 @@ namespace PicNumber
         /// <param name="e"></param>
         private void playToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // The menu item's Tag picks the mode, and 1 means cut each name at its first comma.
+            // The menu item's Tag picks the mode, and 1 means cut each line at its first '：' (the batch
+            // writes "file：reason"), leaving the file name. One line per item.
             int rdoValue = (sender as ToolStripMenuItem).Tag.ToInt();
             // An empty list shows a message and leaves the clipboard untouched.
             if (lvErr.Items.Count < 1)
@@ -33,19 +34,19 @@ namespace PicNumber
                 bool flag = rdoValue == 1;
                 if (flag)
                 {
-                    int nTemp = itemParam.IndexOf(',');
+                    int nTemp = itemParam.IndexOf('：');
                     if (nTemp != -1)
                     {
-                        sb.Append(itemParam.Substring(0, nTemp - 1));
+                        sb.AppendLine(itemParam.Substring(0, nTemp));
                     }
                     else
                     {
-                        sb.Append(itemParam);
+                        sb.AppendLine(itemParam);
                     }
                 }
                 else
                 {
-                    sb.Append(itemParam);
+                    sb.AppendLine(itemParam);
                 }
                 i++;
             }

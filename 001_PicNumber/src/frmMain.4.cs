@@ -191,9 +191,9 @@ namespace PicNumber
             }
             foreach (ListViewItem item in lvErr.Items)
             {
-                parts = ((String)item.Tag).Split(new char[] { ',' });
-                // Only tags with exactly one comma are taken; the part before it becomes the item
-                // text.
+                parts = item.Text.Split(new char[] { '：' }, 2);
+                // The batch writes "file：reason"; the part before the first '：' becomes the item
+                // text, and a line without one is skipped.
                 if (parts.Length != 2)
                 {
                     continue;

@@ -103,6 +103,8 @@ namespace PicNumber
 
         private void OnFormTick(object sender, EventArgs e)
         {
+            // One tick per mouse entry, so the box takes focus once and typing elsewhere goes on.
+            d7nGmoQcJi.Stop();
             if (mPBSt27VC4())
             {
                 picSplitArea.Focus();
