@@ -99,6 +99,22 @@ namespace PicNumber.Tests
         }
 
         [Fact]
+        public void ContactLinks_WithoutAMailProgram_TheSecondShowsTheAddress()
+        {
+            // No mail handler here (nor in CI): starting the mailto: link throws and each link's catch takes over.
+            using (var host = new FormHost())
+            using (var dialog = Open(null))
+            {
+                host.Messages.Clear();
+                typeof(frmRegister).GetMethod("lnkContactInfo_Click", Any).Invoke(dialog, new object[] { dialog, EventArgs.Empty });
+                Assert.Empty(host.Messages);
+                var link = Get<LinkLabel>(dialog, "lnkContact");
+                typeof(frmRegister).GetMethod("lnkContact_LinkClicked", Any).Invoke(dialog, new object[] { link, new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                Assert.Equal(new[] { "邮箱：support@vendor.example" }, host.Messages);
+            }
+        }
+
+        [Fact]
         public void Settings_SavedInTheDialog_ComeBackInTheMainWindowsNextLoad()
         {
             Keeping(pa1, () =>
