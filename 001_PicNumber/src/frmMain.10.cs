@@ -285,7 +285,7 @@ namespace PicNumber
         /// <param name="replacePar"></param>
         private void ShowReplacePar(ReplacePar replacePar)
         {
-            kENgnU9rMl.Checked = replacePar.ReType == 1;
+            (replacePar.ReType == 1 ? kENgnU9rMl : NqPgsavhro).Checked = true;
             tDwgK71jc2.Text = replacePar.R.ToString();
             Qr0gAOTMel.Text = replacePar.G.ToString();
             ofygBULEWd.Text = replacePar.B.ToString();

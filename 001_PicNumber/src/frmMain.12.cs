@@ -134,8 +134,9 @@ namespace PicNumber
         private void RefreshResult()
         {
             string outStr = sizeChecker.UpRepPar(outPar);
-            // An empty result is shown and ends the update; otherwise RefreshPreview runs.
-            if (outStr == "")
+            // An error is shown and ends the update; "ok", or the note ending with the loaded
+            // background picture's path, lets RefreshPreview run.
+            if (outStr != "ok" && !outStr.EndsWith(outPar.replacePar.RepBgPath ?? "ok"))
             {
                 qadg96t4f(outStr);
                 return;

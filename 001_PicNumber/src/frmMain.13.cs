@@ -26,11 +26,11 @@ namespace PicNumber
             Boolean isOk = SaveArgs(fileName);
             if (!isOk)
             {
-                qadg96t4f("Failed to load parameters: " + path);
+                qadg96t4f("Failed to save parameters: " + path);
                 return;
             }
-            qadg96t4f("Parameters loaded: " + path);
-            // Hidden only after a successful load.
+            qadg96t4f("Parameters saved: " + path);
+            // Hidden only after a successful save.
             U57wHwASIE.Visible = false;
         }
         /// <summary>
@@ -73,6 +73,8 @@ namespace PicNumber
                 s3gwiySfWQ.Visible = true;
             }
             isUpdating = false;
+            // The controls now hold the loaded template, so the "modified" marker goes.
+            U57wHwASIE.Visible = false;
             if (lvFileList.Items.Count == 0)
             {
                 return;

@@ -16,6 +16,8 @@ namespace PicNumber
         private void LoadArgs(string xmlAddress)
         {
             bool updating = this.isUpdating;
+            // Raised so the change handlers fired below do not write half-loaded values back.
+            this.isUpdating = true;
             this.outPar = new ParaOp().ReadOutUiPar(xmlAddress);
 
             #region 装载(预)设置参数
@@ -101,10 +103,13 @@ namespace PicNumber
 			}
             this.ShowReplacePar(this.outPar.replacePar);
             this.LoadParams(this.outPar.AdjPar);
+            // The engine takes the loaded output size and background before the next cut.
+            this.sizeChecker.UpRepPar(this.outPar);
 			#endregion
 
             List<string> list = new ParaOp().ReadDefaultSizeList();
-            // Items are appended, so each call adds the list again.
+            // The list is filled anew on each call, so loading a template does not repeat it.
+            this.PreSizeCobo.Items.Clear();
             this.PreSizeCobo.Items.AddRange(list.ToArray());
         }
 
@@ -226,10 +231,10 @@ namespace PicNumber
 				return;
 			}
 			this.isUpdating = false;
-			// This runs only after the conversion succeeded. Only the exact string "OK" passes,
-			// and only then is the preview redrawn.
+			// This runs only after the conversion succeeded. UpRepPar answers "ok", or a note ending with
+			// the background picture's path once it is loaded; only then is the preview redrawn.
 			string checkResult = this.sizeChecker.UpRepPar(this.outPar);
-			if (checkResult != "OK")
+			if (checkResult != "ok" && !checkResult.EndsWith(this.outPar.replacePar.RepBgPath ?? "ok"))
 			{
 				this.qadg96t4f(checkResult);
 				return;

@@ -250,10 +250,10 @@ namespace PicNumber
                 return;
             }
             isUpdating = false;
-            // Pushed only after the flag is cleared and both output sizes are stored; a "fail"
-            // reply leaves the preview as it was.
+            // Pushed only after the flag is cleared and both output sizes are stored; a reply other
+            // than "ok" or the loaded background picture's note leaves the preview as it was.
             msg = sizeChecker.UpRepPar(outPar);
-            if (msg == "fail")
+            if (msg != "ok" && !msg.EndsWith(outPar.replacePar.RepBgPath ?? "ok"))
             {
                 qadg96t4f(msg);
                 return;

@@ -176,6 +176,7 @@ namespace PicNumber
 		private void dZjd9wsgy(object e, EventArgs m)
 		{
 			this.LoadArgs(this.parXmlPath);
+			this.RefreshPreview();
 		}
 
 		private string G1AnvVAgH(string inputName)

@@ -1189,6 +1189,7 @@ namespace PicNumber
             0,
             0,
             0});
+            this.HorPerVal.ValueChanged += new System.EventHandler(this.SizeVal_ValueChanged);
             // 
             // lblHeadHeight
             // 
