@@ -28,7 +28,7 @@ namespace PicNumber
                 return;
 
             bool bRegOk = false;
-            bool bVue = outPathHelper.OutMode == 3 || cboOutExt.Text == ".vue";
+            bool bVue = outPathHelper.OutMode == 3 || cboOutExt.Text == "原格式";
 
             //检查内存
             long quality = 100;
@@ -173,8 +173,6 @@ namespace PicNumber
                     break;
                 }
 
-                string sOutFile = outPathHelper.GetNewOutPath(sFile);
-
                 // This bitmap is still shown in pbResult, so only the padded copy is disposed
                 // below.
                 Bitmap bitmap = pbResult.Image as Bitmap;
@@ -196,13 +194,15 @@ namespace PicNumber
                 {
                     // This takes the last three characters of the path, which suits only
                     // three-letter extensions.
-                    string extName = sFile.Substring(sFile.Length - 3).ToUpper();
+                    string extName = sFile.Substring(sFile.Length - 3).ToLower();
                     if (extName != extNameNow)
                     {
                         UpImgCodeInforByExtName(extName);
                         outPathHelper.ExtName = "." + extName;
                     }
                 }
+
+                string sOutFile = outPathHelper.GetNewOutPath(sFile);
 
                 //仅优化jpg动态生成最明显的质量参数
                 if (bCutbacks && outPathHelper.ExtName == ".jpg")

@@ -37,7 +37,7 @@ namespace PicNumber
 				return;
 			}
 			// When set, the output keeps the source file's extension instead of the chosen one.
-			bool flag = outPathHelper.OutMode == 3 || this.cboOutExt.Text == "不保存";
+			bool flag = outPathHelper.OutMode == 3 || this.cboOutExt.Text == "原格式";
 			long quality = 100L;
 			// The control value is in KB, so 200 gives 204800 bytes.
 			long sizeLimit = Convert.ToInt64(this.numMaxMemory.Value) * 1024L;
@@ -81,7 +81,6 @@ namespace PicNumber
 			}
 			// Set after shaping, so the resolution lands on the bitmap that is saved.
 			bitmap.SetResolution(this.outPar.dpi, this.outPar.dpi);
-			string text = outPathHelper.GetNewOutPath(strFileName);
 			if (flag)
 			{
 				string extName = strFileName.Substring(strFileName.Length - 3).ToLower();
@@ -91,6 +90,7 @@ namespace PicNumber
 					outPathHelper.ExtName = "." + extName;
 				}
 			}
+			string text = outPathHelper.GetNewOutPath(strFileName);
 			if (autoSize && outPathHelper.ExtName == ".jpg")
 			{
 				quality = this.mQeftiIWZ(bitmap, this.ici, sizeLimit);

@@ -935,8 +935,7 @@ namespace PicNumber
             "png",
             "bmp",
             "gif",
-            "tif",
-            "不保存"});
+            "tif"});
             this.cboOutExt.Location = new System.Drawing.Point(116, 168);
             this.cboOutExt.Name = "cboOutExt";
             this.cboOutExt.Size = new System.Drawing.Size(120, 23);

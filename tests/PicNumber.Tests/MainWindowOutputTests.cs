@@ -1,0 +1,266 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Common;
+using Models;
+using Xunit;
+
+namespace PicNumber.Tests
+{
+    /// <summary>
+    /// The main window's output jobs: saving the current result, the batch run with stop, layout sheets,
+    /// the speed test and the output folder, the licence state at start. The parameter file and the
+    /// last-run time that the window writes next to the program are put back afterwards.
+    /// </summary>
+    public class MainWindowOutputTests : IDisposable
+    {
+        readonly string dir = Path.Combine(Path.GetTempPath(), "outjobs_" + Guid.NewGuid().ToString("N"));
+        readonly string src, outDir;
+        readonly string[] kept = { StrHelp.parPath + "pa1", StrHelp.parPath + "lastrun" };
+        readonly byte[][] before;
+
+        public MainWindowOutputTests()
+        {
+            before = kept.Select(f => File.Exists(f) ? File.ReadAllBytes(f) : null).ToArray();
+            src = Path.Combine(dir, "src");
+            outDir = Path.Combine(dir, "out") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(src);
+            Directory.CreateDirectory(outDir);
+        }
+
+        public void Dispose()
+        {
+            for (int i = 0; i < kept.Length; i++)
+                if (before[i] != null) File.WriteAllBytes(kept[i], before[i]); else File.Delete(kept[i]);
+            Directory.Delete(dir, true);
+        }
+
+        /// <summary>A portrait in the source folder, JPEG or PNG by its name (call after the window is open).</summary>
+        string Picture(string name)
+        {
+            string path = Path.Combine(src, name);
+            using (var bmp = new Bitmap(TestImages.Portrait(300, 400)))
+                bmp.Save(path, name.EndsWith(".jpg") ? ImageFormat.Jpeg : ImageFormat.Png);
+            return path;
+        }
+
+        static Size PixelSize(string file)
+        {
+            using (var img = Image.FromFile(file)) return img.Size;
+        }
+
+        static ImageFormat Format(string file)
+        {
+            using (var img = Image.FromFile(file)) return img.RawFormat;
+        }
+
+        /// <summary>Opens the window with a 295 x 413 px (1 inch at 300 dpi) cut size, set through the size boxes.</summary>
+        static FormHost Open()
+        {
+            var host = new FormHost();
+            host.Get<NumericUpDown>("DpiVal").Value = 300;
+            host.Get<NumericUpDown>("WidthVal").Value = 295;
+            host.Get<NumericUpDown>("HeightVal").Value = 413;
+            host.Get<ComboBox>("cbxCutXNum").SelectedIndex = 0;
+            host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 0;
+            return host;
+        }
+
+        /// <summary>Lists the files and selects the first, which cuts it (auto mode).</summary>
+        static void ListAndSelect(FormHost host, params string[] files)
+        {
+            var list = host.Get<ListView>("lvFileList");
+            foreach (string f in files) list.Items.Add(f);
+            list.Items[0].Selected = true;
+        }
+
+        static string Status(FormHost host) => host.Get<ToolStripStatusLabel>("lblTimeOut").Text;
+
+        [Fact]
+        public void SaveCurrent_WritesTheCutPerOutputModeFormatAndQuality()
+        {
+            using (var host = Open())
+            {
+                string a = Picture("a.png");
+                ListAndSelect(host, a, Picture("b.jpg"));
+
+                // Mode 1 into the output folder as JPEG, the quality searched to fit 12 KB.
+                host.Get<TextBox>("OutputPathTxt").Text = outDir;
+                host.Get<ComboBox>("cboOutExt").Text = "jpg";
+                host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 9;
+                host.Get<NumericUpDown>("numMaxMemory").Value = 12;
+                host.Call("OZDRfCSSg");
+                Assert.Equal("全部保存完成", Status(host));
+                string jpg = Path.Combine(outDir, "a.jpg");
+                Assert.Equal(new Size(295, 413), PixelSize(jpg));
+                Assert.Equal(ImageFormat.Jpeg, Format(jpg));
+                Assert.InRange(new FileInfo(jpg).Length, 6 * 1024, 12 * 1024);
+
+                // Mode 2 beside the source with name before/after, fixed quality, as PNG.
+                host.Get<RadioButton>("BlcakBtn").Checked = true;
+                host.Get<TextBox>("StandPhotoSizeTxt").Text = "pre_";
+                host.Get<TextBox>("GuideTxt").Text = "_x";
+                host.Get<ComboBox>("cboOutExt").Text = "png";
+                host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 2;
+                host.Call("OZDRfCSSg");
+                string png = Path.Combine(src, "pre_a_x.png");
+                Assert.Equal(ImageFormat.Png, Format(png));
+                Assert.Equal(new Size(295, 413), PixelSize(png));
+
+                // The original format keeps the selected picture's own format.
+                host.Get<RadioButton>("WhiteBtn").Checked = true;
+                host.Get<ComboBox>("cboOutExt").Text = "原格式";
+                host.Get<ListView>("lvFileList").Items[1].Selected = true;
+                host.Call("OZDRfCSSg");
+                Assert.Equal(ImageFormat.Jpeg, Format(Path.Combine(outDir, "pre_b_x.jpg")));
+                host.Get<ListView>("lvFileList").Items[0].Selected = true;
+
+                // Mode 3 overwrites the source in its own format.
+                host.Get<RadioButton>("BlueBtn").Checked = true;
+                host.Get<ComboBox>("cboOutExt").Text = "jpg";
+                host.Call("OZDRfCSSg");
+                Assert.Equal(ImageFormat.Png, Format(a));
+                Assert.Equal(new Size(295, 413), PixelSize(a));
+                Assert.Equal(5, Directory.GetFiles(dir, "*", SearchOption.AllDirectories).Length);
+            }
+        }
+
+        [Fact]
+        public void SaveCurrent_RefusesWithoutFolderOrNameOrAReachableSizeLimit()
+        {
+            using (var host = Open())
+            {
+                string a = Picture("a.png");
+                ListAndSelect(host, a);
+                var path = host.Get<TextBox>("OutputPathTxt");
+                path.Text = "";
+                host.Call("OZDRfCSSg");
+                Assert.Equal("请选择输出路径!", Status(host));
+                path.Text = Path.Combine(dir, "missing");
+                host.Call("OZDRfCSSg");
+                Assert.Equal("输出路径不存在!", Status(host));
+                // The folder the source was picked from needs a changed name.
+                path.Text = src + Path.DirectorySeparatorChar;
+                host.Get<List<string>>("sHZG83NUgl").Add(path.Text);
+                host.Call("OZDRfCSSg");
+                Assert.Equal("输出路径与源路径相同!", Status(host));
+
+                host.Get<RadioButton>("BlcakBtn").Checked = true;
+                host.Call("OZDRfCSSg");
+                Assert.Equal("请填写文件名称!", Status(host));
+
+                host.Get<RadioButton>("WhiteBtn").Checked = true;
+                path.Text = outDir;
+                host.Get<ComboBox>("cboOutExt").Text = "jpg";
+                host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 9;
+                host.Get<NumericUpDown>("numMaxMemory").Value = 1;
+                host.Call("OZDRfCSSg");
+                Assert.Equal("图片大小需要大于15KB", Status(host));
+                Assert.Empty(Directory.GetFiles(outDir));
+            }
+        }
+
+        [Fact]
+        public void QualitySearch_FindsTheHighestJpegQualityWithinTheLimit()
+        {
+            using (var host = Open())
+            using (var bmp = new Bitmap(TestImages.Portrait(300, 400)))
+            {
+                var codec = ImageCodecInfo.GetImageEncoders().First(c => c.MimeType == "image/jpeg");
+                Func<long, long> bytesAt = q =>
+                {
+                    using (var ms = new MemoryStream())
+                    using (var eps = new EncoderParameters(1))
+                    {
+                        eps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, q);
+                        bmp.Save(ms, codec, eps);
+                        return ms.Length;
+                    }
+                };
+                long limit = bytesAt(60) + 1;
+                long found = (long)host.Call("mQeftiIWZ", bmp, codec, limit);
+                Assert.True(bytesAt(found) <= limit);
+                Assert.True(bytesAt(found + 1) > limit);
+                // Not even quality 15 fits: 15 comes back, which the callers refuse.
+                Assert.Equal(15L, (long)host.Call("mQeftiIWZ", bmp, codec, 100L));
+            }
+        }
+
+        /// <summary>Pumps until the batch started by the start button has finished.</summary>
+        static void WaitForBatch(FormHost host)
+        {
+            for (int i = 0; i < 600 && host.Get<bool>("isRunning"); i++) host.Pump(20);
+            Assert.False(host.Get<bool>("isRunning"));
+        }
+
+        [Fact]
+        public void Batch_CutsTheListWithProgressAndErrorList_TrialStopsAfterFiveFiles()
+        {
+            using (var host = Open())
+            {
+                string notPicture = Path.Combine(src, "b.png");
+                File.WriteAllText(notPicture, "no picture");
+                var files = new[] { Picture("a.png"), notPicture, Picture("c0.jpg") }.Concat(Enumerable.Range(1, 4).Select(i => Picture("c" + i + ".png"))).ToArray();
+                var list = host.Get<ListView>("lvFileList");
+                foreach (string f in files) list.Items.Add(f);
+                // Each file in its own format; the JPEG one by quality searched to fit 12 KB.
+                host.Get<TextBox>("OutputPathTxt").Text = outDir;
+                host.Get<ComboBox>("cboOutExt").Text = "原格式";
+                host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 9;
+                host.Get<NumericUpDown>("numMaxMemory").Value = 12;
+
+                host.Get<Button>("cmdStart").PerformClick();
+                Assert.True(host.Get<Button>("KMMwYfBtkC").Enabled);
+                Assert.False(host.Get<Button>("cmdStart").Enabled);
+                WaitForBatch(host);
+
+                // No licence: five files (indexes 0–4) are run, the picture-less one goes to the error list.
+                Assert.Equal(new[] { "a.png", "c0.jpg", "c1.png", "c2.png" }, Directory.GetFiles(outDir).Select(Path.GetFileName).OrderBy(n => n).ToArray());
+                Assert.All(Directory.GetFiles(outDir), f => Assert.Equal(new Size(295, 413), PixelSize(f)));
+                Assert.Equal(ImageFormat.Png, Format(Path.Combine(outDir, "c1.png")));
+                Assert.Equal(ImageFormat.Jpeg, Format(Path.Combine(outDir, "c0.jpg")));
+                Assert.InRange(new FileInfo(Path.Combine(outDir, "c0.jpg")).Length, 6 * 1024, 12 * 1024);
+                var errors = host.Get<ListView>("lvErr");
+                Assert.Equal(notPicture + "：源图片为空", Assert.Single(errors.Items.Cast<ListViewItem>()).Text);
+                var bar = host.Get<ToolStripProgressBar>("tspb");
+                Assert.Equal(7, bar.Maximum);
+                Assert.Equal(5, bar.Value);
+                Assert.StartsWith("切图完成，1个文件出错。", host.Messages.Last());
+                Assert.True(host.Get<Button>("cmdStart").Enabled);
+                Assert.False(host.Get<Button>("KMMwYfBtkC").Enabled);
+            }
+        }
+
+        [Fact]
+        public void Batch_StopCancels_ClosingWhileRunningIsRefusedAndCancels()
+        {
+            using (var host = Open())
+            {
+                var list = host.Get<ListView>("lvFileList");
+                for (int i = 0; i < 3; i++) list.Items.Add(Picture("c" + i + ".png"));
+                host.Get<TextBox>("OutputPathTxt").Text = outDir;
+                host.Get<ComboBox>("cboOutExt").Text = "jpg";
+
+                // The run yields before its first file; Stop lands there.
+                host.Get<Button>("cmdStart").PerformClick();
+                host.Get<Button>("KMMwYfBtkC").PerformClick();
+                WaitForBatch(host);
+                Assert.StartsWith("操作终止，共处理文件：1/3", host.Messages.Last());
+                Assert.Empty(Directory.GetFiles(outDir));
+
+                host.Get<Button>("cmdStart").PerformClick();
+                host.Form.Close();
+                Assert.True(host.Form.Visible);
+                Assert.False(host.Form.IsDisposed);
+                WaitForBatch(host);
+                Assert.StartsWith("操作终止，共处理文件：1/3", host.Messages.Last());
+                Assert.Empty(Directory.GetFiles(outDir));
+            }
+        }
+    }
+}
