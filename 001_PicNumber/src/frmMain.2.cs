@@ -150,7 +150,7 @@ namespace PicNumber
             // A stored last-run time later than now means the clock was turned back. The flag set
             // here stops frmMain_Load from writing a new last-run time, so the later stored value
             // is kept, and processing is not enabled on this path.
-            if (lastRunTime.HasValue && lastRunTime > DateTime.Now)
+            if (lastRunTime.HasValue && lastRunTime > DateTime.UtcNow)
             {
                 this.noSaveRunTime = true;
                 MessageBox.Show("系统时间异常，上次运行时间：" + lastRunTime.Value.ToString("yyyy-MM-dd HH:mm:ss"));
@@ -176,7 +176,7 @@ namespace PicNumber
 
         private void frmMain_Load(object sender, EventArgs e)
         {
-            if (string.Equals(this.VerifyD8Code(), "SuccessNewPic"))
+            if (string.Equals(this.VerifyD8Code(), K2c15BlBHIBDJKNUNa(2506)))
             {
                 this.QFaGTXFeRj = true;
                 this.RalGYfFSjx.Text = l2qrX4XImwLEkP3I7T1();
@@ -193,7 +193,7 @@ namespace PicNumber
             this.LoadArgs(this.parXmlPath);
             this.isUpdating = false;
             string text = this.sizeChecker.InitCade(this.outPar);
-            if (text != "SuccessNewPic")
+            if (text != "ok")
             {
                 this.qadg96t4f(text);
             }

@@ -262,5 +262,130 @@ namespace PicNumber.Tests
                 Assert.Empty(Directory.GetFiles(outDir));
             }
         }
+
+        [Fact]
+        public void LayoutSheets_SizeShownPreviewDrawnPromptsAsked_SheetWrittenOnSave()
+        {
+            using (var host = Open())
+            {
+                ListAndSelect(host, Picture("a.png"));
+                host.Get<TextBox>("OutputPathTxt").Text = outDir;
+                host.Get<ComboBox>("cboOutExt").Text = "jpg";
+                host.Get<NumericUpDown>("nudSmallImgHeight").Value = 2;
+                host.Get<NumericUpDown>("nudSmallImgWidth").Value = 3;
+                var layout = host.Get<ComboBox>("cbxCutXNum");
+                var view = host.Get<layOutView>("Dp8w368VB4");
+                string sheet = Path.Combine(outDir, "a.jpg");
+                var drawn = new System.Collections.Generic.HashSet<string>();
+                for (int way = 1; way <= 7; way++)
+                {
+                    layout.SelectedIndex = way;
+                    Assert.Equal(way, view.LayoutType);
+                    using (var shot = new Bitmap(view.Width, view.Height))
+                    {
+                        view.DrawToBitmap(shot, new Rectangle(Point.Empty, view.Size));
+                        // The photo slots are drawn blue on the control's background, differently per layout.
+                        int blue = Enumerable.Range(0, shot.Width * shot.Height).Count(i => shot.GetPixel(i % shot.Width, i / shot.Width).ToArgb() == Color.Blue.ToArgb());
+                        Assert.True(blue > shot.Width * shot.Height / 4);
+                        Assert.True(drawn.Add(blue.ToString()));
+                    }
+                    host.Messages.Clear();
+                    host.Call("OZDRfCSSg");
+                    // The sheet written is the size shown, in mm at 300 dpi (each photo and gap rounded to whole pixels).
+                    Size px = PixelSize(sheet);
+                    Assert.InRange(px.Width * 25.4 / 300, float.Parse(host.Get<Label>("PcBwAqg5Jn").Text) - 0.3, float.Parse(host.Get<Label>("PcBwAqg5Jn").Text) + 0.3);
+                    Assert.InRange(px.Height * 25.4 / 300, float.Parse(host.Get<Label>("dcVwB5hbii").Text) - 0.3, float.Parse(host.Get<Label>("dcVwB5hbii").Text) + 0.3);
+                    // A one-inch photo fits the one-inch sheets without a question; the two-inch sheets ask.
+                    Assert.Equal(way >= 4, host.Messages.Count == 1);
+                }
+                // Horizontal gap 2 mm and vertical gap 3 mm around nine one-inch photos.
+                layout.SelectedIndex = 1;
+                Assert.Equal("78.68", host.Get<Label>("PcBwAqg5Jn").Text);
+                Assert.Equal("111.16", host.Get<Label>("dcVwB5hbii").Text);
+
+                // Answering No to the question writes nothing.
+                File.Delete(sheet);
+                layout.SelectedIndex = 5;
+                host.Answer = DialogResult.No;
+                host.Call("OZDRfCSSg");
+                Assert.False(File.Exists(sheet));
+            }
+        }
+
+        [Fact]
+        public void SpeedTest_TimesBothDetectionsOverTheList_DoubleClickOpensTheOutputFolder()
+        {
+            using (var host = Open())
+            {
+                var list = host.Get<ListView>("lvFileList");
+                for (int i = 0; i < 3; i++) list.Items.Add(Picture("c" + i + ".png"));
+                host.Get<Button>("btnSpeedTest").PerformClick();
+                Assert.Equal(3, host.Get<ToolStripProgressBar>("tspb").Value);
+                // Two times in ms after their labels (hidden strings, empty here); the last picture is shown cut.
+                Assert.Matches(@"^\d+(\.\d+)?\d+(\.\d+)?$", Status(host));
+                Assert.NotEqual(Rectangle.Empty, host.Get<Rectangle>("aY1GpQ1633"));
+                Assert.Same(host.Get<GetImgResult>("lastImgResult").CutResultImg, host.Get<PictureBox>("pbResult").Image);
+
+                // "explorer.exe" is looked up on PATH: a stand-in there records the folder it is given.
+                string bin = Path.Combine(dir, "bin"), path = Environment.GetEnvironmentVariable("PATH");
+                Directory.CreateDirectory(bin);
+                File.WriteAllText(Path.Combine(bin, "explorer.exe"), "#!/bin/sh\nprintf '%s' \"$1\" > \"$(dirname \"$0\")/opened\"\n");
+                System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "explorer.exe")).WaitForExit();
+                Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+                try
+                {
+                    host.Get<TextBox>("OutputPathTxt").Text = outDir;
+                    host.Call("OutputPathTxt_MouseDoubleClick", host.Form, new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                    for (int i = 0; i < 100 && !File.Exists(Path.Combine(bin, "opened")); i++) host.Pump(20);
+                    Assert.Equal(outDir, File.ReadAllText(Path.Combine(bin, "opened")));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("PATH", path);
+                }
+            }
+        }
+
+        [Fact]
+        public void Start_WithoutLicenceIsExpired_LastRunTimeStored_DongleEventsChangeNothing()
+        {
+            // A last-run time in the future (clock turned back): its check sits behind a licence record,
+            // so without one the start goes the plain refusal way and stores the time anew.
+            File.WriteAllText(kept[1], DateTime.UtcNow.AddDays(2).ToString("o"));
+            DateTime start = DateTime.UtcNow;
+            using (var host = new FormHost())
+            {
+                string title = host.Form.Text;
+                Assert.EndsWith("【服务时间到期】", title);
+                Assert.False(host.Get<Button>("zXVGsQ6yNo").Enabled);
+                Assert.Equal("距离服务到期时间：0", Status(host));
+                Assert.Empty(host.Messages);
+                Assert.InRange(new Secret().ReadLastRunTime().Value, start, DateTime.UtcNow);
+
+                // A USB device arrives: the dongle check refuses, nothing is enabled. A dongle session
+                // (its code kept) ends on removal: the check fails, the licence check runs again, the
+                // dongle light turns red.
+                IntPtr header = System.Runtime.InteropServices.Marshal.AllocHGlobal(64);
+                try
+                {
+                    System.Runtime.InteropServices.Marshal.WriteInt32(header, 4, 5);
+                    host.Call("WndProc", Message.Create(host.Form.Handle, 0x0219, (IntPtr)0x8000, header));
+                    Assert.False(host.Get<Button>("zXVGsQ6yNo").Enabled);
+                    Assert.Equal(title, host.Form.Text);
+                    host.Set("regCode", "session");
+                    host.Form.Text = "";
+                    host.Call("WndProc", Message.Create(host.Form.Handle, 0x0219, (IntPtr)0x8004, header));
+                }
+                finally
+                {
+                    System.Runtime.InteropServices.Marshal.FreeHGlobal(header);
+                }
+                Assert.Equal(string.Empty, host.Get<string>("regCode"));
+                Assert.Equal(Color.Red, host.Get<ToolStripStatusLabel>("VWpbDinwbn").BackColor);
+                Assert.Equal(title, host.Form.Text);
+                Assert.False(host.Get<Button>("zXVGsQ6yNo").Enabled);
+                Assert.False(host.Get<bool>("QFaGTXFeRj"));
+            }
+        }
     }
 }
