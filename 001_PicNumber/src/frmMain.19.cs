@@ -254,7 +254,7 @@ namespace PicNumber
 
             DateTime endTime = DateTime.Now;
             // Only the Minutes and Seconds parts are shown, so whole hours are dropped.
-            stopMsg = stopMsg + string.Format("{0} 结束，等待 {1}分 {2} 秒", endTime.ToShortTimeString(), (endTime - startTime).Minutes, (endTime - startTime).Seconds);
+            stopMsg = stopMsg + string.Format("\n{0} 结束，等待 {1}分 {2} 秒", endTime.ToShortTimeString(), (endTime - startTime).Minutes, (endTime - startTime).Seconds);
 
             if (this.Text.IndexOf("试用") > 0)
                 stopMsg += "（试用版）";

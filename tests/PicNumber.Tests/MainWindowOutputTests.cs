@@ -250,7 +250,7 @@ namespace PicNumber.Tests
                 host.Get<Button>("cmdStart").PerformClick();
                 host.Get<Button>("KMMwYfBtkC").PerformClick();
                 WaitForBatch(host);
-                Assert.StartsWith("操作终止，共处理文件：1/3", host.Messages.Last());
+                Assert.StartsWith("操作终止，共处理文件：1/3\n", host.Messages.Last());
                 Assert.Empty(Directory.GetFiles(outDir));
 
                 host.Get<Button>("cmdStart").PerformClick();
@@ -258,7 +258,7 @@ namespace PicNumber.Tests
                 Assert.True(host.Form.Visible);
                 Assert.False(host.Form.IsDisposed);
                 WaitForBatch(host);
-                Assert.StartsWith("操作终止，共处理文件：1/3", host.Messages.Last());
+                Assert.StartsWith("操作终止，共处理文件：1/3\n", host.Messages.Last());
                 Assert.Empty(Directory.GetFiles(outDir));
             }
         }
