@@ -89,16 +89,18 @@ namespace PicNumber.Tests
                 string a = Picture("a.png");
                 ListAndSelect(host, a, Picture("b.jpg"));
 
-                // Mode 1 into the output folder as JPEG, the quality searched to fit 12 KB.
+                // Mode 1 into the output folder as JPEG: quality 100, then the quality searched to fit 12 KB.
                 host.Get<TextBox>("OutputPathTxt").Text = outDir;
                 host.Get<ComboBox>("cboOutExt").Text = "jpg";
-                host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 9;
-                host.Get<NumericUpDown>("numMaxMemory").Value = 12;
                 host.Call("OZDRfCSSg");
                 Assert.Equal("全部保存完成", Status(host));
                 string jpg = Path.Combine(outDir, "a.jpg");
                 Assert.Equal(new Size(295, 413), PixelSize(jpg));
                 Assert.Equal(ImageFormat.Jpeg, Format(jpg));
+                Assert.True(new FileInfo(jpg).Length > 12 * 1024);
+                host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 9;
+                host.Get<NumericUpDown>("numMaxMemory").Value = 12;
+                host.Call("OZDRfCSSg");
                 Assert.InRange(new FileInfo(jpg).Length, 6 * 1024, 12 * 1024);
 
                 // Mode 2 beside the source with name before/after, fixed quality, as PNG.
