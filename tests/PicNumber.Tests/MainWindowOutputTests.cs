@@ -1,10 +1,9 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.IO;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Common;
 using Models;
@@ -278,7 +277,7 @@ namespace PicNumber.Tests
                 var layout = host.Get<ComboBox>("cbxCutXNum");
                 var view = host.Get<layOutView>("Dp8w368VB4");
                 string sheet = Path.Combine(outDir, "a.jpg");
-                var drawn = new System.Collections.Generic.HashSet<string>();
+                var drawn = new HashSet<int>();
                 for (int way = 1; way <= 7; way++)
                 {
                     layout.SelectedIndex = way;
@@ -289,7 +288,7 @@ namespace PicNumber.Tests
                         // The photo slots are drawn blue on the control's background, differently per layout.
                         int blue = Enumerable.Range(0, shot.Width * shot.Height).Count(i => shot.GetPixel(i % shot.Width, i / shot.Width).ToArgb() == Color.Blue.ToArgb());
                         Assert.True(blue > shot.Width * shot.Height / 4);
-                        Assert.True(drawn.Add(blue.ToString()));
+                        Assert.True(drawn.Add(blue));
                     }
                     host.Messages.Clear();
                     host.Call("OZDRfCSSg");
@@ -349,7 +348,7 @@ namespace PicNumber.Tests
         }
 
         [Fact]
-        public void Start_WithoutLicenceIsExpired_LastRunTimeStored_DongleEventsChangeNothing()
+        public void Start_WithoutLicenceIsExpired_LastRunTimeStored_DongleEventsKeepItRefused()
         {
             // A last-run time in the future (clock turned back): its check sits behind a licence record,
             // so without one the start goes the plain refusal way and stores the time anew.
