@@ -303,6 +303,8 @@ namespace PicNumber.Tests
                 layout.SelectedIndex = 1;
                 Assert.Equal("78.68", host.Get<Label>("PcBwAqg5Jn").Text);
                 Assert.Equal("111.16", host.Get<Label>("dcVwB5hbii").Text);
+                host.Get<NumericUpDown>("nudSmallImgHeight").Value = 0;
+                Assert.Equal("74.68", host.Get<Label>("PcBwAqg5Jn").Text);
 
                 // Answering No to the question writes nothing.
                 File.Delete(sheet);
