@@ -74,9 +74,7 @@ namespace PicNumber
                         this.BlueBtn.Checked = true;
                         break;
                 }
-                // Value assignments above can fire handlers that change isUpdating
-                // (SizeVal_ValueChanged ends by setting it false), so the value from entry is put
-                // back.
+                // The flag raised for the assignments above goes back to its value from entry.
                 this.isUpdating = updating;
                 ushort sidebysideMode = this.outPar.CutMode;
                 // 0 is single line, 1 is double line, and any other value means none.

@@ -18,10 +18,21 @@ namespace PicNumber.Tests
     /// </summary>
     public class MainWindowSettingsTests
     {
-        /// <summary>The window with a generated portrait listed and selected (auto mode): the result box holds a cut.</summary>
+        /// <summary>The window started on the default parameters (a stored default template is set aside while it loads).</summary>
+        static FormHost Started()
+        {
+            string pa1 = StrHelp.parPath + "pa1";
+            byte[] stored = File.Exists(pa1) ? File.ReadAllBytes(pa1) : null;
+            File.Delete(pa1);
+            var host = new FormHost();
+            if (stored != null) File.WriteAllBytes(pa1, stored);
+            return host;
+        }
+
+        /// <summary>The started window with a generated portrait listed and selected in auto mode: the result box holds a cut.</summary>
         static FormHost Opened()
         {
-            var host = new FormHost();
+            var host = Started();
             var list = host.Get<ListView>("lvFileList");
             list.Items.Add(TestImages.Portrait());
             list.Items[0].Selected = true;
@@ -185,7 +196,7 @@ namespace PicNumber.Tests
         [InlineData("fncgeppRSa", "eScgNWWD6u", "x", 0)]       // not a number: nothing changes
         public void TypedValue_IsClampedToItsRangeOnEnter(string box, string slider, string typed, int expected)
         {
-            using (var host = new FormHost())
+            using (var host = Started())
             {
                 host.Get<CheckBox>("Ta6wzjpXru").Checked = false;
                 Type(host, box, typed);
