@@ -225,28 +225,3 @@ namespace PicNumber.Tests
         }
     }
 }
-
-namespace PicNumber.Tests
-{
-    /// <summary>
-    /// Starts the window system when the test assembly loads. Under Mono the toolkit initialises GTK 2
-    /// for its colours on its first window; once OpenCV's native library (linked with GTK 3) is loaded,
-    /// that initialisation aborts the whole process, so a test that runs OpenCV before any window would
-    /// end the run at the next window. The program itself creates its window first.
-    /// </summary>
-    static class WindowSystemFirst
-    {
-        [System.Runtime.CompilerServices.ModuleInitializer]
-        internal static void Start()
-        {
-            try { new Control().Dispose(); } catch (Exception) { /* no display: the window tests fail on their own */ }
-        }
-    }
-}
-
-namespace System.Runtime.CompilerServices
-{
-    /// <summary>Compiler attribute (not in net48): marks the method the module's initializer calls.</summary>
-    [AttributeUsage(AttributeTargets.Method)]
-    sealed class ModuleInitializerAttribute : Attribute { }
-}
