@@ -229,15 +229,8 @@ namespace PicNumber
 				return;
 			}
 			this.isUpdating = false;
-			// This runs only after the conversion succeeded. UpRepPar answers "ok", or a note ending with
-			// the background picture's path once it is loaded; only then is the preview redrawn.
-			string checkResult = this.sizeChecker.UpRepPar(this.outPar);
-			if (checkResult != "ok" && !checkResult.EndsWith(this.outPar.replacePar.RepBgPath ?? "ok"))
-			{
-				this.qadg96t4f(checkResult);
-				return;
-			}
-			this.RefreshPreview();
+			// This runs only after the conversion succeeded.
+			this.RefreshResult();
 		}
 
 		private void RegisterBtn_Click(object sender, EventArgs e)

@@ -210,7 +210,6 @@ namespace PicNumber
             NumericUpDown num;
             Int32 tag;
             Single widthPx, heightPx;
-            String msg;
             if (isUpdating)
             {
                 return;
@@ -250,15 +249,8 @@ namespace PicNumber
                 return;
             }
             isUpdating = false;
-            // Pushed only after the flag is cleared and both output sizes are stored; a reply other
-            // than "ok" or the loaded background picture's note leaves the preview as it was.
-            msg = sizeChecker.UpRepPar(outPar);
-            if (msg != "ok" && !msg.EndsWith(outPar.replacePar.RepBgPath ?? "ok"))
-            {
-                qadg96t4f(msg);
-                return;
-            }
-            RefreshPreview();
+            // Pushed only after the flag is cleared and both output sizes are stored.
+            RefreshResult();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
