@@ -29,17 +29,7 @@ namespace PicNumber
             {
                 return;
             }
-            picSplitArea.Invoke(new Action(gUvS3ngTMT));
-        }
-
-        /// <summary>
-        /// 控件尺寸改变后重新适配取景框并重画、重新截取
-        /// </summary>
-        void gUvS3ngTMT()
-        {
-            GetUsbPic();
-            DrawFaceImage();
-            SetFaceImage(false);
+            picSplitArea.Invoke(new Action(RefreshPreview));
         }
 
         private void WheelTimer_Tick(object sender, EventArgs e)
