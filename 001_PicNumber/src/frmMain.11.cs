@@ -20,8 +20,9 @@ namespace PicNumber
 			OU7gl8tSGM.Checked = true;
 			decimal value = Convert.ToDecimal(par.AutoAdjValue);
 			// NumericUpDown throws when Value is outside Minimum..Maximum, so AutoAdjValue is clamped
-			// first.
+			// first; the parameters then keep the level the box shows.
 			C9bw96RNo6.Value = Math.Max(C9bw96RNo6.Minimum, Math.Min(C9bw96RNo6.Maximum, value));
+			par.AutoAdjValue = (int)C9bw96RNo6.Value;
 			ShowBalance(1, par);
 			TlkwCEbL95.Checked = par.IsAutoBrightLever;
 			bool flag = par.IsAutoBrightLever;

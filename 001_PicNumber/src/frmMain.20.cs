@@ -31,7 +31,10 @@ namespace PicNumber
             {
                 this.isRunning = false;
                 this.SetRunningState(false);
+                // The refresh leaves the status line to the batch's refusal or summary.
+                string status = this.lblTimeOut.Text;
                 this.RefreshPreview();
+                this.lblTimeOut.Text = status;
                 this.restoreCts.Dispose();
                 this.restoreCts = null;
 

@@ -29,7 +29,7 @@ namespace PicNumber
             this.cbxUnSimple.Checked = this.outPar.IsCorrectionAngle;
             this.OptionChk2.Checked = this.outPar.IsShowHeadLine;
             this.OptionChk3.Checked = this.outPar.IsComplementColor;
-            this.OptionChk4.Checked = this.outPar.IsMode2UseWide;
+            this.chkWriteNumber.Checked = this.outPar.IsMode2UseWide;
             this.Option5Panel.Enabled = this.outPar.IsUseColorAdj;
             this.OptionChk5.Checked = this.outPar.IsUseColorAdj;
             this.OptionChk6.Checked = this.outPar.IsUseRepBg;
@@ -43,8 +43,10 @@ namespace PicNumber
             // is skipped. The same error in the assignments above the try is not caught.
             try 
 			{
-                this.PicQualVal.Value = Convert.ToDecimal(this.outPar.HeadHeight);
-                this.OpacityVal.Value = Convert.ToDecimal(this.outPar.SideDis);
+                // The head height is clamped into its box (the cut divides by it) and kept as shown.
+                this.numDBpercent.Value = Math.Max(this.numDBpercent.Minimum, Math.Min(this.numDBpercent.Maximum, Convert.ToDecimal(this.outPar.HeadHeight)));
+                this.outPar.HeadHeight = Convert.ToSingle(this.numDBpercent.Value);
+                this.numBeginCutPer.Value = Convert.ToDecimal(this.outPar.SideDis);
                 // horizontalPercent is stored as a fraction and shown as a percent, so 0.5 shows as 50.
                 this.HorPerVal.Value = Convert.ToDecimal(this.outPar.horizontalPercent * 100f);
                 this.HeightVal.Value = Convert.ToDecimal(this.outPar.outSizeH);
@@ -125,9 +127,9 @@ namespace PicNumber
             this.outPar.IsCorrectionAngle = this.cbxUnSimple.Checked;
             this.outPar.IsShowHeadLine = this.OptionChk2.Checked;
             this.outPar.IsComplementColor = this.OptionChk3.Checked;
-            this.outPar.IsMode2UseWide = this.OptionChk4.Checked;
+            this.outPar.IsMode2UseWide = this.chkWriteNumber.Checked;
             this.outPar.dpi = Convert.ToInt32(DpiVal.Value);
-            this.outPar.HeadHeight = Convert.ToSingle(PicQualVal.Value);
+            this.outPar.HeadHeight = Convert.ToSingle(numDBpercent.Value);
             this.outPar.outSizeW = Convert.ToInt32(WidthVal.Value);
             this.outPar.outSizeH = Convert.ToInt32(HeightVal.Value);
             this.outPar.horizontalPercent = Convert.ToSingle(this.HorPerVal.Value / 100);

@@ -96,10 +96,6 @@ namespace PicNumber
             this.PreSizeCobo = new System.Windows.Forms.ComboBox();
             this.lblHorPer = new System.Windows.Forms.Label();
             this.HorPerVal = new System.Windows.Forms.NumericUpDown();
-            this.lblHeadHeight = new System.Windows.Forms.Label();
-            this.PicQualVal = new System.Windows.Forms.NumericUpDown();
-            this.lblSideDis = new System.Windows.Forms.Label();
-            this.OpacityVal = new System.Windows.Forms.NumericUpDown();
             this.lblVerPer = new System.Windows.Forms.Label();
             this.VerPerVal = new System.Windows.Forms.TrackBar();
             this.lblLayout = new System.Windows.Forms.Label();
@@ -122,7 +118,6 @@ namespace PicNumber
             this.cbxUnSimple = new System.Windows.Forms.CheckBox();
             this.OptionChk2 = new System.Windows.Forms.CheckBox();
             this.OptionChk3 = new System.Windows.Forms.CheckBox();
-            this.OptionChk4 = new System.Windows.Forms.CheckBox();
             this.AutoCutFltBtn = new System.Windows.Forms.CheckBox();
             this.grpCutStyle = new System.Windows.Forms.GroupBox();
             this.rbtnSingleLine = new System.Windows.Forms.RadioButton();
@@ -237,8 +232,6 @@ namespace PicNumber
             ((System.ComponentModel.ISupportInitialize)(this.UnitHeigthLbl)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.DpiVal)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.HorPerVal)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.PicQualVal)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.OpacityVal)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.VerPerVal)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudSmallImgHeight)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudSmallImgWidth)).BeginInit();
@@ -711,10 +704,6 @@ namespace PicNumber
             this.tpSize.Controls.Add(this.PreSizeCobo);
             this.tpSize.Controls.Add(this.lblHorPer);
             this.tpSize.Controls.Add(this.HorPerVal);
-            this.tpSize.Controls.Add(this.lblHeadHeight);
-            this.tpSize.Controls.Add(this.PicQualVal);
-            this.tpSize.Controls.Add(this.lblSideDis);
-            this.tpSize.Controls.Add(this.OpacityVal);
             this.tpSize.Controls.Add(this.lblVerPer);
             this.tpSize.Controls.Add(this.VerPerVal);
             this.tpSize.Location = new System.Drawing.Point(4, 24);
@@ -1190,48 +1179,6 @@ namespace PicNumber
             0});
             this.HorPerVal.ValueChanged += new System.EventHandler(this.SizeVal_ValueChanged);
             // 
-            // lblHeadHeight
-            // 
-            this.lblHeadHeight.AutoSize = true;
-            this.lblHeadHeight.Location = new System.Drawing.Point(10, 174);
-            this.lblHeadHeight.Name = "lblHeadHeight";
-            this.lblHeadHeight.TabIndex = 14;
-            this.lblHeadHeight.Text = "头部高度(mm):";
-            // 
-            // PicQualVal
-            // 
-            this.PicQualVal.DecimalPlaces = 1;
-            this.PicQualVal.Location = new System.Drawing.Point(110, 170);
-            this.PicQualVal.Maximum = new decimal(new int[] {
-            200,
-            0,
-            0,
-            0});
-            this.PicQualVal.Name = "PicQualVal";
-            this.PicQualVal.Size = new System.Drawing.Size(90, 23);
-            this.PicQualVal.TabIndex = 15;
-            // 
-            // lblSideDis
-            // 
-            this.lblSideDis.AutoSize = true;
-            this.lblSideDis.Location = new System.Drawing.Point(215, 174);
-            this.lblSideDis.Name = "lblSideDis";
-            this.lblSideDis.TabIndex = 16;
-            this.lblSideDis.Text = "头顶距(mm):";
-            // 
-            // OpacityVal
-            // 
-            this.OpacityVal.DecimalPlaces = 1;
-            this.OpacityVal.Location = new System.Drawing.Point(315, 170);
-            this.OpacityVal.Maximum = new decimal(new int[] {
-            200,
-            0,
-            0,
-            0});
-            this.OpacityVal.Name = "OpacityVal";
-            this.OpacityVal.Size = new System.Drawing.Size(90, 23);
-            this.OpacityVal.TabIndex = 17;
-            // 
             // lblVerPer
             // 
             this.lblVerPer.AutoSize = true;
@@ -1435,7 +1382,6 @@ namespace PicNumber
             this.grpDetect.Controls.Add(this.cbxUnSimple);
             this.grpDetect.Controls.Add(this.OptionChk2);
             this.grpDetect.Controls.Add(this.OptionChk3);
-            this.grpDetect.Controls.Add(this.OptionChk4);
             this.grpDetect.Controls.Add(this.AutoCutFltBtn);
             this.grpDetect.Location = new System.Drawing.Point(6, 94);
             this.grpDetect.Name = "grpDetect";
@@ -1469,15 +1415,6 @@ namespace PicNumber
             this.OptionChk3.TabIndex = 2;
             this.OptionChk3.Text = "补全颜色";
             this.OptionChk3.UseVisualStyleBackColor = true;
-            // 
-            // OptionChk4
-            // 
-            this.OptionChk4.Location = new System.Drawing.Point(10, 49);
-            this.OptionChk4.Name = "OptionChk4";
-            this.OptionChk4.Size = new System.Drawing.Size(91, 24);
-            this.OptionChk4.TabIndex = 3;
-            this.OptionChk4.Text = "模式二加宽";
-            this.OptionChk4.UseVisualStyleBackColor = true;
             // 
             // AutoCutFltBtn
             // 
@@ -1643,6 +1580,11 @@ namespace PicNumber
             0,
             0,
             0});
+            this.numDBpercent.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
             this.numDBpercent.Name = "numDBpercent";
             this.numDBpercent.Size = new System.Drawing.Size(70, 23);
             this.numDBpercent.TabIndex = 12;
@@ -1759,6 +1701,11 @@ namespace PicNumber
             this.C9bw96RNo6.Location = new System.Drawing.Point(170, 58);
             this.C9bw96RNo6.Maximum = new decimal(new int[] {
             100,
+            0,
+            0,
+            0});
+            this.C9bw96RNo6.Minimum = new decimal(new int[] {
+            1,
             0,
             0,
             0});
@@ -2474,8 +2421,6 @@ namespace PicNumber
             ((System.ComponentModel.ISupportInitialize)(this.UnitHeigthLbl)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.DpiVal)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.HorPerVal)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.PicQualVal)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.OpacityVal)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.VerPerVal)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudSmallImgHeight)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudSmallImgWidth)).EndInit();
@@ -2599,10 +2544,6 @@ namespace PicNumber
         private System.Windows.Forms.ComboBox PreSizeCobo;
         private System.Windows.Forms.Label lblHorPer;
         private System.Windows.Forms.NumericUpDown HorPerVal;
-        private System.Windows.Forms.Label lblHeadHeight;
-        private System.Windows.Forms.NumericUpDown PicQualVal;
-        private System.Windows.Forms.Label lblSideDis;
-        private System.Windows.Forms.NumericUpDown OpacityVal;
         private System.Windows.Forms.Label lblVerPer;
         private System.Windows.Forms.TrackBar VerPerVal;
         private System.Windows.Forms.Label lblLayout;
@@ -2625,7 +2566,6 @@ namespace PicNumber
         private System.Windows.Forms.CheckBox cbxUnSimple;
         private System.Windows.Forms.CheckBox OptionChk2;
         private System.Windows.Forms.CheckBox OptionChk3;
-        private System.Windows.Forms.CheckBox OptionChk4;
         private System.Windows.Forms.CheckBox AutoCutFltBtn;
         private System.Windows.Forms.GroupBox grpCutStyle;
         private System.Windows.Forms.RadioButton rbtnSingleLine;

@@ -28,7 +28,7 @@ namespace PicNumber.Tests
                     host.Get<NumericUpDown>("nudSmallImgWidth").Value = 3;
                     host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 9;
                     host.Get<NumericUpDown>("numMaxMemory").Value = 120;
-                    host.Get<NumericUpDown>("PicQualVal").Value = 30.5m;
+                    host.Get<NumericUpDown>("numDBpercent").Value = 30.5m;
                     host.Get<RadioButton>("BlueBtn").Checked = true;
                     Assert.True((bool)host.Call("SaveArgs", file));
 

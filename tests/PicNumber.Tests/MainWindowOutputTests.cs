@@ -204,11 +204,17 @@ namespace PicNumber.Tests
         {
             using (var host = Open())
             {
+                // Refusals stay readable on the status line.
+                host.Get<Button>("cmdStart").PerformClick();
+                Assert.Equal("指定的图片目录没有指定文件。", Status(host));
                 string notPicture = Path.Combine(src, "b.png");
                 File.WriteAllText(notPicture, "no picture");
                 var files = new[] { Picture("a.png"), notPicture, Picture("c0.jpg") }.Concat(Enumerable.Range(1, 4).Select(i => Picture("c" + i + ".png"))).ToArray();
                 var list = host.Get<ListView>("lvFileList");
                 foreach (string f in files) list.Items.Add(f);
+                host.Get<TextBox>("OutputPathTxt").Text = "";
+                host.Get<Button>("cmdStart").PerformClick();
+                Assert.Equal("请选择输出路径!", Status(host));
                 // Each file in its own format; the JPEG one by quality searched to fit 12 KB.
                 host.Get<TextBox>("OutputPathTxt").Text = outDir;
                 host.Get<ComboBox>("cboOutExt").Text = "原格式";
@@ -232,6 +238,7 @@ namespace PicNumber.Tests
                 Assert.Equal(7, bar.Maximum);
                 Assert.Equal(5, bar.Value);
                 Assert.StartsWith("切图完成，1个文件出错。", host.Messages.Last());
+                Assert.Equal("切图完成，1个文件出错。", Status(host));
                 Assert.True(host.Get<Button>("cmdStart").Enabled);
                 Assert.False(host.Get<Button>("KMMwYfBtkC").Enabled);
             }

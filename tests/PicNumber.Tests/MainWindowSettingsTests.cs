@@ -45,6 +45,8 @@ namespace PicNumber.Tests
 
         static Bitmap Copy(FormHost host) => new Bitmap(Result(host));
 
+        static Bitmap Copy(PictureBox box) => new Bitmap(box.Image);
+
         static string Status(FormHost host) => host.Get<ToolStripStatusLabel>("lblTimeOut").Text;
 
         /// <summary>Mean absolute difference per pixel and channel of two pictures of one size.</summary>
@@ -173,6 +175,10 @@ namespace PicNumber.Tests
                 host.Get<CheckBox>("TlkwCEbL95").Checked = true;
                 Assert.True(adj.IsAutoBrightLever);
                 Assert.False(host.Get<Panel>("h1Tgqiphvh").Enabled);
+                // A fresh start holds the level box's lowest value, which lights the photo.
+                Assert.Equal(host.Get<NumericUpDown>("C9bw96RNo6").Minimum, adj.AutoAdjValue);
+                var lit = FaceDetect.ToMat(Result(host)).Mean();
+                Assert.True(lit.Val0 + lit.Val1 + lit.Val2 > 60);
                 host.Get<NumericUpDown>("C9bw96RNo6").Value = 80;
                 Assert.Equal(80, adj.AutoAdjValue);
                 Assert.True(Diff(step, Result(host)) > 1);
@@ -183,6 +189,37 @@ namespace PicNumber.Tests
                 Assert.Equal(0, host.Get<kaliBarNew>("eScgNWWD6u").Value);
                 Assert.Equal("0", host.Get<TextBox>("JUwgUfyiJx").Text);
                 Assert.Equal(0, Diff(plain, Result(host)));
+            }
+        }
+
+        [Fact]
+        public void CutStyle_DoubleLineOnAFreshStart_CutsWithTheHeadHeightShown()
+        {
+            using (var host = Opened())
+            {
+                var par = host.Get<outParStru>("outPar");
+                var head = host.Get<NumericUpDown>("numDBpercent");
+                var single = Copy(host);
+                host.Get<NumericUpDown>("numBeginCutPer").Value = 10;
+                Assert.Equal(10f, par.SideDis);
+                Assert.Equal((float)head.Value, par.HeadHeight);
+
+                // At the lowest head height (1 mm) the cut lies far outside the picture: the engine frames it and refuses it.
+                var frame = Copy(host.Get<PictureBox>("picSplitArea"));
+                host.Get<RadioButton>("rbtnDoubleLine").Checked = true;
+                Assert.Equal(1, par.CutMode);
+                Assert.True(head.Enabled);
+                Assert.True(Diff(frame, Copy(host.Get<PictureBox>("picSplitArea"))) > 0.1);
+
+                // A head height of 60 mm in the 800 x 1400 px output fits the picture: the cut follows it.
+                head.Value = 60;
+                Assert.Equal(60f, par.HeadHeight);
+                Assert.Equal(single.Size, Result(host).Size);
+                Assert.True(Diff(single, Result(host)) > 1);
+
+                host.Get<RadioButton>("SidebysideNone").Checked = true;
+                Assert.Equal(2, par.CutMode);
+                Assert.False(head.Enabled);
             }
         }
 
@@ -374,8 +411,15 @@ namespace PicNumber.Tests
                     Assert.Equal(413, new ParaOp().ReadOutUiPar(pa2).outSizeW);
 
                     preset.SelectedIndex = 1; // 25x35 mm: 295 x 413 px
+                    host.Get<NumericUpDown>("numDBpercent").Value = 30;
+                    host.Get<CheckBox>("chkWriteNumber").Checked = true;
                     Click(host, "btnSavePar");
                     Assert.Equal(295, new ParaOp().ReadOutUiPar(pa1).outSizeW);
+                    using (var next = new FormHost())
+                    {
+                        Assert.Equal(30m, next.Get<NumericUpDown>("numDBpercent").Value);
+                        Assert.True(next.Get<CheckBox>("chkWriteNumber").Checked);
+                    }
 
                     preset.SelectedIndex = 4;
                     host.Get<RadioButton>("kENgnU9rMl").Checked = true; // picture background
