@@ -107,6 +107,21 @@ namespace OpenCvOp
 			}
 		}
 
+		/// <summary>
+		/// A picture file as a 3-channel Mat, read through System.Drawing: under Mono, once System.Drawing has loaded
+		/// the system's JPEG library, OpenCV's own JPEG reads resolve into it and come back empty.
+		/// </summary>
+		private static Mat ReadColorMat(string path)
+		{
+			using (var file = new Bitmap(path))
+			using (var color = new Bitmap(file.Width, file.Height, PixelFormat.Format24bppRgb))
+			{
+				using (var g = Graphics.FromImage(color))
+					g.DrawImage(file, 0, 0, file.Width, file.Height);
+				return ToMat(color);
+			}
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static OpenCvSharp.MatType PixelFormatToMatType2(System.Drawing.Imaging.PixelFormat pixelFormat)
 		{

@@ -126,7 +126,7 @@ namespace OpenCvOp
                         string repBgPath = (string)GetRepBgPath(replacePar);
                         if (File.Exists(repBgPath))
                         {
-                            backgroundImage = Cv2.ImRead(repBgPath, ImreadModes.Color);
+                            backgroundImage = ReadColorMat(repBgPath); // not Cv2.ImRead: see ReadColorMat
                             // The file is stretched to the output size, so its aspect ratio is not
                             // kept.
                             Cv2.Resize(backgroundImage, backgroundImage, targetSize, 0, 0, InterpolationFlags.Linear);
@@ -230,9 +230,9 @@ namespace OpenCvOp
             DisposeWorkImages();
             try
             {
-                // A Color read always gives 3 channels. An unreadable file gives an empty Mat
-                // rather than an exception, which the size check below catches.
-                sourceImage = new Mat(picPath, ImreadModes.Color);
+                // The read always gives 3 channels; an unreadable file throws (not Cv2.ImRead: see
+                // ReadColorMat).
+                sourceImage = ReadColorMat(picPath);
             }
             catch (Exception)
             {

@@ -328,7 +328,7 @@ namespace PicNumber.Tests
             using (var host = Open())
             {
                 var list = host.Get<ListView>("lvFileList");
-                for (int i = 0; i < 3; i++) list.Items.Add(Picture("c" + i + ".png"));
+                for (int i = 0; i < 3; i++) list.Items.Add(Picture("c" + i + (i == 2 ? ".jpg" : ".png")));
                 host.Get<Button>("btnSpeedTest").PerformClick();
                 Assert.Equal(3, host.Get<ToolStripProgressBar>("tspb").Value);
                 // Two times in ms after their labels (hidden strings, empty here); the last picture is shown cut.

@@ -278,7 +278,13 @@ namespace PicNumber.Tests
         {
             string picture = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
             string notPicture = Path.ChangeExtension(picture, ".jpg");
+            string jpeg = Path.ChangeExtension(picture, ".jpeg");
             using (var green = new Mat(50, 50, MatType.CV_8UC3, new Scalar(0, 160, 0))) Cv2.ImWrite(picture, green);
+            using (var red = new Bitmap(50, 50))
+            {
+                using (var g = Graphics.FromImage(red)) g.Clear(Color.FromArgb(200, 0, 0));
+                red.Save(jpeg, System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
             File.WriteAllText(notPicture, "no picture");
             try
             {
@@ -317,18 +323,23 @@ namespace PicNumber.Tests
                     host.Get<NumericUpDown>("WidthVal").Value = 700;
                     Assert.Equal(700, Result(host).Width);
                     Assert.Equal(Color.FromArgb(0, 160, 0), Result(host).GetPixel(5, 5));
+                    host.OnDialog = f => ChooseFile(f, jpeg);
+                    Click(host, "btnBgImage");
+                    Color corner = Result(host).GetPixel(5, 5);
+                    Assert.True(corner.R > 190 && corner.G < 10 && corner.B < 10, corner.ToString());
 
                     // A file that is no picture: the engine's error is shown and the cut stays.
                     host.OnDialog = f => ChooseFile(f, notPicture);
                     Click(host, "btnBgImage");
                     Assert.NotEqual("", Status(host));
-                    Assert.Equal(Color.FromArgb(0, 160, 0), Result(host).GetPixel(5, 5));
+                    Assert.Equal(corner, Result(host).GetPixel(5, 5));
                 }
             }
             finally
             {
                 File.Delete(picture);
                 File.Delete(notPicture);
+                File.Delete(jpeg);
             }
         }
 
