@@ -150,7 +150,7 @@ namespace PicNumber
             // A stored last-run time later than now means the clock was turned back. The flag set
             // here stops frmMain_Load from writing a new last-run time, so the later stored value
             // is kept, and processing is not enabled on this path.
-            if (lastRunTime.HasValue && lastRunTime > DateTime.UtcNow)
+            if (lastRunTime.HasValue && lastRunTime > DateTime.Now)
             {
                 this.noSaveRunTime = true;
                 MessageBox.Show("系统时间异常，上次运行时间：" + lastRunTime.Value.ToString("yyyy-MM-dd HH:mm:ss"));

@@ -160,6 +160,7 @@ namespace PicNumber
 			bool isChecked = this.IsEllipseBtn.Checked;
 			this.EllipDisVal.Enabled = isChecked;
 			this.outPar.IsEllipse = isChecked;
+			this.outPar.IsSmooth = this.isKbB38eDU.Checked;
 			this.RefreshPreview();
 		}
 

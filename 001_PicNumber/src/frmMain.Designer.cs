@@ -140,7 +140,6 @@ namespace PicNumber
             this.PbRect = new System.Windows.Forms.PictureBox();
             this.OptionChk5 = new System.Windows.Forms.CheckBox();
             this.Option5Panel = new System.Windows.Forms.Panel();
-            this.lblAdjHint = new System.Windows.Forms.Label();
             this.TlkwCEbL95 = new System.Windows.Forms.CheckBox();
             this.lblAiLevel = new System.Windows.Forms.Label();
             this.C9bw96RNo6 = new System.Windows.Forms.NumericUpDown();
@@ -1661,20 +1660,11 @@ namespace PicNumber
             // 
             // Option5Panel
             // 
-            this.Option5Panel.Controls.Add(this.lblAdjHint);
             this.Option5Panel.Enabled = false;
             this.Option5Panel.Location = new System.Drawing.Point(6, 32);
             this.Option5Panel.Name = "Option5Panel";
             this.Option5Panel.Size = new System.Drawing.Size(420, 22);
             this.Option5Panel.TabIndex = 1;
-            // 
-            // lblAdjHint
-            // 
-            this.lblAdjHint.AutoSize = true;
-            this.lblAdjHint.Location = new System.Drawing.Point(4, 4);
-            this.lblAdjHint.Name = "lblAdjHint";
-            this.lblAdjHint.TabIndex = 0;
-            this.lblAdjHint.Text = "色彩平衡 / 亮度对比度 / 色相饱和度";
             // 
             // TlkwCEbL95
             // 
@@ -2588,7 +2578,6 @@ namespace PicNumber
         private System.Windows.Forms.PictureBox PbRect;
         private System.Windows.Forms.CheckBox OptionChk5;
         private System.Windows.Forms.Panel Option5Panel;
-        private System.Windows.Forms.Label lblAdjHint;
         private System.Windows.Forms.CheckBox TlkwCEbL95;
         private System.Windows.Forms.Label lblAiLevel;
         private System.Windows.Forms.NumericUpDown C9bw96RNo6;

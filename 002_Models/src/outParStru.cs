@@ -78,6 +78,8 @@ namespace Models
 
         public byte HeadTopMode { get; set; }
 
+        public bool IsSmooth { get; set; }
+
         /// <summary>
         /// Only these fields get defaults; strings, AdjPar and replacePar stay null and other
         /// numbers zero.

@@ -130,7 +130,6 @@ namespace OpenCvOp
                 Cv2.Min(shadowMask, 1.0, shadowMask);
                 Cv2.Max(shadowMask, 0.0, shadowMask);
 
-                var minusOneThird = new Mat(lightnessClone.Size(), MatType.CV_32F, new Scalar(1.0 / 3.0));
                 Cv2.Subtract(lightnessClone, twoThirds, difference);
                 // highlight = clamp((L - 2/3) * 3, 0, 1). L=1 gives 1, L=5/6 gives 0.5, and L<=2/3
                 // gives 0.
@@ -138,7 +137,6 @@ namespace OpenCvOp
                 Cv2.Min(highlightMask, 1.0, highlightMask);
                 Cv2.Max(highlightMask, 0.0, highlightMask);
                 twoThirds.Dispose();
-                minusOneThird.Dispose();
                 difference.Dispose();
                 oneThird.Dispose();
             }

@@ -361,8 +361,8 @@ namespace PicNumber.Tests
         {
             // A last-run time in the future (clock turned back): its check sits behind a licence record,
             // so without one the start goes the plain refusal way and stores the time anew.
-            File.WriteAllText(kept[1], DateTime.UtcNow.AddDays(2).ToString("o"));
-            DateTime start = DateTime.UtcNow;
+            File.WriteAllText(kept[1], DateTime.Now.AddDays(2).ToString("o"));
+            DateTime start = DateTime.Now;
             using (var host = new FormHost())
             {
                 string title = host.Form.Text;
@@ -370,7 +370,7 @@ namespace PicNumber.Tests
                 Assert.False(host.Get<Button>("zXVGsQ6yNo").Enabled);
                 Assert.Equal("距离服务到期时间：0", Status(host));
                 Assert.Empty(host.Messages);
-                Assert.InRange(new Secret().ReadLastRunTime().Value, start, DateTime.UtcNow);
+                Assert.InRange(new Secret().ReadLastRunTime().Value, start, DateTime.Now);
 
                 // A USB device arrives: the dongle check refuses, nothing is enabled. A dongle session
                 // (its code kept) ends on removal: the check fails, the licence check runs again, the
