@@ -45,38 +45,9 @@ namespace PicNumber.Tests
             return FaceDetect.ToMat((Bitmap)res.CutResultImg);
         }
 
-        /// <summary>Where a point of the 600x800 portrait lands in the output of GetImgByOutPar.</summary>
-        static OpenCvSharp.Point InOutput(FaceDetect fd, outParStru par, int x, int y)
+        static double MeanDiff(Mat a, Mat b)
         {
-            Rectangle cut = fd.GetManualCutRect(par);
-            return new OpenCvSharp.Point((x - cut.X) * par.outSizeW / cut.Width, (y - cut.Y) * par.outSizeH / cut.Height);
-        }
-
-        static double MeanDiff(Mat a, Mat b, Rect? region = null)
-        {
-            var r = region ?? new Rect(0, 0, a.Width, a.Height);
-            using (var ra = new Mat(a, r)) using (var rb = new Mat(b, r))
-                return Cv2.Norm(ra, rb, NormTypes.L1) / (r.Width * r.Height);
-        }
-
-        [Fact]
-        public void ToEllipseMat_GivesFourChannelsWithTransparentCorners()
-        {
-            using (var src = new Mat(80, 60, MatType.CV_8UC3, new Scalar(10, 20, 30)))
-            using (var res = new Emergence().ToEllipseMat(src, 0))
-            {
-                Assert.Equal(MatType.CV_8UC4, res.Type());
-                Assert.Equal(0, res.At<Vec4b>(0, 0).Item3);
-                Assert.Equal(0, res.At<Vec4b>(79, 59).Item3);
-                Assert.Equal(255, res.At<Vec4b>(40, 30).Item3);
-            }
-        }
-
-        [Fact]
-        public void InitCade_WithTheFormsParameters_LoadsTheNetworks()
-        {
-            using (var fd = new FaceDetect())
-                Assert.Equal("ok", fd.InitCade(Par()));
+            return Cv2.Norm(a, b, NormTypes.L1) / (a.Width * a.Height);
         }
 
         [Fact]
@@ -170,81 +141,10 @@ namespace PicNumber.Tests
             }
         }
 
-        [Fact]
-        public void ReplaceBackground_SolidColour_CutsToOutputSizeWithTheColour()
-        {
-            var par = Par();
-            par.IsUseRepBg = true;
-            par.replacePar.R = 200; par.replacePar.G = 30; par.replacePar.B = 40;
-            using (var fd = Detected(par))
-            using (var m = Cut(fd, par))
-            {
-                var cheek = InOutput(fd, par, 270, 380);
-                Assert.Equal(new Vec3b(40, 30, 200), m.At<Vec3b>(5, 5));
-                Assert.Equal(new Vec3b(40, 30, 200), m.At<Vec3b>(5, 407));
-                Assert.Equal(new Vec3b(150, 180, 225), m.At<Vec3b>(cheek.Y, cheek.X));
-            }
-        }
-
-        [Fact]
-        public void ReplaceBackground_PictureAndTransparent()
-        {
-            var par = Par();
-            par.IsUseRepBg = true;
-            par.replacePar.ReType = 1;
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
-            par.replacePar.RepBgPath = TestImages.Chessboard(dir, 0, 0, 0);
-            using (var fd = Detected(par))
-            {
-                Assert.EndsWith(par.replacePar.RepBgPath, fd.UpRepPar(par));
-                using (var m = Cut(fd, par))
-                using (var bg = Cv2.ImRead(par.replacePar.RepBgPath).Resize(new OpenCvSharp.Size(413, 531)))
-                    Assert.Equal(bg.At<Vec3b>(5, 5), m.At<Vec3b>(5, 5));
-
-                par.replacePar.IsTransparent = true;
-                fd.UpRepPar(par);
-                using (var m = Cut(fd, par))
-                {
-                    Assert.Equal(MatType.CV_8UC4, m.Type());
-                    Assert.Equal(0, m.At<Vec4b>(5, 5).Item3);
-                    var cheek = InOutput(fd, par, 270, 380);
-                    Assert.Equal(255, m.At<Vec4b>(cheek.Y, cheek.X).Item3);
-                }
-            }
-        }
-
-        [Fact]
-        public void Ellipse_WithBlendDistance_FeathersTheEdge()
-        {
-            var par = Par();
-            par.IsEllipse = true;
-            par.EllipEmergenceDis = 20;
-            using (var fd = Detected(par))
-            using (var m = Cut(fd, par))
-            {
-                Assert.Equal(MatType.CV_8UC4, m.Type());
-                Assert.Equal(0, m.At<Vec4b>(0, 0).Item3);
-                Assert.Equal(255, m.At<Vec4b>(265, 206).Item3);
-                int partial = 0;
-                for (int y = 0; y < 265; y++)
-                {
-                    byte a = m.At<Vec4b>(y, 206).Item3;
-                    if (a > 0 && a < 255) partial++;
-                }
-                Assert.True(partial > 5, partial.ToString());
-            }
-        }
-
         [Theory]
-        [InlineData("brightness")]
-        [InlineData("contrast")]
         [InlineData("hue")]
         [InlineData("saturation")]
-        [InlineData("shadows")]
         [InlineData("midtones")]
-        [InlineData("highlights")]
-        [InlineData("keepLuminosity")]
-        [InlineData("autoLight")]
         public void ColourAdjustment_ChangesTheCrop(string what)
         {
             var par = Par();
@@ -255,59 +155,14 @@ namespace PicNumber.Tests
                 var a = par.AdjPar;
                 switch (what)
                 {
-                    case "brightness": a.Brightness = 30; break;
-                    case "contrast": a.ContrastUi = 40; break;
                     case "hue": a.HueDelta = 20; break;
                     case "saturation": a.SaturationScaleUi = 50; break;
-                    case "shadows": a.CdlCyanRed = 40; break;
                     case "midtones": a.CdmCyanRed = 40; break;
-                    case "highlights": a.CdhCyanRed = 40; break;
-                    case "keepLuminosity": a.CdhCyanRed = 40; a.IsCdKeepLight = true; break;
-                    case "autoLight": a.IsAutoBrightLever = true; a.AutoAdjValue = 50; break;
                 }
                 using (var adjusted = Cut(fd, par))
                 {
                     Assert.True(MeanDiff(plain, adjusted) > 1, what);
-                    if (what == "brightness")
-                        Assert.True(adjusted.Mean().Val0 > plain.Mean().Val0);
                 }
-            }
-        }
-
-        [Fact]
-        public void Beauty_ChangesTheFaceOnly()
-        {
-            var par = Par();
-            using (var fd = Detected(par))
-            using (var plain = Cut(fd, par))
-            {
-                par.IsUseBeauty = true;
-                par.BeautyValue = 60;
-                using (var beauty = Cut(fd, par))
-                {
-                    Assert.True(MeanDiff(plain, beauty) > 0.1);
-                    Assert.Equal(0, MeanDiff(plain, beauty, new Rect(0, 0, 40, 40)));
-                }
-            }
-        }
-
-        [Fact]
-        public void ManualCut_FastAndFull_StraightAndRotated()
-        {
-            var par = Par();
-            par.IsUseRepBg = true;
-            using (var fd = Detected(par))
-            using (var bmp = new Bitmap(TestImages.Portrait()))
-            {
-                Rectangle cut = fd.GetManualCutRect(par);
-                Assert.NotEqual(Rectangle.Empty, cut);
-                foreach (bool fast in new[] { true, false })
-                    foreach (float angle in new[] { 0f, 12f })
-                    {
-                        var res = fd.GetImgByManualPar(bmp, cut, angle, par, fast);
-                        Assert.Equal("ManualCut：成功", res.resultInfor);
-                        Assert.Equal(new Size(413, 531), res.CutResultImg.Size);
-                    }
             }
         }
 

@@ -166,6 +166,11 @@ namespace PicNumber.Tests
                 Assert.Equal(0, adj.CdmYellowBlue);
                 Assert.Equal(-60, host.Get<kaliBarNew>("oIdgajXjUG").Value);
                 Assert.True(Diff(step, Result(host)) > 1);
+                // The tone switch shows each tone's own values.
+                host.Get<RadioButton>("OU7gl8tSGM").Checked = true;
+                Assert.Equal("0", host.Get<TextBox>("qsHgkt7eWe").Text);
+                host.Get<RadioButton>("KfZgZ2Bb12").Checked = true;
+                Assert.Equal("-60", host.Get<TextBox>("qsHgkt7eWe").Text);
                 step = Copy(host);
                 host.Get<CheckBox>("fQvgiQnQnM").Checked = true;
                 Assert.True(adj.IsCdKeepLight);
@@ -262,6 +267,9 @@ namespace PicNumber.Tests
                 Assert.Equal("70", host.Get<TextBox>("sArIblqxk7").Text);
                 var strong = Copy(host);
                 Assert.True(Diff(plain, strong) > 0.1);
+                // Only the face changes: the corner stays.
+                var corner = new Rectangle(0, 0, 40, 40);
+                Assert.Equal(0, Diff(plain.Clone(corner, plain.PixelFormat), strong.Clone(corner, strong.PixelFormat)));
 
                 Type(host, "sArIblqxk7", "20");
                 Assert.Equal(20, par.BeautyValue);
