@@ -21,8 +21,9 @@ namespace Common
             catch (Exception)
             {
             }
+            // 双线切图按头高（mm）取框：默认输出 800x1400 像素、300 dpi 约高 118 mm，头高取其一半左右。
             if (par == null)
-                par = new outParStru();
+                par = new outParStru { HeadHeight = 60f };
             if (par.AdjPar == null)
                 par.AdjPar = new ColorAdjPar();
             if (par.replacePar == null)
