@@ -192,6 +192,7 @@ namespace PicNumber
             this.cboOutExt.SelectedIndex = 1;
             this.LoadArgs(this.parXmlPath);
             this.isUpdating = false;
+            this.pWG03Rb9J();
             string text = this.sizeChecker.InitCade(this.outPar);
             if (text != "ok")
             {

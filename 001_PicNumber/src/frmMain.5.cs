@@ -72,6 +72,20 @@ namespace PicNumber
         }
 
         /// <summary>
+        /// 启动时按已加载的切图方式设置选项控件的可用状态（与 ParValueChanged 中各方式相同）
+        /// </summary>
+        void pWG03Rb9J()
+        {
+            bool single = rbtnSingleLine.Checked;
+            bool twoLine = rbtnDoubleLine.Checked;
+            labSelPer.Enabled = tbSelPer.Enabled = single;
+            labX.Enabled = !twoLine;
+            numX.Enabled = !twoLine || chkWriteNumber.Checked;
+            labBeginCutPer.Enabled = numBeginCutPer.Enabled = !single;
+            labDoublePer.Enabled = numDBpercent.Enabled = chkWriteNumber.Enabled = twoLine;
+        }
+
+        /// <summary>
         /// 截取位置的图形
         /// </summary>
         private void PictureBoxRectVale()

@@ -422,6 +422,7 @@ namespace PicNumber.Tests
                     Assert.Equal(413, new ParaOp().ReadOutUiPar(pa2).outSizeW);
 
                     preset.SelectedIndex = 1; // 25x35 mm: 295 x 413 px
+                    host.Get<RadioButton>("rbtnDoubleLine").Checked = true;
                     host.Get<NumericUpDown>("numDBpercent").Value = 30;
                     host.Get<CheckBox>("chkWriteNumber").Checked = true;
                     Click(host, "btnSavePar");
@@ -430,6 +431,11 @@ namespace PicNumber.Tests
                     {
                         Assert.Equal(30m, next.Get<NumericUpDown>("numDBpercent").Value);
                         Assert.True(next.Get<CheckBox>("chkWriteNumber").Checked);
+                        // The saved 双线 style's boxes are usable at once, as after a click on it.
+                        Assert.True(next.Get<RadioButton>("rbtnDoubleLine").Checked);
+                        Assert.True(next.Get<NumericUpDown>("numDBpercent").Enabled && next.Get<NumericUpDown>("numBeginCutPer").Enabled);
+                        Assert.True(next.Get<CheckBox>("chkWriteNumber").Enabled && next.Get<NumericUpDown>("numX").Enabled);
+                        Assert.False(next.Get<TextBox>("tbSelPer").Enabled);
                     }
 
                     preset.SelectedIndex = 4;
