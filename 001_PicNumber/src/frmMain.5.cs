@@ -24,6 +24,32 @@ namespace PicNumber
             if (rbtnSingleLine.Checked)
             {
                 outPar.CutMode = 0;
+            }
+            else if (rbtnDoubleLine.Checked)
+            {
+                outPar.CutMode = 1;
+                // IsMode2UseWide is only updated in this branch, so the other styles leave its last
+                // value in place.
+                outPar.IsMode2UseWide = chkWriteNumber.Checked;
+            }
+            else
+            {
+                outPar.CutMode = 2;
+            }
+            pWG03Rb9J();
+
+            // The markers are placed before the preview so both reflect the style just chosen.
+            PictureBoxRectVale();
+            RefreshPreview();
+        }
+
+        /// <summary>
+        /// 按当前切图方式设置选项控件的可用状态（点选方式时与启动时共用）
+        /// </summary>
+        void pWG03Rb9J()
+        {
+            if (rbtnSingleLine.Checked)
+            {
                 labSelPer.Enabled = true;
                 labX.Enabled = true;
                 tbSelPer.Enabled = true;
@@ -36,10 +62,6 @@ namespace PicNumber
             }
             else if (rbtnDoubleLine.Checked)
             {
-                outPar.CutMode = 1;
-                // IsMode2UseWide is only updated in this branch, so the other styles leave its last
-                // value in place.
-                outPar.IsMode2UseWide = chkWriteNumber.Checked;
                 labSelPer.Enabled = false;
                 labX.Enabled = false;
                 tbSelPer.Enabled = false;
@@ -54,7 +76,6 @@ namespace PicNumber
             }
             else
             {
-                outPar.CutMode = 2;
                 labBeginCutPer.Enabled = true;
                 numBeginCutPer.Enabled = true;
                 labX.Enabled = true;
@@ -65,24 +86,6 @@ namespace PicNumber
                 tbSelPer.Enabled = false;
                 chkWriteNumber.Enabled = false;
             }
-
-            // The markers are placed before the preview so both reflect the style just chosen.
-            PictureBoxRectVale();
-            RefreshPreview();
-        }
-
-        /// <summary>
-        /// 启动时按已加载的切图方式设置选项控件的可用状态（与 ParValueChanged 中各方式相同）
-        /// </summary>
-        void pWG03Rb9J()
-        {
-            bool single = rbtnSingleLine.Checked;
-            bool twoLine = rbtnDoubleLine.Checked;
-            labSelPer.Enabled = tbSelPer.Enabled = single;
-            labX.Enabled = !twoLine;
-            numX.Enabled = !twoLine || chkWriteNumber.Checked;
-            labBeginCutPer.Enabled = numBeginCutPer.Enabled = !single;
-            labDoublePer.Enabled = numDBpercent.Enabled = chkWriteNumber.Enabled = twoLine;
         }
 
         /// <summary>
