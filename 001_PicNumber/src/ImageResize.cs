@@ -127,6 +127,7 @@ namespace PicNumber
             {
                 case 1:
                     //直接拉伸到新图尺寸
+                    bmp.Dispose();
                     if (TransparentBackground)
                     {
                         bmp = new Bitmap(NewSize.Width, NewSize.Height, PixelFormat.Format32bppArgb);//背景透明
@@ -195,15 +196,16 @@ namespace PicNumber
                         // width is zero and the Bitmap constructor throws.
                         if (NewSize.Width > 0)
                         {
-                            width = SrcImg.Width;
+                            width = NewSize.Width;
                             height = SrcImg.Height * NewSize.Width / SrcImg.Width;
                         }
                         else
                         {
-                            height = SrcImg.Height;
+                            height = NewSize.Height;
                             width = SrcImg.Width * NewSize.Height / SrcImg.Height;
                         }
 
+                        bmp.Dispose();
                         if (TransparentBackground)
                         {
                             bmp = new Bitmap(width, height, PixelFormat.Format32bppArgb);//背景透明

@@ -260,6 +260,7 @@ namespace PicNumber
                 par.RepBgPath = fileName;
                 RefreshResult();
             }
+            ofd.Dispose();
         }
 
         #endregion

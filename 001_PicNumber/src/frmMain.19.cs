@@ -4,6 +4,7 @@ using OpenCvOp;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -192,20 +193,19 @@ namespace PicNumber
 
                 if (bVue)
                 {
-                    // This takes the last three characters of the path, which suits only
-                    // three-letter extensions.
-                    string extName = sFile.Substring(sFile.Length - 3).ToLower();
+                    // The file's own extension; one without an encoder keeps the previous pair.
+                    string extName = Path.GetExtension(sFile).TrimStart('.').ToLower();
                     if (extName != extNameNow)
                     {
-                        UpImgCodeInforByExtName(extName);
-                        outPathHelper.ExtName = "." + extName;
+                        if (UpImgCodeInforByExtName(extName))
+                            outPathHelper.ExtName = "." + extName;
                     }
                 }
 
                 string sOutFile = outPathHelper.GetNewOutPath(sFile);
 
                 //仅优化jpg动态生成最明显的质量参数
-                if (bCutbacks && outPathHelper.ExtName == ".jpg")
+                if (bCutbacks && ici.MimeType == "image/jpeg")
                 {
                     quality = mQeftiIWZ(bitmap, ici, lMaxMemnery);
 
@@ -233,7 +233,7 @@ namespace PicNumber
                 catch (Exception ex)
                 {
                     if (sizeBitmap != null) sizeBitmap.Dispose();
-                    lvErr.Items.Add(sFile + "：切图失败：" + string.Format("写入文件出错：" + ex.Message, i + 1));
+                    lvErr.Items.Add(sFile + "：切图失败：" + string.Format("写入文件出错：{0}", ex.Message));
                     continue;
                 }
 

@@ -52,17 +52,17 @@ namespace PicNumber
             }
             else
             {
-                // Matching ignores case, and the lower-cased form is stored. Only these five
-                // extensions are accepted, so "jpeg" and "tiff" fail.
+                // Matching ignores case, and the lower-cased form is stored. Only these
+                // extensions are accepted; "jpeg" and "tiff" share the codec of "jpg" and "tif".
                 string text = extName.ToLower();
                 string text2;
-                if (text == "jpg")
+                if (text == "jpg" || text == "jpeg")
                 {
                     text2 = "image/jpeg";
                 }
                 else
                 {
-                    if (text == "tif")
+                    if (text == "tif" || text == "tiff")
                     {
                         text2 = "image/tiff";
                     }

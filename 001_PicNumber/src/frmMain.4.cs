@@ -23,9 +23,11 @@ namespace PicNumber
             try
             {
                 Image image;
+                // A copy is returned: an image read from a stream needs that stream for its life.
                 using (FileStream stream = new FileStream(path, System.IO.FileMode.Open))
+                using (Image source = Image.FromStream(stream))
                 {
-                    image = Image.FromStream(stream);
+                    image = new Bitmap(source);
                 }
                 return image;
             }

@@ -71,6 +71,7 @@ namespace PicNumber
 			{
 				if (!this.verifWrong(this.cbxCutXNum.SelectedIndex))
 				{
+					bitmap.Dispose();
 					return;
 				}
 				// The shaped bitmap is built from the original image, not the resized copy. The
@@ -83,21 +84,22 @@ namespace PicNumber
 			bitmap.SetResolution(this.outPar.dpi, this.outPar.dpi);
 			if (flag)
 			{
-				string extName = strFileName.Substring(strFileName.Length - 3).ToLower();
+				string extName = Path.GetExtension(strFileName).TrimStart('.').ToLower();
 				if (extName != this.extNameNow)
 				{
-					this.UpImgCodeInforByExtName(extName);
-					outPathHelper.ExtName = "." + extName;
+					if (this.UpImgCodeInforByExtName(extName))
+						outPathHelper.ExtName = "." + extName;
 				}
 			}
 			string text = outPathHelper.GetNewOutPath(strFileName);
-			if (autoSize && outPathHelper.ExtName == ".jpg")
+			if (autoSize && this.ici.MimeType == "image/jpeg")
 			{
 				quality = this.mQeftiIWZ(bitmap, this.ici, sizeLimit);
 				if (quality <= 15L)
 				{
 					this.qadg96t4f("图片大小需要大于15KB");
 					this.numMaxMemory.Focus();
+					bitmap.Dispose();
 					return;
 				}
 				// The encoder parameters are rebuilt so the save uses the searched quality.
@@ -113,8 +115,10 @@ namespace PicNumber
 			catch (Exception)
 			{
 				this.qadg96t4f("请检查图片的保存目录是否存在");
+				bitmap.Dispose();
 				return;
 			}
+			bitmap.Dispose();
 			this.qadg96t4f("全部保存完成");
 			if (!this.noSaveRunTime)
 			{

@@ -112,6 +112,7 @@ namespace PicNumber
             // Flags of 0 ask for notifications to go to this form's window handle, where they
             // arrive as WM_DEVICECHANGE.
             IntPtr notificationHandle = Win32.RegisterDeviceNotification(Handle, buffer, 0);
+            Marshal.FreeHGlobal(buffer);
             if (notificationHandle == IntPtr.Zero)
             {
                 int error = Marshal.GetLastWin32Error();

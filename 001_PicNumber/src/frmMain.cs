@@ -184,6 +184,7 @@ namespace PicNumber
                 if (dr != DialogResult.OK)
                     return;
                 var dir = fbDialog.SelectedPath + "\\";
+                sHZG83NUgl.Add(dir);
                 ttt = new List<string>();
                 // The chosen folder itself is scanned, not just its subfolders.
                 ttt.Add(dir);
@@ -194,7 +195,16 @@ namespace PicNumber
 
                 foreach (string fileDir in ttt)
                 {
-                    string[] picrars = Directory.GetFiles(fileDir);
+                    // A folder that can't be listed is skipped, as SubDir skips its subfolders.
+                    string[] picrars;
+                    try
+                    {
+                        picrars = Directory.GetFiles(fileDir);
+                    }
+                    catch
+                    {
+                        continue;
+                    }
                     foreach (var file in picrars)
                     {
                         bool exit = false;
@@ -288,10 +298,10 @@ namespace PicNumber
             _info.IsNeedUpExt = true;
             //文件存储类型
             string selectedValue;
-            // The original-format option takes the last three characters of the first listed file,
-            // so "a.jpeg" gives "peg". It reads Items[0], so it throws when the list is empty.
+            // The original-format option takes the extension of the first listed file, so "a.jpeg"
+            // gives "jpeg". It reads Items[0]; both callers refuse an empty list first.
             if (cboOutExt.Text == "原格式")
-                selectedValue = lvFileList.Items[0].Text.Substring(lvFileList.Items[0].Text.Length - 3).ToLower();
+                selectedValue = Path.GetExtension(lvFileList.Items[0].Text).TrimStart('.').ToLower();
             else
                 selectedValue = cboOutExt.Text;
             _info.ExtName = "." + selectedValue;
@@ -322,9 +332,9 @@ namespace PicNumber
                     M6aGlaVqgZ.Focus();
                     return null;
                 }
-                // Only folders recorded from multi-file picks are compared here, and the folder
-                // picker adds none. Writing into a source folder is allowed once a rename or
-                // append text is given.
+                // Only the folders recorded when adding (a file pick's first folder, a chosen
+                // folder) are compared here. Writing into a source folder is allowed once a rename
+                // or append text is given.
                 if (sHZG83NUgl.Contains(_info.OutPath)
                     && _info.AfterName == string.Empty
                     && _info.BeforeName == string.Empty)

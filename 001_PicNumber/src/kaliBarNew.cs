@@ -39,6 +39,8 @@ public class kaliBarNew : Control
 		set
 		{
 			min = value;
+			this.value = Math.Max(min, this.value);
+			Invalidate();
 		}
 	}
 
@@ -53,6 +55,8 @@ public class kaliBarNew : Control
 		set
 		{
 			max = value;
+			this.value = Math.Min(max, this.value);
+			Invalidate();
 		}
 	}
 

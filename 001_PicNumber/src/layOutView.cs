@@ -45,8 +45,10 @@ namespace PicNumber
         {
             InitializeComponent();
             // Each paint clears the whole surface and redraws every slot, so double buffering
-            // keeps resizes and layout switches from flickering.
+            // keeps resizes and layout switches from flickering; a resize repaints the whole
+            // surface, since the slots are laid out from the control's size.
             DoubleBuffered = true;
+            ResizeRedraw = true;
         }
 
         /// <summary>

@@ -65,6 +65,10 @@ namespace PicNumber.Tests
                 host.Get<Button>("btnAddFolder").PerformClick();
                 Assert.Equal(new[] { a, b, c }, Items(list).Select(Path.GetFullPath).OrderBy(p => p).ToArray());
                 Assert.Equal("3", count.Text);
+                // The scanned folder counts as a source folder: writing into it needs a changed name.
+                host.Get<TextBox>("OutputPathTxt").Text = dir + "\\";
+                Assert.Null(host.Call("FilLoadInfo"));
+                Assert.Equal("输出路径与源路径相同!", host.Get<ToolStripStatusLabel>("lblTimeOut").Text);
 
                 host.Get<Button>("btnAddFiles").PerformClick();
                 Assert.Equal(new[] { a, c }, Items(list).Skip(3).ToArray());

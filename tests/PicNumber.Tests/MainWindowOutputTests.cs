@@ -44,7 +44,7 @@ namespace PicNumber.Tests
         {
             string path = Path.Combine(src, name);
             using (var bmp = new Bitmap(TestImages.Portrait(300, 400)))
-                bmp.Save(path, name.EndsWith(".jpg") ? ImageFormat.Jpeg : ImageFormat.Png);
+                bmp.Save(path, name.Contains(".jp") ? ImageFormat.Jpeg : ImageFormat.Png);
             return path;
         }
 
@@ -86,7 +86,7 @@ namespace PicNumber.Tests
             using (var host = Open())
             {
                 string a = Picture("a.png");
-                ListAndSelect(host, a, Picture("b.jpg"));
+                ListAndSelect(host, a, Picture("b.jpeg"));
 
                 // Mode 1 into the output folder as JPEG: quality 100, then the quality searched to fit 12 KB.
                 host.Get<TextBox>("OutputPathTxt").Text = outDir;
@@ -113,12 +113,12 @@ namespace PicNumber.Tests
                 Assert.Equal(ImageFormat.Png, Format(png));
                 Assert.Equal(new Size(295, 413), PixelSize(png));
 
-                // The original format keeps the selected picture's own format.
+                // The original format keeps the selected picture's own format and extension.
                 host.Get<RadioButton>("WhiteBtn").Checked = true;
                 host.Get<ComboBox>("cboOutExt").Text = "原格式";
                 host.Get<ListView>("lvFileList").Items[1].Selected = true;
                 host.Call("OZDRfCSSg");
-                Assert.Equal(ImageFormat.Jpeg, Format(Path.Combine(outDir, "pre_b_x.jpg")));
+                Assert.Equal(ImageFormat.Jpeg, Format(Path.Combine(outDir, "pre_b_x.jpeg")));
                 host.Get<ListView>("lvFileList").Items[0].Selected = true;
 
                 // Mode 3 overwrites the source in its own format.
@@ -209,13 +209,13 @@ namespace PicNumber.Tests
                 Assert.Equal("指定的图片目录没有指定文件。", Status(host));
                 string notPicture = Path.Combine(src, "b.png");
                 File.WriteAllText(notPicture, "no picture");
-                var files = new[] { Picture("a.png"), notPicture, Picture("c0.jpg") }.Concat(Enumerable.Range(1, 4).Select(i => Picture("c" + i + ".png"))).ToArray();
+                var files = new[] { Picture("a.jpeg"), notPicture, Picture("c0.jpg"), Picture("c1.png"), Picture("c2.jpeg") }.Concat(Enumerable.Range(3, 2).Select(i => Picture("c" + i + ".png"))).ToArray();
                 var list = host.Get<ListView>("lvFileList");
                 foreach (string f in files) list.Items.Add(f);
                 host.Get<TextBox>("OutputPathTxt").Text = "";
                 host.Get<Button>("cmdStart").PerformClick();
                 Assert.Equal("请选择输出路径!", Status(host));
-                // Each file in its own format; the JPEG one by quality searched to fit 12 KB.
+                // Each file in its own format and extension; the JPEG ones by quality searched to fit 12 KB.
                 host.Get<TextBox>("OutputPathTxt").Text = outDir;
                 host.Get<ComboBox>("cboOutExt").Text = "原格式";
                 host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 9;
@@ -227,11 +227,14 @@ namespace PicNumber.Tests
                 WaitForBatch(host);
 
                 // No licence: five files (indexes 0–4) are run, the picture-less one goes to the error list.
-                Assert.Equal(new[] { "a.png", "c0.jpg", "c1.png", "c2.png" }, Directory.GetFiles(outDir).Select(Path.GetFileName).OrderBy(n => n).ToArray());
+                Assert.Equal(new[] { "a.jpeg", "c0.jpg", "c1.png", "c2.jpeg" }, Directory.GetFiles(outDir).Select(Path.GetFileName).OrderBy(n => n).ToArray());
                 Assert.All(Directory.GetFiles(outDir), f => Assert.Equal(new Size(295, 413), PixelSize(f)));
                 Assert.Equal(ImageFormat.Png, Format(Path.Combine(outDir, "c1.png")));
-                Assert.Equal(ImageFormat.Jpeg, Format(Path.Combine(outDir, "c0.jpg")));
-                Assert.InRange(new FileInfo(Path.Combine(outDir, "c0.jpg")).Length, 6 * 1024, 12 * 1024);
+                foreach (string jpeg in new[] { "a.jpeg", "c0.jpg", "c2.jpeg" })
+                {
+                    Assert.Equal(ImageFormat.Jpeg, Format(Path.Combine(outDir, jpeg)));
+                    Assert.InRange(new FileInfo(Path.Combine(outDir, jpeg)).Length, 6 * 1024, 12 * 1024);
+                }
                 var errors = host.Get<ListView>("lvErr");
                 Assert.Equal(notPicture + "：源图片为空", Assert.Single(errors.Items.Cast<ListViewItem>()).Text);
                 var bar = host.Get<ToolStripProgressBar>("tspb");
@@ -283,6 +286,13 @@ namespace PicNumber.Tests
                 host.Get<NumericUpDown>("nudSmallImgWidth").Value = 3;
                 var layout = host.Get<ComboBox>("cbxCutXNum");
                 var view = host.Get<layOutView>("Dp8w368VB4");
+                // A resize repaints the whole sheet, whose slots follow the size.
+                bool repainted = false;
+                ((TabControl)view.Parent.Parent).SelectedTab = (TabPage)view.Parent;
+                host.Pump();
+                view.Invalidated += (s, e) => repainted = true;
+                view.Width -= 10;
+                Assert.True(repainted);
                 string sheet = Path.Combine(outDir, "a.jpg");
                 var drawn = new HashSet<int>();
                 for (int way = 1; way <= 7; way++)
@@ -319,6 +329,18 @@ namespace PicNumber.Tests
                 host.Answer = DialogResult.No;
                 host.Call("OZDRfCSSg");
                 Assert.False(File.Exists(sheet));
+            }
+        }
+
+        [Fact]
+        public void ResizeByOneSide_ScalesToThatSideKeepingTheAspect()
+        {
+            using (var source = new Bitmap(400, 300))
+            {
+                var resize = new ImageResize { Dpi = 300, ResizeMode = 3, NewSize = new Size(200, 0) };
+                using (var img = resize.GetResizeImg(source)) Assert.Equal(new Size(200, 150), img.Size);
+                resize.NewSize = new Size(0, 600);
+                using (var img = resize.GetResizeImg(source)) Assert.Equal(new Size(800, 600), img.Size);
             }
         }
 
