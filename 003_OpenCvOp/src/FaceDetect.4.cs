@@ -48,12 +48,12 @@ namespace OpenCvOp
             Cv2.Rectangle(previewMat, topLeft, bottomRight, Scalar.Red, 2, LineTypes.Link8, 0);
             SetSmallPreviewImage(strResult, MatToBitmapDirect(previewMat));
 
-            // Right and Bottom are exclusive, so a frame ending exactly on the image edge also
-            // takes this path. It then crops one column or row less and pads one back.
+            // Right and Bottom are exclusive, so a frame ending exactly on the image edge lies
+            // inside the image and is cut directly.
             if (targetRect.X < 0
                 || targetRect.Y < 0
-                || targetRect.Right > sourceImage.Width - 1
-                || targetRect.Bottom > sourceImage.Height - 1)
+                || targetRect.Right > sourceImage.Width
+                || targetRect.Bottom > sourceImage.Height)
             {
                 //截取区域超出原图 是否需要补齐
                 if (!GetIsComplementColor(outPar))
@@ -86,24 +86,24 @@ namespace OpenCvOp
                     cropTemp[1] = targetRect.Y;
                 }
 
-                if (targetRect.Right > sourceImage.Width - 1)
+                if (targetRect.Right > sourceImage.Width)
                 {
-                    cropTemp[2] = sourceImage.Width - 1;
-                    // The crop ends at Width-1 and the padding makes up the rest, so the padded
-                    // result keeps targetRect's size. For example, with Width 1000, X 700 and
-                    // width 400, Right is 1100: the crop is 299 wide, the padding is 101, and the
-                    // total is 400.
-                    padding[2] = targetRect.Right - sourceImage.Width + 1;
+                    cropTemp[2] = sourceImage.Width;
+                    // The crop ends at the image edge and the padding makes up the rest, so the
+                    // padded result keeps targetRect's size. For example, with Width 1000, X 700
+                    // and width 400, Right is 1100: the crop is 300 wide, the padding is 100, and
+                    // the total is 400.
+                    padding[2] = targetRect.Right - sourceImage.Width;
                 }
                 else
                 {
                     cropTemp[2] = targetRect.Right;
                 }
 
-                if (targetRect.Bottom > sourceImage.Height - 1)
+                if (targetRect.Bottom > sourceImage.Height)
                 {
-                    cropTemp[3] = sourceImage.Height - 1;
-                    padding[3] = targetRect.Bottom - sourceImage.Height + 1;
+                    cropTemp[3] = sourceImage.Height;
+                    padding[3] = targetRect.Bottom - sourceImage.Height;
                 }
                 else
                 {

@@ -138,6 +138,13 @@ namespace PicNumber.Tests
                     Assert.Equal(new Size(300, 900), res.CutResultImg.Size);
                 else
                     Assert.Null(res.CutResultImg);
+
+                // A crop ending exactly on the bottom edge lies inside the picture: it is cut either way.
+                par.CutMode = 0;
+                par.horizontalPercent = 0.75f;
+                par.verticalPercent = 2f / 3;
+                Assert.Equal(800, fd.GetManualCutRect(par).Bottom);
+                Assert.NotNull(fd.GetImgByOutPar(par).CutResultImg);
             }
         }
 
