@@ -37,7 +37,7 @@ namespace OpenCvOp
             {
                 int level = Math.Max(0, Math.Min(100, strength));
                 if (level == 0)
-                    return new Mat(image.Size(), image.Type(), Scalar.Black);
+                    return image.Clone();
 
                 double ratio = level / 100.0;
                 double mid;
@@ -208,7 +208,6 @@ namespace OpenCvOp
                 int topMargin = ToInt(faceRect.Height * 0.35);
                 if (GetAutoAdjValue(adjPar) <= 0)
                 {
-                    result.SetTo(Scalar.Black);
                     return result;
                 }
                 int bottomMargin = ToInt(faceRect.Height * 0.15);

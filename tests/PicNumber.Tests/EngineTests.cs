@@ -152,6 +152,7 @@ namespace PicNumber.Tests
         [InlineData("hue")]
         [InlineData("saturation")]
         [InlineData("midtones")]
+        [InlineData("auto light at 0")]
         public void ColourAdjustment_ChangesTheCrop(string what)
         {
             var par = Par();
@@ -165,10 +166,15 @@ namespace PicNumber.Tests
                     case "hue": a.HueDelta = 20; break;
                     case "saturation": a.SaturationScaleUi = 50; break;
                     case "midtones": a.CdmCyanRed = 40; break;
+                    case "auto light at 0": a.IsAutoBrightLever = true; a.AutoAdjValue = 0; break;
                 }
                 using (var adjusted = Cut(fd, par))
                 {
-                    Assert.True(MeanDiff(plain, adjusted) > 1, what);
+                    // Auto light at strength 0 leaves the crop untoned.
+                    if (what == "auto light at 0")
+                        Assert.Equal(0, MeanDiff(plain, adjusted));
+                    else
+                        Assert.True(MeanDiff(plain, adjusted) > 1, what);
                 }
             }
         }
