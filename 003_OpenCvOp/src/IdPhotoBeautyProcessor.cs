@@ -86,7 +86,7 @@ public class IdPhotoBeautyProcessor
             // 排除嘴唇、眉毛等非肤色区域
             using (Mat jawMask = new Mat(h, w, MatType.CV_8UC1, Scalar.Black))
             {
-                Cv2.FillPoly(jawMask, new[] { GetPts(landmarks, JAW_OUTLINE) }, Scalar.White);
+                Cv2.Polylines(jawMask, new[] { GetPts(landmarks, JAW_OUTLINE) }, false, Scalar.White);
                 Cv2.FillPoly(jawMask, new[] { GetPts(landmarks, LIP_OUTER) }, Scalar.White);
                 Cv2.FillPoly(jawMask, new[] { GetPts(landmarks, LEFT_EYEBROW) }, Scalar.White);
                 Cv2.FillPoly(jawMask, new[] { GetPts(landmarks, RIGHT_EYEBROW) }, Scalar.White);
@@ -100,8 +100,8 @@ public class IdPhotoBeautyProcessor
                     Cv2.Dilate(jawMask, jawMask, k);
                 }
 
-                // After inversion the feature polygons are 0, so the AND removes them from the
-                // face hull.
+                // After inversion the jaw outline and the feature polygons are 0, so the AND
+                // removes them from the face hull.
                 Cv2.BitwiseNot(jawMask, jawMask);
                 Cv2.BitwiseAnd(initialMask, jawMask, initialMask);
             }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using Common;
 using Models;
 using OpenCvOp;
@@ -177,6 +178,21 @@ namespace PicNumber.Tests
                         Assert.True(MeanDiff(plain, adjusted) > 1, what);
                 }
             }
+        }
+
+        [Fact]
+        public void Beauty_ChangesTheSkinInsideTheFaceOval()
+        {
+            // The face mesh's oval points in order round the portrait's face (centre 300,360), every other point on its left edge.
+            int[] oval = { 10, 338, 297, 332, 284, 251, 389, 356, 454, 323, 361, 288, 397, 365, 379, 378, 400, 377, 152, 148, 176, 149, 150, 136, 172, 58, 132, 93, 234, 127, 162, 21, 54, 103, 67, 109 };
+            var points = Enumerable.Repeat(new Point2f(220, 360), 478).ToArray();
+            for (int k = 0; k < oval.Length; k++)
+                points[oval[k]] = new Point2f(300 + 80 * (float)Math.Sin(2 * Math.PI * k / oval.Length), 360 - 110 * (float)Math.Cos(2 * Math.PI * k / oval.Length));
+            using (var src = Cv2.ImRead(TestImages.Portrait()))
+            using (var result = IdPhotoBeautyProcessor.ApplyNaturalBeauty(src, points, 0.8f, 0.35f))
+            using (var before = new Mat(src, new Rect(270, 350, 60, 40)))
+            using (var after = new Mat(result, new Rect(270, 350, 60, 40)))
+                Assert.True(MeanDiff(before, after) > 10);
         }
 
         [Fact]
