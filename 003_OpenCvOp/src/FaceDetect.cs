@@ -161,7 +161,7 @@ namespace OpenCvOp
             if (image.Width / controlSize.Width < image.Height / controlSize.Height)
                 newSize = new OpenCvSharp.Size(image.Width * controlSize.Height / image.Height, controlSize.Height);
             else
-                newSize = new OpenCvSharp.Size(controlSize.Height, image.Height * controlSize.Height / image.Width);
+                newSize = new OpenCvSharp.Size(controlSize.Width, image.Height * controlSize.Width / image.Width);
             scale = (float)newSize.Width / (float)image.Width;
 
             Mat resized = image.Resize(newSize, 0, 0, InterpolationFlags.Linear);

@@ -96,7 +96,8 @@ namespace PicNumber.Tests
             {
                 var res = fd.GetImgByOutPar(par);
                 Assert.Equal(new Size(413, 531), res.CutResultImg.Size);
-                Assert.NotNull(res.SmallPreImg);
+                // The 600x800 portrait fills the 300x400 preview.
+                Assert.Equal(Preview, res.SmallPreImg.Size);
                 Rectangle cut = fd.GetManualCutRect(par);
                 // The crop holds the face box (x 210..390, y 240..480 of the 600x800 portrait).
                 Assert.True(cut.Left < 210 && cut.Right > 390 && cut.Top < 240 && cut.Bottom > 480, cut.ToString());
