@@ -14,12 +14,12 @@ namespace OpenCvOp
         private String DetectFace(ref Rect outRect)
         {
             float confidenceThreshold = 0.625f;
-            Mat blob = CvDnn.BlobFromImage(this.sourceImage, 1.0, new OpenCvSharp.Size(300, 300), new Scalar(104.0, 117.0, 123.0), false, false);
+            using Mat blob = CvDnn.BlobFromImage(this.sourceImage, 1.0, new OpenCvSharp.Size(300, 300), new Scalar(104.0, 117.0, 123.0), false, false);
             this.faceNet.SetInput(blob, "data");
-            Mat results = this.faceNet.Forward("detection_out");
+            using Mat results = this.faceNet.Forward("detection_out");
             // Wraps the N×7 plane of the 4-D detector output without copying. Column 2 holds
             // confidence and columns 3–6 hold normalized box corners.
-            Mat detections = Mat.FromPixelData(results.Size(2), results.Size(3), MatType.CV_32F, results.Ptr(0));
+            using Mat detections = Mat.FromPixelData(results.Size(2), results.Size(3), MatType.CV_32F, results.Ptr(0));
             if (detections.Rows < 1)
             {
                 return "No detection result";
