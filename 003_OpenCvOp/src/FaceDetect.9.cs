@@ -172,7 +172,8 @@ namespace OpenCvOp
                     // rows.
                     j = MaxInt(0, i - hafMinBgCount);
                     int end = MinInt(maxBgBgIsZero, rows - j);
-                    Scalar mean = GetMeanScalar(ToInputArray2(new Mat(image_hsv, new Rect(0, j, cols, end))), null);
+                    using var band = new Mat(image_hsv, new Rect(0, j, cols, end));
+                    Scalar mean = GetMeanScalar(ToInputArray2(band), null);
                     double hm = mean.Val0;
                     double sm = mean.Val1;
                     double vm = mean.Val2;
