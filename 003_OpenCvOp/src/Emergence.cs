@@ -38,7 +38,7 @@ namespace OpenCvOp
         /// </summary>
         public Image ReadPic(string path, int EmergenceDis)
         {
-            var mat = Cv2.ImRead(path, ImreadModes.AnyColor);
+            var mat = Cv2.ImRead(path, ImreadModes.Color);
             Cv2.ImShow(GetLocalizedString(226), mat);
             var erMat = CreateFeatheredEllipse(EmergenceDis, mat.Size());
             Cv2.ImShow(GetLocalizedString(234), erMat);
