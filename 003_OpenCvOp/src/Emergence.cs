@@ -38,15 +38,16 @@ namespace OpenCvOp
         /// </summary>
         public Image ReadPic(string path, int EmergenceDis)
         {
-            var mat = Cv2.ImRead(path, ImreadModes.Color);
+            using var mat = Cv2.ImRead(path, ImreadModes.Color);
             Cv2.ImShow(GetLocalizedString(226), mat);
             var erMat = CreateFeatheredEllipse(EmergenceDis, mat.Size());
             Cv2.ImShow(GetLocalizedString(234), erMat);
             var splitPicList = mat.Split().ToList();
             splitPicList.Add(erMat);
             var dstPicArray = splitPicList.ToArray();
-            var AddedChannelMat = new Mat(mat.Size(), MatType.CV_8UC4);
+            using var AddedChannelMat = new Mat(mat.Size(), MatType.CV_8UC4);
             Cv2.Merge(dstPicArray, AddedChannelMat);
+            foreach (var channel in splitPicList) channel.Dispose();
             Cv2.ImShow(GetLocalizedString(246), AddedChannelMat);
             Cv2.ImWrite(GetLocalizedString(260), AddedChannelMat);
             return FaceDetect.MatToBitmapDirect(AddedChannelMat);
