@@ -24,7 +24,7 @@ namespace OpenCvOp
                 ChessboardFlags.Exhaustive);
             if (found)
             {
-                temByte = temMat.ToString();
+                temByte = temMat.Dump();
                 return true;
             }
             temByte = string.Empty;
