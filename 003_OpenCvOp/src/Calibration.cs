@@ -14,8 +14,8 @@ namespace OpenCvOp
         /// <returns></returns>
         public bool CheckChessboardPIc(string picStr, out string temByte)
         {
-            Mat temMat = new Mat();
-            Mat tmpMat = new Mat(picStr, ImreadModes.AnyColor);
+            using Mat temMat = new Mat();
+            using Mat tmpMat = new Mat(picStr, ImreadModes.AnyColor);
             // 11 x 8 counts inner corners, not squares, and must match the size used in
             // MakeCalibrationPar.
             Size m_boardSize = new Size(11, 8);
