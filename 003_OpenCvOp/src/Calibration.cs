@@ -54,7 +54,7 @@ namespace OpenCvOp
             bool isBool = k < filelist.Length;
             while (isBool) //循环读取图片，对图片进行操作
             {
-                Mat m1 = new Mat(filelist[k], ImreadModes.AnyColor);
+                using Mat m1 = new Mat(filelist[k], ImreadModes.AnyColor);
                 // The calibration image size comes from the first photo only.
                 if (sum == 0)
                 {
@@ -69,7 +69,7 @@ namespace OpenCvOp
                     // saved.
                     return false;
                 }
-                Mat image_new = new Mat();
+                using Mat image_new = new Mat();
                 Cv2.CvtColor(m1, image_new, ColorConversionCodes.RGB2GRAY);
                 //将图像上的点添加到图像矫正的坐标系数组
                 imagePointMat1[k] = image1;
