@@ -116,12 +116,12 @@ namespace OpenCvOp
                                 ApplyGaussianBlur(ToInputArray2(mask), ToOutputArray(blurred), new Size(7, 7), 0, 0,
                                     BorderTypes.Default);
 
-                                // Pixels within 5 px of the person, the person included, keep the
-                                // hard 0/255 value, and pixels farther out take the 7x7 blurred
-                                // value.
+                                // Pixels within 5 px of the person, the person included, take the
+                                // 7x7 blurred value, which feathers the edge, and pixels farther out
+                                // keep the hard 0/255 value.
                                 Mat result = new Mat(GetMatSizeAsSize(mask), MatType.CV_8UC1, Scalar.Black);
-                                CopyMatTo(mask, result, ToInputArray(SubtractFromScalar(ToScalar(255), farRegion)));
-                                CopyMatTo(blurred, result, ToInputArray2(farRegion));
+                                CopyMatTo(blurred, result, ToInputArray(SubtractFromScalar(ToScalar(255), farRegion)));
+                                CopyMatTo(mask, result, ToInputArray2(farRegion));
 
                                 DisposeObject(distance);
                                 DisposeObject(distance8U);
