@@ -119,7 +119,7 @@ namespace OpenCvOp
                                 // Pixels within 5 px of the person, the person included, take the
                                 // 7x7 blurred value, which feathers the edge, and pixels farther out
                                 // keep the hard 0/255 value.
-                                Mat result = new Mat(GetMatSizeAsSize(mask), MatType.CV_8UC1, Scalar.Black);
+                                using Mat result = new Mat(GetMatSizeAsSize(mask), MatType.CV_8UC1, Scalar.Black);
                                 CopyMatTo(blurred, result, ToInputArray(SubtractFromScalar(ToScalar(255), farRegion)));
                                 CopyMatTo(mask, result, ToInputArray2(farRegion));
 
@@ -140,6 +140,7 @@ namespace OpenCvOp
                         finally
                         {
                             if (probabilityRoi != null) DisposeObject2(probabilityRoi);
+                            foreach (Mat channel in channels) DisposeObject2(channel);
                         }
                     }
                     finally
