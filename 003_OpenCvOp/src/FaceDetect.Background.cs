@@ -162,9 +162,9 @@ namespace OpenCvOp
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static Mat ErodeMask(object mask)
         {
-            Mat eroded = new Mat();
+            using Mat eroded = new Mat();
             // A 13x13 rectangle applied once pulls the mask in by 6 px on each side.
-            Mat kernel = (Mat)GetStructuringElement(MorphShapes.Rect, new Size(13, 13));
+            using Mat kernel = (Mat)GetStructuringElement(MorphShapes.Rect, new Size(13, 13));
             Cv2.Erode((InputArray)ToInputArray2(mask), (OutputArray)ToOutputArray(eroded),
                 (InputArray)ToInputArray2(kernel), null, 1, BorderTypes.Constant, null);
             return (Mat)CloneMat(eroded);
