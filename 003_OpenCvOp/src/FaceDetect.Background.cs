@@ -178,19 +178,19 @@ namespace OpenCvOp
             {
                 // mask must be single-channel 8-bit and the size of person, and person must have
                 // three channels.
-                Mat mask3 = new Mat();
+                using Mat mask3 = new Mat();
                 MergeChannels(new Mat[] { (Mat)mask, (Mat)mask, (Mat)mask }, mask3);
 
-                Mat alpha = new Mat();
+                using Mat alpha = new Mat();
                 ConvertMatTo(mask3, ToOutputArray(alpha), MatType.CV_32FC3, 1 / 255d, 0);
 
-                Mat foreground = new Mat();
+                using Mat foreground = new Mat();
                 ConvertMatTo(person, ToOutputArray(foreground), MatType.CV_32FC3, 1, 0);
                 // Color is premultiplied by alpha before the alpha channel is appended, so the
                 // BGRA result carries premultiplied color.
                 MultiplyArrays(ToInputArray2(foreground), ToInputArray2(alpha), ToOutputArray(foreground), 1, -1);
 
-                Mat foreground8U = new Mat();
+                using Mat foreground8U = new Mat();
                 ConvertMatTo(foreground, ToOutputArray(foreground8U), MatType.CV_8UC3, 1, 0);
 
                 Mat alphaChannel = new Mat();
@@ -202,6 +202,7 @@ namespace OpenCvOp
 
                 Mat bgra = new Mat();
                 MergeChannels(channels, bgra);
+                foreach (Mat channel in channels) channel.Dispose();
                 result = bgra;
             }
             else
@@ -209,22 +210,22 @@ namespace OpenCvOp
                 // Each pixel is person*a + background*(1-a) with a = mask/255, and background must
                 // match person in size and channels. For example, mask 128, person 200 and
                 // background 100 give about 150.
-                Mat mask3 = new Mat();
+                using Mat mask3 = new Mat();
                 MergeChannels(new Mat[] { (Mat)mask, (Mat)mask, (Mat)mask }, mask3);
 
-                Mat alpha = new Mat();
+                using Mat alpha = new Mat();
                 ConvertMatTo(mask3, ToOutputArray(alpha), MatType.CV_32FC3, 1 / 255d, 0);
 
-                Mat foreground = new Mat();
+                using Mat foreground = new Mat();
                 ConvertMatTo(person, ToOutputArray(foreground), MatType.CV_32FC3, 1, 0);
                 MultiplyArrays(ToInputArray2(foreground), ToInputArray2(alpha), ToOutputArray(foreground), 1, -1);
 
-                Mat back = new Mat();
+                using Mat back = new Mat();
                 ConvertMatTo(background, ToOutputArray(back), MatType.CV_32FC3, 1, 0);
                 MultiplyArrays(ToInputArray2(back),
                     ToInputArray(SubtractFromScalar(CreateScalarAll(1), alpha)), ToOutputArray(back), 1, -1);
 
-                Mat blended = new Mat();
+                using Mat blended = new Mat();
                 AddArrays(ToInputArray2(foreground), ToInputArray2(back), ToOutputArray(blended), null, -1);
                 ConvertMatTo(blended, ToOutputArray(blended), MatType.CV_8UC3, 1, 0);
 
