@@ -328,7 +328,7 @@ namespace OpenCvOp
 
                 try
                 {
-                    Point2f rotCenter = new Point2f(rectCenterX + padLeft, rectCenterY + padTop);
+                    Point2f rotCenter = tmpDisposed ? new Point2f(rectCenterX + padLeft, rectCenterY + padTop) : new Point2f(rectCenterX, rectCenterY);
 
                     // 角度为 0 时直接使用 baseMat
                     bool isZeroAngle = Math.Abs(angleDeg) < 0.01f;
