@@ -388,7 +388,8 @@ namespace OpenCvOp
 
                         // 裁剪 + 缩放返回
                         Mat cropped = new Mat();
-                        Cv2.Resize(new Mat(rotatedMat, new Rect(tlX, tlY, destW, destH)), cropped, new OpenCvSharp.Size(outPar.outSizeW, outPar.outSizeH), 0, 0, InterpolationFlags.Area);
+                        using (var part = new Mat(rotatedMat, new Rect(tlX, tlY, destW, destH)))
+                            Cv2.Resize(part, cropped, new OpenCvSharp.Size(outPar.outSizeW, outPar.outSizeH), 0, 0, InterpolationFlags.Area);
 
                         Mat finalMat = PatchImgFrame(cropped, outPar, fast);
 
