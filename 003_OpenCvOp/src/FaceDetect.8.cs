@@ -163,7 +163,8 @@ namespace OpenCvOp
                 var vs = new double[rows];
                 for (var y = 0; y < rows; y++)
                 {
-                    var mean = GetMeanScalar(ToInputArray2(new Mat(imgHsv, new Rect(0, y, cols, 1))), null);
+                    using var row = new Mat(imgHsv, new Rect(0, y, cols, 1));
+                    var mean = GetMeanScalar(ToInputArray2(row), null);
                     hs[y] = mean.Val0;
                     ss[y] = mean.Val1;
                     vs[y] = mean.Val2;
