@@ -60,7 +60,7 @@ namespace OpenCvOp
                 return default(Rect);
             }
 
-            var ct = (Mat)GetSubMat(sourceImage, cRect);
+            using var ct = (Mat)GetSubMat(sourceImage, cRect);
             var headTop = LocateBoundary(ct, GetHeadTopMode(o));
             if (headTop == -1)
             {
