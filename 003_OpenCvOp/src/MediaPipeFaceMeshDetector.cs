@@ -72,9 +72,9 @@ namespace OpenCvOp
             using var inputBlob = CvDnn.BlobFromImage(affineImage, 1.0 / 255, new Size(d, d), new Scalar(0, 0, 0), true, false);
             _net.SetInput(inputBlob);
             var outputList = _outNames.Select(_ => new Mat()).ToArray();
-            _net.Forward(outputList, _outNames);
             try
             {
+                _net.Forward(outputList, _outNames);
                 using var landmarks = getMaxMat(outputList);
                 if (landmarks == null)
                 {
