@@ -97,7 +97,7 @@ namespace OpenCvOp
                 if (Math.Abs(roll) > 0.1)
                 {
                     // Rotates in place about the image centre, keeping the original size.
-                    Mat rotation = Cv2.GetRotationMatrix2D(new Point2f(this.sourceImage.Cols / 2, this.sourceImage.Rows / 2), roll, 1);
+                    using Mat rotation = Cv2.GetRotationMatrix2D(new Point2f(this.sourceImage.Cols / 2, this.sourceImage.Rows / 2), roll, 1);
                     Cv2.WarpAffine(this.sourceImage, this.sourceImage, rotation,
                         new OpenCvSharp.Size(this.sourceImage.Cols, this.sourceImage.Rows), InterpolationFlags.Linear, BorderTypes.Reflect101, Scalar.White);
                     // The earlier box does not match the rotated image, so detection runs again.
