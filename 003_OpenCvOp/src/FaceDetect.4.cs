@@ -25,7 +25,7 @@ namespace OpenCvOp
             }
 
             // The frame is drawn on a clone so that rotationMatrix is left unmarked.
-            Mat previewMat = rotationMatrix.Clone();
+            using Mat previewMat = rotationMatrix.Clone();
             string cropMsg = string.Empty;
             Rect targetRect = ComputeCropRect(outPar, ref cropMsg);
             // An empty frame is an error only when the cut mode is not 0.
@@ -47,6 +47,7 @@ namespace OpenCvOp
                 markRect.Bottom > previewMat.Height - 1 ? previewMat.Height - 1 : markRect.Bottom);
             Cv2.Rectangle(previewMat, topLeft, bottomRight, Scalar.Red, 2, LineTypes.Link8, 0);
             SetSmallPreviewImage(strResult, MatToBitmapDirect(previewMat));
+            DisposeMat(ref scaledImage);
 
             // Right and Bottom are exclusive, so a frame ending exactly on the image edge lies
             // inside the image and is cut directly.
@@ -126,7 +127,9 @@ namespace OpenCvOp
 
             // Area interpolation keeps detail when the crop is shrunk to targetSize.
             Cv2.Resize(scaledImage, scaledImage, targetSize, 0d, 0d, InterpolationFlags.Area);
+            Mat cut = scaledImage;
             scaledImage = PatchImgFrame(scaledImage, outPar, false);
+            if (cut != scaledImage) cut.Dispose();
             SetCutResultImage(strResult, MatToBitmapDirect(scaledImage));
             SetResultInformation(strResult, BoxInt(440));
 
