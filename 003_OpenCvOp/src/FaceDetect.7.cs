@@ -72,11 +72,11 @@ namespace OpenCvOp
     Mat highlightWeights, // Highlight weights (CV_32F)
     int highlightAdjust) // Highlight adjustment
         {
-            Mat shadowTerm = shadowWeights * shadowAdjust;
-            Mat midtoneTerm = midtoneWeights * midtoneAdjust;
-            Mat highlightTerm = highlightWeights * highlightAdjust;
+            using Mat shadowTerm = shadowWeights * shadowAdjust;
+            using Mat midtoneTerm = midtoneWeights * midtoneAdjust;
+            using Mat highlightTerm = highlightWeights * highlightAdjust;
 
-            var tempChannel = new Mat();
+            using var tempChannel = new Mat();
             Cv2.Add(shadowTerm, midtoneTerm, tempChannel);
             Cv2.Add(tempChannel, highlightTerm, tempChannel);
 
