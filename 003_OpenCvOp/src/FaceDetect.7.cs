@@ -191,6 +191,10 @@ namespace OpenCvOp
 
             // Merge channels
             Cv2.Merge(new[] { blueChannel,greenChannel,redChannel }, floatSrc);
+            foreach (Mat channel in rgbChannels)
+            {
+                channel.Dispose();
+            }
 
             // The Lab L channel is taken from the untouched source, so only a and b carry the
             // correction.
