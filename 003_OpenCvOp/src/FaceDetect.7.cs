@@ -209,6 +209,7 @@ namespace OpenCvOp
                 Mat[] hslOriginalChannels = Cv2.Split(hslOrigina);
 
                 // Replace the luminosity channel with the original
+                hslChannels[0].Dispose();
                 hslChannels[0] = hslOriginalChannels[0];
                 Cv2.Merge(hslChannels, hslCorrected);
                 Cv2.CvtColor(hslCorrected, floatSrc, ColorConversionCodes.Lab2BGR);
