@@ -148,7 +148,8 @@ namespace OpenCvOp
                 head = MaxInt(1, (int)(rows * 0.05));
                 // The top 5 percent, at least one row, is taken as the background reference. For
                 // example, 400 rows give head = 20.
-                Scalar meanHsv = GetMeanScalar(ToInputArray2(new Mat(image_hsv, new Rect(0, 0, cols, head))), null);
+                using var strip = new Mat(image_hsv, new Rect(0, 0, cols, head));
+                Scalar meanHsv = GetMeanScalar(ToInputArray2(strip), null);
                 double ColorMeanValue = meanHsv.Val0;
                 double satMean = meanHsv.Val1;
                 double valueMean = meanHsv.Val2;
