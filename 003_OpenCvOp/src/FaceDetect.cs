@@ -114,6 +114,7 @@ namespace OpenCvOp
             {
                 if (GetUseRepBg(outPar))
                 {
+                    if (backgroundImage != null) backgroundImage.Dispose();
                     var replacePar = (ReplacePar)GetReplacePar(outPar);
                     if (GetReType(replacePar) == 0)
                     {
