@@ -75,11 +75,11 @@ namespace PicNumber
             // shadows or midtones, and highlights is used when neither is checked.
             if (tag == 1)
             {
-                if (qVrg4FyIyk.Checked)
+                if (rbShadows.Checked)
                 {
                     colorAdjPar.CdlCyanRed = value;
                 }
-                else if (OU7gl8tSGM.Checked)
+                else if (rbMidtones.Checked)
                 {
                     colorAdjPar.CdmCyanRed = value;
                 }
@@ -87,15 +87,15 @@ namespace PicNumber
                 {
                     colorAdjPar.CdhCyanRed = value;
                 }
-                cyeg55qTda.Text = value.ToString();
+                txtCyanRed.Text = value.ToString();
             }
             else if (tag == 2)
             {
-                if (qVrg4FyIyk.Checked)
+                if (rbShadows.Checked)
                 {
                     colorAdjPar.CdlMagentaGreen = value;
                 }
-                else if (OU7gl8tSGM.Checked)
+                else if (rbMidtones.Checked)
                 {
                     colorAdjPar.CdmMagentaGreen = value;
                 }
@@ -103,15 +103,15 @@ namespace PicNumber
                 {
                     colorAdjPar.CdhMagentaGreen = value;
                 }
-                V6wg0HL3IG.Text = value.ToString();
+                txtMagentaGreen.Text = value.ToString();
             }
             else
             {
-                if (qVrg4FyIyk.Checked)
+                if (rbShadows.Checked)
                 {
                     colorAdjPar.CdlYellowBlue = value;
                 }
-                else if (OU7gl8tSGM.Checked)
+                else if (rbMidtones.Checked)
                 {
                     colorAdjPar.CdmYellowBlue = value;
                 }
@@ -119,7 +119,7 @@ namespace PicNumber
                 {
                     colorAdjPar.CdhYellowBlue = value;
                 }
-                qsHgkt7eWe.Text = value.ToString();
+                txtYellowBlue.Text = value.ToString();
             }
             RefreshPreview();
         }
@@ -142,19 +142,19 @@ namespace PicNumber
             switch (bar.Tag.ToInt())
             {
                 case 1:
-                    fncgeppRSa.Text = value.ToString();
+                    txtBrightness.Text = value.ToString();
                     colorAdjPar.Brightness = value;
                     break;
                 case 2:
-                    JUwgUfyiJx.Text = value.ToString();
+                    txtContrast.Text = value.ToString();
                     colorAdjPar.ContrastUi = value;
                     break;
                 case 3:
-                    XaLgy7j6nJ.Text = value.ToString();
+                    txtHue.Text = value.ToString();
                     colorAdjPar.HueDelta = value;
                     break;
                 default:
-                    w5DgcdACgx.Text = value.ToString();
+                    txtSaturation.Text = value.ToString();
                     colorAdjPar.SaturationScaleUi = value;
                     break;
             }
@@ -206,11 +206,11 @@ namespace PicNumber
             int tag = textBox.Tag.ToInt();
             if (tag == 1)
             {
-                if (qVrg4FyIyk.Checked)
+                if (rbShadows.Checked)
                 {
                     colorAdjPar.CdlCyanRed = value;
                 }
-                else if (OU7gl8tSGM.Checked)
+                else if (rbMidtones.Checked)
                 {
                     colorAdjPar.CdmCyanRed = value;
                 }
@@ -218,15 +218,15 @@ namespace PicNumber
                 {
                     colorAdjPar.CdhCyanRed = value;
                 }
-                j9tg78NuXm.Value = value;
+                barCyanRed.Value = value;
             }
             else if (tag == 2)
             {
-                if (qVrg4FyIyk.Checked)
+                if (rbShadows.Checked)
                 {
                     colorAdjPar.CdlMagentaGreen = value;
                 }
-                else if (OU7gl8tSGM.Checked)
+                else if (rbMidtones.Checked)
                 {
                     colorAdjPar.CdmMagentaGreen = value;
                 }
@@ -234,15 +234,15 @@ namespace PicNumber
                 {
                     colorAdjPar.CdhMagentaGreen = value;
                 }
-                ra4gjOL1Ms.Value = value;
+                barMagentaGreen.Value = value;
             }
             else
             {
-                if (qVrg4FyIyk.Checked)
+                if (rbShadows.Checked)
                 {
                     colorAdjPar.CdlYellowBlue = value;
                 }
-                else if (OU7gl8tSGM.Checked)
+                else if (rbMidtones.Checked)
                 {
                     colorAdjPar.CdmYellowBlue = value;
                 }
@@ -250,7 +250,7 @@ namespace PicNumber
                 {
                     colorAdjPar.CdhYellowBlue = value;
                 }
-                oIdgajXjUG.Value = value;
+                barYellowBlue.Value = value;
             }
             isUpdating = updating;
             // Inside an outer update the outer caller redraws, so only a top-level entry refreshes
@@ -285,20 +285,20 @@ namespace PicNumber
         /// <param name="replacePar"></param>
         private void ShowReplacePar(ReplacePar replacePar)
         {
-            (replacePar.ReType == 1 ? kENgnU9rMl : NqPgsavhro).Checked = true;
-            tDwgK71jc2.Text = replacePar.R.ToString();
-            Qr0gAOTMel.Text = replacePar.G.ToString();
-            ofygBULEWd.Text = replacePar.B.ToString();
-            YHDgt0kryv.Text = replacePar.RepBgPath;
-            Pn7wcQXNaf.Checked = replacePar.IsTransparent;
+            (replacePar.ReType == 1 ? rbImageBg : rbSolidBg).Checked = true;
+            txtRed.Text = replacePar.R.ToString();
+            txtGreen.Text = replacePar.G.ToString();
+            txtBlue.Text = replacePar.B.ToString();
+            txtBgPath.Text = replacePar.RepBgPath;
+            chkTransparent.Checked = replacePar.IsTransparent;
             // Matting mode 0 selects the first button, and every other value selects the second.
             if (replacePar.KoutuMode == 0)
             {
-                WMYwMH3ExJ.Checked = true;
+                rbKoutu1.Checked = true;
             }
             else
             {
-                Wapwh7C09W.Checked = true;
+                rbKoutu2.Checked = true;
             }
         }
     }

@@ -8,33 +8,33 @@ namespace PicNumber
 	{
 		private void LoadParams(ColorAdjPar par)
 		{
-			fncgeppRSa.Text = par.Brightness.ToString();
-			JUwgUfyiJx.Text = par.ContrastUi.ToString();
-			XaLgy7j6nJ.Text = par.HueDelta.ToString();
-			w5DgcdACgx.Text = par.SaturationScaleUi.ToString();
-			eScgNWWD6u.Value = par.Brightness;
-			CrpgEaNSZ2.Value = par.ContrastUi;
-			bKtgQw9wDA.Value = par.HueDelta;
-			Thbg298G6u.Value = par.SaturationScaleUi;
+			txtBrightness.Text = par.Brightness.ToString();
+			txtContrast.Text = par.ContrastUi.ToString();
+			txtHue.Text = par.HueDelta.ToString();
+			txtSaturation.Text = par.SaturationScaleUi.ToString();
+			barBrightness.Value = par.Brightness;
+			barContrast.Value = par.ContrastUi;
+			barHue.Value = par.HueDelta;
+			barSaturation.Value = par.SaturationScaleUi;
 			// Checks the midtone button so it matches the index 1 balance shown below.
-			OU7gl8tSGM.Checked = true;
+			rbMidtones.Checked = true;
 			decimal value = Convert.ToDecimal(par.AutoAdjValue);
 			// NumericUpDown throws when Value is outside Minimum..Maximum, so AutoAdjValue is clamped
 			// first; the parameters then keep the level the box shows.
-			C9bw96RNo6.Value = Math.Max(C9bw96RNo6.Minimum, Math.Min(C9bw96RNo6.Maximum, value));
-			par.AutoAdjValue = (int)C9bw96RNo6.Value;
+			numAutoAdjust.Value = Math.Max(numAutoAdjust.Minimum, Math.Min(numAutoAdjust.Maximum, value));
+			par.AutoAdjValue = (int)numAutoAdjust.Value;
 			ShowBalance(1, par);
-			TlkwCEbL95.Checked = par.IsAutoBrightLever;
+			chkAutoAdjust.Checked = par.IsAutoBrightLever;
 			bool flag = par.IsAutoBrightLever;
 			if (flag)
 			{
-				VfUgrU5WQU.Enabled = false;
-				cKZguQ9yqi.Enabled = false;
-				h1Tgqiphvh.Enabled = false;
+				pnlTone.Enabled = false;
+				pnlBalance.Enabled = false;
+				pnlAdjust.Enabled = false;
 			}
-			xTAISejoeg.Checked = outPar.IsUseBeauty;
-			UsLIGBggVw.Value = Math.Max(UsLIGBggVw.Min, Math.Min(UsLIGBggVw.Max, outPar.BeautyValue));
-			sArIblqxk7.Text = outPar.BeautyValue.ToString();
+			chkBeauty.Checked = outPar.IsUseBeauty;
+			barBeauty.Value = Math.Max(barBeauty.Min, Math.Min(barBeauty.Max, outPar.BeautyValue));
+			txtBeauty.Text = outPar.BeautyValue.ToString();
 		}
 
 		private void ShowBalance(int index, ColorAdjPar par)
@@ -47,28 +47,28 @@ namespace PicNumber
 			switch (index)
 			{
 			case 0:
-				V6wg0HL3IG.Text = par.CdlMagentaGreen.ToString();
-				cyeg55qTda.Text = par.CdlCyanRed.ToString();
-				qsHgkt7eWe.Text = par.CdlYellowBlue.ToString();
-				ra4gjOL1Ms.Value = par.CdlMagentaGreen;
-				j9tg78NuXm.Value = par.CdlCyanRed;
-				oIdgajXjUG.Value = par.CdlYellowBlue;
+				txtMagentaGreen.Text = par.CdlMagentaGreen.ToString();
+				txtCyanRed.Text = par.CdlCyanRed.ToString();
+				txtYellowBlue.Text = par.CdlYellowBlue.ToString();
+				barMagentaGreen.Value = par.CdlMagentaGreen;
+				barCyanRed.Value = par.CdlCyanRed;
+				barYellowBlue.Value = par.CdlYellowBlue;
 				break;
 			case 1:
-				V6wg0HL3IG.Text = par.CdmMagentaGreen.ToString();
-				cyeg55qTda.Text = par.CdmCyanRed.ToString();
-				qsHgkt7eWe.Text = par.CdmYellowBlue.ToString();
-				ra4gjOL1Ms.Value = par.CdmMagentaGreen;
-				j9tg78NuXm.Value = par.CdmCyanRed;
-				oIdgajXjUG.Value = par.CdmYellowBlue;
+				txtMagentaGreen.Text = par.CdmMagentaGreen.ToString();
+				txtCyanRed.Text = par.CdmCyanRed.ToString();
+				txtYellowBlue.Text = par.CdmYellowBlue.ToString();
+				barMagentaGreen.Value = par.CdmMagentaGreen;
+				barCyanRed.Value = par.CdmCyanRed;
+				barYellowBlue.Value = par.CdmYellowBlue;
 				break;
 			default:
-				V6wg0HL3IG.Text = par.CdhMagentaGreen.ToString();
-				cyeg55qTda.Text = par.CdhCyanRed.ToString();
-				qsHgkt7eWe.Text = par.CdhYellowBlue.ToString();
-				ra4gjOL1Ms.Value = par.CdhMagentaGreen;
-				j9tg78NuXm.Value = par.CdhCyanRed;
-				oIdgajXjUG.Value = par.CdhYellowBlue;
+				txtMagentaGreen.Text = par.CdhMagentaGreen.ToString();
+				txtCyanRed.Text = par.CdhCyanRed.ToString();
+				txtYellowBlue.Text = par.CdhYellowBlue.ToString();
+				barMagentaGreen.Value = par.CdhMagentaGreen;
+				barCyanRed.Value = par.CdhCyanRed;
+				barYellowBlue.Value = par.CdhYellowBlue;
 				break;
 			}
 			// Only the call that raised the flag clears it.
@@ -118,7 +118,7 @@ namespace PicNumber
 				par.Brightness = val;
 				// The flag marks the slider update as coming from code, not from the user.
 				isUpdating = true;
-				eScgNWWD6u.Value = val;
+				barBrightness.Value = val;
 				isUpdating = false;
 				break;
 			case 2:
@@ -136,7 +136,7 @@ namespace PicNumber
 				}
 				par.ContrastUi = val;
 				isUpdating = true;
-				CrpgEaNSZ2.Value = val;
+				barContrast.Value = val;
 				isUpdating = false;
 				break;
 			case 3:
@@ -154,7 +154,7 @@ namespace PicNumber
 				}
 				par.HueDelta = val;
 				isUpdating = true;
-				bKtgQw9wDA.Value = val;
+				barHue.Value = val;
 				isUpdating = false;
 				break;
 			default:
@@ -172,7 +172,7 @@ namespace PicNumber
 				}
 				par.SaturationScaleUi = val;
 				isUpdating = true;
-				Thbg298G6u.Value = val;
+				barSaturation.Value = val;
 				isUpdating = false;
 				break;
 			}
@@ -183,15 +183,15 @@ namespace PicNumber
 		{
 			// Stays -1 when no tone button is checked, and then the balance is not redrawn.
 			int idx = -1;
-			if (qVrg4FyIyk.Checked)
+			if (rbShadows.Checked)
 			{
 				idx = 0;
 			}
-			else if (OU7gl8tSGM.Checked)
+			else if (rbMidtones.Checked)
 			{
 				idx = 1;
 			}
-			else if (KfZgZ2Bb12.Checked)
+			else if (rbHighlights.Checked)
 			{
 				idx = 2;
 			}
@@ -203,33 +203,33 @@ namespace PicNumber
 
 		private void cbEffective_CheckedChanged(object sender, EventArgs e)
 		{
-			outPar.AdjPar.IsCdKeepLight = fQvgiQnQnM.Checked;
+			outPar.AdjPar.IsCdKeepLight = chkKeepLight.Checked;
 			RefreshPreview();
 		}
 
 		private void cbIsAdj_CheckedChanged(object sender, EventArgs e)
 		{
 			bool enabled = OptionChk5.Checked;
-			TlkwCEbL95.Enabled = enabled;
-			VfUgrU5WQU.Enabled = enabled;
-			cKZguQ9yqi.Enabled = enabled;
-			h1Tgqiphvh.Enabled = enabled;
+			chkAutoAdjust.Enabled = enabled;
+			pnlTone.Enabled = enabled;
+			pnlBalance.Enabled = enabled;
+			pnlAdjust.Enabled = enabled;
 			outPar.IsUseColorAdj = OptionChk5.Checked;
-			// Runs after the enable step, so auto mode keeps h1Tgqiphvh disabled even when
+			// Runs after the enable step, so auto mode keeps pnlAdjust disabled even when
 			// adjustment is on.
-			if (TlkwCEbL95.Checked)
+			if (chkAutoAdjust.Checked)
 			{
-				h1Tgqiphvh.Enabled = false;
+				pnlAdjust.Enabled = false;
 			}
 			RefreshPreview();
 		}
 
 		private void cbIsOp_CheckedChanged(object sender, EventArgs e)
 		{
-			outPar.IsUseBeauty = xTAISejoeg.Checked;
-			bool enabled = xTAISejoeg.Checked;
-			sArIblqxk7.Enabled = enabled;
-			UsLIGBggVw.Enabled = enabled;
+			outPar.IsUseBeauty = chkBeauty.Checked;
+			bool enabled = chkBeauty.Checked;
+			txtBeauty.Enabled = enabled;
+			barBeauty.Enabled = enabled;
 			RefreshPreview();
 		}
 
@@ -239,7 +239,7 @@ namespace PicNumber
 			{
 				return;
 			}
-			int val = UsLIGBggVw.Value;
+			int val = barBeauty.Value;
 			// The stored BeautyValue is kept within 0..100.
 			if (val < 0)
 			{
@@ -250,7 +250,7 @@ namespace PicNumber
 				val = 100;
 			}
 			outPar.BeautyValue = val;
-			sArIblqxk7.Text = val.ToString();
+			txtBeauty.Text = val.ToString();
 			RefreshPreview();
 		}
 	}

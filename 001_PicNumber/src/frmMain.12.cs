@@ -14,10 +14,10 @@ namespace PicNumber
             if (e.KeyChar != '\r') return;
 
             int percent;
-            if (!int.TryParse(sArIblqxk7.Text, out percent))
+            if (!int.TryParse(txtBeauty.Text, out percent))
             {
-                qadg96t4f("");
-                sArIblqxk7.Focus();
+                ShowStatus("");
+                txtBeauty.Focus();
                 return;
             }
             // Out-of-range input is clamped rather than rejected, so 150 applies as 100 and -5 as
@@ -25,14 +25,14 @@ namespace PicNumber
             if (percent > 100)
             {
                 percent = 100;
-                sArIblqxk7.Text = "";
-                qadg96t4f("");
+                txtBeauty.Text = "";
+                ShowStatus("");
             }
             if (percent < 0)
             {
                 percent = 0;
-                sArIblqxk7.Text = "";
-                qadg96t4f("");
+                txtBeauty.Text = "";
+                ShowStatus("");
             }
 
             outPar.BeautyValue = percent;
@@ -40,7 +40,7 @@ namespace PicNumber
             // while it is already set leaves it set. RefreshPreview runs only if it was clear on entry.
             bool locked = isUpdating;
             isUpdating = true;
-            UsLIGBggVw.Value = percent;
+            barBeauty.Value = percent;
             isUpdating = locked;
             if (!locked) RefreshPreview();
         }
@@ -54,26 +54,26 @@ namespace PicNumber
             Models.ReplacePar par = outPar.replacePar;
             byte v = 0;
             // byte.TryParse accepts only 0 to 255, so "256" or "-1" is rejected here.
-            if (!byte.TryParse(tDwgK71jc2.Text, out v))
+            if (!byte.TryParse(txtRed.Text, out v))
             {
-                qadg96t4f("");
-                tDwgK71jc2.Focus();
+                ShowStatus("");
+                txtRed.Focus();
                 return;
             }
             par.R = v;
 
-            if (!byte.TryParse(Qr0gAOTMel.Text, out v))
+            if (!byte.TryParse(txtGreen.Text, out v))
             {
-                qadg96t4f("");
-                Qr0gAOTMel.Focus();
+                ShowStatus("");
+                txtGreen.Focus();
                 return;
             }
             par.G = v;
 
-            if (!byte.TryParse(ofygBULEWd.Text, out v))
+            if (!byte.TryParse(txtBlue.Text, out v))
             {
-                qadg96t4f("");
-                ofygBULEWd.Focus();
+                ShowStatus("");
+                txtBlue.Focus();
                 return;
             }
             par.B = v;
@@ -114,12 +114,12 @@ namespace PicNumber
 
         private void para_ValueChanged(object sender, EventArgs e)
         {
-            U57wHwASIE.Visible = true;
+            lblParModified.Visible = true;
         }
 
         private void StartDetailTimer(object sender, EventArgs e)
         {
-            d7nGmoQcJi.Start();
+            focusTimer.Start();
         }
 
         #endregion
@@ -128,7 +128,7 @@ namespace PicNumber
 
         private void ShowParamFileState(object sender, EventArgs e)
         {
-            qadg96t4f(SaveArgs(parXmlPath) ? "" : "");
+            ShowStatus(SaveArgs(parXmlPath) ? "" : "");
         }
 
         private void RefreshResult()
@@ -138,7 +138,7 @@ namespace PicNumber
             // background picture's path, lets RefreshPreview run.
             if (outStr != "ok" && !outStr.EndsWith(outPar.replacePar.RepBgPath ?? "ok"))
             {
-                qadg96t4f(outStr);
+                ShowStatus(outStr);
                 return;
             }
             RefreshPreview();
@@ -147,9 +147,9 @@ namespace PicNumber
         private void setSelectColor(object sender, EventArgs e)//选择颜色
         {
             Color c = (sender as Label).BackColor;
-            tDwgK71jc2.Text = c.R.ToString();
-            Qr0gAOTMel.Text = c.G.ToString();
-            ofygBULEWd.Text = c.B.ToString();
+            txtRed.Text = c.R.ToString();
+            txtGreen.Text = c.G.ToString();
+            txtBlue.Text = c.B.ToString();
             outPar.replacePar.R = c.R;
             outPar.replacePar.G = c.G;
             outPar.replacePar.B = c.B;
@@ -158,22 +158,22 @@ namespace PicNumber
 
         private void rbReplace_CheckedChanged(object sender, EventArgs e)
         {
-            bool replace = NqPgsavhro.Checked;
+            bool replace = rbSolidBg.Checked;
             if (replace)
             {
                 outPar.replacePar.ReType = 0;
-                rYow6IcydH.Enabled = true;
-                YhCgYxx2U6.Enabled = true;
-                nCIwWhrw88.Enabled = false;
-                Pn7wcQXNaf.Enabled = true;
+                pnlRgb.Enabled = true;
+                pnlSwatch.Enabled = true;
+                pnlBgImage.Enabled = false;
+                chkTransparent.Enabled = true;
             }
             else
             {
                 outPar.replacePar.ReType = 1;
-                rYow6IcydH.Enabled = false;
-                YhCgYxx2U6.Enabled = false;
-                nCIwWhrw88.Enabled = true;
-                Pn7wcQXNaf.Enabled = false;
+                pnlRgb.Enabled = false;
+                pnlSwatch.Enabled = false;
+                pnlBgImage.Enabled = true;
+                chkTransparent.Enabled = false;
             }
             RefreshResult();
         }
@@ -181,35 +181,35 @@ namespace PicNumber
         private void cbReplace_CheckedChanged(object sender, EventArgs e)
         {
             bool enabled = OptionChk6.Checked;
-            JrJwXPvIj7.Enabled = enabled;
-            xwNgxcvROl.Enabled = enabled;
+            pnlReplace.Enabled = enabled;
+            pnlKoutu.Enabled = enabled;
             outPar.IsUseRepBg = OptionChk6.Checked;
             RefreshResult();
         }
 
         private void rbBinary_CheckedChanged(object sender, EventArgs e)
         {
-            outPar.replacePar.KoutuMode = WMYwMH3ExJ.Checked ? (byte)0 : (byte)1;
+            outPar.replacePar.KoutuMode = rbKoutu1.Checked ? (byte)0 : (byte)1;
             RefreshResult();
         }
 
         private void cbAi_CheckedChanged(object sender, EventArgs e)
         {
-            h1Tgqiphvh.Enabled = !TlkwCEbL95.Checked;
-            C9bw96RNo6.Enabled = TlkwCEbL95.Checked;
-            outPar.AdjPar.IsAutoBrightLever = TlkwCEbL95.Checked;
+            pnlAdjust.Enabled = !chkAutoAdjust.Checked;
+            numAutoAdjust.Enabled = chkAutoAdjust.Checked;
+            outPar.AdjPar.IsAutoBrightLever = chkAutoAdjust.Checked;
             RefreshPreview();
         }
 
         private void numAi_ValueChanged(object sender, EventArgs e)
         {
-            outPar.AdjPar.AutoAdjValue = (int)C9bw96RNo6.Value;
+            outPar.AdjPar.AutoAdjValue = (int)numAutoAdjust.Value;
             RefreshPreview();
         }
 
         private void cbWhiteBalance_CheckedChanged(object sender, EventArgs e)
         {
-            outPar.replacePar.IsTransparent = Pn7wcQXNaf.Checked;
+            outPar.replacePar.IsTransparent = chkTransparent.Checked;
             RefreshResult();
         }
 
@@ -221,8 +221,8 @@ namespace PicNumber
             {
                 e.Cancel = true;
                 if (restoreCts != null) restoreCts.Cancel();
-                KMMwYfBtkC.Enabled = false;
-                qadg96t4f("");
+                btnStop.Enabled = false;
+                ShowStatus("");
                 return;
             }
 
@@ -231,11 +231,11 @@ namespace PicNumber
             picSplitArea.Image = null;
             pbResult.Image = null;
             ClearImg();
-            if (SOnGuuDmfU != null)
+            if (wheelTimer != null)
             {
-                SOnGuuDmfU.Stop();
-                SOnGuuDmfU.Dispose();
-                SOnGuuDmfU = null;
+                wheelTimer.Stop();
+                wheelTimer.Dispose();
+                wheelTimer = null;
             }
             ReleaseEncoder();
             sizeChecker.Dispose();
@@ -256,7 +256,7 @@ namespace PicNumber
             {
                 Models.ReplacePar par = outPar.replacePar;
                 string fileName = ofd.FileName;
-                YHDgt0kryv.Text = fileName;
+                txtBgPath.Text = fileName;
                 par.RepBgPath = fileName;
                 RefreshResult();
             }

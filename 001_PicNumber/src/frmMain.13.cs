@@ -26,12 +26,12 @@ namespace PicNumber
             Boolean isOk = SaveArgs(fileName);
             if (!isOk)
             {
-                qadg96t4f("Failed to save parameters: " + path);
+                ShowStatus("Failed to save parameters: " + path);
                 return;
             }
-            qadg96t4f("Parameters saved: " + path);
+            ShowStatus("Parameters saved: " + path);
             // Hidden only after a successful save.
-            U57wHwASIE.Visible = false;
+            lblParModified.Visible = false;
         }
         /// <summary>
         ///  菜单选择事件
@@ -52,8 +52,8 @@ namespace PicNumber
             ok = e is Button;
             if (ok) {
                 LoadArgs(parXmlPath);
-                qadg96t4f("Default template loaded");
-                s3gwiySfWQ.Visible = false;
+                ShowStatus("Default template loaded");
+                lblTemplateName.Visible = false;
             }
             else
             {
@@ -64,17 +64,17 @@ namespace PicNumber
                     // Cleared before the early return so the change handlers are not left
                     // suppressed.
                     isUpdating = false;
-                    qadg96t4f("Template file " + lab.Tag + " not found");
+                    ShowStatus("Template file " + lab.Tag + " not found");
                     return;
                 }
                 LoadArgs(uiVal);
-                qadg96t4f("Template loaded: " + lab.Tag);
-                s3gwiySfWQ.Text = lab.Text;
-                s3gwiySfWQ.Visible = true;
+                ShowStatus("Template loaded: " + lab.Tag);
+                lblTemplateName.Text = lab.Text;
+                lblTemplateName.Visible = true;
             }
             isUpdating = false;
             // The controls now hold the loaded template, so the "modified" marker goes.
-            U57wHwASIE.Visible = false;
+            lblParModified.Visible = false;
             if (lvFileList.Items.Count == 0)
             {
                 return;
@@ -93,7 +93,7 @@ namespace PicNumber
             catch (Exception ms)
             {
                 // A failure to read or show the image is reported, not rethrown.
-                qadg96t4f(ms.Message);
+                ShowStatus(ms.Message);
             }
         }
         private bool verifWrong(int way)
@@ -234,9 +234,9 @@ namespace PicNumber
                 default:
                     break;
             };
-            PcBwAqg5Jn.Text = (xUnit).ToString("0.0#");
-            dcVwB5hbii.Text = (yUnit).ToString("0.0#");
-            Dp8w368VB4.LayoutType = way;
+            lblSheetWValue.Text = (xUnit).ToString("0.0#");
+            lblSheetHValue.Text = (yUnit).ToString("0.0#");
+            layoutPreview.LayoutType = way;
         }
 
         /// <summary>

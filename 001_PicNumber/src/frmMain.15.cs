@@ -22,16 +22,16 @@ namespace PicNumber
                 return;
             }
             restoreCts.Cancel();
-            KMMwYfBtkC.Enabled = false;
-            qadg96t4f(K2c15BlBHIBDJKNUNa(5664));
+            btnStop.Enabled = false;
+            ShowStatus(K2c15BlBHIBDJKNUNa(5664));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
-            if (disposing && aTIG0XAKfE != null)
+            if (disposing && components != null)
             {
-                aTIG0XAKfE.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -20,7 +20,7 @@ namespace PicNumber
             //检查目录
             if (lvFileList.Items.Count < 1)
             {
-                qadg96t4f("指定的图片目录没有指定文件。");
+                ShowStatus("指定的图片目录没有指定文件。");
                 return;
             }
 
@@ -50,7 +50,7 @@ namespace PicNumber
 
             if (!UpImgCodeInforByExtName(outPathHelper.ExtName.Substring(1)))
             {
-                qadg96t4f("未定义扩展名对应的编码信息");
+                ShowStatus("未定义扩展名对应的编码信息");
                 cboOutExt.Focus();
                 return;
             }
@@ -207,7 +207,7 @@ namespace PicNumber
                 //仅优化jpg动态生成最明显的质量参数
                 if (bCutbacks && ici.MimeType == "image/jpeg")
                 {
-                    quality = mQeftiIWZ(bitmap, ici, lMaxMemnery);
+                    quality = SearchQuality(bitmap, ici, lMaxMemnery);
 
                     // A quality of 15 or less counts as unreachable, and the file is skipped
                     // without writing any output.
@@ -250,7 +250,7 @@ namespace PicNumber
                     ? "切图完成。"
                     : string.Format("切图完成，{0}个文件出错。", lvErr.Items.Count);
 
-            qadg96t4f(stopMsg);
+            ShowStatus(stopMsg);
 
             DateTime endTime = DateTime.Now;
             // Only the Minutes and Seconds parts are shown, so whole hours are dropped.

@@ -21,7 +21,7 @@ namespace PicNumber
                 result.resultInfor = "NoPic";
             }
             this.lastImgResult = result;
-            this.aY1GpQ1633 = (this.lastImgResult.resultInfor == "" ? this.lastImgResult.faceRect : System.Drawing.Rectangle.Empty);
+            this.detectedFaceRect = (this.lastImgResult.resultInfor == "" ? this.lastImgResult.faceRect : System.Drawing.Rectangle.Empty);
             this.picSplitArea.Image = (this.lastImgResult.SmallPreImg ?? Properties.Resources.noPicture);
             this.pbResult.Image = ((this.lastImgResult.resultInfor == "" && this.lastImgResult.CutResultImg != null) ? this.lastImgResult.CutResultImg : Properties.Resources.noPicture);
         }
@@ -192,11 +192,11 @@ namespace PicNumber
             this.cboOutExt.SelectedIndex = 1;
             this.LoadArgs(this.parXmlPath);
             this.isUpdating = false;
-            this.pWG03Rb9J();
+            this.EnableCutStyleOptions();
             string text = this.sizeChecker.InitCade(this.outPar);
             if (text != "ok")
             {
-                this.qadg96t4f(text);
+                this.ShowStatus(text);
             }
             // The last-run time is written only when no clock anomaly was found.
             if (!this.noSaveRunTime)

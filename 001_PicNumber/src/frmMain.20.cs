@@ -24,7 +24,7 @@ namespace PicNumber
             }
             catch (Exception ex)
             {
-                this.qadg96t4f($"操作异常:{ex.Message}");
+                this.ShowStatus($"操作异常:{ex.Message}");
                 MessageBox.Show(this, ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
@@ -52,7 +52,7 @@ namespace PicNumber
         private void SetRunningState(bool running)
         {
             this.cmdStart.Enabled = !running;
-            this.KMMwYfBtkC.Enabled = running;
+            this.btnStop.Enabled = running;
         }
     }
 }

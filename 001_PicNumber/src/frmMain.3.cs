@@ -99,7 +99,7 @@ namespace PicNumber
 			catch (Exception)
 			{
                 this.isUpdating = updating;
-                this.qadg96t4f("参数加载出错");
+                this.ShowStatus("参数加载出错");
 			}
             this.ShowReplacePar(this.outPar.replacePar);
             this.LoadParams(this.outPar.AdjPar);
@@ -183,7 +183,7 @@ namespace PicNumber
 		{
             this.lvFileList.Items.Clear();
             this.PreviewPic.Refresh();
-            this.qadg96t4f("已清空");
+            this.ShowStatus("已清空");
             this.FileCountTxt.Text = this.lvFileList.Items.Count.ToString();
 		}
 
@@ -226,7 +226,7 @@ namespace PicNumber
                     this.DpiVal.Focus();
 					break;
 				}
-                this.qadg96t4f("尺寸超出范围");
+                this.ShowStatus("尺寸超出范围");
 				this.isUpdating = false;
 				return;
 			}

@@ -42,21 +42,21 @@ namespace PicNumber
         {
             if (WhiteBtn.Checked)
             {
-                h7hbFtyt2V.Enabled = true;
-                M6aGlaVqgZ.Enabled = true;
+                pnlNames.Enabled = true;
+                btnSelectFolder.Enabled = true;
                 cboOutExt.Enabled = true;
                 BlueBtn.ForeColor = Color.Black;
             }
             else if (BlcakBtn.Checked)
             {
-                h7hbFtyt2V.Enabled = true;
-                M6aGlaVqgZ.Enabled = false;
+                pnlNames.Enabled = true;
+                btnSelectFolder.Enabled = false;
                 cboOutExt.Enabled = true;
                 BlueBtn.ForeColor = Color.Black;
             }
             else
             {
-                h7hbFtyt2V.Enabled = false;
+                pnlNames.Enabled = false;
                 cboOutExt.Enabled = false;
                 BlueBtn.ForeColor = Color.Red;
             }
@@ -78,7 +78,7 @@ namespace PicNumber
             path = (String)(lvFileList.SelectedItems[0].Text);
             // "as" gives null for a non-Bitmap image; DetectFaceInBitmap copes with a null image.
             bitmap = LoadImageWithExifOrientationIfAvailable(path) as Bitmap;
-            if (Ta6wzjpXru.Checked)
+            if (swAutoManual.Checked)
             {
                 DetectFaceInBitmap(bitmap, picSplitArea.Size);
             }
@@ -94,11 +94,11 @@ namespace PicNumber
             lastImgResult = sizeChecker.GetFaceDnnByPath(path, size, cbxUnSimple.Checked, outPar.RoateByHeadMid, outPar.AddAngle);
             if (lastImgResult.resultInfor != "")
             {
-                aY1GpQ1633 = Rectangle.Empty;
+                detectedFaceRect = Rectangle.Empty;
             }
             else
             {
-                aY1GpQ1633 = lastImgResult.faceRect;
+                detectedFaceRect = lastImgResult.faceRect;
             }
             RefreshPreview();
         }
@@ -109,7 +109,7 @@ namespace PicNumber
             GetImgResult result = sizeChecker.GetFaceDnnBySysImage(image, size, cbxUnSimple.Checked, outPar.RoateByHeadMid, outPar.AddAngle);
             if (result.resultInfor != "")
             {
-                aY1GpQ1633 = Rectangle.Empty;
+                detectedFaceRect = Rectangle.Empty;
                 lastImgResult.resultInfor = result.resultInfor;
                 // On failure only the message and a copy of the source go into the kept result, so
                 // it never shares the caller's bitmap; a null image stays null.
@@ -119,7 +119,7 @@ namespace PicNumber
             {
                 // On success only the rectangle is kept; RefreshPreview replaces the whole result
                 // through GetImgByOutPar.
-                aY1GpQ1633 = result.faceRect;
+                detectedFaceRect = result.faceRect;
             }
             RefreshPreview();
         }
@@ -133,7 +133,7 @@ namespace PicNumber
             }
             // When this check holds, the preview is handled by these three calls and nothing below
             // runs.
-            if (mPBSt27VC4())
+            if (IsManualMode())
             {
                 GetUsbPic();
                 DrawFaceImage();
@@ -142,11 +142,11 @@ namespace PicNumber
             }
             // An empty rectangle marks a failed detection: show placeholders and the stored
             // message instead of cropping.
-            if (aY1GpQ1633 == Rectangle.Empty)
+            if (detectedFaceRect == Rectangle.Empty)
             {
                 pbResult.Image = Properties.Resources.nopic;
                 picSplitArea.Image = lastImgResult.SmallPreImg == null ? Properties.Resources.nopic : lastImgResult.SmallPreImg;
-                qadg96t4f(lastImgResult.resultInfor);
+                ShowStatus(lastImgResult.resultInfor);
                 return;
             }
             lastImgResult = sizeChecker.GetImgByOutPar(outPar);
@@ -156,7 +156,7 @@ namespace PicNumber
             if (lastImgResult.CutResultImg == null)
             {
                 pbResult.Image = Properties.Resources.noface;
-                qadg96t4f(lastImgResult.resultInfor);
+                ShowStatus(lastImgResult.resultInfor);
                 return;
             }
             if (lastImgResult.CutResultImg != null)
@@ -181,7 +181,7 @@ namespace PicNumber
             String[] parts;
             if (lvErr.Items.Count < 1)
             {
-                qadg96t4f("没有可添加的图片");
+                ShowStatus("没有可添加的图片");
                 return;
             }
             menuItem = (ToolStripMenuItem)sender;
@@ -203,7 +203,7 @@ namespace PicNumber
                 lvFileList.Items.Add(new ListViewItem(parts[0]));
             }
             FileCountTxt.Text = lvFileList.Items.Count.ToString();
-            qadg96t4f("添加完成");
+            ShowStatus("添加完成");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -244,7 +244,7 @@ namespace PicNumber
                 {
                     UnitHeigthLbl.Focus();
                 }
-                qadg96t4f("尺寸设置错误");
+                ShowStatus("尺寸设置错误");
                 // The flag must be cleared on this path too, or every guarded handler would keep
                 // returning early.
                 isUpdating = false;
@@ -270,7 +270,7 @@ namespace PicNumber
             }
             path = (String)(lvFileList.SelectedItems[0].Text);
             bitmap = LoadImageWithExifOrientationIfAvailable(path) as Bitmap;
-            if (Ta6wzjpXru.Checked)
+            if (swAutoManual.Checked)
             {
                 DetectFaceInBitmap(bitmap, picSplitArea.Size);
             }

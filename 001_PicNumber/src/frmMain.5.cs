@@ -36,7 +36,7 @@ namespace PicNumber
             {
                 outPar.CutMode = 2;
             }
-            pWG03Rb9J();
+            EnableCutStyleOptions();
 
             // The markers are placed before the preview so both reflect the style just chosen.
             PictureBoxRectVale();
@@ -46,7 +46,7 @@ namespace PicNumber
         /// <summary>
         /// 按当前切图方式设置选项控件的可用状态（点选方式时与启动时共用）
         /// </summary>
-        void pWG03Rb9J()
+        void EnableCutStyleOptions()
         {
             if (rbtnSingleLine.Checked)
             {

@@ -13,17 +13,17 @@ namespace PicNumber
 {
 	public partial class frmMain : Form
 	{
-		private void OZDRfCSSg(object e, EventArgs m)
+		private void SaveCurrent_Click(object e, EventArgs m)
 		{
 			this.SaveArgs(this.parXmlPath);
 			if (this.lvFileList.Items.Count < 1)
 			{
-				this.qadg96t4f("没有图片");
+				this.ShowStatus("没有图片");
 				return;
 			}
 			if (this.pbResult.Image == null)
 			{
-				this.qadg96t4f("没有图片");
+				this.ShowStatus("没有图片");
 				return;
 			}
 			OutPathHelper outPathHelper = this.FilLoadInfo();
@@ -33,7 +33,7 @@ namespace PicNumber
 			}
 			if (this.lastImgResult.resultInfor != "")
 			{
-				this.qadg96t4f("切图过程出错");
+				this.ShowStatus("切图过程出错");
 				return;
 			}
 			// When set, the output keeps the source file's extension instead of the chosen one.
@@ -55,13 +55,13 @@ namespace PicNumber
 			Size size = new Size(Convert.ToInt32(this.WidthVal.Value), Convert.ToInt32(this.HeightVal.Value));
 			if (!this.UpImgCodeInforByExtName(outPathHelper.ExtName.Substring(1)))
 			{
-				this.qadg96t4f("扩展名有误");
+				this.ShowStatus("扩展名有误");
 				this.cboOutExt.Focus();
 				return;
 			}
 			if (this.lvFileList.SelectedItems.Count < 1)
 			{
-				this.qadg96t4f("至少需要勾选一个切图");
+				this.ShowStatus("至少需要勾选一个切图");
 				this.lvFileList.Focus();
 				return;
 			}
@@ -94,10 +94,10 @@ namespace PicNumber
 			string text = outPathHelper.GetNewOutPath(strFileName);
 			if (autoSize && this.ici.MimeType == "image/jpeg")
 			{
-				quality = this.mQeftiIWZ(bitmap, this.ici, sizeLimit);
+				quality = this.SearchQuality(bitmap, this.ici, sizeLimit);
 				if (quality <= 15L)
 				{
-					this.qadg96t4f("图片大小需要大于15KB");
+					this.ShowStatus("图片大小需要大于15KB");
 					this.numMaxMemory.Focus();
 					bitmap.Dispose();
 					return;
@@ -114,12 +114,12 @@ namespace PicNumber
 			}
 			catch (Exception)
 			{
-				this.qadg96t4f("请检查图片的保存目录是否存在");
+				this.ShowStatus("请检查图片的保存目录是否存在");
 				bitmap.Dispose();
 				return;
 			}
 			bitmap.Dispose();
-			this.qadg96t4f("全部保存完成");
+			this.ShowStatus("全部保存完成");
 			if (!this.noSaveRunTime)
 			{
 				new Secret().SaveLastRunTime();
@@ -132,7 +132,7 @@ namespace PicNumber
 		/// (15+100)/2 = 57. If even 15 is too large, 15 is returned, which the caller treats as
 		/// failure.
 		/// </summary>
-		private long mQeftiIWZ(Bitmap bitmap, ImageCodecInfo codecInfo, long sizeLimit)
+		private long SearchQuality(Bitmap bitmap, ImageCodecInfo codecInfo, long sizeLimit)
 		{
 			long low = 15L;
 			long high = 100L;
@@ -159,16 +159,16 @@ namespace PicNumber
 			return result;
 		}
 
-		private void renLJwc0L(object e, EventArgs m)
+		private void Shape_CheckedChanged(object e, EventArgs m)
 		{
 			bool isChecked = this.IsEllipseBtn.Checked;
 			this.EllipDisVal.Enabled = isChecked;
 			this.outPar.IsEllipse = isChecked;
-			this.outPar.IsSmooth = this.isKbB38eDU.Checked;
+			this.outPar.IsSmooth = this.chkSmooth.Checked;
 			this.RefreshPreview();
 		}
 
-		private void Cjax2HvTH(object e, EventArgs m)
+		private void EllipDisVal_ValueChanged(object e, EventArgs m)
 		{
 			if (this.isUpdating)
 			{
@@ -178,7 +178,7 @@ namespace PicNumber
 			this.RefreshPreview();
 		}
 
-		private void dZjd9wsgy(object e, EventArgs m)
+		private void btnDefaultPar_Click(object e, EventArgs m)
 		{
 			this.LoadArgs(this.parXmlPath);
 			this.RefreshPreview();

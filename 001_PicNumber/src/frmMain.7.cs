@@ -130,7 +130,7 @@ namespace PicNumber
         void GetUsbPic()
         {
 
-            if (oCwGCFpUIf == null)
+            if (manualImage == null)
             {
                 return;
             }
@@ -142,24 +142,24 @@ namespace PicNumber
 
             float per = TheBarWidth();
             // Shrinks the frame when the client has become too small for it; it never grows it.
-            if (UTaGyiVnng > per)
+            if (frameWidth > per)
             {
-                UTaGyiVnng = per;
+                frameWidth = per;
             }
         }
 
         void FastResetImg(Bitmap img)
         {
-            // Disposes the previous images first, so oCwGCFpUIf is null inside the try and the
+            // Disposes the previous images first, so manualImage is null inside the try and the
             // catch falls back to img.
             ClearImg();
-            rFfGcmcFvt = 0f;
-            OGkGJwCLMN = false;
+            viewAngle = 0f;
+            isDragging = false;
             picSplitArea.Cursor = Cursors.Default;
 
             if (img == null)
             {
-                qadg96t4f("Picture is null.");
+                ShowStatus("Picture is null.");
                 return;
             }
 
@@ -171,8 +171,8 @@ namespace PicNumber
                     outPar.RoateByHeadMid, outPar.AddAngle);
                 if (result.resultInfor == string.Empty)
                 {
-                    oCwGCFpUIf = sizeChecker.GetPubSrcBitmap();
-                    if (oCwGCFpUIf != null)
+                    manualImage = sizeChecker.GetPubSrcBitmap();
+                    if (manualImage != null)
                     {
                         faceRect = result.faceRect;
                         hasRect = true;
@@ -180,47 +180,47 @@ namespace PicNumber
                     }
                     else
                     {
-                        oCwGCFpUIf = img;
+                        manualImage = img;
                     }
                 }
                 else if (result.faceRect.Width > 0)
                 {
-                    oCwGCFpUIf = img;
+                    manualImage = img;
                     faceRect = result.faceRect;
                     hasRect = true;
                 }
                 else
                 {
-                    oCwGCFpUIf = img;
+                    manualImage = img;
                 }
             }
             catch (Exception)
             {
-                if (oCwGCFpUIf == null)
+                if (manualImage == null)
                 {
-                    oCwGCFpUIf = img;
+                    manualImage = img;
                 }
             }
 
-            if (oCwGCFpUIf == null)
+            if (manualImage == null)
             {
-                qadg96t4f("Picture is null.");
+                ShowStatus("Picture is null.");
                 return;
             }
 
-            aY1GpQ1633 = hasRect ? faceRect : Rectangle.Empty;
-            sizeChecker.SetManualCache(oCwGCFpUIf);
+            detectedFaceRect = hasRect ? faceRect : Rectangle.Empty;
+            sizeChecker.SetManualCache(manualImage);
 
             // Preview is capped at 1200 px on the long side. For 2400x1600, the factor is 0.5 and
-            // the preview is 1200x800. W14GPghxJa stays 1 when there is no downscale.
+            // the preview is 1200x800. previewRatio stays 1 when there is no downscale.
             double perpicture = Math.Min(1d,
-                1200d / Math.Max(oCwGCFpUIf.Width, oCwGCFpUIf.Height));
+                1200d / Math.Max(manualImage.Width, manualImage.Height));
             if (perpicture < 1d)
             {
-                int nwidth = Math.Max(1, (int)Math.Round(oCwGCFpUIf.Width * perpicture));
-                int nheight = Math.Max(1, (int)Math.Round(oCwGCFpUIf.Height * perpicture));
-                uoMGHUGgTg = new Bitmap(oCwGCFpUIf, nwidth, nheight);
-                W14GPghxJa = (float)nwidth / (float)oCwGCFpUIf.Width;
+                int nwidth = Math.Max(1, (int)Math.Round(manualImage.Width * perpicture));
+                int nheight = Math.Max(1, (int)Math.Round(manualImage.Height * perpicture));
+                manualPreview = new Bitmap(manualImage, nwidth, nheight);
+                previewRatio = (float)nwidth / (float)manualImage.Width;
             }
 
             float markWidth;
@@ -238,8 +238,8 @@ namespace PicNumber
             }
             else
             {
-                float vx = oCwGCFpUIf.Width;
-                float vy = oCwGCFpUIf.Height;
+                float vx = manualImage.Width;
+                float vy = manualImage.Height;
                 // With no rectangle, the frame is centred at 80% of the limiting side. For
                 // 1000x500 with outSize 300x400, the height is capped at 400 and the width becomes
                 // 300.
@@ -259,9 +259,9 @@ namespace PicNumber
             {
                 markWidth = 2f;
             }
-            v1nG9up986 = new PointF(hx, hy);
-            UTaGyiVnng = TheBarWidth();
-            f4fGq16JSh = UTaGyiVnng / markWidth;
+            viewCenter = new PointF(hx, hy);
+            frameWidth = TheBarWidth();
+            viewZoom = frameWidth / markWidth;
 
             DrawFaceImage();
             SetFaceImage(false);
@@ -284,17 +284,17 @@ namespace PicNumber
 
         void ClearImg()
         {
-            if (oCwGCFpUIf != null)
+            if (manualImage != null)
             {
-                oCwGCFpUIf.Dispose();
-                oCwGCFpUIf = null;
+                manualImage.Dispose();
+                manualImage = null;
             }
-            if (uoMGHUGgTg != null)
+            if (manualPreview != null)
             {
-                uoMGHUGgTg.Dispose();
-                uoMGHUGgTg = null;
+                manualPreview.Dispose();
+                manualPreview = null;
             }
-            W14GPghxJa = 1f;
+            previewRatio = 1f;
             sizeChecker.ClearManualCache();
         }
     }

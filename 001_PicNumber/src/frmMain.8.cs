@@ -21,9 +21,9 @@ namespace PicNumber
             float halfHeight = picSplitArea.Height / 2f;
             // The frame height follows the output aspect; width 200 with output 300×400 gives
             // about 266.7.
-            float heigH = UTaGyiVnng * outPar.outSizeH / outPar.outSizeW;
-            return (e.X >= halfWidth - UTaGyiVnng / 2)
-                && (e.X <= halfWidth + UTaGyiVnng / 2)
+            float heigH = frameWidth * outPar.outSizeH / outPar.outSizeW;
+            return (e.X >= halfWidth - frameWidth / 2)
+                && (e.X <= halfWidth + frameWidth / 2)
                 && (e.Y >= halfHeight - heigH / 2)
                 && (e.Y <= halfHeight + heigH / 2);
         }
@@ -43,69 +43,69 @@ namespace PicNumber
         /// <param name="yDirection"></param>
         void Change(bool isUp, double yDirection)
         {
-            if (oCwGCFpUIf == null)
+            if (manualImage == null)
             {
                 return;
             }
 
             if (isUp)
             {
-                f4fGq16JSh = (float)(f4fGq16JSh * yDirection);
+                viewZoom = (float)(viewZoom * yDirection);
             }
             else
             {
-                UTaGyiVnng = (float)(UTaGyiVnng * yDirection);
+                frameWidth = (float)(frameWidth * yDirection);
             }
 
             // The minimum of 48 is applied after the maximum, so it wins if the maximum is
             // smaller.
             float maxWidth = TheBarWidth();
-            if (UTaGyiVnng > maxWidth)
+            if (frameWidth > maxWidth)
             {
-                UTaGyiVnng = maxWidth;
+                frameWidth = maxWidth;
             }
-            if (UTaGyiVnng < 48)
+            if (frameWidth < 48)
             {
-                UTaGyiVnng = 48;
+                frameWidth = 48;
             }
 
             // The crop width is kept between 2% and 800% of the picture width, so 20 to 8000 for a
             // 1000 px picture. The zoom is then recomputed so frame width over crop width stays
             // consistent.
-            float cutWidth = g20SVpdXPf();
-            if (cutWidth > oCwGCFpUIf.Width * 8f)
+            float cutWidth = GetCutWidth();
+            if (cutWidth > manualImage.Width * 8f)
             {
-                cutWidth = oCwGCFpUIf.Width * 8f;
+                cutWidth = manualImage.Width * 8f;
             }
-            if (cutWidth < oCwGCFpUIf.Width * 0.02f)
+            if (cutWidth < manualImage.Width * 0.02f)
             {
-                cutWidth = oCwGCFpUIf.Width * 0.02f;
+                cutWidth = manualImage.Width * 0.02f;
             }
 
-            f4fGq16JSh = UTaGyiVnng / cutWidth;
+            viewZoom = frameWidth / cutWidth;
         }
 
         /// <summary>
         /// 截取宽度（原图像素）= 取景框宽度 / 缩放
         /// </summary>
-        float g20SVpdXPf()
+        float GetCutWidth()
         {
-            return UTaGyiVnng / f4fGq16JSh;
+            return frameWidth / viewZoom;
         }
 
         /// <summary>
         /// 是否为手动取景模式（自动/手动开关未选中）
         /// </summary>
-        bool mPBSt27VC4()
+        bool IsManualMode()
         {
-            return !Ta6wzjpXru.Checked;
+            return !swAutoManual.Checked;
         }
 
         private void OnFormTick(object sender, EventArgs e)
         {
             // One tick per mouse entry, so the box takes focus once and typing elsewhere goes on.
-            d7nGmoQcJi.Stop();
-            if (mPBSt27VC4())
+            focusTimer.Stop();
+            if (IsManualMode())
             {
                 picSplitArea.Focus();
             }
@@ -116,7 +116,7 @@ namespace PicNumber
         void DrawFaceImage()
         {
 
-            if (oCwGCFpUIf == null)
+            if (manualImage == null)
             {
                 return;
             }
@@ -141,26 +141,26 @@ namespace PicNumber
                 float halfWidth = picWidth / 2.0f;
                 float halfHeight = picHeight / 2.0f;
 
-                Bitmap drawingImage = uoMGHUGgTg != null ? uoMGHUGgTg : oCwGCFpUIf;
-                float ratio = uoMGHUGgTg != null ? W14GPghxJa : 1.0f;
+                Bitmap drawingImage = manualPreview != null ? manualPreview : manualImage;
+                float ratio = manualPreview != null ? previewRatio : 1.0f;
 
                 g.TranslateTransform(halfWidth, halfHeight);
-                g.RotateTransform(rFfGcmcFvt);
-                g.ScaleTransform(f4fGq16JSh / ratio, f4fGq16JSh / ratio);
+                g.RotateTransform(viewAngle);
+                g.ScaleTransform(viewZoom / ratio, viewZoom / ratio);
                 // The order matters: the picture point at the view centre lands at the control
                 // centre, then rotation and zoom act about it. With the alternative bitmap,
                 // coordinates are the source's times ratio, so the centre is multiplied and the
                 // scale divided by it.
-                g.TranslateTransform(-v1nG9up986.X * ratio, -v1nG9up986.Y * ratio);
+                g.TranslateTransform(-viewCenter.X * ratio, -viewCenter.Y * ratio);
 
                 g.DrawImage(drawingImage, 0, 0, drawingImage.Width, drawingImage.Height);
                 // The frame and guide line are drawn untransformed, so they stay fixed and
                 // unrotated while the picture moves.
                 g.ResetTransform();
-                float heigH = UTaGyiVnng * outPar.outSizeH / outPar.outSizeW;
+                float heigH = frameWidth * outPar.outSizeH / outPar.outSizeW;
                 using (Pen pen = new Pen(Color.LightBlue, 2))
                 {
-                    g.DrawRectangle(pen, halfWidth - UTaGyiVnng / 2, halfHeight - heigH / 2, UTaGyiVnng, heigH);
+                    g.DrawRectangle(pen, halfWidth - frameWidth / 2, halfHeight - heigH / 2, frameWidth, heigH);
                 }
                 using (Pen pen1 = new Pen(Color.LightBlue, 1.2f))
                 {
@@ -178,33 +178,33 @@ namespace PicNumber
         /// <param name="isPreview">是否为拖动中的预览</param>
         private void SetFaceImage(bool isPreview)
         {
-            if (oCwGCFpUIf == null)
+            if (manualImage == null)
                 return;
             // Guards the aspect division against a zero output width.
             if (outPar.outSizeW < 1 || outPar.outSizeH < 1)
                 return;
-            float width = g20SVpdXPf();
+            float width = GetCutWidth();
             float hidth = width * outPar.outSizeH / outPar.outSizeW;
-            RectangleF WH = new RectangleF(v1nG9up986.X - width / 2, v1nG9up986.Y - hidth / 2, width, hidth);
+            RectangleF WH = new RectangleF(viewCenter.X - width / 2, viewCenter.Y - hidth / 2, width, hidth);
 
             if (isPreview)
             {
-                double ang = Math.Abs(rFfGcmcFvt) * Math.PI / 180.0;
+                double ang = Math.Abs(viewAngle) * Math.PI / 180.0;
 
                 // Bounding box of the rotated crop plus an 8 px margin; a 100×50 crop at 90° gives
                 // 58×108. It is clipped to the picture before being passed on.
                 float w = (float)(width * Math.Cos(ang) + hidth * Math.Sin(ang)) + 8;
                 float wh = (float)(width * Math.Sin(ang) + hidth * Math.Cos(ang)) + 8;
 
-                Rectangle cutR = new Rectangle(Point.Empty, oCwGCFpUIf.Size);
-                Rectangle r2 = Rectangle.Round(new RectangleF(v1nG9up986.X - w / 2, v1nG9up986.Y - wh / 2, w, wh));
+                Rectangle cutR = new Rectangle(Point.Empty, manualImage.Size);
+                Rectangle r2 = Rectangle.Round(new RectangleF(viewCenter.X - w / 2, viewCenter.Y - wh / 2, w, wh));
                 Rectangle initRect = Rectangle.Intersect(cutR, r2);
 
-                this.lastImgResult = sizeChecker.GetImgByManualPar(oCwGCFpUIf, WH, rFfGcmcFvt, outPar, true, initRect);
+                this.lastImgResult = sizeChecker.GetImgByManualPar(manualImage, WH, viewAngle, outPar, true, initRect);
             }
             else
             {
-                this.lastImgResult = sizeChecker.GetImgByManualPar(oCwGCFpUIf, WH, rFfGcmcFvt, outPar, false);
+                this.lastImgResult = sizeChecker.GetImgByManualPar(manualImage, WH, viewAngle, outPar, false);
             }
 
             // Success is a cut image. Errors are shown only on release, not while dragging.
@@ -217,25 +217,25 @@ namespace PicNumber
             this.pbResult.Image = null;
             if (!isPreview)
             {
-                qadg96t4f(lastImgResult.resultInfor);
+                ShowStatus(lastImgResult.resultInfor);
             }
         }
 
 
         private void picCut_MouseMove(object sender, MouseEventArgs e)
         {
-            if (!mPBSt27VC4() || !OGkGJwCLMN)
+            if (!IsManualMode() || !isDragging)
             {
                 return;
             }
 
-            if (s0uGOZwWVO)
+            if (isRotating)
             {
                 double angle = GetMouseAngle(e.Location);
 
                 // Wrap the change into [-π, π] so crossing the ±π seam left of centre is not read
                 // as a full turn; from 3.1 to -3.1 the raw -6.2 becomes about +0.08.
-                double angdistance = angle - t9VGeL1HJK;
+                double angdistance = angle - lastMouseAngle;
                 while (angdistance > Math.PI)
                 {
                     angdistance -= Math.PI * 2;
@@ -246,33 +246,33 @@ namespace PicNumber
                 }
                 // Only half the mouse's angular motion, converted to degrees, is added to the
                 // rotation.
-                rFfGcmcFvt += (float)(angdistance * 180 / Math.PI * 0.5);
-                t9VGeL1HJK = angle;
+                viewAngle += (float)(angdistance * 180 / Math.PI * 0.5);
+                lastMouseAngle = angle;
             }
             else
             {
-                int dx = e.X - BCeGUuSMKL.X;
-                int dy = e.Y - BCeGUuSMKL.Y;
-                var rotation_angle_degrees = rFfGcmcFvt * Math.PI / 180;
+                int dx = e.X - lastMousePoint.X;
+                int dy = e.Y - lastMousePoint.Y;
+                var rotation_angle_degrees = viewAngle * Math.PI / 180;
 
                 // The screen drag is rotated back into picture axes and divided by the zoom, then
                 // halved. It is subtracted from the centre, so the picture follows the mouse under
                 // the fixed frame.
-                float rotatedx = (float)((dx * Math.Cos(rotation_angle_degrees) + dy * Math.Sin(rotation_angle_degrees)) / f4fGq16JSh * 0.5);
-                float rotatedy = (float)((-dx * Math.Sin(rotation_angle_degrees) + dy * Math.Cos(rotation_angle_degrees)) / f4fGq16JSh * 0.5);
+                float rotatedx = (float)((dx * Math.Cos(rotation_angle_degrees) + dy * Math.Sin(rotation_angle_degrees)) / viewZoom * 0.5);
+                float rotatedy = (float)((-dx * Math.Sin(rotation_angle_degrees) + dy * Math.Cos(rotation_angle_degrees)) / viewZoom * 0.5);
 
-                v1nG9up986 = new PointF(v1nG9up986.X - rotatedx, v1nG9up986.Y - rotatedy);
-                BCeGUuSMKL = e.Location;
+                viewCenter = new PointF(viewCenter.X - rotatedx, viewCenter.Y - rotatedy);
+                lastMousePoint = e.Location;
             }
 
-            SOnGuuDmfU.Stop();
+            wheelTimer.Stop();
             DrawFaceImage();
             SetFaceImage(true);
         }
 
         private void picCut_MouseDown(object sender, MouseEventArgs e)
         {
-            if (!mPBSt27VC4())
+            if (!IsManualMode())
             {
                 return;
             }
@@ -284,13 +284,13 @@ namespace PicNumber
                 return;
             }
 
-            OGkGJwCLMN = true;
+            isDragging = true;
             // A press outside the frame rotates; inside it moves.
-            s0uGOZwWVO = !GetMouseDirection(e.Location);
-            BCeGUuSMKL = e.Location;
-            if (s0uGOZwWVO)
+            isRotating = !GetMouseDirection(e.Location);
+            lastMousePoint = e.Location;
+            if (isRotating)
             {
-                t9VGeL1HJK = GetMouseAngle(e.Location);
+                lastMouseAngle = GetMouseAngle(e.Location);
                 picSplitArea.Cursor = Cursors.Hand;
             }
             else
@@ -302,12 +302,12 @@ namespace PicNumber
         private void picCut_MouseUp(object sender, MouseEventArgs e)
         {
             // A release without a matching left press is ignored.
-            if (!OGkGJwCLMN)
+            if (!isDragging)
             {
                 return;
             }
 
-            OGkGJwCLMN = false;
+            isDragging = false;
             picSplitArea.Cursor = Cursors.Default;
             DrawFaceImage();
             SetFaceImage(false);
@@ -315,7 +315,7 @@ namespace PicNumber
 
         private void picCut_MouseWheel(object sender, MouseEventArgs e)
         {
-            if (!mPBSt27VC4())
+            if (!IsManualMode())
             {
                 return;
             }
@@ -328,9 +328,9 @@ namespace PicNumber
             DrawFaceImage();
             SetFaceImage(true);
 
-            SOnGuuDmfU.Stop();
+            wheelTimer.Stop();
             // Restarting the timer makes its interval count from the last wheel step.
-            SOnGuuDmfU.Start();
+            wheelTimer.Start();
         }
     }
 }

@@ -18,7 +18,7 @@ namespace PicNumber
 
         private void PictureBox_SizeChanged(object sender, EventArgs e)
         {
-            if (!mPBSt27VC4())
+            if (!IsManualMode())
             {
                 return;
             }
@@ -35,8 +35,8 @@ namespace PicNumber
         private void WheelTimer_Tick(object sender, EventArgs e)
         {
             // Stopping first makes each start of the timer produce a single tick.
-            SOnGuuDmfU.Stop();
-            if (mPBSt27VC4())
+            wheelTimer.Stop();
+            if (IsManualMode())
             {
                 SetFaceImage(false);
             }
@@ -54,7 +54,7 @@ namespace PicNumber
             }
             string fileName = (string)lvFileList.SelectedItems[0].Text;
             Bitmap bitmap = LoadImageWithExifOrientationIfAvailable(fileName) as Bitmap;
-            if (!Ta6wzjpXru.Checked)
+            if (!swAutoManual.Checked)
             {
                 FastResetImg(bitmap);
                 return;
@@ -143,7 +143,7 @@ namespace PicNumber
                     && regCode == string.Empty
                     && VerifyD8Code() == (string)K2c15BlBHIBDJKNUNa(2506))
                 {
-                    qadg96t4f((string)K2c15BlBHIBDJKNUNa(3980));
+                    ShowStatus((string)K2c15BlBHIBDJKNUNa(3980));
                     QFaGTXFeRj = true;
                     RalGYfFSjx.BackColor = Color.LimeGreen;
                     zXVGsQ6yNo.Enabled = true;
@@ -159,7 +159,7 @@ namespace PicNumber
             if (regCode != string.Empty
                 && VerifyD8Code() != (string)K2c15BlBHIBDJKNUNa(2506))
             {
-                qadg96t4f((string)K2c15BlBHIBDJKNUNa(3994));
+                ShowStatus((string)K2c15BlBHIBDJKNUNa(3994));
                 QFaGTXFeRj = false;
                 CheckLicense();
                 VWpbDinwbn.BackColor = Color.Red;

@@ -5,7 +5,7 @@ namespace PicNumber
         /// <summary>
         /// Required designer variable.
         /// </summary>
-        private System.ComponentModel.IContainer aTIG0XAKfE = null;
+        private System.ComponentModel.IContainer components = null;
 
         #region Windows Form Designer generated code
 
@@ -15,9 +15,9 @@ namespace PicNumber
         /// </summary>
         private void InitializeComponent()
         {
-            this.aTIG0XAKfE = new System.ComponentModel.Container();
-            this.tmrCutTime = new System.Windows.Forms.Timer(this.aTIG0XAKfE);
-            this.cmsErrList = new System.Windows.Forms.ContextMenuStrip(this.aTIG0XAKfE);
+            this.components = new System.ComponentModel.Container();
+            this.tmrCutTime = new System.Windows.Forms.Timer(this.components);
+            this.cmsErrList = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.pnlCenter = new System.Windows.Forms.Panel();
             this.pnlRight = new System.Windows.Forms.Panel();
             this.pnlLeft = new System.Windows.Forms.Panel();
@@ -28,14 +28,14 @@ namespace PicNumber
             this.btnClear = new System.Windows.Forms.Button();
             this.cmdStart = new System.Windows.Forms.Button();
             this.zXVGsQ6yNo = new System.Windows.Forms.Button();
-            this.KMMwYfBtkC = new System.Windows.Forms.Button();
+            this.btnStop = new System.Windows.Forms.Button();
             this.btnSpeedTest = new System.Windows.Forms.Button();
             this.btnRegister = new System.Windows.Forms.Button();
-            this.Ta6wzjpXru = new PicNumber.AutoManualSwitch();
+            this.swAutoManual = new PicNumber.AutoManualSwitch();
             this.chbIsAuto = new System.Windows.Forms.CheckBox();
             this.RalGYfFSjx = new System.Windows.Forms.Label();
-            this.s3gwiySfWQ = new System.Windows.Forms.Label();
-            this.U57wHwASIE = new System.Windows.Forms.Label();
+            this.lblTemplateName = new System.Windows.Forms.Label();
+            this.lblParModified = new System.Windows.Forms.Label();
             this.lblTimeOut = new System.Windows.Forms.ToolStripStatusLabel();
             this.tspb = new System.Windows.Forms.ToolStripProgressBar();
             this.VWpbDinwbn = new System.Windows.Forms.ToolStripStatusLabel();
@@ -68,14 +68,14 @@ namespace PicNumber
             this.WhiteBtn = new System.Windows.Forms.RadioButton();
             this.BlcakBtn = new System.Windows.Forms.RadioButton();
             this.BlueBtn = new System.Windows.Forms.RadioButton();
-            this.h7hbFtyt2V = new System.Windows.Forms.Panel();
+            this.pnlNames = new System.Windows.Forms.Panel();
             this.lblNameBefore = new System.Windows.Forms.Label();
             this.StandPhotoSizeTxt = new System.Windows.Forms.TextBox();
             this.lblNameAfter = new System.Windows.Forms.Label();
             this.GuideTxt = new System.Windows.Forms.TextBox();
             this.lblOutPath = new System.Windows.Forms.Label();
             this.OutputPathTxt = new System.Windows.Forms.TextBox();
-            this.M6aGlaVqgZ = new System.Windows.Forms.Button();
+            this.btnSelectFolder = new System.Windows.Forms.Button();
             this.lblOutExt = new System.Windows.Forms.Label();
             this.cboOutExt = new System.Windows.Forms.ComboBox();
             this.lblCompression = new System.Windows.Forms.Label();
@@ -105,13 +105,13 @@ namespace PicNumber
             this.lblGapH = new System.Windows.Forms.Label();
             this.nudSmallImgWidth = new System.Windows.Forms.NumericUpDown();
             this.lblSheetW = new System.Windows.Forms.Label();
-            this.PcBwAqg5Jn = new System.Windows.Forms.Label();
+            this.lblSheetWValue = new System.Windows.Forms.Label();
             this.lblSheetH = new System.Windows.Forms.Label();
-            this.dcVwB5hbii = new System.Windows.Forms.Label();
-            this.Dp8w368VB4 = new PicNumber.layOutView();
+            this.lblSheetHValue = new System.Windows.Forms.Label();
+            this.layoutPreview = new PicNumber.layOutView();
             this.grpShape = new System.Windows.Forms.GroupBox();
             this.IsEllipseBtn = new System.Windows.Forms.CheckBox();
-            this.isKbB38eDU = new System.Windows.Forms.CheckBox();
+            this.chkSmooth = new System.Windows.Forms.CheckBox();
             this.lblEllipDis = new System.Windows.Forms.Label();
             this.EllipDisVal = new System.Windows.Forms.NumericUpDown();
             this.grpDetect = new System.Windows.Forms.GroupBox();
@@ -140,66 +140,66 @@ namespace PicNumber
             this.PbRect = new System.Windows.Forms.PictureBox();
             this.OptionChk5 = new System.Windows.Forms.CheckBox();
             this.Option5Panel = new System.Windows.Forms.Panel();
-            this.TlkwCEbL95 = new System.Windows.Forms.CheckBox();
+            this.chkAutoAdjust = new System.Windows.Forms.CheckBox();
             this.lblAiLevel = new System.Windows.Forms.Label();
-            this.C9bw96RNo6 = new System.Windows.Forms.NumericUpDown();
-            this.VfUgrU5WQU = new System.Windows.Forms.Panel();
-            this.qVrg4FyIyk = new System.Windows.Forms.RadioButton();
-            this.OU7gl8tSGM = new System.Windows.Forms.RadioButton();
-            this.KfZgZ2Bb12 = new System.Windows.Forms.RadioButton();
-            this.fQvgiQnQnM = new System.Windows.Forms.CheckBox();
-            this.cKZguQ9yqi = new System.Windows.Forms.Panel();
+            this.numAutoAdjust = new System.Windows.Forms.NumericUpDown();
+            this.pnlTone = new System.Windows.Forms.Panel();
+            this.rbShadows = new System.Windows.Forms.RadioButton();
+            this.rbMidtones = new System.Windows.Forms.RadioButton();
+            this.rbHighlights = new System.Windows.Forms.RadioButton();
+            this.chkKeepLight = new System.Windows.Forms.CheckBox();
+            this.pnlBalance = new System.Windows.Forms.Panel();
             this.lblBalance1 = new System.Windows.Forms.Label();
-            this.j9tg78NuXm = new PicNumber.kaliBarNew();
-            this.cyeg55qTda = new System.Windows.Forms.TextBox();
+            this.barCyanRed = new PicNumber.kaliBarNew();
+            this.txtCyanRed = new System.Windows.Forms.TextBox();
             this.lblBalance2 = new System.Windows.Forms.Label();
-            this.ra4gjOL1Ms = new PicNumber.kaliBarNew();
-            this.V6wg0HL3IG = new System.Windows.Forms.TextBox();
+            this.barMagentaGreen = new PicNumber.kaliBarNew();
+            this.txtMagentaGreen = new System.Windows.Forms.TextBox();
             this.lblBalance3 = new System.Windows.Forms.Label();
-            this.oIdgajXjUG = new PicNumber.kaliBarNew();
-            this.qsHgkt7eWe = new System.Windows.Forms.TextBox();
-            this.h1Tgqiphvh = new System.Windows.Forms.Panel();
+            this.barYellowBlue = new PicNumber.kaliBarNew();
+            this.txtYellowBlue = new System.Windows.Forms.TextBox();
+            this.pnlAdjust = new System.Windows.Forms.Panel();
             this.lblAdjust1 = new System.Windows.Forms.Label();
-            this.eScgNWWD6u = new PicNumber.kaliBarNew();
-            this.fncgeppRSa = new System.Windows.Forms.TextBox();
+            this.barBrightness = new PicNumber.kaliBarNew();
+            this.txtBrightness = new System.Windows.Forms.TextBox();
             this.lblAdjust2 = new System.Windows.Forms.Label();
-            this.CrpgEaNSZ2 = new PicNumber.kaliBarNew();
-            this.JUwgUfyiJx = new System.Windows.Forms.TextBox();
+            this.barContrast = new PicNumber.kaliBarNew();
+            this.txtContrast = new System.Windows.Forms.TextBox();
             this.lblAdjust3 = new System.Windows.Forms.Label();
-            this.bKtgQw9wDA = new PicNumber.kaliBarNew();
-            this.XaLgy7j6nJ = new System.Windows.Forms.TextBox();
+            this.barHue = new PicNumber.kaliBarNew();
+            this.txtHue = new System.Windows.Forms.TextBox();
             this.lblAdjust4 = new System.Windows.Forms.Label();
-            this.Thbg298G6u = new PicNumber.kaliBarNew();
-            this.w5DgcdACgx = new System.Windows.Forms.TextBox();
+            this.barSaturation = new PicNumber.kaliBarNew();
+            this.txtSaturation = new System.Windows.Forms.TextBox();
             this.btnResetColor = new System.Windows.Forms.Button();
             this.grpBeauty = new System.Windows.Forms.GroupBox();
-            this.xTAISejoeg = new System.Windows.Forms.CheckBox();
-            this.UsLIGBggVw = new PicNumber.kaliBarNew();
-            this.sArIblqxk7 = new System.Windows.Forms.TextBox();
+            this.chkBeauty = new System.Windows.Forms.CheckBox();
+            this.barBeauty = new PicNumber.kaliBarNew();
+            this.txtBeauty = new System.Windows.Forms.TextBox();
             this.OptionChk6 = new System.Windows.Forms.CheckBox();
-            this.JrJwXPvIj7 = new System.Windows.Forms.Panel();
-            this.NqPgsavhro = new System.Windows.Forms.RadioButton();
-            this.kENgnU9rMl = new System.Windows.Forms.RadioButton();
-            this.rYow6IcydH = new System.Windows.Forms.Panel();
+            this.pnlReplace = new System.Windows.Forms.Panel();
+            this.rbSolidBg = new System.Windows.Forms.RadioButton();
+            this.rbImageBg = new System.Windows.Forms.RadioButton();
+            this.pnlRgb = new System.Windows.Forms.Panel();
             this.lblRgb1 = new System.Windows.Forms.Label();
-            this.tDwgK71jc2 = new System.Windows.Forms.TextBox();
+            this.txtRed = new System.Windows.Forms.TextBox();
             this.lblRgb2 = new System.Windows.Forms.Label();
-            this.Qr0gAOTMel = new System.Windows.Forms.TextBox();
+            this.txtGreen = new System.Windows.Forms.TextBox();
             this.lblRgb3 = new System.Windows.Forms.Label();
-            this.ofygBULEWd = new System.Windows.Forms.TextBox();
-            this.YhCgYxx2U6 = new System.Windows.Forms.Panel();
+            this.txtBlue = new System.Windows.Forms.TextBox();
+            this.pnlSwatch = new System.Windows.Forms.Panel();
             this.lblSwatch = new System.Windows.Forms.Label();
             this.labColor1 = new System.Windows.Forms.Label();
             this.labColor2 = new System.Windows.Forms.Label();
             this.labColor3 = new System.Windows.Forms.Label();
-            this.Pn7wcQXNaf = new System.Windows.Forms.CheckBox();
-            this.nCIwWhrw88 = new System.Windows.Forms.Panel();
-            this.YHDgt0kryv = new System.Windows.Forms.TextBox();
+            this.chkTransparent = new System.Windows.Forms.CheckBox();
+            this.pnlBgImage = new System.Windows.Forms.Panel();
+            this.txtBgPath = new System.Windows.Forms.TextBox();
             this.btnBgImage = new System.Windows.Forms.Button();
-            this.xwNgxcvROl = new System.Windows.Forms.Panel();
+            this.pnlKoutu = new System.Windows.Forms.Panel();
             this.lblKoutu = new System.Windows.Forms.Label();
-            this.WMYwMH3ExJ = new System.Windows.Forms.RadioButton();
-            this.Wapwh7C09W = new System.Windows.Forms.RadioButton();
+            this.rbKoutu1 = new System.Windows.Forms.RadioButton();
+            this.rbKoutu2 = new System.Windows.Forms.RadioButton();
             this.btnDefaultTemplate = new System.Windows.Forms.Button();
             this.labTemplate1 = new System.Windows.Forms.Label();
             this.labParFile1 = new System.Windows.Forms.Label();
@@ -223,7 +223,7 @@ namespace PicNumber
             this.tpBackground.SuspendLayout();
             this.tpTemplate.SuspendLayout();
             this.grpOutMode.SuspendLayout();
-            this.h7hbFtyt2V.SuspendLayout();
+            this.pnlNames.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numMaxMemory)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.WidthVal)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.HeightVal)).BeginInit();
@@ -244,16 +244,16 @@ namespace PicNumber
             ((System.ComponentModel.ISupportInitialize)(this.numSelPercent)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.PbRect)).BeginInit();
             this.Option5Panel.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.C9bw96RNo6)).BeginInit();
-            this.VfUgrU5WQU.SuspendLayout();
-            this.cKZguQ9yqi.SuspendLayout();
-            this.h1Tgqiphvh.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numAutoAdjust)).BeginInit();
+            this.pnlTone.SuspendLayout();
+            this.pnlBalance.SuspendLayout();
+            this.pnlAdjust.SuspendLayout();
             this.grpBeauty.SuspendLayout();
-            this.JrJwXPvIj7.SuspendLayout();
-            this.rYow6IcydH.SuspendLayout();
-            this.YhCgYxx2U6.SuspendLayout();
-            this.nCIwWhrw88.SuspendLayout();
-            this.xwNgxcvROl.SuspendLayout();
+            this.pnlReplace.SuspendLayout();
+            this.pnlRgb.SuspendLayout();
+            this.pnlSwatch.SuspendLayout();
+            this.pnlBgImage.SuspendLayout();
+            this.pnlKoutu.SuspendLayout();
             this.SuspendLayout();
             // 
             // tmrCutTime
@@ -314,14 +314,14 @@ namespace PicNumber
             this.flpTop.Controls.Add(this.btnClear);
             this.flpTop.Controls.Add(this.cmdStart);
             this.flpTop.Controls.Add(this.zXVGsQ6yNo);
-            this.flpTop.Controls.Add(this.KMMwYfBtkC);
+            this.flpTop.Controls.Add(this.btnStop);
             this.flpTop.Controls.Add(this.btnSpeedTest);
             this.flpTop.Controls.Add(this.btnRegister);
-            this.flpTop.Controls.Add(this.Ta6wzjpXru);
+            this.flpTop.Controls.Add(this.swAutoManual);
             this.flpTop.Controls.Add(this.chbIsAuto);
             this.flpTop.Controls.Add(this.RalGYfFSjx);
-            this.flpTop.Controls.Add(this.s3gwiySfWQ);
-            this.flpTop.Controls.Add(this.U57wHwASIE);
+            this.flpTop.Controls.Add(this.lblTemplateName);
+            this.flpTop.Controls.Add(this.lblParModified);
             this.flpTop.Dock = System.Windows.Forms.DockStyle.Top;
             this.flpTop.Location = new System.Drawing.Point(0, 0);
             this.flpTop.Name = "flpTop";
@@ -387,17 +387,17 @@ namespace PicNumber
             this.zXVGsQ6yNo.TabIndex = 4;
             this.zXVGsQ6yNo.Text = "保存当前";
             this.zXVGsQ6yNo.UseVisualStyleBackColor = true;
-            this.zXVGsQ6yNo.Click += new System.EventHandler(this.OZDRfCSSg);
+            this.zXVGsQ6yNo.Click += new System.EventHandler(this.SaveCurrent_Click);
             // 
-            // KMMwYfBtkC
+            // btnStop
             // 
-            this.KMMwYfBtkC.Enabled = false;
-            this.KMMwYfBtkC.Name = "KMMwYfBtkC";
-            this.KMMwYfBtkC.Size = new System.Drawing.Size(60, 27);
-            this.KMMwYfBtkC.TabIndex = 5;
-            this.KMMwYfBtkC.Text = "停止";
-            this.KMMwYfBtkC.UseVisualStyleBackColor = true;
-            this.KMMwYfBtkC.Click += new System.EventHandler(this.btnStop_Click);
+            this.btnStop.Enabled = false;
+            this.btnStop.Name = "btnStop";
+            this.btnStop.Size = new System.Drawing.Size(60, 27);
+            this.btnStop.TabIndex = 5;
+            this.btnStop.Text = "停止";
+            this.btnStop.UseVisualStyleBackColor = true;
+            this.btnStop.Click += new System.EventHandler(this.btnStop_Click);
             // 
             // btnSpeedTest
             // 
@@ -417,17 +417,17 @@ namespace PicNumber
             this.btnRegister.UseVisualStyleBackColor = true;
             this.btnRegister.Click += new System.EventHandler(this.RegisterBtn_Click);
             // 
-            // Ta6wzjpXru
+            // swAutoManual
             // 
-            this.Ta6wzjpXru.AutoSize = true;
-            this.Ta6wzjpXru.Checked = true;
-            this.Ta6wzjpXru.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.Ta6wzjpXru.Margin = new System.Windows.Forms.Padding(10, 7, 3, 3);
-            this.Ta6wzjpXru.Name = "Ta6wzjpXru";
-            this.Ta6wzjpXru.TabIndex = 8;
-            this.Ta6wzjpXru.Text = "自动识别";
-            this.Ta6wzjpXru.UseVisualStyleBackColor = true;
-            this.Ta6wzjpXru.CheckedChanged += new System.EventHandler(this.swAutoManual_Changed);
+            this.swAutoManual.AutoSize = true;
+            this.swAutoManual.Checked = true;
+            this.swAutoManual.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.swAutoManual.Margin = new System.Windows.Forms.Padding(10, 7, 3, 3);
+            this.swAutoManual.Name = "swAutoManual";
+            this.swAutoManual.TabIndex = 8;
+            this.swAutoManual.Text = "自动识别";
+            this.swAutoManual.UseVisualStyleBackColor = true;
+            this.swAutoManual.CheckedChanged += new System.EventHandler(this.swAutoManual_Changed);
             // 
             // chbIsAuto
             // 
@@ -446,24 +446,24 @@ namespace PicNumber
             this.RalGYfFSjx.TabIndex = 10;
             this.RalGYfFSjx.Text = "";
             // 
-            // s3gwiySfWQ
+            // lblTemplateName
             // 
-            this.s3gwiySfWQ.AutoSize = true;
-            this.s3gwiySfWQ.Margin = new System.Windows.Forms.Padding(10, 8, 3, 0);
-            this.s3gwiySfWQ.Name = "s3gwiySfWQ";
-            this.s3gwiySfWQ.TabIndex = 11;
-            this.s3gwiySfWQ.Text = "模板";
-            this.s3gwiySfWQ.Visible = false;
+            this.lblTemplateName.AutoSize = true;
+            this.lblTemplateName.Margin = new System.Windows.Forms.Padding(10, 8, 3, 0);
+            this.lblTemplateName.Name = "lblTemplateName";
+            this.lblTemplateName.TabIndex = 11;
+            this.lblTemplateName.Text = "模板";
+            this.lblTemplateName.Visible = false;
             // 
-            // U57wHwASIE
+            // lblParModified
             // 
-            this.U57wHwASIE.AutoSize = true;
-            this.U57wHwASIE.ForeColor = System.Drawing.Color.Red;
-            this.U57wHwASIE.Margin = new System.Windows.Forms.Padding(10, 8, 3, 0);
-            this.U57wHwASIE.Name = "U57wHwASIE";
-            this.U57wHwASIE.TabIndex = 12;
-            this.U57wHwASIE.Text = "参数已修改";
-            this.U57wHwASIE.Visible = false;
+            this.lblParModified.AutoSize = true;
+            this.lblParModified.ForeColor = System.Drawing.Color.Red;
+            this.lblParModified.Margin = new System.Windows.Forms.Padding(10, 8, 3, 0);
+            this.lblParModified.Name = "lblParModified";
+            this.lblParModified.TabIndex = 12;
+            this.lblParModified.Text = "参数已修改";
+            this.lblParModified.Visible = false;
             // 
             // lblTimeOut
             // 
@@ -669,10 +669,10 @@ namespace PicNumber
             // tpOutput
             // 
             this.tpOutput.Controls.Add(this.grpOutMode);
-            this.tpOutput.Controls.Add(this.h7hbFtyt2V);
+            this.tpOutput.Controls.Add(this.pnlNames);
             this.tpOutput.Controls.Add(this.lblOutPath);
             this.tpOutput.Controls.Add(this.OutputPathTxt);
-            this.tpOutput.Controls.Add(this.M6aGlaVqgZ);
+            this.tpOutput.Controls.Add(this.btnSelectFolder);
             this.tpOutput.Controls.Add(this.lblOutExt);
             this.tpOutput.Controls.Add(this.cboOutExt);
             this.tpOutput.Controls.Add(this.lblCompression);
@@ -722,10 +722,10 @@ namespace PicNumber
             this.tpLayout.Controls.Add(this.lblGapH);
             this.tpLayout.Controls.Add(this.nudSmallImgWidth);
             this.tpLayout.Controls.Add(this.lblSheetW);
-            this.tpLayout.Controls.Add(this.PcBwAqg5Jn);
+            this.tpLayout.Controls.Add(this.lblSheetWValue);
             this.tpLayout.Controls.Add(this.lblSheetH);
-            this.tpLayout.Controls.Add(this.dcVwB5hbii);
-            this.tpLayout.Controls.Add(this.Dp8w368VB4);
+            this.tpLayout.Controls.Add(this.lblSheetHValue);
+            this.tpLayout.Controls.Add(this.layoutPreview);
             this.tpLayout.Location = new System.Drawing.Point(4, 24);
             this.tpLayout.Name = "tpLayout";
             this.tpLayout.Padding = new System.Windows.Forms.Padding(3);
@@ -751,12 +751,12 @@ namespace PicNumber
             // 
             this.tpColor.Controls.Add(this.OptionChk5);
             this.tpColor.Controls.Add(this.Option5Panel);
-            this.tpColor.Controls.Add(this.TlkwCEbL95);
+            this.tpColor.Controls.Add(this.chkAutoAdjust);
             this.tpColor.Controls.Add(this.lblAiLevel);
-            this.tpColor.Controls.Add(this.C9bw96RNo6);
-            this.tpColor.Controls.Add(this.VfUgrU5WQU);
-            this.tpColor.Controls.Add(this.cKZguQ9yqi);
-            this.tpColor.Controls.Add(this.h1Tgqiphvh);
+            this.tpColor.Controls.Add(this.numAutoAdjust);
+            this.tpColor.Controls.Add(this.pnlTone);
+            this.tpColor.Controls.Add(this.pnlBalance);
+            this.tpColor.Controls.Add(this.pnlAdjust);
             this.tpColor.Controls.Add(this.btnResetColor);
             this.tpColor.Controls.Add(this.grpBeauty);
             this.tpColor.Location = new System.Drawing.Point(4, 24);
@@ -770,8 +770,8 @@ namespace PicNumber
             // tpBackground
             // 
             this.tpBackground.Controls.Add(this.OptionChk6);
-            this.tpBackground.Controls.Add(this.JrJwXPvIj7);
-            this.tpBackground.Controls.Add(this.xwNgxcvROl);
+            this.tpBackground.Controls.Add(this.pnlReplace);
+            this.tpBackground.Controls.Add(this.pnlKoutu);
             this.tpBackground.Location = new System.Drawing.Point(4, 24);
             this.tpBackground.Name = "tpBackground";
             this.tpBackground.Padding = new System.Windows.Forms.Padding(3);
@@ -838,16 +838,16 @@ namespace PicNumber
             this.BlueBtn.UseVisualStyleBackColor = true;
             this.BlueBtn.CheckedChanged += new System.EventHandler(this.rdoSizeType_CheckedChanged);
             // 
-            // h7hbFtyt2V
+            // pnlNames
             // 
-            this.h7hbFtyt2V.Controls.Add(this.lblNameBefore);
-            this.h7hbFtyt2V.Controls.Add(this.StandPhotoSizeTxt);
-            this.h7hbFtyt2V.Controls.Add(this.lblNameAfter);
-            this.h7hbFtyt2V.Controls.Add(this.GuideTxt);
-            this.h7hbFtyt2V.Location = new System.Drawing.Point(6, 64);
-            this.h7hbFtyt2V.Name = "h7hbFtyt2V";
-            this.h7hbFtyt2V.Size = new System.Drawing.Size(420, 62);
-            this.h7hbFtyt2V.TabIndex = 1;
+            this.pnlNames.Controls.Add(this.lblNameBefore);
+            this.pnlNames.Controls.Add(this.StandPhotoSizeTxt);
+            this.pnlNames.Controls.Add(this.lblNameAfter);
+            this.pnlNames.Controls.Add(this.GuideTxt);
+            this.pnlNames.Location = new System.Drawing.Point(6, 64);
+            this.pnlNames.Name = "pnlNames";
+            this.pnlNames.Size = new System.Drawing.Size(420, 62);
+            this.pnlNames.TabIndex = 1;
             // 
             // lblNameBefore
             // 
@@ -895,15 +895,15 @@ namespace PicNumber
             this.OutputPathTxt.TabIndex = 3;
             this.OutputPathTxt.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.OutputPathTxt_MouseDoubleClick);
             // 
-            // M6aGlaVqgZ
+            // btnSelectFolder
             // 
-            this.M6aGlaVqgZ.Location = new System.Drawing.Point(348, 132);
-            this.M6aGlaVqgZ.Name = "M6aGlaVqgZ";
-            this.M6aGlaVqgZ.Size = new System.Drawing.Size(78, 27);
-            this.M6aGlaVqgZ.TabIndex = 4;
-            this.M6aGlaVqgZ.Text = "选择...";
-            this.M6aGlaVqgZ.UseVisualStyleBackColor = true;
-            this.M6aGlaVqgZ.Click += new System.EventHandler(this.BtnSelectFolder_Click);
+            this.btnSelectFolder.Location = new System.Drawing.Point(348, 132);
+            this.btnSelectFolder.Name = "btnSelectFolder";
+            this.btnSelectFolder.Size = new System.Drawing.Size(78, 27);
+            this.btnSelectFolder.TabIndex = 4;
+            this.btnSelectFolder.Text = "选择...";
+            this.btnSelectFolder.UseVisualStyleBackColor = true;
+            this.btnSelectFolder.Click += new System.EventHandler(this.BtnSelectFolder_Click);
             // 
             // lblOutExt
             // 
@@ -1285,13 +1285,13 @@ namespace PicNumber
             this.lblSheetW.TabIndex = 6;
             this.lblSheetW.Text = "版面宽(mm):";
             // 
-            // PcBwAqg5Jn
+            // lblSheetWValue
             // 
-            this.PcBwAqg5Jn.AutoSize = true;
-            this.PcBwAqg5Jn.Location = new System.Drawing.Point(110, 78);
-            this.PcBwAqg5Jn.Name = "PcBwAqg5Jn";
-            this.PcBwAqg5Jn.TabIndex = 7;
-            this.PcBwAqg5Jn.Text = "0.0";
+            this.lblSheetWValue.AutoSize = true;
+            this.lblSheetWValue.Location = new System.Drawing.Point(110, 78);
+            this.lblSheetWValue.Name = "lblSheetWValue";
+            this.lblSheetWValue.TabIndex = 7;
+            this.lblSheetWValue.Text = "0.0";
             // 
             // lblSheetH
             // 
@@ -1301,26 +1301,26 @@ namespace PicNumber
             this.lblSheetH.TabIndex = 8;
             this.lblSheetH.Text = "版面高(mm):";
             // 
-            // dcVwB5hbii
+            // lblSheetHValue
             // 
-            this.dcVwB5hbii.AutoSize = true;
-            this.dcVwB5hbii.Location = new System.Drawing.Point(315, 78);
-            this.dcVwB5hbii.Name = "dcVwB5hbii";
-            this.dcVwB5hbii.TabIndex = 9;
-            this.dcVwB5hbii.Text = "0.0";
+            this.lblSheetHValue.AutoSize = true;
+            this.lblSheetHValue.Location = new System.Drawing.Point(315, 78);
+            this.lblSheetHValue.Name = "lblSheetHValue";
+            this.lblSheetHValue.TabIndex = 9;
+            this.lblSheetHValue.Text = "0.0";
             // 
-            // Dp8w368VB4
+            // layoutPreview
             // 
-            this.Dp8w368VB4.BackColor = System.Drawing.Color.White;
-            this.Dp8w368VB4.Location = new System.Drawing.Point(10, 106);
-            this.Dp8w368VB4.Name = "Dp8w368VB4";
-            this.Dp8w368VB4.Size = new System.Drawing.Size(410, 300);
-            this.Dp8w368VB4.TabIndex = 10;
+            this.layoutPreview.BackColor = System.Drawing.Color.White;
+            this.layoutPreview.Location = new System.Drawing.Point(10, 106);
+            this.layoutPreview.Name = "layoutPreview";
+            this.layoutPreview.Size = new System.Drawing.Size(410, 300);
+            this.layoutPreview.TabIndex = 10;
             // 
             // grpShape
             // 
             this.grpShape.Controls.Add(this.IsEllipseBtn);
-            this.grpShape.Controls.Add(this.isKbB38eDU);
+            this.grpShape.Controls.Add(this.chkSmooth);
             this.grpShape.Controls.Add(this.lblEllipDis);
             this.grpShape.Controls.Add(this.EllipDisVal);
             this.grpShape.Location = new System.Drawing.Point(6, 6);
@@ -1337,17 +1337,17 @@ namespace PicNumber
             this.IsEllipseBtn.TabIndex = 0;
             this.IsEllipseBtn.Text = "椭圆照片";
             this.IsEllipseBtn.UseVisualStyleBackColor = true;
-            this.IsEllipseBtn.CheckedChanged += new System.EventHandler(this.renLJwc0L);
+            this.IsEllipseBtn.CheckedChanged += new System.EventHandler(this.Shape_CheckedChanged);
             // 
-            // isKbB38eDU
+            // chkSmooth
             // 
-            this.isKbB38eDU.Location = new System.Drawing.Point(150, 19);
-            this.isKbB38eDU.Name = "isKbB38eDU";
-            this.isKbB38eDU.Size = new System.Drawing.Size(78, 24);
-            this.isKbB38eDU.TabIndex = 1;
-            this.isKbB38eDU.Text = "边缘平滑";
-            this.isKbB38eDU.UseVisualStyleBackColor = true;
-            this.isKbB38eDU.CheckedChanged += new System.EventHandler(this.renLJwc0L);
+            this.chkSmooth.Location = new System.Drawing.Point(150, 19);
+            this.chkSmooth.Name = "chkSmooth";
+            this.chkSmooth.Size = new System.Drawing.Size(78, 24);
+            this.chkSmooth.TabIndex = 1;
+            this.chkSmooth.Text = "边缘平滑";
+            this.chkSmooth.UseVisualStyleBackColor = true;
+            this.chkSmooth.CheckedChanged += new System.EventHandler(this.Shape_CheckedChanged);
             // 
             // lblEllipDis
             // 
@@ -1374,7 +1374,7 @@ namespace PicNumber
             0,
             0,
             0});
-            this.EllipDisVal.ValueChanged += new System.EventHandler(this.Cjax2HvTH);
+            this.EllipDisVal.ValueChanged += new System.EventHandler(this.EllipDisVal_ValueChanged);
             // 
             // grpDetect
             // 
@@ -1666,16 +1666,16 @@ namespace PicNumber
             this.Option5Panel.Size = new System.Drawing.Size(420, 22);
             this.Option5Panel.TabIndex = 1;
             // 
-            // TlkwCEbL95
+            // chkAutoAdjust
             // 
-            this.TlkwCEbL95.Enabled = false;
-            this.TlkwCEbL95.Location = new System.Drawing.Point(10, 57);
-            this.TlkwCEbL95.Name = "TlkwCEbL95";
-            this.TlkwCEbL95.Size = new System.Drawing.Size(78, 24);
-            this.TlkwCEbL95.TabIndex = 2;
-            this.TlkwCEbL95.Text = "自动调整";
-            this.TlkwCEbL95.UseVisualStyleBackColor = true;
-            this.TlkwCEbL95.CheckedChanged += new System.EventHandler(this.cbAi_CheckedChanged);
+            this.chkAutoAdjust.Enabled = false;
+            this.chkAutoAdjust.Location = new System.Drawing.Point(10, 57);
+            this.chkAutoAdjust.Name = "chkAutoAdjust";
+            this.chkAutoAdjust.Size = new System.Drawing.Size(78, 24);
+            this.chkAutoAdjust.TabIndex = 2;
+            this.chkAutoAdjust.Text = "自动调整";
+            this.chkAutoAdjust.UseVisualStyleBackColor = true;
+            this.chkAutoAdjust.CheckedChanged += new System.EventHandler(this.cbAi_CheckedChanged);
             // 
             // lblAiLevel
             // 
@@ -1685,95 +1685,95 @@ namespace PicNumber
             this.lblAiLevel.TabIndex = 3;
             this.lblAiLevel.Text = "强度:";
             // 
-            // C9bw96RNo6
+            // numAutoAdjust
             // 
-            this.C9bw96RNo6.Enabled = false;
-            this.C9bw96RNo6.Location = new System.Drawing.Point(170, 58);
-            this.C9bw96RNo6.Maximum = new decimal(new int[] {
+            this.numAutoAdjust.Enabled = false;
+            this.numAutoAdjust.Location = new System.Drawing.Point(170, 58);
+            this.numAutoAdjust.Maximum = new decimal(new int[] {
             100,
             0,
             0,
             0});
-            this.C9bw96RNo6.Minimum = new decimal(new int[] {
+            this.numAutoAdjust.Minimum = new decimal(new int[] {
             1,
             0,
             0,
             0});
-            this.C9bw96RNo6.Name = "C9bw96RNo6";
-            this.C9bw96RNo6.Size = new System.Drawing.Size(70, 23);
-            this.C9bw96RNo6.TabIndex = 4;
-            this.C9bw96RNo6.ValueChanged += new System.EventHandler(this.numAi_ValueChanged);
+            this.numAutoAdjust.Name = "numAutoAdjust";
+            this.numAutoAdjust.Size = new System.Drawing.Size(70, 23);
+            this.numAutoAdjust.TabIndex = 4;
+            this.numAutoAdjust.ValueChanged += new System.EventHandler(this.numAi_ValueChanged);
             // 
-            // VfUgrU5WQU
+            // pnlTone
             // 
-            this.VfUgrU5WQU.Controls.Add(this.qVrg4FyIyk);
-            this.VfUgrU5WQU.Controls.Add(this.OU7gl8tSGM);
-            this.VfUgrU5WQU.Controls.Add(this.KfZgZ2Bb12);
-            this.VfUgrU5WQU.Controls.Add(this.fQvgiQnQnM);
-            this.VfUgrU5WQU.Enabled = false;
-            this.VfUgrU5WQU.Location = new System.Drawing.Point(6, 88);
-            this.VfUgrU5WQU.Name = "VfUgrU5WQU";
-            this.VfUgrU5WQU.Size = new System.Drawing.Size(420, 28);
-            this.VfUgrU5WQU.TabIndex = 5;
+            this.pnlTone.Controls.Add(this.rbShadows);
+            this.pnlTone.Controls.Add(this.rbMidtones);
+            this.pnlTone.Controls.Add(this.rbHighlights);
+            this.pnlTone.Controls.Add(this.chkKeepLight);
+            this.pnlTone.Enabled = false;
+            this.pnlTone.Location = new System.Drawing.Point(6, 88);
+            this.pnlTone.Name = "pnlTone";
+            this.pnlTone.Size = new System.Drawing.Size(420, 28);
+            this.pnlTone.TabIndex = 5;
             // 
-            // qVrg4FyIyk
+            // rbShadows
             // 
-            this.qVrg4FyIyk.Location = new System.Drawing.Point(4, 1);
-            this.qVrg4FyIyk.Name = "qVrg4FyIyk";
-            this.qVrg4FyIyk.Size = new System.Drawing.Size(52, 24);
-            this.qVrg4FyIyk.TabIndex = 0;
-            this.qVrg4FyIyk.Text = "阴影";
-            this.qVrg4FyIyk.UseVisualStyleBackColor = true;
-            this.qVrg4FyIyk.CheckedChanged += new System.EventHandler(this.rbTone_CheckedChanged);
+            this.rbShadows.Location = new System.Drawing.Point(4, 1);
+            this.rbShadows.Name = "rbShadows";
+            this.rbShadows.Size = new System.Drawing.Size(52, 24);
+            this.rbShadows.TabIndex = 0;
+            this.rbShadows.Text = "阴影";
+            this.rbShadows.UseVisualStyleBackColor = true;
+            this.rbShadows.CheckedChanged += new System.EventHandler(this.rbTone_CheckedChanged);
             // 
-            // OU7gl8tSGM
+            // rbMidtones
             // 
-            this.OU7gl8tSGM.Checked = true;
-            this.OU7gl8tSGM.Location = new System.Drawing.Point(84, 1);
-            this.OU7gl8tSGM.Name = "OU7gl8tSGM";
-            this.OU7gl8tSGM.Size = new System.Drawing.Size(65, 24);
-            this.OU7gl8tSGM.TabIndex = 1;
-            this.OU7gl8tSGM.TabStop = true;
-            this.OU7gl8tSGM.Text = "中间调";
-            this.OU7gl8tSGM.UseVisualStyleBackColor = true;
-            this.OU7gl8tSGM.CheckedChanged += new System.EventHandler(this.rbTone_CheckedChanged);
+            this.rbMidtones.Checked = true;
+            this.rbMidtones.Location = new System.Drawing.Point(84, 1);
+            this.rbMidtones.Name = "rbMidtones";
+            this.rbMidtones.Size = new System.Drawing.Size(65, 24);
+            this.rbMidtones.TabIndex = 1;
+            this.rbMidtones.TabStop = true;
+            this.rbMidtones.Text = "中间调";
+            this.rbMidtones.UseVisualStyleBackColor = true;
+            this.rbMidtones.CheckedChanged += new System.EventHandler(this.rbTone_CheckedChanged);
             // 
-            // KfZgZ2Bb12
+            // rbHighlights
             // 
-            this.KfZgZ2Bb12.Location = new System.Drawing.Point(174, 1);
-            this.KfZgZ2Bb12.Name = "KfZgZ2Bb12";
-            this.KfZgZ2Bb12.Size = new System.Drawing.Size(52, 24);
-            this.KfZgZ2Bb12.TabIndex = 2;
-            this.KfZgZ2Bb12.Text = "高光";
-            this.KfZgZ2Bb12.UseVisualStyleBackColor = true;
-            this.KfZgZ2Bb12.CheckedChanged += new System.EventHandler(this.rbTone_CheckedChanged);
+            this.rbHighlights.Location = new System.Drawing.Point(174, 1);
+            this.rbHighlights.Name = "rbHighlights";
+            this.rbHighlights.Size = new System.Drawing.Size(52, 24);
+            this.rbHighlights.TabIndex = 2;
+            this.rbHighlights.Text = "高光";
+            this.rbHighlights.UseVisualStyleBackColor = true;
+            this.rbHighlights.CheckedChanged += new System.EventHandler(this.rbTone_CheckedChanged);
             // 
-            // fQvgiQnQnM
+            // chkKeepLight
             // 
-            this.fQvgiQnQnM.Location = new System.Drawing.Point(264, 1);
-            this.fQvgiQnQnM.Name = "fQvgiQnQnM";
-            this.fQvgiQnQnM.Size = new System.Drawing.Size(78, 24);
-            this.fQvgiQnQnM.TabIndex = 3;
-            this.fQvgiQnQnM.Text = "保持明度";
-            this.fQvgiQnQnM.UseVisualStyleBackColor = true;
-            this.fQvgiQnQnM.CheckedChanged += new System.EventHandler(this.cbEffective_CheckedChanged);
+            this.chkKeepLight.Location = new System.Drawing.Point(264, 1);
+            this.chkKeepLight.Name = "chkKeepLight";
+            this.chkKeepLight.Size = new System.Drawing.Size(78, 24);
+            this.chkKeepLight.TabIndex = 3;
+            this.chkKeepLight.Text = "保持明度";
+            this.chkKeepLight.UseVisualStyleBackColor = true;
+            this.chkKeepLight.CheckedChanged += new System.EventHandler(this.cbEffective_CheckedChanged);
             // 
-            // cKZguQ9yqi
+            // pnlBalance
             // 
-            this.cKZguQ9yqi.Controls.Add(this.lblBalance1);
-            this.cKZguQ9yqi.Controls.Add(this.j9tg78NuXm);
-            this.cKZguQ9yqi.Controls.Add(this.cyeg55qTda);
-            this.cKZguQ9yqi.Controls.Add(this.lblBalance2);
-            this.cKZguQ9yqi.Controls.Add(this.ra4gjOL1Ms);
-            this.cKZguQ9yqi.Controls.Add(this.V6wg0HL3IG);
-            this.cKZguQ9yqi.Controls.Add(this.lblBalance3);
-            this.cKZguQ9yqi.Controls.Add(this.oIdgajXjUG);
-            this.cKZguQ9yqi.Controls.Add(this.qsHgkt7eWe);
-            this.cKZguQ9yqi.Enabled = false;
-            this.cKZguQ9yqi.Location = new System.Drawing.Point(6, 120);
-            this.cKZguQ9yqi.Name = "cKZguQ9yqi";
-            this.cKZguQ9yqi.Size = new System.Drawing.Size(420, 94);
-            this.cKZguQ9yqi.TabIndex = 6;
+            this.pnlBalance.Controls.Add(this.lblBalance1);
+            this.pnlBalance.Controls.Add(this.barCyanRed);
+            this.pnlBalance.Controls.Add(this.txtCyanRed);
+            this.pnlBalance.Controls.Add(this.lblBalance2);
+            this.pnlBalance.Controls.Add(this.barMagentaGreen);
+            this.pnlBalance.Controls.Add(this.txtMagentaGreen);
+            this.pnlBalance.Controls.Add(this.lblBalance3);
+            this.pnlBalance.Controls.Add(this.barYellowBlue);
+            this.pnlBalance.Controls.Add(this.txtYellowBlue);
+            this.pnlBalance.Enabled = false;
+            this.pnlBalance.Location = new System.Drawing.Point(6, 120);
+            this.pnlBalance.Name = "pnlBalance";
+            this.pnlBalance.Size = new System.Drawing.Size(420, 94);
+            this.pnlBalance.TabIndex = 6;
             // 
             // lblBalance1
             // 
@@ -1783,27 +1783,27 @@ namespace PicNumber
             this.lblBalance1.TabIndex = 0;
             this.lblBalance1.Text = "青-红";
             // 
-            // j9tg78NuXm
+            // barCyanRed
             // 
-            this.j9tg78NuXm.Location = new System.Drawing.Point(80, 4);
-            this.j9tg78NuXm.Max = 100;
-            this.j9tg78NuXm.Min = -100;
-            this.j9tg78NuXm.Name = "j9tg78NuXm";
-            this.j9tg78NuXm.Size = new System.Drawing.Size(260, 24);
-            this.j9tg78NuXm.TabIndex = 1;
-            this.j9tg78NuXm.Tag = "1";
-            this.j9tg78NuXm.Value = 0;
-            this.j9tg78NuXm.ValueChanged += new System.EventHandler(this.ColorBar_ValueChanged);
+            this.barCyanRed.Location = new System.Drawing.Point(80, 4);
+            this.barCyanRed.Max = 100;
+            this.barCyanRed.Min = -100;
+            this.barCyanRed.Name = "barCyanRed";
+            this.barCyanRed.Size = new System.Drawing.Size(260, 24);
+            this.barCyanRed.TabIndex = 1;
+            this.barCyanRed.Tag = "1";
+            this.barCyanRed.Value = 0;
+            this.barCyanRed.ValueChanged += new System.EventHandler(this.ColorBar_ValueChanged);
             // 
-            // cyeg55qTda
+            // txtCyanRed
             // 
-            this.cyeg55qTda.Location = new System.Drawing.Point(350, 4);
-            this.cyeg55qTda.Name = "cyeg55qTda";
-            this.cyeg55qTda.Size = new System.Drawing.Size(56, 23);
-            this.cyeg55qTda.TabIndex = 2;
-            this.cyeg55qTda.Tag = "1";
-            this.cyeg55qTda.Text = "0";
-            this.cyeg55qTda.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ColorText_KeyPress);
+            this.txtCyanRed.Location = new System.Drawing.Point(350, 4);
+            this.txtCyanRed.Name = "txtCyanRed";
+            this.txtCyanRed.Size = new System.Drawing.Size(56, 23);
+            this.txtCyanRed.TabIndex = 2;
+            this.txtCyanRed.Tag = "1";
+            this.txtCyanRed.Text = "0";
+            this.txtCyanRed.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ColorText_KeyPress);
             // 
             // lblBalance2
             // 
@@ -1813,27 +1813,27 @@ namespace PicNumber
             this.lblBalance2.TabIndex = 3;
             this.lblBalance2.Text = "洋红-绿";
             // 
-            // ra4gjOL1Ms
+            // barMagentaGreen
             // 
-            this.ra4gjOL1Ms.Location = new System.Drawing.Point(80, 34);
-            this.ra4gjOL1Ms.Max = 100;
-            this.ra4gjOL1Ms.Min = -100;
-            this.ra4gjOL1Ms.Name = "ra4gjOL1Ms";
-            this.ra4gjOL1Ms.Size = new System.Drawing.Size(260, 24);
-            this.ra4gjOL1Ms.TabIndex = 4;
-            this.ra4gjOL1Ms.Tag = "2";
-            this.ra4gjOL1Ms.Value = 0;
-            this.ra4gjOL1Ms.ValueChanged += new System.EventHandler(this.ColorBar_ValueChanged);
+            this.barMagentaGreen.Location = new System.Drawing.Point(80, 34);
+            this.barMagentaGreen.Max = 100;
+            this.barMagentaGreen.Min = -100;
+            this.barMagentaGreen.Name = "barMagentaGreen";
+            this.barMagentaGreen.Size = new System.Drawing.Size(260, 24);
+            this.barMagentaGreen.TabIndex = 4;
+            this.barMagentaGreen.Tag = "2";
+            this.barMagentaGreen.Value = 0;
+            this.barMagentaGreen.ValueChanged += new System.EventHandler(this.ColorBar_ValueChanged);
             // 
-            // V6wg0HL3IG
+            // txtMagentaGreen
             // 
-            this.V6wg0HL3IG.Location = new System.Drawing.Point(350, 34);
-            this.V6wg0HL3IG.Name = "V6wg0HL3IG";
-            this.V6wg0HL3IG.Size = new System.Drawing.Size(56, 23);
-            this.V6wg0HL3IG.TabIndex = 5;
-            this.V6wg0HL3IG.Tag = "2";
-            this.V6wg0HL3IG.Text = "0";
-            this.V6wg0HL3IG.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ColorText_KeyPress);
+            this.txtMagentaGreen.Location = new System.Drawing.Point(350, 34);
+            this.txtMagentaGreen.Name = "txtMagentaGreen";
+            this.txtMagentaGreen.Size = new System.Drawing.Size(56, 23);
+            this.txtMagentaGreen.TabIndex = 5;
+            this.txtMagentaGreen.Tag = "2";
+            this.txtMagentaGreen.Text = "0";
+            this.txtMagentaGreen.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ColorText_KeyPress);
             // 
             // lblBalance3
             // 
@@ -1843,47 +1843,47 @@ namespace PicNumber
             this.lblBalance3.TabIndex = 6;
             this.lblBalance3.Text = "黄-蓝";
             // 
-            // oIdgajXjUG
+            // barYellowBlue
             // 
-            this.oIdgajXjUG.Location = new System.Drawing.Point(80, 64);
-            this.oIdgajXjUG.Max = 100;
-            this.oIdgajXjUG.Min = -100;
-            this.oIdgajXjUG.Name = "oIdgajXjUG";
-            this.oIdgajXjUG.Size = new System.Drawing.Size(260, 24);
-            this.oIdgajXjUG.TabIndex = 7;
-            this.oIdgajXjUG.Tag = "3";
-            this.oIdgajXjUG.Value = 0;
-            this.oIdgajXjUG.ValueChanged += new System.EventHandler(this.ColorBar_ValueChanged);
+            this.barYellowBlue.Location = new System.Drawing.Point(80, 64);
+            this.barYellowBlue.Max = 100;
+            this.barYellowBlue.Min = -100;
+            this.barYellowBlue.Name = "barYellowBlue";
+            this.barYellowBlue.Size = new System.Drawing.Size(260, 24);
+            this.barYellowBlue.TabIndex = 7;
+            this.barYellowBlue.Tag = "3";
+            this.barYellowBlue.Value = 0;
+            this.barYellowBlue.ValueChanged += new System.EventHandler(this.ColorBar_ValueChanged);
             // 
-            // qsHgkt7eWe
+            // txtYellowBlue
             // 
-            this.qsHgkt7eWe.Location = new System.Drawing.Point(350, 64);
-            this.qsHgkt7eWe.Name = "qsHgkt7eWe";
-            this.qsHgkt7eWe.Size = new System.Drawing.Size(56, 23);
-            this.qsHgkt7eWe.TabIndex = 8;
-            this.qsHgkt7eWe.Tag = "3";
-            this.qsHgkt7eWe.Text = "0";
-            this.qsHgkt7eWe.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ColorText_KeyPress);
+            this.txtYellowBlue.Location = new System.Drawing.Point(350, 64);
+            this.txtYellowBlue.Name = "txtYellowBlue";
+            this.txtYellowBlue.Size = new System.Drawing.Size(56, 23);
+            this.txtYellowBlue.TabIndex = 8;
+            this.txtYellowBlue.Tag = "3";
+            this.txtYellowBlue.Text = "0";
+            this.txtYellowBlue.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ColorText_KeyPress);
             // 
-            // h1Tgqiphvh
+            // pnlAdjust
             // 
-            this.h1Tgqiphvh.Controls.Add(this.lblAdjust1);
-            this.h1Tgqiphvh.Controls.Add(this.eScgNWWD6u);
-            this.h1Tgqiphvh.Controls.Add(this.fncgeppRSa);
-            this.h1Tgqiphvh.Controls.Add(this.lblAdjust2);
-            this.h1Tgqiphvh.Controls.Add(this.CrpgEaNSZ2);
-            this.h1Tgqiphvh.Controls.Add(this.JUwgUfyiJx);
-            this.h1Tgqiphvh.Controls.Add(this.lblAdjust3);
-            this.h1Tgqiphvh.Controls.Add(this.bKtgQw9wDA);
-            this.h1Tgqiphvh.Controls.Add(this.XaLgy7j6nJ);
-            this.h1Tgqiphvh.Controls.Add(this.lblAdjust4);
-            this.h1Tgqiphvh.Controls.Add(this.Thbg298G6u);
-            this.h1Tgqiphvh.Controls.Add(this.w5DgcdACgx);
-            this.h1Tgqiphvh.Enabled = false;
-            this.h1Tgqiphvh.Location = new System.Drawing.Point(6, 218);
-            this.h1Tgqiphvh.Name = "h1Tgqiphvh";
-            this.h1Tgqiphvh.Size = new System.Drawing.Size(420, 124);
-            this.h1Tgqiphvh.TabIndex = 7;
+            this.pnlAdjust.Controls.Add(this.lblAdjust1);
+            this.pnlAdjust.Controls.Add(this.barBrightness);
+            this.pnlAdjust.Controls.Add(this.txtBrightness);
+            this.pnlAdjust.Controls.Add(this.lblAdjust2);
+            this.pnlAdjust.Controls.Add(this.barContrast);
+            this.pnlAdjust.Controls.Add(this.txtContrast);
+            this.pnlAdjust.Controls.Add(this.lblAdjust3);
+            this.pnlAdjust.Controls.Add(this.barHue);
+            this.pnlAdjust.Controls.Add(this.txtHue);
+            this.pnlAdjust.Controls.Add(this.lblAdjust4);
+            this.pnlAdjust.Controls.Add(this.barSaturation);
+            this.pnlAdjust.Controls.Add(this.txtSaturation);
+            this.pnlAdjust.Enabled = false;
+            this.pnlAdjust.Location = new System.Drawing.Point(6, 218);
+            this.pnlAdjust.Name = "pnlAdjust";
+            this.pnlAdjust.Size = new System.Drawing.Size(420, 124);
+            this.pnlAdjust.TabIndex = 7;
             // 
             // lblAdjust1
             // 
@@ -1893,27 +1893,27 @@ namespace PicNumber
             this.lblAdjust1.TabIndex = 0;
             this.lblAdjust1.Text = "亮度";
             // 
-            // eScgNWWD6u
+            // barBrightness
             // 
-            this.eScgNWWD6u.Location = new System.Drawing.Point(80, 4);
-            this.eScgNWWD6u.Max = 150;
-            this.eScgNWWD6u.Min = -150;
-            this.eScgNWWD6u.Name = "eScgNWWD6u";
-            this.eScgNWWD6u.Size = new System.Drawing.Size(260, 24);
-            this.eScgNWWD6u.TabIndex = 1;
-            this.eScgNWWD6u.Tag = "1";
-            this.eScgNWWD6u.Value = 0;
-            this.eScgNWWD6u.ValueChanged += new System.EventHandler(this.AdjustBar_ValueChanged);
+            this.barBrightness.Location = new System.Drawing.Point(80, 4);
+            this.barBrightness.Max = 150;
+            this.barBrightness.Min = -150;
+            this.barBrightness.Name = "barBrightness";
+            this.barBrightness.Size = new System.Drawing.Size(260, 24);
+            this.barBrightness.TabIndex = 1;
+            this.barBrightness.Tag = "1";
+            this.barBrightness.Value = 0;
+            this.barBrightness.ValueChanged += new System.EventHandler(this.AdjustBar_ValueChanged);
             // 
-            // fncgeppRSa
+            // txtBrightness
             // 
-            this.fncgeppRSa.Location = new System.Drawing.Point(350, 4);
-            this.fncgeppRSa.Name = "fncgeppRSa";
-            this.fncgeppRSa.Size = new System.Drawing.Size(56, 23);
-            this.fncgeppRSa.TabIndex = 2;
-            this.fncgeppRSa.Tag = "1";
-            this.fncgeppRSa.Text = "0";
-            this.fncgeppRSa.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtParam_KeyPress);
+            this.txtBrightness.Location = new System.Drawing.Point(350, 4);
+            this.txtBrightness.Name = "txtBrightness";
+            this.txtBrightness.Size = new System.Drawing.Size(56, 23);
+            this.txtBrightness.TabIndex = 2;
+            this.txtBrightness.Tag = "1";
+            this.txtBrightness.Text = "0";
+            this.txtBrightness.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtParam_KeyPress);
             // 
             // lblAdjust2
             // 
@@ -1923,27 +1923,27 @@ namespace PicNumber
             this.lblAdjust2.TabIndex = 3;
             this.lblAdjust2.Text = "对比度";
             // 
-            // CrpgEaNSZ2
+            // barContrast
             // 
-            this.CrpgEaNSZ2.Location = new System.Drawing.Point(80, 34);
-            this.CrpgEaNSZ2.Max = 100;
-            this.CrpgEaNSZ2.Min = -100;
-            this.CrpgEaNSZ2.Name = "CrpgEaNSZ2";
-            this.CrpgEaNSZ2.Size = new System.Drawing.Size(260, 24);
-            this.CrpgEaNSZ2.TabIndex = 4;
-            this.CrpgEaNSZ2.Tag = "2";
-            this.CrpgEaNSZ2.Value = 0;
-            this.CrpgEaNSZ2.ValueChanged += new System.EventHandler(this.AdjustBar_ValueChanged);
+            this.barContrast.Location = new System.Drawing.Point(80, 34);
+            this.barContrast.Max = 100;
+            this.barContrast.Min = -100;
+            this.barContrast.Name = "barContrast";
+            this.barContrast.Size = new System.Drawing.Size(260, 24);
+            this.barContrast.TabIndex = 4;
+            this.barContrast.Tag = "2";
+            this.barContrast.Value = 0;
+            this.barContrast.ValueChanged += new System.EventHandler(this.AdjustBar_ValueChanged);
             // 
-            // JUwgUfyiJx
+            // txtContrast
             // 
-            this.JUwgUfyiJx.Location = new System.Drawing.Point(350, 34);
-            this.JUwgUfyiJx.Name = "JUwgUfyiJx";
-            this.JUwgUfyiJx.Size = new System.Drawing.Size(56, 23);
-            this.JUwgUfyiJx.TabIndex = 5;
-            this.JUwgUfyiJx.Tag = "2";
-            this.JUwgUfyiJx.Text = "0";
-            this.JUwgUfyiJx.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtParam_KeyPress);
+            this.txtContrast.Location = new System.Drawing.Point(350, 34);
+            this.txtContrast.Name = "txtContrast";
+            this.txtContrast.Size = new System.Drawing.Size(56, 23);
+            this.txtContrast.TabIndex = 5;
+            this.txtContrast.Tag = "2";
+            this.txtContrast.Text = "0";
+            this.txtContrast.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtParam_KeyPress);
             // 
             // lblAdjust3
             // 
@@ -1953,27 +1953,27 @@ namespace PicNumber
             this.lblAdjust3.TabIndex = 6;
             this.lblAdjust3.Text = "色相";
             // 
-            // bKtgQw9wDA
+            // barHue
             // 
-            this.bKtgQw9wDA.Location = new System.Drawing.Point(80, 64);
-            this.bKtgQw9wDA.Max = 180;
-            this.bKtgQw9wDA.Min = -180;
-            this.bKtgQw9wDA.Name = "bKtgQw9wDA";
-            this.bKtgQw9wDA.Size = new System.Drawing.Size(260, 24);
-            this.bKtgQw9wDA.TabIndex = 7;
-            this.bKtgQw9wDA.Tag = "3";
-            this.bKtgQw9wDA.Value = 0;
-            this.bKtgQw9wDA.ValueChanged += new System.EventHandler(this.AdjustBar_ValueChanged);
+            this.barHue.Location = new System.Drawing.Point(80, 64);
+            this.barHue.Max = 180;
+            this.barHue.Min = -180;
+            this.barHue.Name = "barHue";
+            this.barHue.Size = new System.Drawing.Size(260, 24);
+            this.barHue.TabIndex = 7;
+            this.barHue.Tag = "3";
+            this.barHue.Value = 0;
+            this.barHue.ValueChanged += new System.EventHandler(this.AdjustBar_ValueChanged);
             // 
-            // XaLgy7j6nJ
+            // txtHue
             // 
-            this.XaLgy7j6nJ.Location = new System.Drawing.Point(350, 64);
-            this.XaLgy7j6nJ.Name = "XaLgy7j6nJ";
-            this.XaLgy7j6nJ.Size = new System.Drawing.Size(56, 23);
-            this.XaLgy7j6nJ.TabIndex = 8;
-            this.XaLgy7j6nJ.Tag = "3";
-            this.XaLgy7j6nJ.Text = "0";
-            this.XaLgy7j6nJ.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtParam_KeyPress);
+            this.txtHue.Location = new System.Drawing.Point(350, 64);
+            this.txtHue.Name = "txtHue";
+            this.txtHue.Size = new System.Drawing.Size(56, 23);
+            this.txtHue.TabIndex = 8;
+            this.txtHue.Tag = "3";
+            this.txtHue.Text = "0";
+            this.txtHue.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtParam_KeyPress);
             // 
             // lblAdjust4
             // 
@@ -1983,27 +1983,27 @@ namespace PicNumber
             this.lblAdjust4.TabIndex = 9;
             this.lblAdjust4.Text = "饱和度";
             // 
-            // Thbg298G6u
+            // barSaturation
             // 
-            this.Thbg298G6u.Location = new System.Drawing.Point(80, 94);
-            this.Thbg298G6u.Max = 100;
-            this.Thbg298G6u.Min = -100;
-            this.Thbg298G6u.Name = "Thbg298G6u";
-            this.Thbg298G6u.Size = new System.Drawing.Size(260, 24);
-            this.Thbg298G6u.TabIndex = 10;
-            this.Thbg298G6u.Tag = "4";
-            this.Thbg298G6u.Value = 0;
-            this.Thbg298G6u.ValueChanged += new System.EventHandler(this.AdjustBar_ValueChanged);
+            this.barSaturation.Location = new System.Drawing.Point(80, 94);
+            this.barSaturation.Max = 100;
+            this.barSaturation.Min = -100;
+            this.barSaturation.Name = "barSaturation";
+            this.barSaturation.Size = new System.Drawing.Size(260, 24);
+            this.barSaturation.TabIndex = 10;
+            this.barSaturation.Tag = "4";
+            this.barSaturation.Value = 0;
+            this.barSaturation.ValueChanged += new System.EventHandler(this.AdjustBar_ValueChanged);
             // 
-            // w5DgcdACgx
+            // txtSaturation
             // 
-            this.w5DgcdACgx.Location = new System.Drawing.Point(350, 94);
-            this.w5DgcdACgx.Name = "w5DgcdACgx";
-            this.w5DgcdACgx.Size = new System.Drawing.Size(56, 23);
-            this.w5DgcdACgx.TabIndex = 11;
-            this.w5DgcdACgx.Tag = "4";
-            this.w5DgcdACgx.Text = "0";
-            this.w5DgcdACgx.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtParam_KeyPress);
+            this.txtSaturation.Location = new System.Drawing.Point(350, 94);
+            this.txtSaturation.Name = "txtSaturation";
+            this.txtSaturation.Size = new System.Drawing.Size(56, 23);
+            this.txtSaturation.TabIndex = 11;
+            this.txtSaturation.Tag = "4";
+            this.txtSaturation.Text = "0";
+            this.txtSaturation.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtParam_KeyPress);
             // 
             // btnResetColor
             // 
@@ -2017,46 +2017,46 @@ namespace PicNumber
             // 
             // grpBeauty
             // 
-            this.grpBeauty.Controls.Add(this.xTAISejoeg);
-            this.grpBeauty.Controls.Add(this.UsLIGBggVw);
-            this.grpBeauty.Controls.Add(this.sArIblqxk7);
+            this.grpBeauty.Controls.Add(this.chkBeauty);
+            this.grpBeauty.Controls.Add(this.barBeauty);
+            this.grpBeauty.Controls.Add(this.txtBeauty);
             this.grpBeauty.Location = new System.Drawing.Point(6, 384);
             this.grpBeauty.Name = "grpBeauty";
             this.grpBeauty.Size = new System.Drawing.Size(420, 60);
             this.grpBeauty.TabIndex = 9;
             this.grpBeauty.Text = "美颜";
             // 
-            // xTAISejoeg
+            // chkBeauty
             // 
-            this.xTAISejoeg.Location = new System.Drawing.Point(10, 23);
-            this.xTAISejoeg.Name = "xTAISejoeg";
-            this.xTAISejoeg.Size = new System.Drawing.Size(52, 24);
-            this.xTAISejoeg.TabIndex = 0;
-            this.xTAISejoeg.Text = "美颜";
-            this.xTAISejoeg.UseVisualStyleBackColor = true;
-            this.xTAISejoeg.CheckedChanged += new System.EventHandler(this.cbIsOp_CheckedChanged);
+            this.chkBeauty.Location = new System.Drawing.Point(10, 23);
+            this.chkBeauty.Name = "chkBeauty";
+            this.chkBeauty.Size = new System.Drawing.Size(52, 24);
+            this.chkBeauty.TabIndex = 0;
+            this.chkBeauty.Text = "美颜";
+            this.chkBeauty.UseVisualStyleBackColor = true;
+            this.chkBeauty.CheckedChanged += new System.EventHandler(this.cbIsOp_CheckedChanged);
             // 
-            // UsLIGBggVw
+            // barBeauty
             // 
-            this.UsLIGBggVw.Enabled = false;
-            this.UsLIGBggVw.Location = new System.Drawing.Point(80, 24);
-            this.UsLIGBggVw.Max = 100;
-            this.UsLIGBggVw.Min = 0;
-            this.UsLIGBggVw.Name = "UsLIGBggVw";
-            this.UsLIGBggVw.Size = new System.Drawing.Size(260, 24);
-            this.UsLIGBggVw.TabIndex = 1;
-            this.UsLIGBggVw.Value = 0;
-            this.UsLIGBggVw.ValueChanged += new System.EventHandler(this.trNofit_ValueChanged);
+            this.barBeauty.Enabled = false;
+            this.barBeauty.Location = new System.Drawing.Point(80, 24);
+            this.barBeauty.Max = 100;
+            this.barBeauty.Min = 0;
+            this.barBeauty.Name = "barBeauty";
+            this.barBeauty.Size = new System.Drawing.Size(260, 24);
+            this.barBeauty.TabIndex = 1;
+            this.barBeauty.Value = 0;
+            this.barBeauty.ValueChanged += new System.EventHandler(this.trNofit_ValueChanged);
             // 
-            // sArIblqxk7
+            // txtBeauty
             // 
-            this.sArIblqxk7.Enabled = false;
-            this.sArIblqxk7.Location = new System.Drawing.Point(350, 24);
-            this.sArIblqxk7.Name = "sArIblqxk7";
-            this.sArIblqxk7.Size = new System.Drawing.Size(56, 23);
-            this.sArIblqxk7.TabIndex = 2;
-            this.sArIblqxk7.Text = "0";
-            this.sArIblqxk7.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbCutPercent_KeyPress);
+            this.txtBeauty.Enabled = false;
+            this.txtBeauty.Location = new System.Drawing.Point(350, 24);
+            this.txtBeauty.Name = "txtBeauty";
+            this.txtBeauty.Size = new System.Drawing.Size(56, 23);
+            this.txtBeauty.TabIndex = 2;
+            this.txtBeauty.Text = "0";
+            this.txtBeauty.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbCutPercent_KeyPress);
             // 
             // OptionChk6
             // 
@@ -2068,54 +2068,54 @@ namespace PicNumber
             this.OptionChk6.UseVisualStyleBackColor = true;
             this.OptionChk6.CheckedChanged += new System.EventHandler(this.cbReplace_CheckedChanged);
             // 
-            // JrJwXPvIj7
+            // pnlReplace
             // 
-            this.JrJwXPvIj7.Controls.Add(this.NqPgsavhro);
-            this.JrJwXPvIj7.Controls.Add(this.kENgnU9rMl);
-            this.JrJwXPvIj7.Controls.Add(this.rYow6IcydH);
-            this.JrJwXPvIj7.Controls.Add(this.YhCgYxx2U6);
-            this.JrJwXPvIj7.Controls.Add(this.Pn7wcQXNaf);
-            this.JrJwXPvIj7.Controls.Add(this.nCIwWhrw88);
-            this.JrJwXPvIj7.Enabled = false;
-            this.JrJwXPvIj7.Location = new System.Drawing.Point(6, 32);
-            this.JrJwXPvIj7.Name = "JrJwXPvIj7";
-            this.JrJwXPvIj7.Size = new System.Drawing.Size(420, 170);
-            this.JrJwXPvIj7.TabIndex = 1;
+            this.pnlReplace.Controls.Add(this.rbSolidBg);
+            this.pnlReplace.Controls.Add(this.rbImageBg);
+            this.pnlReplace.Controls.Add(this.pnlRgb);
+            this.pnlReplace.Controls.Add(this.pnlSwatch);
+            this.pnlReplace.Controls.Add(this.chkTransparent);
+            this.pnlReplace.Controls.Add(this.pnlBgImage);
+            this.pnlReplace.Enabled = false;
+            this.pnlReplace.Location = new System.Drawing.Point(6, 32);
+            this.pnlReplace.Name = "pnlReplace";
+            this.pnlReplace.Size = new System.Drawing.Size(420, 170);
+            this.pnlReplace.TabIndex = 1;
             // 
-            // NqPgsavhro
+            // rbSolidBg
             // 
-            this.NqPgsavhro.Checked = true;
-            this.NqPgsavhro.Location = new System.Drawing.Point(4, 1);
-            this.NqPgsavhro.Name = "NqPgsavhro";
-            this.NqPgsavhro.Size = new System.Drawing.Size(78, 24);
-            this.NqPgsavhro.TabIndex = 0;
-            this.NqPgsavhro.TabStop = true;
-            this.NqPgsavhro.Text = "纯色背景";
-            this.NqPgsavhro.UseVisualStyleBackColor = true;
-            this.NqPgsavhro.CheckedChanged += new System.EventHandler(this.rbReplace_CheckedChanged);
+            this.rbSolidBg.Checked = true;
+            this.rbSolidBg.Location = new System.Drawing.Point(4, 1);
+            this.rbSolidBg.Name = "rbSolidBg";
+            this.rbSolidBg.Size = new System.Drawing.Size(78, 24);
+            this.rbSolidBg.TabIndex = 0;
+            this.rbSolidBg.TabStop = true;
+            this.rbSolidBg.Text = "纯色背景";
+            this.rbSolidBg.UseVisualStyleBackColor = true;
+            this.rbSolidBg.CheckedChanged += new System.EventHandler(this.rbReplace_CheckedChanged);
             // 
-            // kENgnU9rMl
+            // rbImageBg
             // 
-            this.kENgnU9rMl.Location = new System.Drawing.Point(130, 1);
-            this.kENgnU9rMl.Name = "kENgnU9rMl";
-            this.kENgnU9rMl.Size = new System.Drawing.Size(78, 24);
-            this.kENgnU9rMl.TabIndex = 1;
-            this.kENgnU9rMl.Text = "图片背景";
-            this.kENgnU9rMl.UseVisualStyleBackColor = true;
-            this.kENgnU9rMl.CheckedChanged += new System.EventHandler(this.rbReplace_CheckedChanged);
+            this.rbImageBg.Location = new System.Drawing.Point(130, 1);
+            this.rbImageBg.Name = "rbImageBg";
+            this.rbImageBg.Size = new System.Drawing.Size(78, 24);
+            this.rbImageBg.TabIndex = 1;
+            this.rbImageBg.Text = "图片背景";
+            this.rbImageBg.UseVisualStyleBackColor = true;
+            this.rbImageBg.CheckedChanged += new System.EventHandler(this.rbReplace_CheckedChanged);
             // 
-            // rYow6IcydH
+            // pnlRgb
             // 
-            this.rYow6IcydH.Controls.Add(this.lblRgb1);
-            this.rYow6IcydH.Controls.Add(this.tDwgK71jc2);
-            this.rYow6IcydH.Controls.Add(this.lblRgb2);
-            this.rYow6IcydH.Controls.Add(this.Qr0gAOTMel);
-            this.rYow6IcydH.Controls.Add(this.lblRgb3);
-            this.rYow6IcydH.Controls.Add(this.ofygBULEWd);
-            this.rYow6IcydH.Location = new System.Drawing.Point(4, 30);
-            this.rYow6IcydH.Name = "rYow6IcydH";
-            this.rYow6IcydH.Size = new System.Drawing.Size(410, 30);
-            this.rYow6IcydH.TabIndex = 2;
+            this.pnlRgb.Controls.Add(this.lblRgb1);
+            this.pnlRgb.Controls.Add(this.txtRed);
+            this.pnlRgb.Controls.Add(this.lblRgb2);
+            this.pnlRgb.Controls.Add(this.txtGreen);
+            this.pnlRgb.Controls.Add(this.lblRgb3);
+            this.pnlRgb.Controls.Add(this.txtBlue);
+            this.pnlRgb.Location = new System.Drawing.Point(4, 30);
+            this.pnlRgb.Name = "pnlRgb";
+            this.pnlRgb.Size = new System.Drawing.Size(410, 30);
+            this.pnlRgb.TabIndex = 2;
             // 
             // lblRgb1
             // 
@@ -2125,14 +2125,14 @@ namespace PicNumber
             this.lblRgb1.TabIndex = 0;
             this.lblRgb1.Text = "R:";
             // 
-            // tDwgK71jc2
+            // txtRed
             // 
-            this.tDwgK71jc2.Location = new System.Drawing.Point(28, 2);
-            this.tDwgK71jc2.Name = "tDwgK71jc2";
-            this.tDwgK71jc2.Size = new System.Drawing.Size(50, 23);
-            this.tDwgK71jc2.TabIndex = 1;
-            this.tDwgK71jc2.Text = "255";
-            this.tDwgK71jc2.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbRgb_KeyPress);
+            this.txtRed.Location = new System.Drawing.Point(28, 2);
+            this.txtRed.Name = "txtRed";
+            this.txtRed.Size = new System.Drawing.Size(50, 23);
+            this.txtRed.TabIndex = 1;
+            this.txtRed.Text = "255";
+            this.txtRed.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbRgb_KeyPress);
             // 
             // lblRgb2
             // 
@@ -2142,14 +2142,14 @@ namespace PicNumber
             this.lblRgb2.TabIndex = 2;
             this.lblRgb2.Text = "G:";
             // 
-            // Qr0gAOTMel
+            // txtGreen
             // 
-            this.Qr0gAOTMel.Location = new System.Drawing.Point(118, 2);
-            this.Qr0gAOTMel.Name = "Qr0gAOTMel";
-            this.Qr0gAOTMel.Size = new System.Drawing.Size(50, 23);
-            this.Qr0gAOTMel.TabIndex = 3;
-            this.Qr0gAOTMel.Text = "255";
-            this.Qr0gAOTMel.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbRgb_KeyPress);
+            this.txtGreen.Location = new System.Drawing.Point(118, 2);
+            this.txtGreen.Name = "txtGreen";
+            this.txtGreen.Size = new System.Drawing.Size(50, 23);
+            this.txtGreen.TabIndex = 3;
+            this.txtGreen.Text = "255";
+            this.txtGreen.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbRgb_KeyPress);
             // 
             // lblRgb3
             // 
@@ -2159,25 +2159,25 @@ namespace PicNumber
             this.lblRgb3.TabIndex = 4;
             this.lblRgb3.Text = "B:";
             // 
-            // ofygBULEWd
+            // txtBlue
             // 
-            this.ofygBULEWd.Location = new System.Drawing.Point(208, 2);
-            this.ofygBULEWd.Name = "ofygBULEWd";
-            this.ofygBULEWd.Size = new System.Drawing.Size(50, 23);
-            this.ofygBULEWd.TabIndex = 5;
-            this.ofygBULEWd.Text = "255";
-            this.ofygBULEWd.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbRgb_KeyPress);
+            this.txtBlue.Location = new System.Drawing.Point(208, 2);
+            this.txtBlue.Name = "txtBlue";
+            this.txtBlue.Size = new System.Drawing.Size(50, 23);
+            this.txtBlue.TabIndex = 5;
+            this.txtBlue.Text = "255";
+            this.txtBlue.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbRgb_KeyPress);
             // 
-            // YhCgYxx2U6
+            // pnlSwatch
             // 
-            this.YhCgYxx2U6.Controls.Add(this.lblSwatch);
-            this.YhCgYxx2U6.Controls.Add(this.labColor1);
-            this.YhCgYxx2U6.Controls.Add(this.labColor2);
-            this.YhCgYxx2U6.Controls.Add(this.labColor3);
-            this.YhCgYxx2U6.Location = new System.Drawing.Point(4, 62);
-            this.YhCgYxx2U6.Name = "YhCgYxx2U6";
-            this.YhCgYxx2U6.Size = new System.Drawing.Size(410, 30);
-            this.YhCgYxx2U6.TabIndex = 3;
+            this.pnlSwatch.Controls.Add(this.lblSwatch);
+            this.pnlSwatch.Controls.Add(this.labColor1);
+            this.pnlSwatch.Controls.Add(this.labColor2);
+            this.pnlSwatch.Controls.Add(this.labColor3);
+            this.pnlSwatch.Location = new System.Drawing.Point(4, 62);
+            this.pnlSwatch.Name = "pnlSwatch";
+            this.pnlSwatch.Size = new System.Drawing.Size(410, 30);
+            this.pnlSwatch.TabIndex = 3;
             // 
             // lblSwatch
             // 
@@ -2220,33 +2220,33 @@ namespace PicNumber
             this.labColor3.TabIndex = 3;
             this.labColor3.Click += new System.EventHandler(this.setSelectColor);
             // 
-            // Pn7wcQXNaf
+            // chkTransparent
             // 
-            this.Pn7wcQXNaf.Location = new System.Drawing.Point(8, 95);
-            this.Pn7wcQXNaf.Name = "Pn7wcQXNaf";
-            this.Pn7wcQXNaf.Size = new System.Drawing.Size(78, 24);
-            this.Pn7wcQXNaf.TabIndex = 4;
-            this.Pn7wcQXNaf.Text = "透明背景";
-            this.Pn7wcQXNaf.UseVisualStyleBackColor = true;
-            this.Pn7wcQXNaf.CheckedChanged += new System.EventHandler(this.cbWhiteBalance_CheckedChanged);
+            this.chkTransparent.Location = new System.Drawing.Point(8, 95);
+            this.chkTransparent.Name = "chkTransparent";
+            this.chkTransparent.Size = new System.Drawing.Size(78, 24);
+            this.chkTransparent.TabIndex = 4;
+            this.chkTransparent.Text = "透明背景";
+            this.chkTransparent.UseVisualStyleBackColor = true;
+            this.chkTransparent.CheckedChanged += new System.EventHandler(this.cbWhiteBalance_CheckedChanged);
             // 
-            // nCIwWhrw88
+            // pnlBgImage
             // 
-            this.nCIwWhrw88.Controls.Add(this.YHDgt0kryv);
-            this.nCIwWhrw88.Controls.Add(this.btnBgImage);
-            this.nCIwWhrw88.Enabled = false;
-            this.nCIwWhrw88.Location = new System.Drawing.Point(4, 126);
-            this.nCIwWhrw88.Name = "nCIwWhrw88";
-            this.nCIwWhrw88.Size = new System.Drawing.Size(410, 34);
-            this.nCIwWhrw88.TabIndex = 5;
+            this.pnlBgImage.Controls.Add(this.txtBgPath);
+            this.pnlBgImage.Controls.Add(this.btnBgImage);
+            this.pnlBgImage.Enabled = false;
+            this.pnlBgImage.Location = new System.Drawing.Point(4, 126);
+            this.pnlBgImage.Name = "pnlBgImage";
+            this.pnlBgImage.Size = new System.Drawing.Size(410, 34);
+            this.pnlBgImage.TabIndex = 5;
             // 
-            // YHDgt0kryv
+            // txtBgPath
             // 
-            this.YHDgt0kryv.Location = new System.Drawing.Point(4, 5);
-            this.YHDgt0kryv.Name = "YHDgt0kryv";
-            this.YHDgt0kryv.ReadOnly = true;
-            this.YHDgt0kryv.Size = new System.Drawing.Size(310, 23);
-            this.YHDgt0kryv.TabIndex = 0;
+            this.txtBgPath.Location = new System.Drawing.Point(4, 5);
+            this.txtBgPath.Name = "txtBgPath";
+            this.txtBgPath.ReadOnly = true;
+            this.txtBgPath.Size = new System.Drawing.Size(310, 23);
+            this.txtBgPath.TabIndex = 0;
             // 
             // btnBgImage
             // 
@@ -2258,16 +2258,16 @@ namespace PicNumber
             this.btnBgImage.UseVisualStyleBackColor = true;
             this.btnBgImage.Click += new System.EventHandler(this.btAddImg_Click);
             // 
-            // xwNgxcvROl
+            // pnlKoutu
             // 
-            this.xwNgxcvROl.Controls.Add(this.lblKoutu);
-            this.xwNgxcvROl.Controls.Add(this.WMYwMH3ExJ);
-            this.xwNgxcvROl.Controls.Add(this.Wapwh7C09W);
-            this.xwNgxcvROl.Enabled = false;
-            this.xwNgxcvROl.Location = new System.Drawing.Point(6, 208);
-            this.xwNgxcvROl.Name = "xwNgxcvROl";
-            this.xwNgxcvROl.Size = new System.Drawing.Size(420, 32);
-            this.xwNgxcvROl.TabIndex = 2;
+            this.pnlKoutu.Controls.Add(this.lblKoutu);
+            this.pnlKoutu.Controls.Add(this.rbKoutu1);
+            this.pnlKoutu.Controls.Add(this.rbKoutu2);
+            this.pnlKoutu.Enabled = false;
+            this.pnlKoutu.Location = new System.Drawing.Point(6, 208);
+            this.pnlKoutu.Name = "pnlKoutu";
+            this.pnlKoutu.Size = new System.Drawing.Size(420, 32);
+            this.pnlKoutu.TabIndex = 2;
             // 
             // lblKoutu
             // 
@@ -2277,27 +2277,27 @@ namespace PicNumber
             this.lblKoutu.TabIndex = 0;
             this.lblKoutu.Text = "抠图方式:";
             // 
-            // WMYwMH3ExJ
+            // rbKoutu1
             // 
-            this.WMYwMH3ExJ.Checked = true;
-            this.WMYwMH3ExJ.Location = new System.Drawing.Point(90, 3);
-            this.WMYwMH3ExJ.Name = "WMYwMH3ExJ";
-            this.WMYwMH3ExJ.Size = new System.Drawing.Size(65, 24);
-            this.WMYwMH3ExJ.TabIndex = 1;
-            this.WMYwMH3ExJ.TabStop = true;
-            this.WMYwMH3ExJ.Text = "方式一";
-            this.WMYwMH3ExJ.UseVisualStyleBackColor = true;
-            this.WMYwMH3ExJ.CheckedChanged += new System.EventHandler(this.rbBinary_CheckedChanged);
+            this.rbKoutu1.Checked = true;
+            this.rbKoutu1.Location = new System.Drawing.Point(90, 3);
+            this.rbKoutu1.Name = "rbKoutu1";
+            this.rbKoutu1.Size = new System.Drawing.Size(65, 24);
+            this.rbKoutu1.TabIndex = 1;
+            this.rbKoutu1.TabStop = true;
+            this.rbKoutu1.Text = "方式一";
+            this.rbKoutu1.UseVisualStyleBackColor = true;
+            this.rbKoutu1.CheckedChanged += new System.EventHandler(this.rbBinary_CheckedChanged);
             // 
-            // Wapwh7C09W
+            // rbKoutu2
             // 
-            this.Wapwh7C09W.Location = new System.Drawing.Point(190, 3);
-            this.Wapwh7C09W.Name = "Wapwh7C09W";
-            this.Wapwh7C09W.Size = new System.Drawing.Size(65, 24);
-            this.Wapwh7C09W.TabIndex = 2;
-            this.Wapwh7C09W.Text = "方式二";
-            this.Wapwh7C09W.UseVisualStyleBackColor = true;
-            this.Wapwh7C09W.CheckedChanged += new System.EventHandler(this.rbBinary_CheckedChanged);
+            this.rbKoutu2.Location = new System.Drawing.Point(190, 3);
+            this.rbKoutu2.Name = "rbKoutu2";
+            this.rbKoutu2.Size = new System.Drawing.Size(65, 24);
+            this.rbKoutu2.TabIndex = 2;
+            this.rbKoutu2.Text = "方式二";
+            this.rbKoutu2.UseVisualStyleBackColor = true;
+            this.rbKoutu2.CheckedChanged += new System.EventHandler(this.rbBinary_CheckedChanged);
             // 
             // btnDefaultTemplate
             // 
@@ -2343,7 +2343,7 @@ namespace PicNumber
             this.btnDefaultPar.TabIndex = 3;
             this.btnDefaultPar.Text = "恢复默认参数";
             this.btnDefaultPar.UseVisualStyleBackColor = true;
-            this.btnDefaultPar.Click += new System.EventHandler(this.dZjd9wsgy);
+            this.btnDefaultPar.Click += new System.EventHandler(this.btnDefaultPar_Click);
             // 
             // btnSavePar
             // 
@@ -2402,8 +2402,8 @@ namespace PicNumber
             this.tpTemplate.PerformLayout();
             this.grpOutMode.ResumeLayout(false);
             this.grpOutMode.PerformLayout();
-            this.h7hbFtyt2V.ResumeLayout(false);
-            this.h7hbFtyt2V.PerformLayout();
+            this.pnlNames.ResumeLayout(false);
+            this.pnlNames.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numMaxMemory)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.WidthVal)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.HeightVal)).EndInit();
@@ -2428,25 +2428,25 @@ namespace PicNumber
             ((System.ComponentModel.ISupportInitialize)(this.PbRect)).EndInit();
             this.Option5Panel.ResumeLayout(false);
             this.Option5Panel.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.C9bw96RNo6)).EndInit();
-            this.VfUgrU5WQU.ResumeLayout(false);
-            this.VfUgrU5WQU.PerformLayout();
-            this.cKZguQ9yqi.ResumeLayout(false);
-            this.cKZguQ9yqi.PerformLayout();
-            this.h1Tgqiphvh.ResumeLayout(false);
-            this.h1Tgqiphvh.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numAutoAdjust)).EndInit();
+            this.pnlTone.ResumeLayout(false);
+            this.pnlTone.PerformLayout();
+            this.pnlBalance.ResumeLayout(false);
+            this.pnlBalance.PerformLayout();
+            this.pnlAdjust.ResumeLayout(false);
+            this.pnlAdjust.PerformLayout();
             this.grpBeauty.ResumeLayout(false);
             this.grpBeauty.PerformLayout();
-            this.JrJwXPvIj7.ResumeLayout(false);
-            this.JrJwXPvIj7.PerformLayout();
-            this.rYow6IcydH.ResumeLayout(false);
-            this.rYow6IcydH.PerformLayout();
-            this.YhCgYxx2U6.ResumeLayout(false);
-            this.YhCgYxx2U6.PerformLayout();
-            this.nCIwWhrw88.ResumeLayout(false);
-            this.nCIwWhrw88.PerformLayout();
-            this.xwNgxcvROl.ResumeLayout(false);
-            this.xwNgxcvROl.PerformLayout();
+            this.pnlReplace.ResumeLayout(false);
+            this.pnlReplace.PerformLayout();
+            this.pnlRgb.ResumeLayout(false);
+            this.pnlRgb.PerformLayout();
+            this.pnlSwatch.ResumeLayout(false);
+            this.pnlSwatch.PerformLayout();
+            this.pnlBgImage.ResumeLayout(false);
+            this.pnlBgImage.PerformLayout();
+            this.pnlKoutu.ResumeLayout(false);
+            this.pnlKoutu.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -2466,14 +2466,14 @@ namespace PicNumber
         private System.Windows.Forms.Button btnClear;
         private System.Windows.Forms.Button cmdStart;
         private System.Windows.Forms.Button zXVGsQ6yNo;
-        private System.Windows.Forms.Button KMMwYfBtkC;
+        private System.Windows.Forms.Button btnStop;
         private System.Windows.Forms.Button btnSpeedTest;
         private System.Windows.Forms.Button btnRegister;
-        private PicNumber.AutoManualSwitch Ta6wzjpXru;
+        private PicNumber.AutoManualSwitch swAutoManual;
         private System.Windows.Forms.CheckBox chbIsAuto;
         private System.Windows.Forms.Label RalGYfFSjx;
-        private System.Windows.Forms.Label s3gwiySfWQ;
-        private System.Windows.Forms.Label U57wHwASIE;
+        private System.Windows.Forms.Label lblTemplateName;
+        private System.Windows.Forms.Label lblParModified;
         private System.Windows.Forms.ToolStripStatusLabel lblTimeOut;
         private System.Windows.Forms.ToolStripProgressBar tspb;
         private System.Windows.Forms.ToolStripStatusLabel VWpbDinwbn;
@@ -2506,14 +2506,14 @@ namespace PicNumber
         private System.Windows.Forms.RadioButton WhiteBtn;
         private System.Windows.Forms.RadioButton BlcakBtn;
         private System.Windows.Forms.RadioButton BlueBtn;
-        private System.Windows.Forms.Panel h7hbFtyt2V;
+        private System.Windows.Forms.Panel pnlNames;
         private System.Windows.Forms.Label lblNameBefore;
         private System.Windows.Forms.TextBox StandPhotoSizeTxt;
         private System.Windows.Forms.Label lblNameAfter;
         private System.Windows.Forms.TextBox GuideTxt;
         private System.Windows.Forms.Label lblOutPath;
         private System.Windows.Forms.TextBox OutputPathTxt;
-        private System.Windows.Forms.Button M6aGlaVqgZ;
+        private System.Windows.Forms.Button btnSelectFolder;
         private System.Windows.Forms.Label lblOutExt;
         private System.Windows.Forms.ComboBox cboOutExt;
         private System.Windows.Forms.Label lblCompression;
@@ -2543,13 +2543,13 @@ namespace PicNumber
         private System.Windows.Forms.Label lblGapH;
         private System.Windows.Forms.NumericUpDown nudSmallImgWidth;
         private System.Windows.Forms.Label lblSheetW;
-        private System.Windows.Forms.Label PcBwAqg5Jn;
+        private System.Windows.Forms.Label lblSheetWValue;
         private System.Windows.Forms.Label lblSheetH;
-        private System.Windows.Forms.Label dcVwB5hbii;
-        private PicNumber.layOutView Dp8w368VB4;
+        private System.Windows.Forms.Label lblSheetHValue;
+        private PicNumber.layOutView layoutPreview;
         private System.Windows.Forms.GroupBox grpShape;
         private System.Windows.Forms.CheckBox IsEllipseBtn;
-        private System.Windows.Forms.CheckBox isKbB38eDU;
+        private System.Windows.Forms.CheckBox chkSmooth;
         private System.Windows.Forms.Label lblEllipDis;
         private System.Windows.Forms.NumericUpDown EllipDisVal;
         private System.Windows.Forms.GroupBox grpDetect;
@@ -2578,66 +2578,66 @@ namespace PicNumber
         private System.Windows.Forms.PictureBox PbRect;
         private System.Windows.Forms.CheckBox OptionChk5;
         private System.Windows.Forms.Panel Option5Panel;
-        private System.Windows.Forms.CheckBox TlkwCEbL95;
+        private System.Windows.Forms.CheckBox chkAutoAdjust;
         private System.Windows.Forms.Label lblAiLevel;
-        private System.Windows.Forms.NumericUpDown C9bw96RNo6;
-        private System.Windows.Forms.Panel VfUgrU5WQU;
-        private System.Windows.Forms.RadioButton qVrg4FyIyk;
-        private System.Windows.Forms.RadioButton OU7gl8tSGM;
-        private System.Windows.Forms.RadioButton KfZgZ2Bb12;
-        private System.Windows.Forms.CheckBox fQvgiQnQnM;
-        private System.Windows.Forms.Panel cKZguQ9yqi;
+        private System.Windows.Forms.NumericUpDown numAutoAdjust;
+        private System.Windows.Forms.Panel pnlTone;
+        private System.Windows.Forms.RadioButton rbShadows;
+        private System.Windows.Forms.RadioButton rbMidtones;
+        private System.Windows.Forms.RadioButton rbHighlights;
+        private System.Windows.Forms.CheckBox chkKeepLight;
+        private System.Windows.Forms.Panel pnlBalance;
         private System.Windows.Forms.Label lblBalance1;
-        private PicNumber.kaliBarNew j9tg78NuXm;
-        private System.Windows.Forms.TextBox cyeg55qTda;
+        private PicNumber.kaliBarNew barCyanRed;
+        private System.Windows.Forms.TextBox txtCyanRed;
         private System.Windows.Forms.Label lblBalance2;
-        private PicNumber.kaliBarNew ra4gjOL1Ms;
-        private System.Windows.Forms.TextBox V6wg0HL3IG;
+        private PicNumber.kaliBarNew barMagentaGreen;
+        private System.Windows.Forms.TextBox txtMagentaGreen;
         private System.Windows.Forms.Label lblBalance3;
-        private PicNumber.kaliBarNew oIdgajXjUG;
-        private System.Windows.Forms.TextBox qsHgkt7eWe;
-        private System.Windows.Forms.Panel h1Tgqiphvh;
+        private PicNumber.kaliBarNew barYellowBlue;
+        private System.Windows.Forms.TextBox txtYellowBlue;
+        private System.Windows.Forms.Panel pnlAdjust;
         private System.Windows.Forms.Label lblAdjust1;
-        private PicNumber.kaliBarNew eScgNWWD6u;
-        private System.Windows.Forms.TextBox fncgeppRSa;
+        private PicNumber.kaliBarNew barBrightness;
+        private System.Windows.Forms.TextBox txtBrightness;
         private System.Windows.Forms.Label lblAdjust2;
-        private PicNumber.kaliBarNew CrpgEaNSZ2;
-        private System.Windows.Forms.TextBox JUwgUfyiJx;
+        private PicNumber.kaliBarNew barContrast;
+        private System.Windows.Forms.TextBox txtContrast;
         private System.Windows.Forms.Label lblAdjust3;
-        private PicNumber.kaliBarNew bKtgQw9wDA;
-        private System.Windows.Forms.TextBox XaLgy7j6nJ;
+        private PicNumber.kaliBarNew barHue;
+        private System.Windows.Forms.TextBox txtHue;
         private System.Windows.Forms.Label lblAdjust4;
-        private PicNumber.kaliBarNew Thbg298G6u;
-        private System.Windows.Forms.TextBox w5DgcdACgx;
+        private PicNumber.kaliBarNew barSaturation;
+        private System.Windows.Forms.TextBox txtSaturation;
         private System.Windows.Forms.Button btnResetColor;
         private System.Windows.Forms.GroupBox grpBeauty;
-        private System.Windows.Forms.CheckBox xTAISejoeg;
-        private PicNumber.kaliBarNew UsLIGBggVw;
-        private System.Windows.Forms.TextBox sArIblqxk7;
+        private System.Windows.Forms.CheckBox chkBeauty;
+        private PicNumber.kaliBarNew barBeauty;
+        private System.Windows.Forms.TextBox txtBeauty;
         private System.Windows.Forms.CheckBox OptionChk6;
-        private System.Windows.Forms.Panel JrJwXPvIj7;
-        private System.Windows.Forms.RadioButton NqPgsavhro;
-        private System.Windows.Forms.RadioButton kENgnU9rMl;
-        private System.Windows.Forms.Panel rYow6IcydH;
+        private System.Windows.Forms.Panel pnlReplace;
+        private System.Windows.Forms.RadioButton rbSolidBg;
+        private System.Windows.Forms.RadioButton rbImageBg;
+        private System.Windows.Forms.Panel pnlRgb;
         private System.Windows.Forms.Label lblRgb1;
-        private System.Windows.Forms.TextBox tDwgK71jc2;
+        private System.Windows.Forms.TextBox txtRed;
         private System.Windows.Forms.Label lblRgb2;
-        private System.Windows.Forms.TextBox Qr0gAOTMel;
+        private System.Windows.Forms.TextBox txtGreen;
         private System.Windows.Forms.Label lblRgb3;
-        private System.Windows.Forms.TextBox ofygBULEWd;
-        private System.Windows.Forms.Panel YhCgYxx2U6;
+        private System.Windows.Forms.TextBox txtBlue;
+        private System.Windows.Forms.Panel pnlSwatch;
         private System.Windows.Forms.Label lblSwatch;
         private System.Windows.Forms.Label labColor1;
         private System.Windows.Forms.Label labColor2;
         private System.Windows.Forms.Label labColor3;
-        private System.Windows.Forms.CheckBox Pn7wcQXNaf;
-        private System.Windows.Forms.Panel nCIwWhrw88;
-        private System.Windows.Forms.TextBox YHDgt0kryv;
+        private System.Windows.Forms.CheckBox chkTransparent;
+        private System.Windows.Forms.Panel pnlBgImage;
+        private System.Windows.Forms.TextBox txtBgPath;
         private System.Windows.Forms.Button btnBgImage;
-        private System.Windows.Forms.Panel xwNgxcvROl;
+        private System.Windows.Forms.Panel pnlKoutu;
         private System.Windows.Forms.Label lblKoutu;
-        private System.Windows.Forms.RadioButton WMYwMH3ExJ;
-        private System.Windows.Forms.RadioButton Wapwh7C09W;
+        private System.Windows.Forms.RadioButton rbKoutu1;
+        private System.Windows.Forms.RadioButton rbKoutu2;
         private System.Windows.Forms.Button btnDefaultTemplate;
         private System.Windows.Forms.Label labTemplate1;
         private System.Windows.Forms.Label labParFile1;

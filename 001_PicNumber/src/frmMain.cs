@@ -19,13 +19,13 @@ namespace PicNumber
         {
             InitializeComponent();
             // 滚轮停止后再做一次完整切图
-            SOnGuuDmfU = new System.Windows.Forms.Timer();
-            SOnGuuDmfU.Interval = 300;
-            SOnGuuDmfU.Tick += new EventHandler(WheelTimer_Tick);
+            wheelTimer = new System.Windows.Forms.Timer();
+            wheelTimer.Interval = 300;
+            wheelTimer.Tick += new EventHandler(WheelTimer_Tick);
             // 鼠标进入取景框后开始计时，手动模式下让取景框取得焦点以接收滚轮
-            d7nGmoQcJi = new System.Windows.Forms.Timer(aTIG0XAKfE);
-            d7nGmoQcJi.Interval = 200;
-            d7nGmoQcJi.Tick += new EventHandler(OnFormTick);
+            focusTimer = new System.Windows.Forms.Timer(components);
+            focusTimer.Interval = 200;
+            focusTimer.Tick += new EventHandler(OnFormTick);
             picSplitArea.MouseEnter += new EventHandler(StartDetailTimer);
             picSplitArea.MouseDown += new MouseEventHandler(picCut_MouseDown);
             picSplitArea.MouseMove += new MouseEventHandler(picCut_MouseMove);
@@ -56,11 +56,11 @@ namespace PicNumber
         private bool useRegCode;
         private bool isRunning;
         private System.Threading.CancellationTokenSource restoreCts;
-        private System.Windows.Forms.Timer SOnGuuDmfU;
-        private System.Windows.Forms.Timer d7nGmoQcJi;
-        private List<string> sHZG83NUgl = new List<string>();
+        private System.Windows.Forms.Timer wheelTimer;
+        private System.Windows.Forms.Timer focusTimer;
+        private List<string> sourceFolders = new List<string>();
         private List<WrongInfor> _wrongInfors = new List<WrongInfor>();
-        private Rectangle aY1GpQ1633;
+        private Rectangle detectedFaceRect;
 
         // 压缩参数
         private static System.Drawing.Imaging.Encoder myEncoder;
@@ -70,17 +70,17 @@ namespace PicNumber
         private string extNameNow;
 
         // 手动取景
-        private Bitmap oCwGCFpUIf;
-        private Bitmap uoMGHUGgTg;
-        private float W14GPghxJa = 1f;
-        private PointF v1nG9up986;
-        private float UTaGyiVnng;
-        private float f4fGq16JSh;
-        private float rFfGcmcFvt;
-        private bool OGkGJwCLMN;
-        private bool s0uGOZwWVO;
-        private Point BCeGUuSMKL;
-        private double t9VGeL1HJK;
+        private Bitmap manualImage;
+        private Bitmap manualPreview;
+        private float previewRatio = 1f;
+        private PointF viewCenter;
+        private float frameWidth;
+        private float viewZoom;
+        private float viewAngle;
+        private bool isDragging;
+        private bool isRotating;
+        private Point lastMousePoint;
+        private double lastMouseAngle;
 
         // 加密狗
         private D8 d8Ord;
@@ -128,7 +128,7 @@ namespace PicNumber
         /// 状态栏显示信息，计时后由Timer_Tick清空
         /// </summary>
         /// <param name="msg"></param>
-        void qadg96t4f(string msg)
+        void ShowStatus(string msg)
         {
             lblTimeOut.Text = msg;
             tmrCutTime.Stop();
@@ -172,7 +172,7 @@ namespace PicNumber
                     // check.
                     if (opf.FileNames.Length > 0)
                     {
-                        sHZG83NUgl.Add(Path.GetDirectoryName(opf.FileNames[0]) + "\\");
+                        sourceFolders.Add(Path.GetDirectoryName(opf.FileNames[0]) + "\\");
                     }
                 }
             }
@@ -184,7 +184,7 @@ namespace PicNumber
                 if (dr != DialogResult.OK)
                     return;
                 var dir = fbDialog.SelectedPath + "\\";
-                sHZG83NUgl.Add(dir);
+                sourceFolders.Add(dir);
                 ttt = new List<string>();
                 // The chosen folder itself is scanned, not just its subfolders.
                 ttt.Add(dir);
@@ -222,7 +222,7 @@ namespace PicNumber
             }
             // Items are appended, never cleared, so repeated picks accumulate and the same file
             // can be listed twice.
-            qadg96t4f("" + lvFileList.Items.Count.ToString() + ":已选中指定文件列表随后更改设置点击开始执行.....");
+            ShowStatus("" + lvFileList.Items.Count.ToString() + ":已选中指定文件列表随后更改设置点击开始执行.....");
             FileCountTxt.Text = lvFileList.Items.Count.ToString();
             #endregion
         }
@@ -291,7 +291,7 @@ namespace PicNumber
             _info.AfterName = new StrHelp().repFileName(GuideTxt.Text.Trim());
             if (_info.OutMode == 2 && _info.BeforeName == string.Empty && _info.AfterName == string.Empty)
             {
-                qadg96t4f("请填写文件名称!");
+                ShowStatus("请填写文件名称!");
                 StandPhotoSizeTxt.Focus();
                 return null;
             }
@@ -322,25 +322,25 @@ namespace PicNumber
             {
                 if (_info.OutPath == string.Empty)
                 {
-                    qadg96t4f("请选择输出路径!");
-                    M6aGlaVqgZ.Focus();
+                    ShowStatus("请选择输出路径!");
+                    btnSelectFolder.Focus();
                     return null;
                 }
                 if (!Directory.Exists(_info.OutPath))
                 {
-                    qadg96t4f("输出路径不存在!");
-                    M6aGlaVqgZ.Focus();
+                    ShowStatus("输出路径不存在!");
+                    btnSelectFolder.Focus();
                     return null;
                 }
                 // Only the folders recorded when adding (a file pick's first folder, a chosen
                 // folder) are compared here. Writing into a source folder is allowed once a rename
                 // or append text is given.
-                if (sHZG83NUgl.Contains(_info.OutPath)
+                if (sourceFolders.Contains(_info.OutPath)
                     && _info.AfterName == string.Empty
                     && _info.BeforeName == string.Empty)
                 {
-                    qadg96t4f("输出路径与源路径相同!");
-                    M6aGlaVqgZ.Focus();
+                    ShowStatus("输出路径与源路径相同!");
+                    btnSelectFolder.Focus();
                     return null;
                 }
             }
@@ -360,7 +360,7 @@ namespace PicNumber
             int resizeHeight = Convert.ToInt32(HeightVal.Value);
             if (resizeWidth == 0 && resizeHeight == 0)
             {
-                qadg96t4f("请填写缩放尺寸!");
+                ShowStatus("请填写缩放尺寸!");
                 WidthVal.Focus();
                 return null;
             }
@@ -389,7 +389,7 @@ namespace PicNumber
             catch (Exception ex)
             {
                 #region 日志
-                qadg96t4f(ex.Message);
+                ShowStatus(ex.Message);
                 #endregion
             }
             #endregion

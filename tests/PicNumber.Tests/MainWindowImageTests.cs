@@ -111,7 +111,7 @@ namespace PicNumber.Tests
                 var par = host.Get<outParStru>("outPar");
 
                 list.Items[0].Selected = true;
-                Assert.NotEqual(Rectangle.Empty, host.Get<Rectangle>("aY1GpQ1633"));
+                Assert.NotEqual(Rectangle.Empty, host.Get<Rectangle>("detectedFaceRect"));
                 Assert.Same(host.Get<GetImgResult>("lastImgResult").CutResultImg, result.Image);
                 Assert.Equal(new Size(par.outSizeW, par.outSizeH), result.Image.Size);
                 // The preview carries the red crop frame drawn over the picture.
@@ -124,7 +124,7 @@ namespace PicNumber.Tests
 
                 status.Text = string.Empty;
                 list.Items[1].Selected = true;
-                Assert.Equal(Rectangle.Empty, host.Get<Rectangle>("aY1GpQ1633"));
+                Assert.Equal(Rectangle.Empty, host.Get<Rectangle>("detectedFaceRect"));
                 Assert.NotEqual(string.Empty, status.Text);
                 Assert.Equal(status.Text, host.Get<GetImgResult>("lastImgResult").resultInfor);
                 var nopic = (Bitmap)typeof(frmMain).Assembly.GetType("PicNumber.Properties.Resources").GetProperty("nopic", Any).GetValue(null);
@@ -143,7 +143,7 @@ namespace PicNumber.Tests
                 var box = host.Get<PictureBox>("picSplitArea");
                 var result = host.Get<PictureBox>("pbResult");
 
-                host.Get<CheckBox>("Ta6wzjpXru").Checked = false;
+                host.Get<CheckBox>("swAutoManual").Checked = false;
                 // The frame is drawn over the picture on a canvas of the box's size.
                 Assert.Equal(box.Size, box.Image.Size);
                 Assert.NotNull(result.Image);
@@ -158,12 +158,12 @@ namespace PicNumber.Tests
                 Assert.True(name.Focused);
 
                 var mid = new Point(box.Width / 2, box.Height / 2);
-                PointF centre = host.Get<PointF>("v1nG9up986");
+                PointF centre = host.Get<PointF>("viewCenter");
                 Image before = result.Image;
                 Raise(box, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, mid.X, mid.Y, 0));
                 Raise(box, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, mid.X + 40, mid.Y + 20, 0));
-                Assert.NotEqual(centre, host.Get<PointF>("v1nG9up986"));
-                Assert.Equal(0f, host.Get<float>("rFfGcmcFvt"));
+                Assert.NotEqual(centre, host.Get<PointF>("viewCenter"));
+                Assert.Equal(0f, host.Get<float>("viewAngle"));
                 Image dragging = result.Image;
                 Assert.NotSame(before, dragging);
                 Raise(box, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, mid.X + 40, mid.Y + 20, 0));
@@ -173,18 +173,18 @@ namespace PicNumber.Tests
                 Raise(box, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, mid.Y, 0));
                 Raise(box, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 5, mid.Y - 100, 0));
                 Raise(box, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, mid.Y - 100, 0));
-                Assert.NotEqual(0f, host.Get<float>("rFfGcmcFvt"));
+                Assert.NotEqual(0f, host.Get<float>("viewAngle"));
 
                 // The wheel zooms the picture inside the frame and resizes the frame outside it; the
                 // full cut comes once the wheel has stopped.
-                float zoom = host.Get<float>("f4fGq16JSh"), frame = host.Get<float>("UTaGyiVnng");
+                float zoom = host.Get<float>("viewZoom"), frame = host.Get<float>("frameWidth");
                 Raise(box, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, mid.X, mid.Y, 120));
-                Assert.Equal(zoom * 1.02f, host.Get<float>("f4fGq16JSh"), 3);
-                Assert.Equal(frame, host.Get<float>("UTaGyiVnng"));
+                Assert.Equal(zoom * 1.02f, host.Get<float>("viewZoom"), 3);
+                Assert.Equal(frame, host.Get<float>("frameWidth"));
                 Raise(box, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 5, 5, -120));
-                Assert.Equal(frame / 1.02f, host.Get<float>("UTaGyiVnng"), 3);
+                Assert.Equal(frame / 1.02f, host.Get<float>("frameWidth"), 3);
                 Image wheeled = result.Image;
-                var wheelTimer = host.Get<Timer>("SOnGuuDmfU");
+                var wheelTimer = host.Get<Timer>("wheelTimer");
                 Assert.True(wheelTimer.Enabled);
                 host.Pump(450);
                 Assert.False(wheelTimer.Enabled);

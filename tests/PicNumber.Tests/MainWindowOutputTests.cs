@@ -91,7 +91,7 @@ namespace PicNumber.Tests
                 // Mode 1 into the output folder as JPEG: quality 100, then the quality searched to fit 12 KB.
                 host.Get<TextBox>("OutputPathTxt").Text = outDir;
                 host.Get<ComboBox>("cboOutExt").Text = "jpg";
-                host.Call("OZDRfCSSg");
+                host.Call("SaveCurrent_Click");
                 Assert.Equal("全部保存完成", Status(host));
                 string jpg = Path.Combine(outDir, "a.jpg");
                 Assert.Equal(new Size(295, 413), PixelSize(jpg));
@@ -99,7 +99,7 @@ namespace PicNumber.Tests
                 Assert.True(new FileInfo(jpg).Length > 12 * 1024);
                 host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 9;
                 host.Get<NumericUpDown>("numMaxMemory").Value = 12;
-                host.Call("OZDRfCSSg");
+                host.Call("SaveCurrent_Click");
                 Assert.InRange(new FileInfo(jpg).Length, 6 * 1024, 12 * 1024);
 
                 // Mode 2 beside the source with name before/after, fixed quality, as PNG.
@@ -108,7 +108,7 @@ namespace PicNumber.Tests
                 host.Get<TextBox>("GuideTxt").Text = "_x";
                 host.Get<ComboBox>("cboOutExt").Text = "png";
                 host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 2;
-                host.Call("OZDRfCSSg");
+                host.Call("SaveCurrent_Click");
                 string png = Path.Combine(src, "pre_a_x.png");
                 Assert.Equal(ImageFormat.Png, Format(png));
                 Assert.Equal(new Size(295, 413), PixelSize(png));
@@ -117,14 +117,14 @@ namespace PicNumber.Tests
                 host.Get<RadioButton>("WhiteBtn").Checked = true;
                 host.Get<ComboBox>("cboOutExt").Text = "原格式";
                 host.Get<ListView>("lvFileList").Items[1].Selected = true;
-                host.Call("OZDRfCSSg");
+                host.Call("SaveCurrent_Click");
                 Assert.Equal(ImageFormat.Jpeg, Format(Path.Combine(outDir, "pre_b_x.jpeg")));
                 host.Get<ListView>("lvFileList").Items[0].Selected = true;
 
                 // Mode 3 overwrites the source in its own format.
                 host.Get<RadioButton>("BlueBtn").Checked = true;
                 host.Get<ComboBox>("cboOutExt").Text = "jpg";
-                host.Call("OZDRfCSSg");
+                host.Call("SaveCurrent_Click");
                 Assert.Equal(ImageFormat.Png, Format(a));
                 Assert.Equal(new Size(295, 413), PixelSize(a));
                 Assert.Equal(5, Directory.GetFiles(dir, "*", SearchOption.AllDirectories).Length);
@@ -140,19 +140,19 @@ namespace PicNumber.Tests
                 ListAndSelect(host, a);
                 var path = host.Get<TextBox>("OutputPathTxt");
                 path.Text = "";
-                host.Call("OZDRfCSSg");
+                host.Call("SaveCurrent_Click");
                 Assert.Equal("请选择输出路径!", Status(host));
                 path.Text = Path.Combine(dir, "missing");
-                host.Call("OZDRfCSSg");
+                host.Call("SaveCurrent_Click");
                 Assert.Equal("输出路径不存在!", Status(host));
                 // The folder the source was picked from needs a changed name.
                 path.Text = src + Path.DirectorySeparatorChar;
-                host.Get<List<string>>("sHZG83NUgl").Add(path.Text);
-                host.Call("OZDRfCSSg");
+                host.Get<List<string>>("sourceFolders").Add(path.Text);
+                host.Call("SaveCurrent_Click");
                 Assert.Equal("输出路径与源路径相同!", Status(host));
 
                 host.Get<RadioButton>("BlcakBtn").Checked = true;
-                host.Call("OZDRfCSSg");
+                host.Call("SaveCurrent_Click");
                 Assert.Equal("请填写文件名称!", Status(host));
 
                 host.Get<RadioButton>("WhiteBtn").Checked = true;
@@ -160,7 +160,7 @@ namespace PicNumber.Tests
                 host.Get<ComboBox>("cboOutExt").Text = "jpg";
                 host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 9;
                 host.Get<NumericUpDown>("numMaxMemory").Value = 1;
-                host.Call("OZDRfCSSg");
+                host.Call("SaveCurrent_Click");
                 Assert.Equal("图片大小需要大于15KB", Status(host));
                 Assert.Empty(Directory.GetFiles(outDir));
             }
@@ -184,11 +184,11 @@ namespace PicNumber.Tests
                     }
                 };
                 long limit = bytesAt(60) + 1;
-                long found = (long)host.Call("mQeftiIWZ", bmp, codec, limit);
+                long found = (long)host.Call("SearchQuality", bmp, codec, limit);
                 Assert.True(bytesAt(found) <= limit);
                 Assert.True(bytesAt(found + 1) > limit);
                 // Not even quality 15 fits: 15 comes back, which the callers refuse.
-                Assert.Equal(15L, (long)host.Call("mQeftiIWZ", bmp, codec, 100L));
+                Assert.Equal(15L, (long)host.Call("SearchQuality", bmp, codec, 100L));
             }
         }
 
@@ -222,7 +222,7 @@ namespace PicNumber.Tests
                 host.Get<NumericUpDown>("numMaxMemory").Value = 12;
 
                 host.Get<Button>("cmdStart").PerformClick();
-                Assert.True(host.Get<Button>("KMMwYfBtkC").Enabled);
+                Assert.True(host.Get<Button>("btnStop").Enabled);
                 Assert.False(host.Get<Button>("cmdStart").Enabled);
                 WaitForBatch(host);
 
@@ -243,7 +243,7 @@ namespace PicNumber.Tests
                 Assert.StartsWith("切图完成，1个文件出错。", host.Messages.Last());
                 Assert.Equal("切图完成，1个文件出错。", Status(host));
                 Assert.True(host.Get<Button>("cmdStart").Enabled);
-                Assert.False(host.Get<Button>("KMMwYfBtkC").Enabled);
+                Assert.False(host.Get<Button>("btnStop").Enabled);
             }
         }
 
@@ -259,7 +259,7 @@ namespace PicNumber.Tests
 
                 // The run yields before its first file; Stop lands there.
                 host.Get<Button>("cmdStart").PerformClick();
-                host.Get<Button>("KMMwYfBtkC").PerformClick();
+                host.Get<Button>("btnStop").PerformClick();
                 WaitForBatch(host);
                 Assert.StartsWith("操作终止，共处理文件：1/3\n", host.Messages.Last());
                 Assert.Empty(Directory.GetFiles(outDir));
@@ -285,7 +285,7 @@ namespace PicNumber.Tests
                 host.Get<NumericUpDown>("nudSmallImgHeight").Value = 2;
                 host.Get<NumericUpDown>("nudSmallImgWidth").Value = 3;
                 var layout = host.Get<ComboBox>("cbxCutXNum");
-                var view = host.Get<layOutView>("Dp8w368VB4");
+                var view = host.Get<layOutView>("layoutPreview");
                 // A resize repaints the whole sheet, whose slots follow the size.
                 bool repainted = false;
                 ((TabControl)view.Parent.Parent).SelectedTab = (TabPage)view.Parent;
@@ -308,26 +308,26 @@ namespace PicNumber.Tests
                         Assert.True(drawn.Add(blue));
                     }
                     host.Messages.Clear();
-                    host.Call("OZDRfCSSg");
+                    host.Call("SaveCurrent_Click");
                     // The sheet written is the size shown, in mm at 300 dpi (each photo and gap rounded to whole pixels).
                     Size px = PixelSize(sheet);
-                    Assert.InRange(px.Width * 25.4 / 300, float.Parse(host.Get<Label>("PcBwAqg5Jn").Text) - 0.3, float.Parse(host.Get<Label>("PcBwAqg5Jn").Text) + 0.3);
-                    Assert.InRange(px.Height * 25.4 / 300, float.Parse(host.Get<Label>("dcVwB5hbii").Text) - 0.3, float.Parse(host.Get<Label>("dcVwB5hbii").Text) + 0.3);
+                    Assert.InRange(px.Width * 25.4 / 300, float.Parse(host.Get<Label>("lblSheetWValue").Text) - 0.3, float.Parse(host.Get<Label>("lblSheetWValue").Text) + 0.3);
+                    Assert.InRange(px.Height * 25.4 / 300, float.Parse(host.Get<Label>("lblSheetHValue").Text) - 0.3, float.Parse(host.Get<Label>("lblSheetHValue").Text) + 0.3);
                     // A one-inch photo fits the one-inch sheets without a question; the two-inch sheets ask.
                     Assert.Equal(way >= 4, host.Messages.Count == 1);
                 }
                 // Horizontal gap 2 mm and vertical gap 3 mm around nine one-inch photos.
                 layout.SelectedIndex = 1;
-                Assert.Equal("78.68", host.Get<Label>("PcBwAqg5Jn").Text);
-                Assert.Equal("111.16", host.Get<Label>("dcVwB5hbii").Text);
+                Assert.Equal("78.68", host.Get<Label>("lblSheetWValue").Text);
+                Assert.Equal("111.16", host.Get<Label>("lblSheetHValue").Text);
                 host.Get<NumericUpDown>("nudSmallImgHeight").Value = 0;
-                Assert.Equal("74.68", host.Get<Label>("PcBwAqg5Jn").Text);
+                Assert.Equal("74.68", host.Get<Label>("lblSheetWValue").Text);
 
                 // Answering No to the question writes nothing.
                 File.Delete(sheet);
                 layout.SelectedIndex = 5;
                 host.Answer = DialogResult.No;
-                host.Call("OZDRfCSSg");
+                host.Call("SaveCurrent_Click");
                 Assert.False(File.Exists(sheet));
             }
         }
@@ -355,7 +355,7 @@ namespace PicNumber.Tests
                 Assert.Equal(3, host.Get<ToolStripProgressBar>("tspb").Value);
                 // Two times in ms after their labels (hidden strings, empty here); the last picture is shown cut.
                 Assert.Matches(@"^\d+(\.\d+)?\d+(\.\d+)?$", Status(host));
-                Assert.NotEqual(Rectangle.Empty, host.Get<Rectangle>("aY1GpQ1633"));
+                Assert.NotEqual(Rectangle.Empty, host.Get<Rectangle>("detectedFaceRect"));
                 Assert.Same(host.Get<GetImgResult>("lastImgResult").CutResultImg, host.Get<PictureBox>("pbResult").Image);
 
                 // "explorer.exe" is looked up on PATH: a stand-in there records the folder it is given.

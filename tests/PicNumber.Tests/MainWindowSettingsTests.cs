@@ -145,52 +145,52 @@ namespace PicNumber.Tests
                 host.Get<CheckBox>("OptionChk5").Checked = true;
                 var plain = Copy(host);
 
-                host.Get<kaliBarNew>("eScgNWWD6u").Value = 60;
+                host.Get<kaliBarNew>("barBrightness").Value = 60;
                 Assert.Equal(60, adj.Brightness);
-                Assert.Equal("60", host.Get<TextBox>("fncgeppRSa").Text);
+                Assert.Equal("60", host.Get<TextBox>("txtBrightness").Text);
                 Assert.True(FaceDetect.ToMat(Result(host)).Mean().Val0 > FaceDetect.ToMat(plain).Mean().Val0 + 5);
 
                 var step = Copy(host);
-                Type(host, "JUwgUfyiJx", "40");
+                Type(host, "txtContrast", "40");
                 Assert.Equal(40, adj.ContrastUi);
-                Assert.Equal(40, host.Get<kaliBarNew>("CrpgEaNSZ2").Value);
+                Assert.Equal(40, host.Get<kaliBarNew>("barContrast").Value);
                 Assert.True(Diff(step, Result(host)) > 1);
 
                 // Balance of the highlights, typed, then keep-luminosity.
-                host.Get<RadioButton>("KfZgZ2Bb12").Checked = true;
+                host.Get<RadioButton>("rbHighlights").Checked = true;
                 step = Copy(host);
-                Type(host, "qsHgkt7eWe", "-60");
+                Type(host, "txtYellowBlue", "-60");
                 Assert.Equal(-60, adj.CdhYellowBlue);
                 Assert.Equal(0, adj.CdmYellowBlue);
-                Assert.Equal(-60, host.Get<kaliBarNew>("oIdgajXjUG").Value);
+                Assert.Equal(-60, host.Get<kaliBarNew>("barYellowBlue").Value);
                 Assert.True(Diff(step, Result(host)) > 1);
                 // The tone switch shows each tone's own values.
-                host.Get<RadioButton>("OU7gl8tSGM").Checked = true;
-                Assert.Equal("0", host.Get<TextBox>("qsHgkt7eWe").Text);
-                host.Get<RadioButton>("KfZgZ2Bb12").Checked = true;
-                Assert.Equal("-60", host.Get<TextBox>("qsHgkt7eWe").Text);
+                host.Get<RadioButton>("rbMidtones").Checked = true;
+                Assert.Equal("0", host.Get<TextBox>("txtYellowBlue").Text);
+                host.Get<RadioButton>("rbHighlights").Checked = true;
+                Assert.Equal("-60", host.Get<TextBox>("txtYellowBlue").Text);
                 step = Copy(host);
-                host.Get<CheckBox>("fQvgiQnQnM").Checked = true;
+                host.Get<CheckBox>("chkKeepLight").Checked = true;
                 Assert.True(adj.IsCdKeepLight);
                 Assert.True(Diff(step, Result(host)) > 0.1);
 
                 step = Copy(host);
-                host.Get<CheckBox>("TlkwCEbL95").Checked = true;
+                host.Get<CheckBox>("chkAutoAdjust").Checked = true;
                 Assert.True(adj.IsAutoBrightLever);
-                Assert.False(host.Get<Panel>("h1Tgqiphvh").Enabled);
+                Assert.False(host.Get<Panel>("pnlAdjust").Enabled);
                 // A fresh start holds the level box's lowest value, which lights the photo.
-                Assert.Equal(host.Get<NumericUpDown>("C9bw96RNo6").Minimum, adj.AutoAdjValue);
+                Assert.Equal(host.Get<NumericUpDown>("numAutoAdjust").Minimum, adj.AutoAdjValue);
                 var lit = FaceDetect.ToMat(Result(host)).Mean();
                 Assert.True(lit.Val0 + lit.Val1 + lit.Val2 > 60);
-                host.Get<NumericUpDown>("C9bw96RNo6").Value = 80;
+                host.Get<NumericUpDown>("numAutoAdjust").Value = 80;
                 Assert.Equal(80, adj.AutoAdjValue);
                 Assert.True(Diff(step, Result(host)) > 1);
 
                 Click(host, "btnResetColor");
                 Assert.Equal(0, adj.Brightness + adj.ContrastUi + adj.CdhYellowBlue);
                 Assert.False(adj.IsAutoBrightLever || adj.IsCdKeepLight);
-                Assert.Equal(0, host.Get<kaliBarNew>("eScgNWWD6u").Value);
-                Assert.Equal("0", host.Get<TextBox>("JUwgUfyiJx").Text);
+                Assert.Equal(0, host.Get<kaliBarNew>("barBrightness").Value);
+                Assert.Equal("0", host.Get<TextBox>("txtContrast").Text);
                 Assert.Equal(0, Diff(plain, Result(host)));
             }
         }
@@ -221,24 +221,24 @@ namespace PicNumber.Tests
         }
 
         [Theory]
-        [InlineData("fncgeppRSa", "eScgNWWD6u", "200", 150)]   // brightness
-        [InlineData("JUwgUfyiJx", "CrpgEaNSZ2", "-130", -100)] // contrast
-        [InlineData("XaLgy7j6nJ", "bKtgQw9wDA", "999", 180)]   // hue
-        [InlineData("w5DgcdACgx", "Thbg298G6u", "101", 100)]   // saturation
-        [InlineData("cyeg55qTda", "j9tg78NuXm", "-150", -100)] // balance cyan-red
-        [InlineData("sArIblqxk7", "UsLIGBggVw", "150", 100)]   // beauty
-        [InlineData("fncgeppRSa", "eScgNWWD6u", "x", 0)]       // not a number: nothing changes
+        [InlineData("txtBrightness", "barBrightness", "200", 150)]   // brightness
+        [InlineData("txtContrast", "barContrast", "-130", -100)] // contrast
+        [InlineData("txtHue", "barHue", "999", 180)]   // hue
+        [InlineData("txtSaturation", "barSaturation", "101", 100)]   // saturation
+        [InlineData("txtCyanRed", "barCyanRed", "-150", -100)] // balance cyan-red
+        [InlineData("txtBeauty", "barBeauty", "150", 100)]   // beauty
+        [InlineData("txtBrightness", "barBrightness", "x", 0)]       // not a number: nothing changes
         public void TypedValue_IsClampedToItsRangeOnEnter(string box, string slider, string typed, int expected)
         {
             using (var host = Started())
             {
-                host.Get<CheckBox>("Ta6wzjpXru").Checked = false;
+                host.Get<CheckBox>("swAutoManual").Checked = false;
                 Type(host, box, typed);
                 Assert.Equal(expected, host.Get<kaliBarNew>(slider).Value);
                 var par = host.Get<outParStru>("outPar");
                 var a = par.AdjPar;
-                int stored = box == "sArIblqxk7" ? par.BeautyValue
-                    : new[] { a.Brightness, a.ContrastUi, a.HueDelta, a.SaturationScaleUi, a.CdmCyanRed }[Array.IndexOf(new[] { "fncgeppRSa", "JUwgUfyiJx", "XaLgy7j6nJ", "w5DgcdACgx", "cyeg55qTda" }, box)];
+                int stored = box == "txtBeauty" ? par.BeautyValue
+                    : new[] { a.Brightness, a.ContrastUi, a.HueDelta, a.SaturationScaleUi, a.CdmCyanRed }[Array.IndexOf(new[] { "txtBrightness", "txtContrast", "txtHue", "txtSaturation", "txtCyanRed" }, box)];
                 Assert.Equal(expected, stored);
             }
         }
@@ -250,25 +250,25 @@ namespace PicNumber.Tests
             {
                 var par = host.Get<outParStru>("outPar");
                 var plain = Copy(host);
-                host.Get<CheckBox>("xTAISejoeg").Checked = true;
+                host.Get<CheckBox>("chkBeauty").Checked = true;
                 Assert.True(par.IsUseBeauty);
-                Assert.True(host.Get<kaliBarNew>("UsLIGBggVw").Enabled);
+                Assert.True(host.Get<kaliBarNew>("barBeauty").Enabled);
 
-                host.Get<kaliBarNew>("UsLIGBggVw").Value = 70;
+                host.Get<kaliBarNew>("barBeauty").Value = 70;
                 Assert.Equal(70, par.BeautyValue);
-                Assert.Equal("70", host.Get<TextBox>("sArIblqxk7").Text);
+                Assert.Equal("70", host.Get<TextBox>("txtBeauty").Text);
                 var strong = Copy(host);
                 Assert.True(Diff(plain, strong) > 0.1);
                 // Only the face changes: the corner stays.
                 var corner = new Rectangle(0, 0, 40, 40);
                 Assert.Equal(0, Diff(plain.Clone(corner, plain.PixelFormat), strong.Clone(corner, strong.PixelFormat)));
 
-                Type(host, "sArIblqxk7", "20");
+                Type(host, "txtBeauty", "20");
                 Assert.Equal(20, par.BeautyValue);
-                Assert.Equal(20, host.Get<kaliBarNew>("UsLIGBggVw").Value);
+                Assert.Equal(20, host.Get<kaliBarNew>("barBeauty").Value);
                 Assert.InRange(Diff(plain, Result(host)), 0.01, Diff(plain, strong) - 0.001);
 
-                host.Get<CheckBox>("xTAISejoeg").Checked = false;
+                host.Get<CheckBox>("chkBeauty").Checked = false;
                 Assert.Equal(0, Diff(plain, Result(host)));
             }
         }
@@ -294,31 +294,31 @@ namespace PicNumber.Tests
                     host.Get<CheckBox>("OptionChk6").Checked = true;
                     Assert.True(host.Get<outParStru>("outPar").IsUseRepBg);
 
-                    host.Get<TextBox>("tDwgK71jc2").Text = "200";
-                    host.Get<TextBox>("Qr0gAOTMel").Text = "30";
-                    Type(host, "ofygBULEWd", "40");
+                    host.Get<TextBox>("txtRed").Text = "200";
+                    host.Get<TextBox>("txtGreen").Text = "30";
+                    Type(host, "txtBlue", "40");
                     Assert.Equal(Color.FromArgb(200, 30, 40), Result(host).GetPixel(5, 5));
 
                     Raise(host.Get<Label>("labColor2"), "OnClick", EventArgs.Empty);
-                    Assert.Equal("67", host.Get<TextBox>("tDwgK71jc2").Text);
+                    Assert.Equal("67", host.Get<TextBox>("txtRed").Text);
                     Assert.Equal(Color.FromArgb(67, 142, 219), Result(host).GetPixel(5, 5));
 
-                    host.Get<CheckBox>("Pn7wcQXNaf").Checked = true;
+                    host.Get<CheckBox>("chkTransparent").Checked = true;
                     Assert.Equal(0, Result(host).GetPixel(5, 5).A);
-                    host.Get<CheckBox>("Pn7wcQXNaf").Checked = false;
+                    host.Get<CheckBox>("chkTransparent").Checked = false;
 
                     // The matting mode that pads with black takes the white backdrop for the person.
-                    host.Get<RadioButton>("Wapwh7C09W").Checked = true;
+                    host.Get<RadioButton>("rbKoutu2").Checked = true;
                     Assert.Equal(1, rep.KoutuMode);
                     Assert.Equal(Color.FromArgb(255, 255, 255), Result(host).GetPixel(5, 5));
-                    host.Get<RadioButton>("WMYwMH3ExJ").Checked = true;
+                    host.Get<RadioButton>("rbKoutu1").Checked = true;
 
-                    host.Get<RadioButton>("kENgnU9rMl").Checked = true;
+                    host.Get<RadioButton>("rbImageBg").Checked = true;
                     Assert.Equal(1, rep.ReType);
                     host.OnDialog = f => ChooseFile(f, picture);
                     Click(host, "btnBgImage");
                     host.OnDialog = null;
-                    Assert.Equal(picture, host.Get<TextBox>("YHDgt0kryv").Text);
+                    Assert.Equal(picture, host.Get<TextBox>("txtBgPath").Text);
                     Assert.Equal(Color.FromArgb(0, 160, 0), Result(host).GetPixel(5, 5));
                     host.Get<NumericUpDown>("WidthVal").Value = 700;
                     Assert.Equal(700, Result(host).Width);
@@ -409,7 +409,7 @@ namespace PicNumber.Tests
                 {
                     var w = host.Get<NumericUpDown>("WidthVal");
                     var preset = host.Get<ComboBox>("PreSizeCobo");
-                    var marker = host.Get<Label>("U57wHwASIE");
+                    var marker = host.Get<Label>("lblParModified");
                     var ver = host.Get<TrackBar>("VerPerVal");
                     ver.Value = 40;
                     Raise(ver, "OnScroll", EventArgs.Empty);
@@ -439,24 +439,24 @@ namespace PicNumber.Tests
                     }
 
                     preset.SelectedIndex = 4;
-                    host.Get<RadioButton>("kENgnU9rMl").Checked = true; // picture background
+                    host.Get<RadioButton>("rbImageBg").Checked = true; // picture background
                     ver.Value = 60;
                     Raise(ver, "OnScroll", EventArgs.Empty);
                     Assert.True(marker.Visible);
                     Raise(host.Get<Label>("labTemplate1"), "OnClick", EventArgs.Empty);
                     Assert.Equal(413m, w.Value);
                     Assert.Equal(40, ver.Value);
-                    Assert.True(host.Get<RadioButton>("NqPgsavhro").Checked);
+                    Assert.True(host.Get<RadioButton>("rbSolidBg").Checked);
                     Assert.Equal(0, host.Get<outParStru>("outPar").replacePar.ReType);
                     Assert.Equal(new Size(413, 531), Result(host).Size);
                     Assert.False(marker.Visible);
-                    Assert.True(host.Get<Label>("s3gwiySfWQ").Visible);
+                    Assert.True(host.Get<Label>("lblTemplateName").Visible);
                     Assert.Equal(6, preset.Items.Count);
 
                     Click(host, "btnDefaultTemplate");
                     Assert.Equal(295m, w.Value);
                     Assert.Equal(new Size(295, 413), Result(host).Size);
-                    Assert.False(host.Get<Label>("s3gwiySfWQ").Visible);
+                    Assert.False(host.Get<Label>("lblTemplateName").Visible);
 
                     preset.SelectedIndex = 4;
                     Click(host, "btnDefaultPar");
