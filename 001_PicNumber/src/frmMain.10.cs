@@ -15,7 +15,7 @@ namespace PicNumber
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void playToolStripMenuItem_Click(object sender, EventArgs e)
+        private void mnuCopy_Click(object sender, EventArgs e)
         {
             // The menu item's Tag picks the mode, and 1 means cut each line at its first '：' (the batch
             // writes "file：reason"), leaving the file name. One line per item.

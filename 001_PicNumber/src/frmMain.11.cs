@@ -40,7 +40,7 @@ namespace PicNumber
 		private void ShowBalance(int index, ColorAdjPar par)
 		{
 			// Saves the previous isUpdating so a nested call does not clear a guard that its
-			// caller set; trNofit_ValueChanged ignores slider changes while the flag is set.
+			// caller set; barBeauty_ValueChanged ignores slider changes while the flag is set.
 			bool busy = isUpdating;
 			isUpdating = true;
 			// Index 0 shows shadows and 1 shows midtones. Any other value shows highlights.
@@ -201,7 +201,7 @@ namespace PicNumber
 			}
 		}
 
-		private void cbEffective_CheckedChanged(object sender, EventArgs e)
+		private void chkKeepLight_CheckedChanged(object sender, EventArgs e)
 		{
 			outPar.AdjPar.IsCdKeepLight = chkKeepLight.Checked;
 			RefreshPreview();
@@ -209,12 +209,12 @@ namespace PicNumber
 
 		private void cbIsAdj_CheckedChanged(object sender, EventArgs e)
 		{
-			bool enabled = OptionChk5.Checked;
+			bool enabled = chkColorAdj.Checked;
 			chkAutoAdjust.Enabled = enabled;
 			pnlTone.Enabled = enabled;
 			pnlBalance.Enabled = enabled;
 			pnlAdjust.Enabled = enabled;
-			outPar.IsUseColorAdj = OptionChk5.Checked;
+			outPar.IsUseColorAdj = chkColorAdj.Checked;
 			// Runs after the enable step, so auto mode keeps pnlAdjust disabled even when
 			// adjustment is on.
 			if (chkAutoAdjust.Checked)
@@ -224,7 +224,7 @@ namespace PicNumber
 			RefreshPreview();
 		}
 
-		private void cbIsOp_CheckedChanged(object sender, EventArgs e)
+		private void chkBeauty_CheckedChanged(object sender, EventArgs e)
 		{
 			outPar.IsUseBeauty = chkBeauty.Checked;
 			bool enabled = chkBeauty.Checked;
@@ -233,7 +233,7 @@ namespace PicNumber
 			RefreshPreview();
 		}
 
-		private void trNofit_ValueChanged(object sender, EventArgs e)
+		private void barBeauty_ValueChanged(object sender, EventArgs e)
 		{
 			if (isUpdating)
 			{

@@ -8,7 +8,7 @@ namespace PicNumber
     {
         #region 参数修改
 
-        private void tbCutPercent_KeyPress(object sender, KeyPressEventArgs e)
+        private void txtBeauty_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Only Enter commits the value; other keys leave the text as typed and change nothing.
             if (e.KeyChar != '\r') return;
@@ -106,10 +106,10 @@ namespace PicNumber
             // Both values are set while the flag is on, which makes this handler return early.
             // numSizeMm_ValueChanged is then called once, explicitly.
             isUpdating = true;
-            UnitWidthLbl.Value = (decimal)v1;
-            UnitHeigthLbl.Value = (decimal)v2;
+            numWidthMm.Value = (decimal)v1;
+            numHeightMm.Value = (decimal)v2;
             isUpdating = false;
-            numSizeMm_ValueChanged(UnitWidthLbl, null);
+            numSizeMm_ValueChanged(numWidthMm, null);
         }
 
         private void para_ValueChanged(object sender, EventArgs e)
@@ -117,7 +117,7 @@ namespace PicNumber
             lblParModified.Visible = true;
         }
 
-        private void StartDetailTimer(object sender, EventArgs e)
+        private void StartFocusTimer(object sender, EventArgs e)
         {
             focusTimer.Start();
         }
@@ -126,14 +126,14 @@ namespace PicNumber
 
         #region 事件处理
 
-        private void ShowParamFileState(object sender, EventArgs e)
+        private void btnSavePar_Click(object sender, EventArgs e)
         {
             ShowStatus(SaveArgs(parXmlPath) ? "" : "");
         }
 
         private void RefreshResult()
         {
-            string outStr = sizeChecker.UpRepPar(outPar);
+            string outStr = faceDetect.UpRepPar(outPar);
             // An error is shown and ends the update; "ok", or the note ending with the loaded
             // background picture's path, lets RefreshPreview run.
             if (outStr != "ok" && !outStr.EndsWith(outPar.replacePar.RepBgPath ?? "ok"))
@@ -180,14 +180,14 @@ namespace PicNumber
 
         private void cbReplace_CheckedChanged(object sender, EventArgs e)
         {
-            bool enabled = OptionChk6.Checked;
+            bool enabled = chkReplaceBg.Checked;
             pnlReplace.Enabled = enabled;
             pnlKoutu.Enabled = enabled;
-            outPar.IsUseRepBg = OptionChk6.Checked;
+            outPar.IsUseRepBg = chkReplaceBg.Checked;
             RefreshResult();
         }
 
-        private void rbBinary_CheckedChanged(object sender, EventArgs e)
+        private void rbKoutu_CheckedChanged(object sender, EventArgs e)
         {
             outPar.replacePar.KoutuMode = rbKoutu1.Checked ? (byte)0 : (byte)1;
             RefreshResult();
@@ -207,7 +207,7 @@ namespace PicNumber
             RefreshPreview();
         }
 
-        private void cbWhiteBalance_CheckedChanged(object sender, EventArgs e)
+        private void chkTransparent_CheckedChanged(object sender, EventArgs e)
         {
             outPar.replacePar.IsTransparent = chkTransparent.Checked;
             RefreshResult();
@@ -238,7 +238,7 @@ namespace PicNumber
                 wheelTimer = null;
             }
             ReleaseEncoder();
-            sizeChecker.Dispose();
+            faceDetect.Dispose();
         }
 
         #endregion

@@ -16,7 +16,7 @@ namespace PicNumber
         /// </summary>
         /// <param name="e"></param>
         /// <param name="m"></param>
-        private void parSetClick(Object e, EventArgs m)
+        private void SaveTemplate_Click(Object e, EventArgs m)
         {
             String path;
             String fileName;
@@ -38,7 +38,7 @@ namespace PicNumber
         /// </summary>
         /// <param name="e"></param>
         /// <param name="m"></param>
-        private void menuClick(Object e,EventArgs m)
+        private void LoadTemplate_Click(Object e,EventArgs m)
         {
             bool ok;
             bool isChange;
@@ -190,9 +190,9 @@ namespace PicNumber
             float bigH = 49.022f;
             float longW = 35f;
             float longH = 45f;
-            int way = cbxCutXNum.SelectedIndex;
-            float spaceW = (float)nudSmallImgHeight.Value;
-            float spaceH = (float)nudSmallImgWidth.Value;
+            int way = cboLayout.SelectedIndex;
+            float spaceW = (float)numGapW.Value;
+            float spaceH = (float)numGapH.Value;
             // Sheet size in mm: photos times count plus gaps between them; e.g. way 1 with 2 mm
             // gaps is 24.892 * 3 + 2 * 2 = 78.676, shown as "78.68". An index outside 0 to 7 shows
             // 0.0.

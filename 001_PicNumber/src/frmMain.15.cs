@@ -11,7 +11,7 @@ namespace PicNumber
         /// disables it.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void cboMode_SelectedIndexChanged(object sender, EventArgs e) => numMaxMemory.Enabled = cbxFileExtName.SelectedIndex == 9;
+        private void cboCompression_SelectedIndexChanged(object sender, EventArgs e) => numMaxMemory.Enabled = cboCompression.SelectedIndex == 9;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnStop_Click(object sender, EventArgs e)

@@ -38,10 +38,10 @@ namespace PicNumber
             long lMaxMemnery = Convert.ToInt64(numMaxMemory.Value) * 1024;
             // Index 9 selects per-file quality from the memory limit instead of a fixed quality
             // from the list.
-            bool bCutbacks = cbxFileExtName.SelectedIndex == 9;
+            bool bCutbacks = cboCompression.SelectedIndex == 9;
 
             if (!bCutbacks)
-                quality = getQuality(cbxFileExtName.SelectedIndex);
+                quality = getQuality(cboCompression.SelectedIndex);
 
             ReleaseEncoder();
             ep = new EncoderParameter(myEncoder, Convert.ToInt64(quality));
@@ -111,8 +111,8 @@ namespace PicNumber
 
             string stopMsg = string.Empty;
             string sFile = string.Empty;
-            bool bHasXToAdd = cbxCutXNum.SelectedIndex > 0;
-            if (bHasXToAdd && !verifWrong(cbxCutXNum.SelectedIndex))
+            bool bHasXToAdd = cboLayout.SelectedIndex > 0;
+            if (bHasXToAdd && !verifWrong(cboLayout.SelectedIndex))
                 return;
 
             // The cut area is read once so that every file is cut with the same size.
@@ -150,7 +150,7 @@ namespace PicNumber
                 {
                     // The checkbox is read on the UI thread, because the lambda runs on a pool
                     // thread and must not touch controls.
-                    bool bUnSimple = cbxUnSimple.Checked;
+                    bool bUnSimple = chkCorrectAngle.Checked;
                     imgResult = await Task.Run(() => GetInfo(bigBitmap, cutSize, bUnSimple));
                 }
                 finally
@@ -183,9 +183,9 @@ namespace PicNumber
                 if (bHasXToAdd)
                 {
                     sizeBitmap = GetBitmap(pbResult.Image,
-                        cbxCutXNum.SelectedIndex,
+                        cboLayout.SelectedIndex,
                         outPar.dpi,
-                        (float)this.nudSmallImgHeight.Value, (float)this.nudSmallImgWidth.Value);
+                        (float)this.numGapW.Value, (float)this.numGapH.Value);
                     bitmap = sizeBitmap;
                 }
 

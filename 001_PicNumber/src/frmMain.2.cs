@@ -193,7 +193,7 @@ namespace PicNumber
             this.LoadArgs(this.parXmlPath);
             this.isUpdating = false;
             this.EnableCutStyleOptions();
-            string text = this.sizeChecker.InitCade(this.outPar);
+            string text = this.faceDetect.InitCade(this.outPar);
             if (text != "ok")
             {
                 this.ShowStatus(text);
@@ -205,9 +205,9 @@ namespace PicNumber
             }
             // Subscribed last, so these handlers do not run for value changes made earlier in
             // load.
-            this.cbxCutXNum.SelectedIndexChanged += new EventHandler(this.cmbChange);
-            this.nudSmallImgWidth.ValueChanged += new EventHandler(this.dataValChange);
-            this.nudSmallImgHeight.ValueChanged += new EventHandler(this.dataValChange);
+            this.cboLayout.SelectedIndexChanged += new EventHandler(this.cmbChange);
+            this.numGapH.ValueChanged += new EventHandler(this.dataValChange);
+            this.numGapW.ValueChanged += new EventHandler(this.dataValChange);
             this.resetDataShow();
         }
     }

@@ -9,7 +9,7 @@ namespace PicNumber
 {
     public partial class frmMain : Form
     {
-        private async void btRestore_Click(object sender, EventArgs e)
+        private async void cmdStart_Click(object sender, EventArgs e)
         {
             // Clicks during a run return here; the flag is set before the first await, so a second
             // click on the UI thread always sees it.

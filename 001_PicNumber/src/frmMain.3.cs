@@ -22,21 +22,21 @@ namespace PicNumber
 
             #region 装载(预)设置参数
             this.cboOutExt.SelectedIndex = this.outPar.outCmbIndex;
-            this.GuideTxt.Text = this.outPar.nameAfter;
-            this.StandPhotoSizeTxt.Text = this.outPar.nameBefore;
+            this.txtNameAfter.Text = this.outPar.nameAfter;
+            this.txtNameBefore.Text = this.outPar.nameBefore;
             this.OutputPathTxt.Text = this.outPar.outPath;
             this.DpiVal.Value = this.outPar.dpi;
-            this.cbxUnSimple.Checked = this.outPar.IsCorrectionAngle;
-            this.OptionChk2.Checked = this.outPar.IsShowHeadLine;
-            this.OptionChk3.Checked = this.outPar.IsComplementColor;
+            this.chkCorrectAngle.Checked = this.outPar.IsCorrectionAngle;
+            this.chkShowHeadLine.Checked = this.outPar.IsShowHeadLine;
+            this.chkComplementColor.Checked = this.outPar.IsComplementColor;
             this.chkWriteNumber.Checked = this.outPar.IsMode2UseWide;
-            this.Option5Panel.Enabled = this.outPar.IsUseColorAdj;
-            this.OptionChk5.Checked = this.outPar.IsUseColorAdj;
-            this.OptionChk6.Checked = this.outPar.IsUseRepBg;
-            this.cbxCutXNum.SelectedIndex = this.outPar.LayoutId;
-            this.nudSmallImgWidth.Value = Convert.ToDecimal(this.outPar.OutSpaceH);
-            this.nudSmallImgHeight.Value = Convert.ToDecimal(this.outPar.OutSpaceW);
-            this.cbxFileExtName.SelectedIndex = this.outPar.CompressionId;
+            this.pnlColorAdj.Enabled = this.outPar.IsUseColorAdj;
+            this.chkColorAdj.Checked = this.outPar.IsUseColorAdj;
+            this.chkReplaceBg.Checked = this.outPar.IsUseRepBg;
+            this.cboLayout.SelectedIndex = this.outPar.LayoutId;
+            this.numGapH.Value = Convert.ToDecimal(this.outPar.OutSpaceH);
+            this.numGapW.Value = Convert.ToDecimal(this.outPar.OutSpaceW);
+            this.cboCompression.SelectedIndex = this.outPar.CompressionId;
             this.numMaxMemory.Value = Convert.ToDecimal(this.outPar.MaxFileLenth);
             this.numMaxMemory.Enabled = this.outPar.CompressionId == 9;
             // A value outside a control's Minimum/Maximum throws here, and the rest of this block
@@ -56,8 +56,8 @@ namespace PicNumber
                 // Convert.ToDecimal throws and the catch below shows the tip.
                 float unitWidth = Convert.ToSingle(this.outPar.outSizeW) / this.outPar.dpi * 25.4f;
                 float unitHeight = Convert.ToSingle(this.outPar.outSizeH) / this.outPar.dpi * 25.4f;
-                this.UnitWidthLbl.Value = Convert.ToDecimal(unitWidth);
-                this.UnitHeigthLbl.Value = Convert.ToDecimal(unitHeight);
+                this.numWidthMm.Value = Convert.ToDecimal(unitWidth);
+                this.numHeightMm.Value = Convert.ToDecimal(unitHeight);
                 this.EllipDisVal.Value = Convert.ToDecimal(this.outPar.EllipEmergenceDis);
                 // verticalPercent is stored as a fraction of VerPerVal.Maximum; SaveArgs divides by the same
                 // Maximum.
@@ -67,13 +67,13 @@ namespace PicNumber
                 switch (this.outPar.outRdoIndex) 
 			    {
                     case 0:
-                        this.WhiteBtn.Checked = true;
+                        this.rbOutFolder.Checked = true;
                         break;
                     case 1:
-                        this.BlcakBtn.Checked = true;
+                        this.rbRename.Checked = true;
                         break;
                     case 2:
-                        this.BlueBtn.Checked = true;
+                        this.rbOverwrite.Checked = true;
                         break;
                 }
                 // The flag raised for the assignments above goes back to its value from entry.
@@ -94,7 +94,7 @@ namespace PicNumber
                 }
                 // Setting Checked to a value it already has raises no CheckedChanged, so the
                 // handler is called directly to apply the loaded mode.
-                this.rdoSizeType_CheckedChanged(null, null);
+                this.rbOutMode_CheckedChanged(null, null);
             }
 			catch (Exception)
 			{
@@ -104,7 +104,7 @@ namespace PicNumber
             this.ShowReplacePar(this.outPar.replacePar);
             this.LoadParams(this.outPar.AdjPar);
             // The engine takes the loaded output size and background before the next cut.
-            this.sizeChecker.UpRepPar(this.outPar);
+            this.faceDetect.UpRepPar(this.outPar);
 			#endregion
 
             List<string> list = new ParaOp().ReadDefaultSizeList();
@@ -120,13 +120,13 @@ namespace PicNumber
 		{
 			#region 设置默认参数
             this.outPar.outCmbIndex = this.cboOutExt.SelectedIndex;
-            this.outPar.nameAfter = GuideTxt.Text;
-            this.outPar.nameBefore = this.StandPhotoSizeTxt.Text;
+            this.outPar.nameAfter = txtNameAfter.Text;
+            this.outPar.nameBefore = this.txtNameBefore.Text;
             this.outPar.outPath = this.OutputPathTxt.Text;
             this.outPar.IsAutoCut = AutoCutFltBtn.Checked;
-            this.outPar.IsCorrectionAngle = this.cbxUnSimple.Checked;
-            this.outPar.IsShowHeadLine = this.OptionChk2.Checked;
-            this.outPar.IsComplementColor = this.OptionChk3.Checked;
+            this.outPar.IsCorrectionAngle = this.chkCorrectAngle.Checked;
+            this.outPar.IsShowHeadLine = this.chkShowHeadLine.Checked;
+            this.outPar.IsComplementColor = this.chkComplementColor.Checked;
             this.outPar.IsMode2UseWide = this.chkWriteNumber.Checked;
             this.outPar.dpi = Convert.ToInt32(DpiVal.Value);
             this.outPar.HeadHeight = Convert.ToSingle(numDBpercent.Value);
@@ -135,22 +135,22 @@ namespace PicNumber
             this.outPar.horizontalPercent = Convert.ToSingle(this.HorPerVal.Value / 100);
             this.outPar.verticalPercent = Convert.ToSingle(this.VerPerVal.Value) / Convert.ToSingle(this.VerPerVal.Maximum);
 			this.outPar.EllipEmergenceDis = Convert.ToInt32(this.EllipDisVal.Value);
-			this.outPar.LayoutId = (ushort)this.cbxCutXNum.SelectedIndex;
-			this.outPar.OutSpaceH = Convert.ToSingle(this.nudSmallImgWidth.Value);
-			this.outPar.OutSpaceW = Convert.ToSingle(this.nudSmallImgHeight.Value);
-            this.outPar.CompressionId = this.cbxFileExtName.SelectedIndex;
+			this.outPar.LayoutId = (ushort)this.cboLayout.SelectedIndex;
+			this.outPar.OutSpaceH = Convert.ToSingle(this.numGapH.Value);
+			this.outPar.OutSpaceW = Convert.ToSingle(this.numGapW.Value);
+            this.outPar.CompressionId = this.cboCompression.SelectedIndex;
             this.outPar.MaxFileLenth = Convert.ToInt32(this.numMaxMemory.Value);
             // These checks run in order, so the last checked button wins. If none is checked,
             // outRdoIndex keeps its loaded value.
-            if (this.WhiteBtn.Checked)
+            if (this.rbOutFolder.Checked)
             {
                 this.outPar.outRdoIndex = 0;
             }
-            if (this.BlcakBtn.Checked)
+            if (this.rbRename.Checked)
             {
                 this.outPar.outRdoIndex = 1;
             }
-            if (this.BlueBtn.Checked)
+            if (this.rbOverwrite.Checked)
             {
                 this.outPar.outRdoIndex = 2;
             }
@@ -209,8 +209,8 @@ namespace PicNumber
 			this.isUpdating = true;
 			try
 			{
-                this.UnitWidthLbl.Value = Convert.ToDecimal(unitWidth);
-                this.UnitHeigthLbl.Value = Convert.ToDecimal(unitHeight);
+                this.numWidthMm.Value = Convert.ToDecimal(unitWidth);
+                this.numHeightMm.Value = Convert.ToDecimal(unitHeight);
 			}
 			catch (Exception)
 			{

@@ -38,27 +38,27 @@ namespace PicNumber
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void rdoSizeType_CheckedChanged(object sender, EventArgs e)
+        private void rbOutMode_CheckedChanged(object sender, EventArgs e)
         {
-            if (WhiteBtn.Checked)
+            if (rbOutFolder.Checked)
             {
                 pnlNames.Enabled = true;
                 btnSelectFolder.Enabled = true;
                 cboOutExt.Enabled = true;
-                BlueBtn.ForeColor = Color.Black;
+                rbOverwrite.ForeColor = Color.Black;
             }
-            else if (BlcakBtn.Checked)
+            else if (rbRename.Checked)
             {
                 pnlNames.Enabled = true;
                 btnSelectFolder.Enabled = false;
                 cboOutExt.Enabled = true;
-                BlueBtn.ForeColor = Color.Black;
+                rbOverwrite.ForeColor = Color.Black;
             }
             else
             {
                 pnlNames.Enabled = false;
                 cboOutExt.Enabled = false;
-                BlueBtn.ForeColor = Color.Red;
+                rbOverwrite.ForeColor = Color.Red;
             }
         }
 
@@ -91,7 +91,7 @@ namespace PicNumber
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DetectFaceInFile(String path, Size size)
         {
-            lastImgResult = sizeChecker.GetFaceDnnByPath(path, size, cbxUnSimple.Checked, outPar.RoateByHeadMid, outPar.AddAngle);
+            lastImgResult = faceDetect.GetFaceDnnByPath(path, size, chkCorrectAngle.Checked, outPar.RoateByHeadMid, outPar.AddAngle);
             if (lastImgResult.resultInfor != "")
             {
                 detectedFaceRect = Rectangle.Empty;
@@ -106,7 +106,7 @@ namespace PicNumber
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DetectFaceInBitmap(Bitmap image, Size size)
         {
-            GetImgResult result = sizeChecker.GetFaceDnnBySysImage(image, size, cbxUnSimple.Checked, outPar.RoateByHeadMid, outPar.AddAngle);
+            GetImgResult result = faceDetect.GetFaceDnnBySysImage(image, size, chkCorrectAngle.Checked, outPar.RoateByHeadMid, outPar.AddAngle);
             if (result.resultInfor != "")
             {
                 detectedFaceRect = Rectangle.Empty;
@@ -135,7 +135,7 @@ namespace PicNumber
             // runs.
             if (IsManualMode())
             {
-                GetUsbPic();
+                ClampFrameWidth();
                 DrawFaceImage();
                 SetFaceImage(false);
                 return;
@@ -149,7 +149,7 @@ namespace PicNumber
                 ShowStatus(lastImgResult.resultInfor);
                 return;
             }
-            lastImgResult = sizeChecker.GetImgByOutPar(outPar);
+            lastImgResult = faceDetect.GetImgByOutPar(outPar);
             // Shown before the fail check so any output image appears even when the face preview
             // falls back.
             picSplitArea.Image = lastImgResult.SmallPreImg != null ? lastImgResult.SmallPreImg : Properties.Resources.nopic;
@@ -220,8 +220,8 @@ namespace PicNumber
             tag = Convert.ToInt32(num.Tag);
             // Millimetres to pixels at the set dpi, e.g. 35 mm at 300 dpi is 35 / 25.4 * 300 =
             // 413.4, rounded to 413.
-            widthPx = Convert.ToSingle(UnitWidthLbl.Value) / 25.4f * outPar.dpi;
-            heightPx = Convert.ToSingle(UnitHeigthLbl.Value) / 25.4f * outPar.dpi;
+            widthPx = Convert.ToSingle(numWidthMm.Value) / 25.4f * outPar.dpi;
+            heightPx = Convert.ToSingle(numHeightMm.Value) / 25.4f * outPar.dpi;
             // Raised while the pixel boxes are written so that handlers fired by those changes
             // return early instead of recomputing or refreshing mid-update.
             isUpdating = true;
@@ -238,11 +238,11 @@ namespace PicNumber
             {
                 if (tag == 1)
                 {
-                    UnitWidthLbl.Focus();
+                    numWidthMm.Focus();
                 }
                 else
                 {
-                    UnitHeigthLbl.Focus();
+                    numHeightMm.Focus();
                 }
                 ShowStatus("尺寸设置错误");
                 // The flag must be cleared on this path too, or every guarded handler would keep

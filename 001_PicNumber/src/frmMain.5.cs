@@ -39,7 +39,7 @@ namespace PicNumber
             EnableCutStyleOptions();
 
             // The markers are placed before the preview so both reflect the style just chosen.
-            PictureBoxRectVale();
+            ShowCutMarkers();
             RefreshPreview();
         }
 
@@ -91,7 +91,7 @@ namespace PicNumber
         /// <summary>
         /// 截取位置的图形
         /// </summary>
-        private void PictureBoxRectVale()
+        private void ShowCutMarkers()
         {
             if (chkShowCutLine.Checked && (outPar.CutMode == 1 || outPar.CutMode == 2))
             {
@@ -126,12 +126,12 @@ namespace PicNumber
 
         private void chkShowCutLine_CheckedChanged(object sender, EventArgs e)
         {
-            PictureBoxRectVale();
+            ShowCutMarkers();
         }
 
         private void PbRect_SizeChanged(object sender, EventArgs e)
         {
-            PictureBoxRectVale();
+            ShowCutMarkers();
         }
 
         private void numCutPer_ValueChanged(object sender, EventArgs e)
@@ -144,7 +144,7 @@ namespace PicNumber
             // Both values are stored whatever the style, so switching style keeps them.
             outPar.HeadHeight = (float)numDBpercent.Value;
             outPar.SideDis = (float)numBeginCutPer.Value;
-            PictureBoxRectVale();
+            ShowCutMarkers();
             RefreshPreview();
         }
         #endregion

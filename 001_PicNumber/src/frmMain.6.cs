@@ -43,10 +43,10 @@ namespace PicNumber
 			long sizeLimit = Convert.ToInt64(this.numMaxMemory.Value) * 1024L;
 			// Index 9 means search for a quality from the size limit. Other indexes map to a fixed
 			// quality.
-			bool autoSize = this.cbxFileExtName.SelectedIndex == 9;
+			bool autoSize = this.cboCompression.SelectedIndex == 9;
 			if (!autoSize)
 			{
-				quality = this.getQuality(this.cbxFileExtName.SelectedIndex);
+				quality = this.getQuality(this.cboCompression.SelectedIndex);
 			}
 			this.ReleaseEncoder();
 			this.ep = new EncoderParameter(frmMain.myEncoder, quality);
@@ -67,16 +67,16 @@ namespace PicNumber
 			}
 			string strFileName = this.lvFileList.SelectedItems[0].Text;
 			Bitmap bitmap = new Bitmap(this.pbResult.Image, size);
-			if (this.cbxCutXNum.SelectedIndex > 0)
+			if (this.cboLayout.SelectedIndex > 0)
 			{
-				if (!this.verifWrong(this.cbxCutXNum.SelectedIndex))
+				if (!this.verifWrong(this.cboLayout.SelectedIndex))
 				{
 					bitmap.Dispose();
 					return;
 				}
 				// The shaped bitmap is built from the original image, not the resized copy. The
 				// copy is disposed before it is replaced.
-				Bitmap shapedBitmap = this.GetBitmap(this.pbResult.Image, this.cbxCutXNum.SelectedIndex, this.outPar.dpi, (float)Convert.ToDouble(this.nudSmallImgHeight.Value), (float)Convert.ToDouble(this.nudSmallImgWidth.Value));
+				Bitmap shapedBitmap = this.GetBitmap(this.pbResult.Image, this.cboLayout.SelectedIndex, this.outPar.dpi, (float)Convert.ToDouble(this.numGapW.Value), (float)Convert.ToDouble(this.numGapH.Value));
 				bitmap.Dispose();
 				bitmap = shapedBitmap;
 			}

@@ -118,7 +118,7 @@ namespace PicNumber
         /// Frame width on screen is 80% of the limiting side at the output aspect, at least 48. For
         /// a 1000x600 client with outSize 300x400: min(800, 480*0.75) = 360.
         /// </summary>
-        float TheBarWidth()
+        float MaxFrameWidth()
         {
             float width = Math.Max(10, picSplitArea.ClientSize.Width);
             float height = Math.Max(10, picSplitArea.ClientSize.Height);
@@ -127,7 +127,7 @@ namespace PicNumber
             return Math.Max(48f, per);
         }
 
-        void GetUsbPic()
+        void ClampFrameWidth()
         {
 
             if (manualImage == null)
@@ -140,7 +140,7 @@ namespace PicNumber
                 return;
             }
 
-            float per = TheBarWidth();
+            float per = MaxFrameWidth();
             // Shrinks the frame when the client has become too small for it; it never grows it.
             if (frameWidth > per)
             {
@@ -167,11 +167,11 @@ namespace PicNumber
             Rectangle faceRect = Rectangle.Empty;
             try
             {
-                GetImgResult result = sizeChecker.GetFaceDnnBySysImage(img, picSplitArea.ClientSize, cbxUnSimple.Checked,
+                GetImgResult result = faceDetect.GetFaceDnnBySysImage(img, picSplitArea.ClientSize, chkCorrectAngle.Checked,
                     outPar.RoateByHeadMid, outPar.AddAngle);
                 if (result.resultInfor == string.Empty)
                 {
-                    manualImage = sizeChecker.GetPubSrcBitmap();
+                    manualImage = faceDetect.GetPubSrcBitmap();
                     if (manualImage != null)
                     {
                         faceRect = result.faceRect;
@@ -209,7 +209,7 @@ namespace PicNumber
             }
 
             detectedFaceRect = hasRect ? faceRect : Rectangle.Empty;
-            sizeChecker.SetManualCache(manualImage);
+            faceDetect.SetManualCache(manualImage);
 
             // Preview is capped at 1200 px on the long side. For 2400x1600, the factor is 0.5 and
             // the preview is 1200x800. previewRatio stays 1 when there is no downscale.
@@ -227,7 +227,7 @@ namespace PicNumber
             float hx, hy;
             if (hasRect)
             {
-                Rectangle markRect = sizeChecker.GetManualCutRect(outPar);
+                Rectangle markRect = faceDetect.GetManualCutRect(outPar);
                 if (markRect == Rectangle.Empty || markRect.Width < 2 || markRect.Height < 2)
                 {
                     markRect = GetDefaultRect(faceRect);
@@ -260,7 +260,7 @@ namespace PicNumber
                 markWidth = 2f;
             }
             viewCenter = new PointF(hx, hy);
-            frameWidth = TheBarWidth();
+            frameWidth = MaxFrameWidth();
             viewZoom = frameWidth / markWidth;
 
             DrawFaceImage();
@@ -295,7 +295,7 @@ namespace PicNumber
                 manualPreview = null;
             }
             previewRatio = 1f;
-            sizeChecker.ClearManualCache();
+            faceDetect.ClearManualCache();
         }
     }
 }

@@ -14,7 +14,7 @@ namespace PicNumber
         /// </summary>
         /// <param name="e"></param>
         /// <returns></returns>
-        bool GetMouseDirection(Point e)
+        bool IsInFrame(Point e)
         {
 
             float halfWidth = picSplitArea.Width / 2f;
@@ -39,27 +39,27 @@ namespace PicNumber
         /// <summary>
         /// 缩放取景框
         /// </summary>
-        /// <param name="isUp"></param>
-        /// <param name="yDirection"></param>
-        void Change(bool isUp, double yDirection)
+        /// <param name="inFrame"></param>
+        /// <param name="factor"></param>
+        void ZoomFrame(bool inFrame, double factor)
         {
             if (manualImage == null)
             {
                 return;
             }
 
-            if (isUp)
+            if (inFrame)
             {
-                viewZoom = (float)(viewZoom * yDirection);
+                viewZoom = (float)(viewZoom * factor);
             }
             else
             {
-                frameWidth = (float)(frameWidth * yDirection);
+                frameWidth = (float)(frameWidth * factor);
             }
 
             // The minimum of 48 is applied after the maximum, so it wins if the maximum is
             // smaller.
-            float maxWidth = TheBarWidth();
+            float maxWidth = MaxFrameWidth();
             if (frameWidth > maxWidth)
             {
                 frameWidth = maxWidth;
@@ -101,7 +101,7 @@ namespace PicNumber
             return !swAutoManual.Checked;
         }
 
-        private void OnFormTick(object sender, EventArgs e)
+        private void FocusTimer_Tick(object sender, EventArgs e)
         {
             // One tick per mouse entry, so the box takes focus once and typing elsewhere goes on.
             focusTimer.Stop();
@@ -200,11 +200,11 @@ namespace PicNumber
                 Rectangle r2 = Rectangle.Round(new RectangleF(viewCenter.X - w / 2, viewCenter.Y - wh / 2, w, wh));
                 Rectangle initRect = Rectangle.Intersect(cutR, r2);
 
-                this.lastImgResult = sizeChecker.GetImgByManualPar(manualImage, WH, viewAngle, outPar, true, initRect);
+                this.lastImgResult = faceDetect.GetImgByManualPar(manualImage, WH, viewAngle, outPar, true, initRect);
             }
             else
             {
-                this.lastImgResult = sizeChecker.GetImgByManualPar(manualImage, WH, viewAngle, outPar, false);
+                this.lastImgResult = faceDetect.GetImgByManualPar(manualImage, WH, viewAngle, outPar, false);
             }
 
             // Success is a cut image. Errors are shown only on release, not while dragging.
@@ -286,7 +286,7 @@ namespace PicNumber
 
             isDragging = true;
             // A press outside the frame rotates; inside it moves.
-            isRotating = !GetMouseDirection(e.Location);
+            isRotating = !IsInFrame(e.Location);
             lastMousePoint = e.Location;
             if (isRotating)
             {
@@ -321,9 +321,9 @@ namespace PicNumber
             }
 
             // One wheel notch (delta 120) scales by 1.02; a reverse notch by 1/1.02.
-            double yDirection = Math.Pow(1.02, e.Delta / 120.0);
+            double factor = Math.Pow(1.02, e.Delta / 120.0);
 
-            Change(GetMouseDirection(e.Location), yDirection);
+            ZoomFrame(IsInFrame(e.Location), factor);
 
             DrawFaceImage();
             SetFaceImage(true);

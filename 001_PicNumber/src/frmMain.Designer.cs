@@ -65,21 +65,21 @@ namespace PicNumber
             this.tpBackground = new System.Windows.Forms.TabPage();
             this.tpTemplate = new System.Windows.Forms.TabPage();
             this.grpOutMode = new System.Windows.Forms.GroupBox();
-            this.WhiteBtn = new System.Windows.Forms.RadioButton();
-            this.BlcakBtn = new System.Windows.Forms.RadioButton();
-            this.BlueBtn = new System.Windows.Forms.RadioButton();
+            this.rbOutFolder = new System.Windows.Forms.RadioButton();
+            this.rbRename = new System.Windows.Forms.RadioButton();
+            this.rbOverwrite = new System.Windows.Forms.RadioButton();
             this.pnlNames = new System.Windows.Forms.Panel();
             this.lblNameBefore = new System.Windows.Forms.Label();
-            this.StandPhotoSizeTxt = new System.Windows.Forms.TextBox();
+            this.txtNameBefore = new System.Windows.Forms.TextBox();
             this.lblNameAfter = new System.Windows.Forms.Label();
-            this.GuideTxt = new System.Windows.Forms.TextBox();
+            this.txtNameAfter = new System.Windows.Forms.TextBox();
             this.lblOutPath = new System.Windows.Forms.Label();
             this.OutputPathTxt = new System.Windows.Forms.TextBox();
             this.btnSelectFolder = new System.Windows.Forms.Button();
             this.lblOutExt = new System.Windows.Forms.Label();
             this.cboOutExt = new System.Windows.Forms.ComboBox();
             this.lblCompression = new System.Windows.Forms.Label();
-            this.cbxFileExtName = new System.Windows.Forms.ComboBox();
+            this.cboCompression = new System.Windows.Forms.ComboBox();
             this.lblMaxMemory = new System.Windows.Forms.Label();
             this.numMaxMemory = new System.Windows.Forms.NumericUpDown();
             this.lblWidthPx = new System.Windows.Forms.Label();
@@ -87,9 +87,9 @@ namespace PicNumber
             this.lblHeightPx = new System.Windows.Forms.Label();
             this.HeightVal = new System.Windows.Forms.NumericUpDown();
             this.lblWidthMm = new System.Windows.Forms.Label();
-            this.UnitWidthLbl = new System.Windows.Forms.NumericUpDown();
+            this.numWidthMm = new System.Windows.Forms.NumericUpDown();
             this.lblHeightMm = new System.Windows.Forms.Label();
-            this.UnitHeigthLbl = new System.Windows.Forms.NumericUpDown();
+            this.numHeightMm = new System.Windows.Forms.NumericUpDown();
             this.lblDpi = new System.Windows.Forms.Label();
             this.DpiVal = new System.Windows.Forms.NumericUpDown();
             this.lblPreSize = new System.Windows.Forms.Label();
@@ -99,11 +99,11 @@ namespace PicNumber
             this.lblVerPer = new System.Windows.Forms.Label();
             this.VerPerVal = new System.Windows.Forms.TrackBar();
             this.lblLayout = new System.Windows.Forms.Label();
-            this.cbxCutXNum = new System.Windows.Forms.ComboBox();
+            this.cboLayout = new System.Windows.Forms.ComboBox();
             this.lblGapW = new System.Windows.Forms.Label();
-            this.nudSmallImgHeight = new System.Windows.Forms.NumericUpDown();
+            this.numGapW = new System.Windows.Forms.NumericUpDown();
             this.lblGapH = new System.Windows.Forms.Label();
-            this.nudSmallImgWidth = new System.Windows.Forms.NumericUpDown();
+            this.numGapH = new System.Windows.Forms.NumericUpDown();
             this.lblSheetW = new System.Windows.Forms.Label();
             this.lblSheetWValue = new System.Windows.Forms.Label();
             this.lblSheetH = new System.Windows.Forms.Label();
@@ -115,9 +115,9 @@ namespace PicNumber
             this.lblEllipDis = new System.Windows.Forms.Label();
             this.EllipDisVal = new System.Windows.Forms.NumericUpDown();
             this.grpDetect = new System.Windows.Forms.GroupBox();
-            this.cbxUnSimple = new System.Windows.Forms.CheckBox();
-            this.OptionChk2 = new System.Windows.Forms.CheckBox();
-            this.OptionChk3 = new System.Windows.Forms.CheckBox();
+            this.chkCorrectAngle = new System.Windows.Forms.CheckBox();
+            this.chkShowHeadLine = new System.Windows.Forms.CheckBox();
+            this.chkComplementColor = new System.Windows.Forms.CheckBox();
             this.AutoCutFltBtn = new System.Windows.Forms.CheckBox();
             this.grpCutStyle = new System.Windows.Forms.GroupBox();
             this.rbtnSingleLine = new System.Windows.Forms.RadioButton();
@@ -138,8 +138,8 @@ namespace PicNumber
             this.labCutPoint = new System.Windows.Forms.Label();
             this.labEndCutPoint = new System.Windows.Forms.Label();
             this.PbRect = new System.Windows.Forms.PictureBox();
-            this.OptionChk5 = new System.Windows.Forms.CheckBox();
-            this.Option5Panel = new System.Windows.Forms.Panel();
+            this.chkColorAdj = new System.Windows.Forms.CheckBox();
+            this.pnlColorAdj = new System.Windows.Forms.Panel();
             this.chkAutoAdjust = new System.Windows.Forms.CheckBox();
             this.lblAiLevel = new System.Windows.Forms.Label();
             this.numAutoAdjust = new System.Windows.Forms.NumericUpDown();
@@ -176,7 +176,7 @@ namespace PicNumber
             this.chkBeauty = new System.Windows.Forms.CheckBox();
             this.barBeauty = new PicNumber.kaliBarNew();
             this.txtBeauty = new System.Windows.Forms.TextBox();
-            this.OptionChk6 = new System.Windows.Forms.CheckBox();
+            this.chkReplaceBg = new System.Windows.Forms.CheckBox();
             this.pnlReplace = new System.Windows.Forms.Panel();
             this.rbSolidBg = new System.Windows.Forms.RadioButton();
             this.rbImageBg = new System.Windows.Forms.RadioButton();
@@ -227,13 +227,13 @@ namespace PicNumber
             ((System.ComponentModel.ISupportInitialize)(this.numMaxMemory)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.WidthVal)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.HeightVal)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.UnitWidthLbl)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.UnitHeigthLbl)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numWidthMm)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numHeightMm)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.DpiVal)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.HorPerVal)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.VerPerVal)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.nudSmallImgHeight)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.nudSmallImgWidth)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numGapW)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numGapH)).BeginInit();
             this.grpShape.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.EllipDisVal)).BeginInit();
             this.grpDetect.SuspendLayout();
@@ -243,7 +243,7 @@ namespace PicNumber
             ((System.ComponentModel.ISupportInitialize)(this.numDBpercent)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numSelPercent)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.PbRect)).BeginInit();
-            this.Option5Panel.SuspendLayout();
+            this.pnlColorAdj.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numAutoAdjust)).BeginInit();
             this.pnlTone.SuspendLayout();
             this.pnlBalance.SuspendLayout();
@@ -377,7 +377,7 @@ namespace PicNumber
             this.cmdStart.TabIndex = 3;
             this.cmdStart.Text = "批量切图";
             this.cmdStart.UseVisualStyleBackColor = true;
-            this.cmdStart.Click += new System.EventHandler(this.btRestore_Click);
+            this.cmdStart.Click += new System.EventHandler(this.cmdStart_Click);
             // 
             // zXVGsQ6yNo
             // 
@@ -506,7 +506,7 @@ namespace PicNumber
             this.mnuCopyNames.Size = new System.Drawing.Size(180, 22);
             this.mnuCopyNames.Tag = "1";
             this.mnuCopyNames.Text = "复制文件名";
-            this.mnuCopyNames.Click += new System.EventHandler(this.playToolStripMenuItem_Click);
+            this.mnuCopyNames.Click += new System.EventHandler(this.mnuCopy_Click);
             // 
             // mnuCopyAll
             // 
@@ -514,7 +514,7 @@ namespace PicNumber
             this.mnuCopyAll.Size = new System.Drawing.Size(180, 22);
             this.mnuCopyAll.Tag = "0";
             this.mnuCopyAll.Text = "复制全部信息";
-            this.mnuCopyAll.Click += new System.EventHandler(this.playToolStripMenuItem_Click);
+            this.mnuCopyAll.Click += new System.EventHandler(this.mnuCopy_Click);
             // 
             // lblFileList
             // 
@@ -676,7 +676,7 @@ namespace PicNumber
             this.tpOutput.Controls.Add(this.lblOutExt);
             this.tpOutput.Controls.Add(this.cboOutExt);
             this.tpOutput.Controls.Add(this.lblCompression);
-            this.tpOutput.Controls.Add(this.cbxFileExtName);
+            this.tpOutput.Controls.Add(this.cboCompression);
             this.tpOutput.Controls.Add(this.lblMaxMemory);
             this.tpOutput.Controls.Add(this.numMaxMemory);
             this.tpOutput.Location = new System.Drawing.Point(4, 24);
@@ -694,9 +694,9 @@ namespace PicNumber
             this.tpSize.Controls.Add(this.lblHeightPx);
             this.tpSize.Controls.Add(this.HeightVal);
             this.tpSize.Controls.Add(this.lblWidthMm);
-            this.tpSize.Controls.Add(this.UnitWidthLbl);
+            this.tpSize.Controls.Add(this.numWidthMm);
             this.tpSize.Controls.Add(this.lblHeightMm);
-            this.tpSize.Controls.Add(this.UnitHeigthLbl);
+            this.tpSize.Controls.Add(this.numHeightMm);
             this.tpSize.Controls.Add(this.lblDpi);
             this.tpSize.Controls.Add(this.DpiVal);
             this.tpSize.Controls.Add(this.lblPreSize);
@@ -716,11 +716,11 @@ namespace PicNumber
             // tpLayout
             // 
             this.tpLayout.Controls.Add(this.lblLayout);
-            this.tpLayout.Controls.Add(this.cbxCutXNum);
+            this.tpLayout.Controls.Add(this.cboLayout);
             this.tpLayout.Controls.Add(this.lblGapW);
-            this.tpLayout.Controls.Add(this.nudSmallImgHeight);
+            this.tpLayout.Controls.Add(this.numGapW);
             this.tpLayout.Controls.Add(this.lblGapH);
-            this.tpLayout.Controls.Add(this.nudSmallImgWidth);
+            this.tpLayout.Controls.Add(this.numGapH);
             this.tpLayout.Controls.Add(this.lblSheetW);
             this.tpLayout.Controls.Add(this.lblSheetWValue);
             this.tpLayout.Controls.Add(this.lblSheetH);
@@ -749,8 +749,8 @@ namespace PicNumber
             // 
             // tpColor
             // 
-            this.tpColor.Controls.Add(this.OptionChk5);
-            this.tpColor.Controls.Add(this.Option5Panel);
+            this.tpColor.Controls.Add(this.chkColorAdj);
+            this.tpColor.Controls.Add(this.pnlColorAdj);
             this.tpColor.Controls.Add(this.chkAutoAdjust);
             this.tpColor.Controls.Add(this.lblAiLevel);
             this.tpColor.Controls.Add(this.numAutoAdjust);
@@ -769,7 +769,7 @@ namespace PicNumber
             // 
             // tpBackground
             // 
-            this.tpBackground.Controls.Add(this.OptionChk6);
+            this.tpBackground.Controls.Add(this.chkReplaceBg);
             this.tpBackground.Controls.Add(this.pnlReplace);
             this.tpBackground.Controls.Add(this.pnlKoutu);
             this.tpBackground.Location = new System.Drawing.Point(4, 24);
@@ -797,53 +797,53 @@ namespace PicNumber
             // 
             // grpOutMode
             // 
-            this.grpOutMode.Controls.Add(this.WhiteBtn);
-            this.grpOutMode.Controls.Add(this.BlcakBtn);
-            this.grpOutMode.Controls.Add(this.BlueBtn);
+            this.grpOutMode.Controls.Add(this.rbOutFolder);
+            this.grpOutMode.Controls.Add(this.rbRename);
+            this.grpOutMode.Controls.Add(this.rbOverwrite);
             this.grpOutMode.Location = new System.Drawing.Point(6, 6);
             this.grpOutMode.Name = "grpOutMode";
             this.grpOutMode.Size = new System.Drawing.Size(420, 52);
             this.grpOutMode.TabIndex = 0;
             this.grpOutMode.Text = "输出方式";
             // 
-            // WhiteBtn
+            // rbOutFolder
             // 
-            this.WhiteBtn.Checked = true;
-            this.WhiteBtn.Location = new System.Drawing.Point(10, 19);
-            this.WhiteBtn.Name = "WhiteBtn";
-            this.WhiteBtn.Size = new System.Drawing.Size(104, 24);
-            this.WhiteBtn.TabIndex = 0;
-            this.WhiteBtn.TabStop = true;
-            this.WhiteBtn.Text = "输出到文件夹";
-            this.WhiteBtn.UseVisualStyleBackColor = true;
-            this.WhiteBtn.CheckedChanged += new System.EventHandler(this.rdoSizeType_CheckedChanged);
+            this.rbOutFolder.Checked = true;
+            this.rbOutFolder.Location = new System.Drawing.Point(10, 19);
+            this.rbOutFolder.Name = "rbOutFolder";
+            this.rbOutFolder.Size = new System.Drawing.Size(104, 24);
+            this.rbOutFolder.TabIndex = 0;
+            this.rbOutFolder.TabStop = true;
+            this.rbOutFolder.Text = "输出到文件夹";
+            this.rbOutFolder.UseVisualStyleBackColor = true;
+            this.rbOutFolder.CheckedChanged += new System.EventHandler(this.rbOutMode_CheckedChanged);
             // 
-            // BlcakBtn
+            // rbRename
             // 
-            this.BlcakBtn.Location = new System.Drawing.Point(150, 19);
-            this.BlcakBtn.Name = "BlcakBtn";
-            this.BlcakBtn.Size = new System.Drawing.Size(91, 24);
-            this.BlcakBtn.TabIndex = 1;
-            this.BlcakBtn.Text = "原位置改名";
-            this.BlcakBtn.UseVisualStyleBackColor = true;
-            this.BlcakBtn.CheckedChanged += new System.EventHandler(this.rdoSizeType_CheckedChanged);
+            this.rbRename.Location = new System.Drawing.Point(150, 19);
+            this.rbRename.Name = "rbRename";
+            this.rbRename.Size = new System.Drawing.Size(91, 24);
+            this.rbRename.TabIndex = 1;
+            this.rbRename.Text = "原位置改名";
+            this.rbRename.UseVisualStyleBackColor = true;
+            this.rbRename.CheckedChanged += new System.EventHandler(this.rbOutMode_CheckedChanged);
             // 
-            // BlueBtn
+            // rbOverwrite
             // 
-            this.BlueBtn.Location = new System.Drawing.Point(280, 19);
-            this.BlueBtn.Name = "BlueBtn";
-            this.BlueBtn.Size = new System.Drawing.Size(78, 24);
-            this.BlueBtn.TabIndex = 2;
-            this.BlueBtn.Text = "覆盖原图";
-            this.BlueBtn.UseVisualStyleBackColor = true;
-            this.BlueBtn.CheckedChanged += new System.EventHandler(this.rdoSizeType_CheckedChanged);
+            this.rbOverwrite.Location = new System.Drawing.Point(280, 19);
+            this.rbOverwrite.Name = "rbOverwrite";
+            this.rbOverwrite.Size = new System.Drawing.Size(78, 24);
+            this.rbOverwrite.TabIndex = 2;
+            this.rbOverwrite.Text = "覆盖原图";
+            this.rbOverwrite.UseVisualStyleBackColor = true;
+            this.rbOverwrite.CheckedChanged += new System.EventHandler(this.rbOutMode_CheckedChanged);
             // 
             // pnlNames
             // 
             this.pnlNames.Controls.Add(this.lblNameBefore);
-            this.pnlNames.Controls.Add(this.StandPhotoSizeTxt);
+            this.pnlNames.Controls.Add(this.txtNameBefore);
             this.pnlNames.Controls.Add(this.lblNameAfter);
-            this.pnlNames.Controls.Add(this.GuideTxt);
+            this.pnlNames.Controls.Add(this.txtNameAfter);
             this.pnlNames.Location = new System.Drawing.Point(6, 64);
             this.pnlNames.Name = "pnlNames";
             this.pnlNames.Size = new System.Drawing.Size(420, 62);
@@ -857,12 +857,12 @@ namespace PicNumber
             this.lblNameBefore.TabIndex = 0;
             this.lblNameBefore.Text = "文件名(前):";
             // 
-            // StandPhotoSizeTxt
+            // txtNameBefore
             // 
-            this.StandPhotoSizeTxt.Location = new System.Drawing.Point(110, 4);
-            this.StandPhotoSizeTxt.Name = "StandPhotoSizeTxt";
-            this.StandPhotoSizeTxt.Size = new System.Drawing.Size(300, 23);
-            this.StandPhotoSizeTxt.TabIndex = 1;
+            this.txtNameBefore.Location = new System.Drawing.Point(110, 4);
+            this.txtNameBefore.Name = "txtNameBefore";
+            this.txtNameBefore.Size = new System.Drawing.Size(300, 23);
+            this.txtNameBefore.TabIndex = 1;
             // 
             // lblNameAfter
             // 
@@ -872,12 +872,12 @@ namespace PicNumber
             this.lblNameAfter.TabIndex = 2;
             this.lblNameAfter.Text = "追加名(后):";
             // 
-            // GuideTxt
+            // txtNameAfter
             // 
-            this.GuideTxt.Location = new System.Drawing.Point(110, 34);
-            this.GuideTxt.Name = "GuideTxt";
-            this.GuideTxt.Size = new System.Drawing.Size(300, 23);
-            this.GuideTxt.TabIndex = 3;
+            this.txtNameAfter.Location = new System.Drawing.Point(110, 34);
+            this.txtNameAfter.Name = "txtNameAfter";
+            this.txtNameAfter.Size = new System.Drawing.Size(300, 23);
+            this.txtNameAfter.TabIndex = 3;
             // 
             // lblOutPath
             // 
@@ -938,11 +938,11 @@ namespace PicNumber
             this.lblCompression.TabIndex = 7;
             this.lblCompression.Text = "压缩质量:";
             // 
-            // cbxFileExtName
+            // cboCompression
             // 
-            this.cbxFileExtName.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbxFileExtName.FormattingEnabled = true;
-            this.cbxFileExtName.Items.AddRange(new object[] {
+            this.cboCompression.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboCompression.FormattingEnabled = true;
+            this.cboCompression.Items.AddRange(new object[] {
             "质量 100",
             "质量 90",
             "质量 80",
@@ -953,12 +953,12 @@ namespace PicNumber
             "质量 30",
             "质量 20",
             "按最大文件大小"});
-            this.cbxFileExtName.Location = new System.Drawing.Point(116, 202);
-            this.cbxFileExtName.Name = "cbxFileExtName";
-            this.cbxFileExtName.Size = new System.Drawing.Size(160, 23);
-            this.cbxFileExtName.TabIndex = 8;
-            this.cbxFileExtName.SelectedIndexChanged += new System.EventHandler(this.cboMode_SelectedIndexChanged);
-            this.cbxFileExtName.SelectionChangeCommitted += new System.EventHandler(this.para_ValueChanged);
+            this.cboCompression.Location = new System.Drawing.Point(116, 202);
+            this.cboCompression.Name = "cboCompression";
+            this.cboCompression.Size = new System.Drawing.Size(160, 23);
+            this.cboCompression.TabIndex = 8;
+            this.cboCompression.SelectedIndexChanged += new System.EventHandler(this.cboCompression_SelectedIndexChanged);
+            this.cboCompression.SelectionChangeCommitted += new System.EventHandler(this.para_ValueChanged);
             // 
             // lblMaxMemory
             // 
@@ -1048,25 +1048,25 @@ namespace PicNumber
             this.lblWidthMm.TabIndex = 4;
             this.lblWidthMm.Text = "宽(毫米):";
             // 
-            // UnitWidthLbl
+            // numWidthMm
             // 
-            this.UnitWidthLbl.DecimalPlaces = 2;
-            this.UnitWidthLbl.Location = new System.Drawing.Point(110, 42);
-            this.UnitWidthLbl.Maximum = new decimal(new int[] {
+            this.numWidthMm.DecimalPlaces = 2;
+            this.numWidthMm.Location = new System.Drawing.Point(110, 42);
+            this.numWidthMm.Maximum = new decimal(new int[] {
             1000,
             0,
             0,
             0});
-            this.UnitWidthLbl.Name = "UnitWidthLbl";
-            this.UnitWidthLbl.Size = new System.Drawing.Size(90, 23);
-            this.UnitWidthLbl.TabIndex = 5;
-            this.UnitWidthLbl.Tag = "1";
-            this.UnitWidthLbl.Value = new decimal(new int[] {
+            this.numWidthMm.Name = "numWidthMm";
+            this.numWidthMm.Size = new System.Drawing.Size(90, 23);
+            this.numWidthMm.TabIndex = 5;
+            this.numWidthMm.Tag = "1";
+            this.numWidthMm.Value = new decimal(new int[] {
             6773,
             0,
             0,
             131072});
-            this.UnitWidthLbl.ValueChanged += new System.EventHandler(this.numSizeMm_ValueChanged);
+            this.numWidthMm.ValueChanged += new System.EventHandler(this.numSizeMm_ValueChanged);
             // 
             // lblHeightMm
             // 
@@ -1076,25 +1076,25 @@ namespace PicNumber
             this.lblHeightMm.TabIndex = 6;
             this.lblHeightMm.Text = "高(毫米):";
             // 
-            // UnitHeigthLbl
+            // numHeightMm
             // 
-            this.UnitHeigthLbl.DecimalPlaces = 2;
-            this.UnitHeigthLbl.Location = new System.Drawing.Point(315, 42);
-            this.UnitHeigthLbl.Maximum = new decimal(new int[] {
+            this.numHeightMm.DecimalPlaces = 2;
+            this.numHeightMm.Location = new System.Drawing.Point(315, 42);
+            this.numHeightMm.Maximum = new decimal(new int[] {
             1000,
             0,
             0,
             0});
-            this.UnitHeigthLbl.Name = "UnitHeigthLbl";
-            this.UnitHeigthLbl.Size = new System.Drawing.Size(90, 23);
-            this.UnitHeigthLbl.TabIndex = 7;
-            this.UnitHeigthLbl.Tag = "2";
-            this.UnitHeigthLbl.Value = new decimal(new int[] {
+            this.numHeightMm.Name = "numHeightMm";
+            this.numHeightMm.Size = new System.Drawing.Size(90, 23);
+            this.numHeightMm.TabIndex = 7;
+            this.numHeightMm.Tag = "2";
+            this.numHeightMm.Value = new decimal(new int[] {
             11853,
             0,
             0,
             131072});
-            this.UnitHeigthLbl.ValueChanged += new System.EventHandler(this.numSizeMm_ValueChanged);
+            this.numHeightMm.ValueChanged += new System.EventHandler(this.numSizeMm_ValueChanged);
             // 
             // lblDpi
             // 
@@ -1206,11 +1206,11 @@ namespace PicNumber
             this.lblLayout.TabIndex = 0;
             this.lblLayout.Text = "排版方式:";
             // 
-            // cbxCutXNum
+            // cboLayout
             // 
-            this.cbxCutXNum.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbxCutXNum.FormattingEnabled = true;
-            this.cbxCutXNum.Items.AddRange(new object[] {
+            this.cboLayout.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboLayout.FormattingEnabled = true;
+            this.cboLayout.Items.AddRange(new object[] {
             "单张",
             "竖排9张1寸",
             "横排8张1寸",
@@ -1219,11 +1219,11 @@ namespace PicNumber
             "竖排4张2寸",
             "混合4张1寸+2张2寸",
             "混合10张1寸+6张2寸"});
-            this.cbxCutXNum.Location = new System.Drawing.Point(110, 10);
-            this.cbxCutXNum.Name = "cbxCutXNum";
-            this.cbxCutXNum.Size = new System.Drawing.Size(220, 23);
-            this.cbxCutXNum.TabIndex = 1;
-            this.cbxCutXNum.SelectionChangeCommitted += new System.EventHandler(this.para_ValueChanged);
+            this.cboLayout.Location = new System.Drawing.Point(110, 10);
+            this.cboLayout.Name = "cboLayout";
+            this.cboLayout.Size = new System.Drawing.Size(220, 23);
+            this.cboLayout.TabIndex = 1;
+            this.cboLayout.SelectionChangeCommitted += new System.EventHandler(this.para_ValueChanged);
             // 
             // lblGapW
             // 
@@ -1233,19 +1233,19 @@ namespace PicNumber
             this.lblGapW.TabIndex = 2;
             this.lblGapW.Text = "水平间距(mm):";
             // 
-            // nudSmallImgHeight
+            // numGapW
             // 
-            this.nudSmallImgHeight.DecimalPlaces = 1;
-            this.nudSmallImgHeight.Location = new System.Drawing.Point(110, 42);
-            this.nudSmallImgHeight.Maximum = new decimal(new int[] {
+            this.numGapW.DecimalPlaces = 1;
+            this.numGapW.Location = new System.Drawing.Point(110, 42);
+            this.numGapW.Maximum = new decimal(new int[] {
             20,
             0,
             0,
             0});
-            this.nudSmallImgHeight.Name = "nudSmallImgHeight";
-            this.nudSmallImgHeight.Size = new System.Drawing.Size(90, 23);
-            this.nudSmallImgHeight.TabIndex = 3;
-            this.nudSmallImgHeight.Value = new decimal(new int[] {
+            this.numGapW.Name = "numGapW";
+            this.numGapW.Size = new System.Drawing.Size(90, 23);
+            this.numGapW.TabIndex = 3;
+            this.numGapW.Value = new decimal(new int[] {
             20,
             0,
             0,
@@ -1259,19 +1259,19 @@ namespace PicNumber
             this.lblGapH.TabIndex = 4;
             this.lblGapH.Text = "垂直间距(mm):";
             // 
-            // nudSmallImgWidth
+            // numGapH
             // 
-            this.nudSmallImgWidth.DecimalPlaces = 1;
-            this.nudSmallImgWidth.Location = new System.Drawing.Point(315, 42);
-            this.nudSmallImgWidth.Maximum = new decimal(new int[] {
+            this.numGapH.DecimalPlaces = 1;
+            this.numGapH.Location = new System.Drawing.Point(315, 42);
+            this.numGapH.Maximum = new decimal(new int[] {
             20,
             0,
             0,
             0});
-            this.nudSmallImgWidth.Name = "nudSmallImgWidth";
-            this.nudSmallImgWidth.Size = new System.Drawing.Size(90, 23);
-            this.nudSmallImgWidth.TabIndex = 5;
-            this.nudSmallImgWidth.Value = new decimal(new int[] {
+            this.numGapH.Name = "numGapH";
+            this.numGapH.Size = new System.Drawing.Size(90, 23);
+            this.numGapH.TabIndex = 5;
+            this.numGapH.Value = new decimal(new int[] {
             20,
             0,
             0,
@@ -1378,9 +1378,9 @@ namespace PicNumber
             // 
             // grpDetect
             // 
-            this.grpDetect.Controls.Add(this.cbxUnSimple);
-            this.grpDetect.Controls.Add(this.OptionChk2);
-            this.grpDetect.Controls.Add(this.OptionChk3);
+            this.grpDetect.Controls.Add(this.chkCorrectAngle);
+            this.grpDetect.Controls.Add(this.chkShowHeadLine);
+            this.grpDetect.Controls.Add(this.chkComplementColor);
             this.grpDetect.Controls.Add(this.AutoCutFltBtn);
             this.grpDetect.Location = new System.Drawing.Point(6, 94);
             this.grpDetect.Name = "grpDetect";
@@ -1388,32 +1388,32 @@ namespace PicNumber
             this.grpDetect.TabIndex = 1;
             this.grpDetect.Text = "识别选项";
             // 
-            // cbxUnSimple
+            // chkCorrectAngle
             // 
-            this.cbxUnSimple.Location = new System.Drawing.Point(10, 19);
-            this.cbxUnSimple.Name = "cbxUnSimple";
-            this.cbxUnSimple.Size = new System.Drawing.Size(104, 24);
-            this.cbxUnSimple.TabIndex = 0;
-            this.cbxUnSimple.Text = "自动校正角度";
-            this.cbxUnSimple.UseVisualStyleBackColor = true;
+            this.chkCorrectAngle.Location = new System.Drawing.Point(10, 19);
+            this.chkCorrectAngle.Name = "chkCorrectAngle";
+            this.chkCorrectAngle.Size = new System.Drawing.Size(104, 24);
+            this.chkCorrectAngle.TabIndex = 0;
+            this.chkCorrectAngle.Text = "自动校正角度";
+            this.chkCorrectAngle.UseVisualStyleBackColor = true;
             // 
-            // OptionChk2
+            // chkShowHeadLine
             // 
-            this.OptionChk2.Location = new System.Drawing.Point(150, 19);
-            this.OptionChk2.Name = "OptionChk2";
-            this.OptionChk2.Size = new System.Drawing.Size(91, 24);
-            this.OptionChk2.TabIndex = 1;
-            this.OptionChk2.Text = "显示头顶线";
-            this.OptionChk2.UseVisualStyleBackColor = true;
+            this.chkShowHeadLine.Location = new System.Drawing.Point(150, 19);
+            this.chkShowHeadLine.Name = "chkShowHeadLine";
+            this.chkShowHeadLine.Size = new System.Drawing.Size(91, 24);
+            this.chkShowHeadLine.TabIndex = 1;
+            this.chkShowHeadLine.Text = "显示头顶线";
+            this.chkShowHeadLine.UseVisualStyleBackColor = true;
             // 
-            // OptionChk3
+            // chkComplementColor
             // 
-            this.OptionChk3.Location = new System.Drawing.Point(290, 19);
-            this.OptionChk3.Name = "OptionChk3";
-            this.OptionChk3.Size = new System.Drawing.Size(78, 24);
-            this.OptionChk3.TabIndex = 2;
-            this.OptionChk3.Text = "补全颜色";
-            this.OptionChk3.UseVisualStyleBackColor = true;
+            this.chkComplementColor.Location = new System.Drawing.Point(290, 19);
+            this.chkComplementColor.Name = "chkComplementColor";
+            this.chkComplementColor.Size = new System.Drawing.Size(78, 24);
+            this.chkComplementColor.TabIndex = 2;
+            this.chkComplementColor.Text = "补全颜色";
+            this.chkComplementColor.UseVisualStyleBackColor = true;
             // 
             // AutoCutFltBtn
             // 
@@ -1648,23 +1648,23 @@ namespace PicNumber
             this.PbRect.TabStop = false;
             this.PbRect.SizeChanged += new System.EventHandler(this.PbRect_SizeChanged);
             // 
-            // OptionChk5
+            // chkColorAdj
             // 
-            this.OptionChk5.Location = new System.Drawing.Point(10, 5);
-            this.OptionChk5.Name = "OptionChk5";
-            this.OptionChk5.Size = new System.Drawing.Size(104, 24);
-            this.OptionChk5.TabIndex = 0;
-            this.OptionChk5.Text = "启用色彩调整";
-            this.OptionChk5.UseVisualStyleBackColor = true;
-            this.OptionChk5.CheckedChanged += new System.EventHandler(this.cbIsAdj_CheckedChanged);
+            this.chkColorAdj.Location = new System.Drawing.Point(10, 5);
+            this.chkColorAdj.Name = "chkColorAdj";
+            this.chkColorAdj.Size = new System.Drawing.Size(104, 24);
+            this.chkColorAdj.TabIndex = 0;
+            this.chkColorAdj.Text = "启用色彩调整";
+            this.chkColorAdj.UseVisualStyleBackColor = true;
+            this.chkColorAdj.CheckedChanged += new System.EventHandler(this.cbIsAdj_CheckedChanged);
             // 
-            // Option5Panel
+            // pnlColorAdj
             // 
-            this.Option5Panel.Enabled = false;
-            this.Option5Panel.Location = new System.Drawing.Point(6, 32);
-            this.Option5Panel.Name = "Option5Panel";
-            this.Option5Panel.Size = new System.Drawing.Size(420, 22);
-            this.Option5Panel.TabIndex = 1;
+            this.pnlColorAdj.Enabled = false;
+            this.pnlColorAdj.Location = new System.Drawing.Point(6, 32);
+            this.pnlColorAdj.Name = "pnlColorAdj";
+            this.pnlColorAdj.Size = new System.Drawing.Size(420, 22);
+            this.pnlColorAdj.TabIndex = 1;
             // 
             // chkAutoAdjust
             // 
@@ -1756,7 +1756,7 @@ namespace PicNumber
             this.chkKeepLight.TabIndex = 3;
             this.chkKeepLight.Text = "保持明度";
             this.chkKeepLight.UseVisualStyleBackColor = true;
-            this.chkKeepLight.CheckedChanged += new System.EventHandler(this.cbEffective_CheckedChanged);
+            this.chkKeepLight.CheckedChanged += new System.EventHandler(this.chkKeepLight_CheckedChanged);
             // 
             // pnlBalance
             // 
@@ -2034,7 +2034,7 @@ namespace PicNumber
             this.chkBeauty.TabIndex = 0;
             this.chkBeauty.Text = "美颜";
             this.chkBeauty.UseVisualStyleBackColor = true;
-            this.chkBeauty.CheckedChanged += new System.EventHandler(this.cbIsOp_CheckedChanged);
+            this.chkBeauty.CheckedChanged += new System.EventHandler(this.chkBeauty_CheckedChanged);
             // 
             // barBeauty
             // 
@@ -2046,7 +2046,7 @@ namespace PicNumber
             this.barBeauty.Size = new System.Drawing.Size(260, 24);
             this.barBeauty.TabIndex = 1;
             this.barBeauty.Value = 0;
-            this.barBeauty.ValueChanged += new System.EventHandler(this.trNofit_ValueChanged);
+            this.barBeauty.ValueChanged += new System.EventHandler(this.barBeauty_ValueChanged);
             // 
             // txtBeauty
             // 
@@ -2056,17 +2056,17 @@ namespace PicNumber
             this.txtBeauty.Size = new System.Drawing.Size(56, 23);
             this.txtBeauty.TabIndex = 2;
             this.txtBeauty.Text = "0";
-            this.txtBeauty.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbCutPercent_KeyPress);
+            this.txtBeauty.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtBeauty_KeyPress);
             // 
-            // OptionChk6
+            // chkReplaceBg
             // 
-            this.OptionChk6.Location = new System.Drawing.Point(10, 5);
-            this.OptionChk6.Name = "OptionChk6";
-            this.OptionChk6.Size = new System.Drawing.Size(78, 24);
-            this.OptionChk6.TabIndex = 0;
-            this.OptionChk6.Text = "替换背景";
-            this.OptionChk6.UseVisualStyleBackColor = true;
-            this.OptionChk6.CheckedChanged += new System.EventHandler(this.cbReplace_CheckedChanged);
+            this.chkReplaceBg.Location = new System.Drawing.Point(10, 5);
+            this.chkReplaceBg.Name = "chkReplaceBg";
+            this.chkReplaceBg.Size = new System.Drawing.Size(78, 24);
+            this.chkReplaceBg.TabIndex = 0;
+            this.chkReplaceBg.Text = "替换背景";
+            this.chkReplaceBg.UseVisualStyleBackColor = true;
+            this.chkReplaceBg.CheckedChanged += new System.EventHandler(this.cbReplace_CheckedChanged);
             // 
             // pnlReplace
             // 
@@ -2228,7 +2228,7 @@ namespace PicNumber
             this.chkTransparent.TabIndex = 4;
             this.chkTransparent.Text = "透明背景";
             this.chkTransparent.UseVisualStyleBackColor = true;
-            this.chkTransparent.CheckedChanged += new System.EventHandler(this.cbWhiteBalance_CheckedChanged);
+            this.chkTransparent.CheckedChanged += new System.EventHandler(this.chkTransparent_CheckedChanged);
             // 
             // pnlBgImage
             // 
@@ -2287,7 +2287,7 @@ namespace PicNumber
             this.rbKoutu1.TabStop = true;
             this.rbKoutu1.Text = "方式一";
             this.rbKoutu1.UseVisualStyleBackColor = true;
-            this.rbKoutu1.CheckedChanged += new System.EventHandler(this.rbBinary_CheckedChanged);
+            this.rbKoutu1.CheckedChanged += new System.EventHandler(this.rbKoutu_CheckedChanged);
             // 
             // rbKoutu2
             // 
@@ -2297,7 +2297,7 @@ namespace PicNumber
             this.rbKoutu2.TabIndex = 2;
             this.rbKoutu2.Text = "方式二";
             this.rbKoutu2.UseVisualStyleBackColor = true;
-            this.rbKoutu2.CheckedChanged += new System.EventHandler(this.rbBinary_CheckedChanged);
+            this.rbKoutu2.CheckedChanged += new System.EventHandler(this.rbKoutu_CheckedChanged);
             // 
             // btnDefaultTemplate
             // 
@@ -2307,7 +2307,7 @@ namespace PicNumber
             this.btnDefaultTemplate.TabIndex = 0;
             this.btnDefaultTemplate.Text = "默认模板";
             this.btnDefaultTemplate.UseVisualStyleBackColor = true;
-            this.btnDefaultTemplate.Click += new System.EventHandler(this.menuClick);
+            this.btnDefaultTemplate.Click += new System.EventHandler(this.LoadTemplate_Click);
             // 
             // labTemplate1
             // 
@@ -2320,7 +2320,7 @@ namespace PicNumber
             this.labTemplate1.Tag = "pa2";
             this.labTemplate1.Text = "模板1";
             this.labTemplate1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.labTemplate1.Click += new System.EventHandler(this.menuClick);
+            this.labTemplate1.Click += new System.EventHandler(this.LoadTemplate_Click);
             // 
             // labParFile1
             // 
@@ -2333,7 +2333,7 @@ namespace PicNumber
             this.labParFile1.Tag = "pa2";
             this.labParFile1.Text = "保存到模板1";
             this.labParFile1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.labParFile1.Click += new System.EventHandler(this.parSetClick);
+            this.labParFile1.Click += new System.EventHandler(this.SaveTemplate_Click);
             // 
             // btnDefaultPar
             // 
@@ -2353,7 +2353,7 @@ namespace PicNumber
             this.btnSavePar.TabIndex = 4;
             this.btnSavePar.Text = "保存参数";
             this.btnSavePar.UseVisualStyleBackColor = true;
-            this.btnSavePar.Click += new System.EventHandler(this.ShowParamFileState);
+            this.btnSavePar.Click += new System.EventHandler(this.btnSavePar_Click);
             // 
             // frmMain
             // 
@@ -2407,13 +2407,13 @@ namespace PicNumber
             ((System.ComponentModel.ISupportInitialize)(this.numMaxMemory)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.WidthVal)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.HeightVal)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.UnitWidthLbl)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.UnitHeigthLbl)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numWidthMm)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numHeightMm)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.DpiVal)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.HorPerVal)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.VerPerVal)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.nudSmallImgHeight)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.nudSmallImgWidth)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numGapW)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numGapH)).EndInit();
             this.grpShape.ResumeLayout(false);
             this.grpShape.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.EllipDisVal)).EndInit();
@@ -2426,8 +2426,8 @@ namespace PicNumber
             ((System.ComponentModel.ISupportInitialize)(this.numDBpercent)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numSelPercent)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.PbRect)).EndInit();
-            this.Option5Panel.ResumeLayout(false);
-            this.Option5Panel.PerformLayout();
+            this.pnlColorAdj.ResumeLayout(false);
+            this.pnlColorAdj.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numAutoAdjust)).EndInit();
             this.pnlTone.ResumeLayout(false);
             this.pnlTone.PerformLayout();
@@ -2503,21 +2503,21 @@ namespace PicNumber
         private System.Windows.Forms.TabPage tpBackground;
         private System.Windows.Forms.TabPage tpTemplate;
         private System.Windows.Forms.GroupBox grpOutMode;
-        private System.Windows.Forms.RadioButton WhiteBtn;
-        private System.Windows.Forms.RadioButton BlcakBtn;
-        private System.Windows.Forms.RadioButton BlueBtn;
+        private System.Windows.Forms.RadioButton rbOutFolder;
+        private System.Windows.Forms.RadioButton rbRename;
+        private System.Windows.Forms.RadioButton rbOverwrite;
         private System.Windows.Forms.Panel pnlNames;
         private System.Windows.Forms.Label lblNameBefore;
-        private System.Windows.Forms.TextBox StandPhotoSizeTxt;
+        private System.Windows.Forms.TextBox txtNameBefore;
         private System.Windows.Forms.Label lblNameAfter;
-        private System.Windows.Forms.TextBox GuideTxt;
+        private System.Windows.Forms.TextBox txtNameAfter;
         private System.Windows.Forms.Label lblOutPath;
         private System.Windows.Forms.TextBox OutputPathTxt;
         private System.Windows.Forms.Button btnSelectFolder;
         private System.Windows.Forms.Label lblOutExt;
         private System.Windows.Forms.ComboBox cboOutExt;
         private System.Windows.Forms.Label lblCompression;
-        private System.Windows.Forms.ComboBox cbxFileExtName;
+        private System.Windows.Forms.ComboBox cboCompression;
         private System.Windows.Forms.Label lblMaxMemory;
         private System.Windows.Forms.NumericUpDown numMaxMemory;
         private System.Windows.Forms.Label lblWidthPx;
@@ -2525,9 +2525,9 @@ namespace PicNumber
         private System.Windows.Forms.Label lblHeightPx;
         private System.Windows.Forms.NumericUpDown HeightVal;
         private System.Windows.Forms.Label lblWidthMm;
-        private System.Windows.Forms.NumericUpDown UnitWidthLbl;
+        private System.Windows.Forms.NumericUpDown numWidthMm;
         private System.Windows.Forms.Label lblHeightMm;
-        private System.Windows.Forms.NumericUpDown UnitHeigthLbl;
+        private System.Windows.Forms.NumericUpDown numHeightMm;
         private System.Windows.Forms.Label lblDpi;
         private System.Windows.Forms.NumericUpDown DpiVal;
         private System.Windows.Forms.Label lblPreSize;
@@ -2537,11 +2537,11 @@ namespace PicNumber
         private System.Windows.Forms.Label lblVerPer;
         private System.Windows.Forms.TrackBar VerPerVal;
         private System.Windows.Forms.Label lblLayout;
-        private System.Windows.Forms.ComboBox cbxCutXNum;
+        private System.Windows.Forms.ComboBox cboLayout;
         private System.Windows.Forms.Label lblGapW;
-        private System.Windows.Forms.NumericUpDown nudSmallImgHeight;
+        private System.Windows.Forms.NumericUpDown numGapW;
         private System.Windows.Forms.Label lblGapH;
-        private System.Windows.Forms.NumericUpDown nudSmallImgWidth;
+        private System.Windows.Forms.NumericUpDown numGapH;
         private System.Windows.Forms.Label lblSheetW;
         private System.Windows.Forms.Label lblSheetWValue;
         private System.Windows.Forms.Label lblSheetH;
@@ -2553,9 +2553,9 @@ namespace PicNumber
         private System.Windows.Forms.Label lblEllipDis;
         private System.Windows.Forms.NumericUpDown EllipDisVal;
         private System.Windows.Forms.GroupBox grpDetect;
-        private System.Windows.Forms.CheckBox cbxUnSimple;
-        private System.Windows.Forms.CheckBox OptionChk2;
-        private System.Windows.Forms.CheckBox OptionChk3;
+        private System.Windows.Forms.CheckBox chkCorrectAngle;
+        private System.Windows.Forms.CheckBox chkShowHeadLine;
+        private System.Windows.Forms.CheckBox chkComplementColor;
         private System.Windows.Forms.CheckBox AutoCutFltBtn;
         private System.Windows.Forms.GroupBox grpCutStyle;
         private System.Windows.Forms.RadioButton rbtnSingleLine;
@@ -2576,8 +2576,8 @@ namespace PicNumber
         private System.Windows.Forms.Label labCutPoint;
         private System.Windows.Forms.Label labEndCutPoint;
         private System.Windows.Forms.PictureBox PbRect;
-        private System.Windows.Forms.CheckBox OptionChk5;
-        private System.Windows.Forms.Panel Option5Panel;
+        private System.Windows.Forms.CheckBox chkColorAdj;
+        private System.Windows.Forms.Panel pnlColorAdj;
         private System.Windows.Forms.CheckBox chkAutoAdjust;
         private System.Windows.Forms.Label lblAiLevel;
         private System.Windows.Forms.NumericUpDown numAutoAdjust;
@@ -2614,7 +2614,7 @@ namespace PicNumber
         private System.Windows.Forms.CheckBox chkBeauty;
         private PicNumber.kaliBarNew barBeauty;
         private System.Windows.Forms.TextBox txtBeauty;
-        private System.Windows.Forms.CheckBox OptionChk6;
+        private System.Windows.Forms.CheckBox chkReplaceBg;
         private System.Windows.Forms.Panel pnlReplace;
         private System.Windows.Forms.RadioButton rbSolidBg;
         private System.Windows.Forms.RadioButton rbImageBg;

@@ -25,14 +25,14 @@ namespace PicNumber
             // 鼠标进入取景框后开始计时，手动模式下让取景框取得焦点以接收滚轮
             focusTimer = new System.Windows.Forms.Timer(components);
             focusTimer.Interval = 200;
-            focusTimer.Tick += new EventHandler(OnFormTick);
-            picSplitArea.MouseEnter += new EventHandler(StartDetailTimer);
+            focusTimer.Tick += new EventHandler(FocusTimer_Tick);
+            picSplitArea.MouseEnter += new EventHandler(StartFocusTimer);
             picSplitArea.MouseDown += new MouseEventHandler(picCut_MouseDown);
             picSplitArea.MouseMove += new MouseEventHandler(picCut_MouseMove);
             picSplitArea.MouseUp += new MouseEventHandler(picCut_MouseUp);
             picSplitArea.MouseWheel += new MouseEventHandler(picCut_MouseWheel);
             picSplitArea.Resize += new EventHandler(PictureBox_SizeChanged);
-            sizeChecker = new FaceDetect();
+            faceDetect = new FaceDetect();
             outPar = new outParStru();
             d8Ord = new D8();
             parXmlPath = StrHelp.parPath + "pa1";
@@ -44,7 +44,7 @@ namespace PicNumber
         #region Properties
 
         private outParStru outPar;
-        private FaceDetect sizeChecker;
+        private FaceDetect faceDetect;
         private GetImgResult lastImgResult = new GetImgResult();
         private string parXmlPath;
         private string ch7SzjJxjo;
@@ -282,17 +282,17 @@ namespace PicNumber
             #region  判断输出status
 
             //判断替换类
-            _info.OutMode = WhiteBtn.Checked ? 1 : 2;
+            _info.OutMode = rbOutFolder.Checked ? 1 : 2;
             // Later checks override earlier ones, so if several boxes are checked the highest mode
             // wins (3 over 2 over 1). If none is checked, OutMode stays 2.
-            _info.OutMode = BlcakBtn.Checked ? 2 : _info.OutMode;
-            _info.OutMode = BlueBtn.Checked ? 3 : _info.OutMode;
-            _info.BeforeName = new StrHelp().repFileName(StandPhotoSizeTxt.Text.Trim());
-            _info.AfterName = new StrHelp().repFileName(GuideTxt.Text.Trim());
+            _info.OutMode = rbRename.Checked ? 2 : _info.OutMode;
+            _info.OutMode = rbOverwrite.Checked ? 3 : _info.OutMode;
+            _info.BeforeName = new StrHelp().repFileName(txtNameBefore.Text.Trim());
+            _info.AfterName = new StrHelp().repFileName(txtNameAfter.Text.Trim());
             if (_info.OutMode == 2 && _info.BeforeName == string.Empty && _info.AfterName == string.Empty)
             {
                 ShowStatus("请填写文件名称!");
-                StandPhotoSizeTxt.Focus();
+                txtNameBefore.Focus();
                 return null;
             }
             _info.IsNeedUpExt = true;
@@ -408,7 +408,7 @@ namespace PicNumber
         {
             GetImgResult cutOut;
             GetImgResult result;
-            cutOut = sizeChecker.GetFaceDnnBySysImage(sourceBmp, size, isSilent, outPar.RoateByHeadMid, outPar.AddAngle);
+            cutOut = faceDetect.GetFaceDnnBySysImage(sourceBmp, size, isSilent, outPar.RoateByHeadMid, outPar.AddAngle);
             // When detection reports an error, a copy of the source is returned instead of a
             // crop. Otherwise the default image is returned with the rectangle found by the
             // detection.
@@ -417,7 +417,7 @@ namespace PicNumber
                 cutOut.SmallPreImg = new Bitmap(sourceBmp);
                 return cutOut;
             }
-            result = sizeChecker.GetImgByOutPar(outPar);
+            result = faceDetect.GetImgByOutPar(outPar);
             result.faceRect = cutOut.faceRect;
             return result;
         }

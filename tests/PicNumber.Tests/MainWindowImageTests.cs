@@ -152,7 +152,7 @@ namespace PicNumber.Tests
                 Raise(box, "OnMouseEnter", EventArgs.Empty);
                 host.Pump(300);
                 Assert.True(box.Focused);
-                var name = host.Get<TextBox>("StandPhotoSizeTxt");
+                var name = host.Get<TextBox>("txtNameBefore");
                 name.Focus();
                 host.Pump(300);
                 Assert.True(name.Focused);

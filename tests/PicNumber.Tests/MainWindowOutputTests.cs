@@ -65,8 +65,8 @@ namespace PicNumber.Tests
             host.Get<NumericUpDown>("DpiVal").Value = 300;
             host.Get<NumericUpDown>("WidthVal").Value = 295;
             host.Get<NumericUpDown>("HeightVal").Value = 413;
-            host.Get<ComboBox>("cbxCutXNum").SelectedIndex = 0;
-            host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 0;
+            host.Get<ComboBox>("cboLayout").SelectedIndex = 0;
+            host.Get<ComboBox>("cboCompression").SelectedIndex = 0;
             return host;
         }
 
@@ -97,24 +97,24 @@ namespace PicNumber.Tests
                 Assert.Equal(new Size(295, 413), PixelSize(jpg));
                 Assert.Equal(ImageFormat.Jpeg, Format(jpg));
                 Assert.True(new FileInfo(jpg).Length > 12 * 1024);
-                host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 9;
+                host.Get<ComboBox>("cboCompression").SelectedIndex = 9;
                 host.Get<NumericUpDown>("numMaxMemory").Value = 12;
                 host.Call("SaveCurrent_Click");
                 Assert.InRange(new FileInfo(jpg).Length, 6 * 1024, 12 * 1024);
 
                 // Mode 2 beside the source with name before/after, fixed quality, as PNG.
-                host.Get<RadioButton>("BlcakBtn").Checked = true;
-                host.Get<TextBox>("StandPhotoSizeTxt").Text = "pre_";
-                host.Get<TextBox>("GuideTxt").Text = "_x";
+                host.Get<RadioButton>("rbRename").Checked = true;
+                host.Get<TextBox>("txtNameBefore").Text = "pre_";
+                host.Get<TextBox>("txtNameAfter").Text = "_x";
                 host.Get<ComboBox>("cboOutExt").Text = "png";
-                host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 2;
+                host.Get<ComboBox>("cboCompression").SelectedIndex = 2;
                 host.Call("SaveCurrent_Click");
                 string png = Path.Combine(src, "pre_a_x.png");
                 Assert.Equal(ImageFormat.Png, Format(png));
                 Assert.Equal(new Size(295, 413), PixelSize(png));
 
                 // The original format keeps the selected picture's own format and extension.
-                host.Get<RadioButton>("WhiteBtn").Checked = true;
+                host.Get<RadioButton>("rbOutFolder").Checked = true;
                 host.Get<ComboBox>("cboOutExt").Text = "原格式";
                 host.Get<ListView>("lvFileList").Items[1].Selected = true;
                 host.Call("SaveCurrent_Click");
@@ -122,7 +122,7 @@ namespace PicNumber.Tests
                 host.Get<ListView>("lvFileList").Items[0].Selected = true;
 
                 // Mode 3 overwrites the source in its own format.
-                host.Get<RadioButton>("BlueBtn").Checked = true;
+                host.Get<RadioButton>("rbOverwrite").Checked = true;
                 host.Get<ComboBox>("cboOutExt").Text = "jpg";
                 host.Call("SaveCurrent_Click");
                 Assert.Equal(ImageFormat.Png, Format(a));
@@ -151,14 +151,14 @@ namespace PicNumber.Tests
                 host.Call("SaveCurrent_Click");
                 Assert.Equal("输出路径与源路径相同!", Status(host));
 
-                host.Get<RadioButton>("BlcakBtn").Checked = true;
+                host.Get<RadioButton>("rbRename").Checked = true;
                 host.Call("SaveCurrent_Click");
                 Assert.Equal("请填写文件名称!", Status(host));
 
-                host.Get<RadioButton>("WhiteBtn").Checked = true;
+                host.Get<RadioButton>("rbOutFolder").Checked = true;
                 path.Text = outDir;
                 host.Get<ComboBox>("cboOutExt").Text = "jpg";
-                host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 9;
+                host.Get<ComboBox>("cboCompression").SelectedIndex = 9;
                 host.Get<NumericUpDown>("numMaxMemory").Value = 1;
                 host.Call("SaveCurrent_Click");
                 Assert.Equal("图片大小需要大于15KB", Status(host));
@@ -218,7 +218,7 @@ namespace PicNumber.Tests
                 // Each file in its own format and extension; the JPEG ones by quality searched to fit 12 KB.
                 host.Get<TextBox>("OutputPathTxt").Text = outDir;
                 host.Get<ComboBox>("cboOutExt").Text = "原格式";
-                host.Get<ComboBox>("cbxFileExtName").SelectedIndex = 9;
+                host.Get<ComboBox>("cboCompression").SelectedIndex = 9;
                 host.Get<NumericUpDown>("numMaxMemory").Value = 12;
 
                 host.Get<Button>("cmdStart").PerformClick();
@@ -282,9 +282,9 @@ namespace PicNumber.Tests
                 ListAndSelect(host, Picture("a.png"));
                 host.Get<TextBox>("OutputPathTxt").Text = outDir;
                 host.Get<ComboBox>("cboOutExt").Text = "jpg";
-                host.Get<NumericUpDown>("nudSmallImgHeight").Value = 2;
-                host.Get<NumericUpDown>("nudSmallImgWidth").Value = 3;
-                var layout = host.Get<ComboBox>("cbxCutXNum");
+                host.Get<NumericUpDown>("numGapW").Value = 2;
+                host.Get<NumericUpDown>("numGapH").Value = 3;
+                var layout = host.Get<ComboBox>("cboLayout");
                 var view = host.Get<layOutView>("layoutPreview");
                 // A resize repaints the whole sheet, whose slots follow the size.
                 bool repainted = false;
@@ -320,7 +320,7 @@ namespace PicNumber.Tests
                 layout.SelectedIndex = 1;
                 Assert.Equal("78.68", host.Get<Label>("lblSheetWValue").Text);
                 Assert.Equal("111.16", host.Get<Label>("lblSheetHValue").Text);
-                host.Get<NumericUpDown>("nudSmallImgHeight").Value = 0;
+                host.Get<NumericUpDown>("numGapW").Value = 0;
                 Assert.Equal("74.68", host.Get<Label>("lblSheetWValue").Text);
 
                 // Answering No to the question writes nothing.

@@ -85,8 +85,8 @@ namespace PicNumber.Tests
                 var par = host.Get<outParStru>("outPar");
                 var w = host.Get<NumericUpDown>("WidthVal");
                 var h = host.Get<NumericUpDown>("HeightVal");
-                var mmW = host.Get<NumericUpDown>("UnitWidthLbl");
-                var mmH = host.Get<NumericUpDown>("UnitHeigthLbl");
+                var mmW = host.Get<NumericUpDown>("numWidthMm");
+                var mmH = host.Get<NumericUpDown>("numHeightMm");
 
                 mmH.Value = 45;
                 Assert.Equal(531m, h.Value);
@@ -130,7 +130,7 @@ namespace PicNumber.Tests
                 host.Get<NumericUpDown>("DpiVal").Value = 300;
 
                 // 1,000 mm at 300 dpi is 11,811 px: more than the pixel box holds.
-                host.Get<NumericUpDown>("UnitWidthLbl").Value = 1000;
+                host.Get<NumericUpDown>("numWidthMm").Value = 1000;
                 Assert.Equal("尺寸设置错误", Status(host));
                 Assert.Equal(size, Result(host).Size);
             }
@@ -142,7 +142,7 @@ namespace PicNumber.Tests
             using (var host = Opened())
             {
                 var adj = host.Get<outParStru>("outPar").AdjPar;
-                host.Get<CheckBox>("OptionChk5").Checked = true;
+                host.Get<CheckBox>("chkColorAdj").Checked = true;
                 var plain = Copy(host);
 
                 host.Get<kaliBarNew>("barBrightness").Value = 60;
@@ -291,7 +291,7 @@ namespace PicNumber.Tests
                 using (var host = Opened())
                 {
                     var rep = host.Get<outParStru>("outPar").replacePar;
-                    host.Get<CheckBox>("OptionChk6").Checked = true;
+                    host.Get<CheckBox>("chkReplaceBg").Checked = true;
                     Assert.True(host.Get<outParStru>("outPar").IsUseRepBg);
 
                     host.Get<TextBox>("txtRed").Text = "200";

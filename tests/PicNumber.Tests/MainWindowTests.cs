@@ -29,7 +29,7 @@ namespace PicNumber.Tests
                     Assert.Equal(413m, host.Get<NumericUpDown>("WidthVal").Value);
                     Assert.Equal(531m, host.Get<NumericUpDown>("HeightVal").Value);
                     Assert.Equal(350m, host.Get<NumericUpDown>("DpiVal").Value);
-                    var engine = host.Get<FaceDetect>("sizeChecker");
+                    var engine = host.Get<FaceDetect>("faceDetect");
                     Assert.True((bool)typeof(FaceDetect).GetField("detectorReady", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(engine));
                     // No licence here: the single-save button stays disabled.
                     Assert.False(host.Get<Button>("zXVGsQ6yNo").Enabled);

@@ -162,7 +162,7 @@ namespace PicNumber.Tests
 
                 using (var host = new FormHost())
                 {
-                    host.Get<TextBox>("StandPhotoSizeTxt").Text = "reg_";
+                    host.Get<TextBox>("txtNameBefore").Text = "reg_";
                     frmRegister shown = null;
                     string savedBefore = null;
                     host.OnDialog = f =>
