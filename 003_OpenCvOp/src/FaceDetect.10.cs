@@ -183,7 +183,7 @@ namespace OpenCvOp
 
         internal static MatType PixelFormatToMatType(PixelFormat format)
         {
-            return PixelFormatToMatType2(format);
+            return MatTypeOfPixelFormat(format);
         }
 
         /// <summary>
@@ -259,7 +259,7 @@ namespace OpenCvOp
 
         internal static bool GetIsUseBeauty(object parameters) => ((outParStru)parameters).IsUseBeauty;
 
-        internal static long ConvertToLong(object value)
+        internal static long ImageHashValue(object value)
         {
             return ComputeImageHash(value);
         }
@@ -277,7 +277,7 @@ namespace OpenCvOp
             return Math.Max(first, second);
         }
 
-        internal static void DisposeObject2(object disposable) => ((IDisposable)disposable).Dispose();
+        internal static void DisposeIDisposable(object disposable) => ((IDisposable)disposable).Dispose();
 
         internal static int GetBeautyValue(object parameters) => ((outParStru)parameters).BeautyValue;
 
@@ -474,12 +474,12 @@ namespace OpenCvOp
             return Math.Exp(value);
         }
 
-        internal static double Compute3Values(double first, double second, double third)
+        internal static double ClampValue(double first, double second, double third)
         {
             return Clamp(first, second, third);
         }
 
-        internal static double Compute5Values(double first, double second, double third, double fourth, double fifth)
+        internal static double MapRangeValue(double first, double second, double third, double fourth, double fifth)
         {
             return MapRangeClamped(first, second, third, fourth, fifth);
         }
@@ -489,7 +489,7 @@ namespace OpenCvOp
             return ClipRectToSize(rect, size);
         }
 
-        internal static double ComputeValueForObject(object source, double value)
+        internal static double HistogramPercentileValue(object source, double value)
         {
             return ComputeHistogramPercentile(source, value);
         }
@@ -510,7 +510,7 @@ namespace OpenCvOp
             Cv2.Ellipse((InputOutputArray)img, center, axes, angle, startAngle, endAngle, color, thickness, lineType, shift);
         }
 
-        internal static double Compute8Values(double v1, double v2, double v3, double v4, double v5, double v6, double v7, double v8)
+        internal static double MapChannelValue(double v1, double v2, double v3, double v4, double v5, double v6, double v7, double v8)
         {
             return MapChannelWithRange(v1, v2, v3, v4, v5, v6, v7, v8);
         }

@@ -67,7 +67,7 @@ namespace OpenCvOp
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool RectsDiffer(OpenCvSharp.Rect o, OpenCvSharp.Rect ac) { return (o != ac); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static FaceDetect.CalibrationParams ToCalibrationParams(object o) { return (ComputeLabStatistics(o)); }
+        private static FaceDetect.LabStatistics ToLabStatistics(object o) { return (ComputeLabStatistics(o)); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object CreateRoi(OpenCvSharp.Size o, OpenCvSharp.Rect ac) { return (CreateFaceMask(o, ac)); }
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -83,7 +83,7 @@ namespace OpenCvOp
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object AddScalar(object o, Scalar ac) { return ((Mat)o + ac); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object ToMat2(object o) { return ((Mat)(MatExpr)o); }
+        internal static object ExprToMat(object o) { return ((Mat)(MatExpr)o); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object MultiplyScalar(object o, double ac) { return ((Mat)o * ac); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -97,7 +97,7 @@ namespace OpenCvOp
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool GetIsMode2UseWide(object o) { return ((Models.outParStru)o).IsMode2UseWide; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static double ComputeValue(double o, double ac) { return (AngularDifference(o, ac)); }
+        internal static double AngularDifferenceValue(double o, double ac) { return (AngularDifference(o, ac)); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static int GetTupleCount(object o) { return ((System.Collections.Generic.List<System.ValueTuple<int,int,double>>)o).Count; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -173,7 +173,7 @@ namespace OpenCvOp
         /// A struct, so it is copied on assignment, and an unset instance holds zero in every
         /// field.
         /// </summary>
-        private struct CurveFit
+        private struct HsvMean
         {
             public double X;
             public double Y;
@@ -181,18 +181,18 @@ namespace OpenCvOp
         }
 
         /// <summary>
-        /// Returned by value from ToCalibrationParams. Changing fields on a copy does not affect
+        /// Returned by value from ToLabStatistics. Changing fields on a copy does not affect
         /// the caller's copy.
         /// </summary>
-        private struct CalibrationParams
+        private struct LabStatistics
         {
-            public double ScaleFactor;
-            public double RotationX;
-            public double RotationY;
-            public double RotationZ;
-            public double TranslationX;
-            public double TranslationY;
-            public double TranslationZ;
+            public double MeanL;
+            public double LowL;
+            public double MedianL;
+            public double HighL;
+            public double MeanA;
+            public double MeanB;
+            public double StdDevL;
         }
     }
 }

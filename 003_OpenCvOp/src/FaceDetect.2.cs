@@ -118,8 +118,8 @@ namespace OpenCvOp
             System.Drawing.Rectangle rect = new System.Drawing.Rectangle(outRect.X, outRect.Y, outRect.Width, outRect.Height);
             this.faceRect = outRect;
             // The previous matrix is released before ResizeForDisplay supplies a new one.
-            DisposeMat(ref this.rotationMatrix);
-            this.rotationMatrix = this.ResizeForDisplay(this.sourceImage, this.faceRect, desSz, out this.minConfidence);
+            DisposeMat(ref this.displayImage);
+            this.displayImage = this.ResizeForDisplay(this.sourceImage, this.faceRect, desSz, out this.displayScale);
             SetFaceRect(getImgResult, rect);
             SetResultInformation(getImgResult, "");
             return getImgResult;

@@ -23,7 +23,7 @@ namespace OpenCvOp
 
 			try
 			{
-				var type = PixelFormatToMatType2(bitmap.PixelFormat);
+				var type = MatTypeOfPixelFormat(bitmap.PixelFormat);
 
 				var mat = new Mat(bitmap.Height, bitmap.Width, type);
 
@@ -123,7 +123,7 @@ namespace OpenCvOp
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private static OpenCvSharp.MatType PixelFormatToMatType2(System.Drawing.Imaging.PixelFormat pixelFormat)
+		private static OpenCvSharp.MatType MatTypeOfPixelFormat(System.Drawing.Imaging.PixelFormat pixelFormat)
 		{
 			MatType type;
 			PixelFormat format = pixelFormat;

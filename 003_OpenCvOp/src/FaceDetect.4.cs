@@ -18,14 +18,14 @@ namespace OpenCvOp
         public GetImgResult GetImgByOutPar(outParStru outPar)
         {
             GetImgResult strResult = new GetImgResult();
-            if (null == sourceImage || null == rotationMatrix)
+            if (null == sourceImage || null == displayImage)
             {
                 SetResultInformation(strResult, "输入图形为空");
                 return strResult;
             }
 
-            // The frame is drawn on a clone so that rotationMatrix is left unmarked.
-            using Mat previewMat = rotationMatrix.Clone();
+            // The frame is drawn on a clone so that displayImage is left unmarked.
+            using Mat previewMat = displayImage.Clone();
             string cropMsg = string.Empty;
             Rect targetRect = ComputeCropRect(outPar, ref cropMsg);
             // An empty frame is an error only when the cut mode is not 0.
@@ -37,9 +37,9 @@ namespace OpenCvOp
             }
 
             //在预览图上标出截取区域
-            Rect markRect = new Rect((int)(targetRect.X * minConfidence), (int)(targetRect.Y * minConfidence),
-                (int)(targetRect.Width * minConfidence), (int)(targetRect.Height * minConfidence));
-            // The frame is scaled by minConfidence and clamped to the preview, so the red box is
+            Rect markRect = new Rect((int)(targetRect.X * displayScale), (int)(targetRect.Y * displayScale),
+                (int)(targetRect.Width * displayScale), (int)(targetRect.Height * displayScale));
+            // The frame is scaled by displayScale and clamped to the preview, so the red box is
             // always drawn inside it.
             Point topLeft = new Point(markRect.Left < 0 ? 0 : markRect.Left,
                 markRect.Top < 0 ? 0 : markRect.Top);

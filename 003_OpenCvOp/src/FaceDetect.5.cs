@@ -23,20 +23,20 @@ namespace OpenCvOp
             // into the lower segment, and the last segment always ends at 255.
             if (value <= x1)
             {
-                return Compute5Values(value, 0d, x1, 0d, y1);
+                return MapRangeValue(value, 0d, x1, 0d, y1);
             }
 
             if (value <= x2)
             {
-                return Compute5Values(value, x1, x2, y1, y2);
+                return MapRangeValue(value, x1, x2, y1, y2);
             }
 
             if (value <= x3)
             {
-                return Compute5Values(value, x2, x3, y2, y3);
+                return MapRangeValue(value, x2, x3, y2, y3);
             }
 
-            return Compute5Values(value, x3, 255d, y3, y4);
+            return MapRangeValue(value, x3, 255d, y3, y4);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -106,7 +106,7 @@ namespace OpenCvOp
                 return 0d;
             }
 
-            percentile = Compute3Values(percentile, 0d, 1d);
+            percentile = ClampValue(percentile, 0d, 1d);
 
             var histogram = new int[256];
 
@@ -144,7 +144,7 @@ namespace OpenCvOp
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static CalibrationParams ComputeLabStatistics(object source)
+        static LabStatistics ComputeLabStatistics(object source)
         {
             using (var lab = new OpenCvSharp.Mat())
             {
@@ -161,15 +161,15 @@ namespace OpenCvOp
 
                     // Channel 0 (L) feeds the percentiles, mean and deviation. Channels 1 and 2
                     // (a, b) feed only their means.
-                    return new CalibrationParams
+                    return new LabStatistics
                     {
-                        RotationY = ComputeHistogramPercentile(channels[0], 0.5),
-                        ScaleFactor = mean.Val0,
-                        RotationZ = ComputeHistogramPercentile(channels[0], 0.9),
-                        RotationX = ComputeHistogramPercentile(channels[0], 0.1),
-                        TranslationZ = std.Val0,
-                        TranslationX = channels[1].Mean().Val0,
-                        TranslationY = channels[2].Mean().Val0
+                        MedianL = ComputeHistogramPercentile(channels[0], 0.5),
+                        MeanL = mean.Val0,
+                        HighL = ComputeHistogramPercentile(channels[0], 0.9),
+                        LowL = ComputeHistogramPercentile(channels[0], 0.1),
+                        StdDevL = std.Val0,
+                        MeanA = channels[1].Mean().Val0,
+                        MeanB = channels[2].Mean().Val0
                     };
                 }
                 finally

@@ -8,7 +8,7 @@ namespace OpenCvOp
     public partial class FaceDetect : IDisposable
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private Mat BuildToneMappedImage(Mat image, Mat personMask, Mat roiMask, FaceDetect.CalibrationParams calib, int strength)
+        private Mat BuildToneMappedImage(Mat image, Mat personMask, Mat roiMask, FaceDetect.LabStatistics labStats, int strength)
         {
             var lab = new Mat();
             Cv2.CvtColor(image, lab, ColorConversionCodes.BGR2Lab);
@@ -53,20 +53,20 @@ namespace OpenCvOp
                 // excess stays 0 up to level 60 and reaches 1 at level 100, which narrows the gap
                 // between mid and high.
                 var excess = Math.Max(0.0, (level - 60) / 40.0);
-                var low = Compute3Values(mid - (68 - 15 * ratio), 0, 245);
-                var high = Compute3Values(mid + 50 - 37 * Math.Pow(excess, 0.8), mid + 8, 253);
-                var top = Compute3Values(high + 20 - 5 * ratio, high, 255.0);
-                var inLow = Compute3Values(calib.RotationX, 2, 243);
+                var low = ClampValue(mid - (68 - 15 * ratio), 0, 245);
+                var high = ClampValue(mid + 50 - 37 * Math.Pow(excess, 0.8), mid + 8, 253);
+                var top = ClampValue(high + 20 - 5 * ratio, high, 255.0);
+                var inLow = ClampValue(labStats.LowL, 2, 243);
                 // Each input level gets a lower bound 4 above the previous one.
-                var inMid = Compute3Values(calib.RotationY, inLow + 4, 247);
-                var inHigh = Compute3Values(calib.RotationZ, inMid + 4, 253);
+                var inMid = ClampValue(labStats.MedianL, inLow + 4, 247);
+                var inHigh = ClampValue(labStats.HighL, inMid + 4, 253);
 
                 Cv2.GaussianBlur(channels[0], blurredL, new Size(9, 9), 0, 0, BorderTypes.Default);
 
                 var table = new byte[256];
                 for (int v = 0; v < 256; v++)
                 {
-                    var mapped = Compute8Values(v, inLow, inMid, inHigh, low, mid, high, top);
+                    var mapped = MapChannelValue(v, inLow, inMid, inHigh, low, mid, high, top);
                     table[v] = ToByteValue(mapped);
                 }
 
@@ -83,8 +83,8 @@ namespace OpenCvOp
                 // remap.
                 Cv2.Subtract(lFloat, blurredFloat, detail);
 
-                // Example: TranslationZ 10 gives 1.06 - 0.02 = 1.04.
-                var detailGain = Compute3Values(1.06 - calib.TranslationZ / 500.0, 1.0, 1.05);
+                // Example: StdDevL 10 gives 1.06 - 0.02 = 1.04.
+                var detailGain = ClampValue(1.06 - labStats.StdDevL / 500.0, 1.0, 1.05);
                 Cv2.Multiply(detail, Scalar.All(detailGain), detail);
                 Cv2.Add(mappedFloat, detail, toned);
 
@@ -117,9 +117,9 @@ namespace OpenCvOp
 
                 var aTarget = 146.0;
                 var bTarget = 150.0;
-                // Example: TranslationX 136 gives (146 - 136) * 0.2 = 2.
-                var aShift = Compute3Values((aTarget - calib.TranslationX) * 0.2, -3, 4);
-                var bShift = Compute3Values((bTarget - calib.TranslationY) * 0.18, -3, 4.5);
+                // Example: MeanA 136 gives (146 - 136) * 0.2 = 2.
+                var aShift = ClampValue((aTarget - labStats.MeanA) * 0.2, -3, 4);
+                var bShift = ClampValue((bTarget - labStats.MeanB) * 0.18, -3, 4.5);
                 // This factor equals 0.22/255, so a pixel at 255 in roiMask moves a and b by 0.22
                 // times the shift.
                 roiMask.ConvertTo(roiScale, MatType.CV_32FC1, 0.0008627450980392157);
@@ -190,7 +190,7 @@ namespace OpenCvOp
             var result = image.Clone();
 
             if (GetHueDelta(adjPar) != 0 || GetSaturationScaleUi(adjPar) != 0)
-                result = AdjustHueSaturation2(result, GetHueDelta(adjPar), GetUseSaturationScale(adjPar));
+                result = AdjustHueSaturation(result, GetHueDelta(adjPar), GetUseSaturationScale(adjPar));
 
             if (GetCdlCyanRed(adjPar) != 0 || GetCdlMagentaGreen(adjPar) != 0 || GetCdlYellowBlue(adjPar) != 0
                 || GetCdmCyanRed(adjPar) != 0 || GetCdmMagentaGreen(adjPar) != 0 || GetCdmYellowBlue(adjPar) != 0
@@ -229,7 +229,7 @@ namespace OpenCvOp
                     var sample = (Mat)GetSubMat(sourceImage, sampleRect);
                     try
                     {
-                        var calib = ToCalibrationParams(sample);
+                        var labStats = ToLabStatistics(sample);
                         var personMask = BuildPersonMask(result);
                         try
                         {
@@ -240,7 +240,7 @@ namespace OpenCvOp
                                 // person. BuildToneMappedImage also reuses this mask for the a/b
                                 // shift.
                                 Cv2.Min(roiMask, personMask, roiMask);
-                                var toned = BuildToneMappedImage(result, personMask, roiMask, calib, GetAutoAdjValue(adjPar));
+                                var toned = BuildToneMappedImage(result, personMask, roiMask, labStats, GetAutoAdjValue(adjPar));
                                 // The old result is disposed only after toning succeeds. If toning
                                 // throws, result still refers to the old Mat.
                                 result.Dispose();

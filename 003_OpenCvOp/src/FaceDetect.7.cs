@@ -11,7 +11,7 @@ namespace OpenCvOp
         /// Returns a new BGR image. OpenCV's 8-bit HSV stores hue as 0..180, so the shifted hue is
         /// clamped to that range rather than wrapped.
         /// </summary>
-        public static Mat AdjustHueSaturation2(
+        public static Mat AdjustHueSaturation(
     Mat src,
     int hueDelta = 0,
     double saturationScale = 1.0)

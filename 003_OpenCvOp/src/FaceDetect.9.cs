@@ -36,8 +36,8 @@ namespace OpenCvOp
                     continue;
                 // The reference is the background just above the run. It leaves a two-row gap
                 // before tempStart, and ComputeRangeAverage clamps the window to the array.
-                CurveFit tempMInSig = ComputeRangeAverage(hueList, satList, valueList, tempStart - length - 2, tempStart - 2);
-                CurveFit tempMInSigLastLight = ComputeRangeAverage(hueList, satList, valueList, tempStart + 2, tempStart + 2 + lookahead);
+                HsvMean tempMInSig = ComputeRangeAverage(hueList, satList, valueList, tempStart - length - 2, tempStart - 2);
+                HsvMean tempMInSigLastLight = ComputeRangeAverage(hueList, satList, valueList, tempStart + 2, tempStart + 2 + lookahead);
                 if (!(ComputeColorDistance(tempMInSig, tempMInSigLastLight, valueOnly) > std_threshold))
                     continue;
                 int continueBgCount = 0;
@@ -47,7 +47,7 @@ namespace OpenCvOp
                 // returned.
                 for (int bgIndex = tempStart; bgIndex < end; bgIndex++)
                 {
-                    CurveFit current = ComputeRangeAverage(hueList, satList, valueList, bgIndex, bgIndex);
+                    HsvMean current = ComputeRangeAverage(hueList, satList, valueList, bgIndex, bgIndex);
                     if (ComputeColorDistance(tempMInSig, current, valueOnly) < std_threshold)
                     {
                         continueBgCount++;
@@ -68,7 +68,7 @@ namespace OpenCvOp
             return -1;
         }
 
-        private double ComputeColorDistance(CurveFit first, CurveFit last, bool isadvanceStd)
+        private double ComputeColorDistance(HsvMean first, HsvMean last, bool isadvanceStd)
         {
             // X is hue, Y is saturation and Z is value, as passed by light_range_judge. Each
             // difference is scaled by a floor or a percentage of the smaller side. For example,
@@ -83,15 +83,15 @@ namespace OpenCvOp
             // The hue term is added only when both sides pass the same saturation and value limits
             // that DetectFaceTop uses for isbg.
             if (first.Y > 42.5 && first.Z > 45.5 && last.Y > 42.5 && last.Z > 45.5)
-                result += 0.25 * (ComputeValue(first.X, last.X) / 12);
+                result += 0.25 * (AngularDifferenceValue(first.X, last.X) / 12);
             return result;
         }
 
-        private CurveFit ComputeRangeAverage(double[] xList, double[] yList, double[] zList, int start, int end)
+        private HsvMean ComputeRangeAverage(double[] xList, double[] yList, double[] zList, int start, int end)
         {
             int i, length;
             double X_sum, Y_sum, Z_sum;
-            CurveFit result;
+            HsvMean result;
             // Reversed bounds are swapped, and out-of-range bounds are clamped, so callers can
             // pass windows that run past either end.
             if (end < start)
@@ -114,7 +114,7 @@ namespace OpenCvOp
                 Z_sum += zList[i];
             }
             length = end - start + 1;
-            result = default(CurveFit);
+            result = default(HsvMean);
             result.X = X_sum / length;
             result.Y = Y_sum / length;
             result.Z = Z_sum / length;
@@ -179,7 +179,7 @@ namespace OpenCvOp
                     double sm = mean.Val1;
                     double vm = mean.Val2;
                     //计算一个位置的当地背景偏移量
-                    double hDis = ComputeValue(ColorMeanValue, hm);
+                    double hDis = AngularDifferenceValue(ColorMeanValue, hm);
                     double sDis = AbsValue(satMean - sm);
                     double vDis = AbsValue(valueMean - vm);
                     // Hue only counts when the band is both saturated and bright and the top strip
@@ -332,7 +332,7 @@ namespace OpenCvOp
         {
             ResetNativeState();
             detectorReady = false;
-            minConfidence = 0f;
+            displayScale = 0f;
             lastImageResult = new GetImgResult();
             canvasImage = null;
             InitializeInstance(this);

@@ -18,7 +18,7 @@ namespace OpenCvOp
             finally
             {
                 // The mask is released even when combining throws.
-                if (mask != null) DisposeObject2(mask);
+                if (mask != null) DisposeIDisposable(mask);
             }
         }
 
@@ -54,14 +54,14 @@ namespace OpenCvOp
             }
             finally
             {
-                if (canvasRoi != null) DisposeObject2(canvasRoi);
+                if (canvasRoi != null) DisposeIDisposable(canvasRoi);
             }
 
             Mat blob = (Mat)BlobFromImage(canvas, 1 / 255d, new Size(512, 512), borderColor, true, true);
             try
             {
-                SetNetInput(landmarkNet, blob, "");
-                Mat output = (Mat)ForwardNet(landmarkNet, null);
+                SetNetInput(segmentationNet, blob, "");
+                Mat output = (Mat)ForwardNet(segmentationNet, null);
                 try
                 {
                     int[] shape = new int[GetMatDims(output)];
@@ -134,28 +134,28 @@ namespace OpenCvOp
                             }
                             finally
                             {
-                                if (mask != null) DisposeObject2(mask);
+                                if (mask != null) DisposeIDisposable(mask);
                             }
                         }
                         finally
                         {
-                            if (probabilityRoi != null) DisposeObject2(probabilityRoi);
-                            foreach (Mat channel in channels) DisposeObject2(channel);
+                            if (probabilityRoi != null) DisposeIDisposable(probabilityRoi);
+                            foreach (Mat channel in channels) DisposeIDisposable(channel);
                         }
                     }
                     finally
                     {
-                        if (reshaped != null) DisposeObject2(reshaped);
+                        if (reshaped != null) DisposeIDisposable(reshaped);
                     }
                 }
                 finally
                 {
-                    if (output != null) DisposeObject2(output);
+                    if (output != null) DisposeIDisposable(output);
                 }
             }
             finally
             {
-                if (blob != null) DisposeObject2(blob);
+                if (blob != null) DisposeIDisposable(blob);
             }
         }
 
@@ -311,7 +311,7 @@ namespace OpenCvOp
             // negative span.
             if (inMax <= inMin)
                 return outMax;
-            double t = Compute3Values((value - inMin) / (inMax - inMin), 0d, 1d);
+            double t = ClampValue((value - inMin) / (inMax - inMin), 0d, 1d);
             return outMin + (outMax - outMin) * t;
         }
     }

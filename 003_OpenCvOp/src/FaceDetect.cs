@@ -12,12 +12,12 @@ namespace OpenCvOp
         bool detectorReady;
         MediaPipeFaceMeshDetector faceMeshDetector;
         Net faceNet;
-        Net landmarkNet;
+        Net segmentationNet;
         Net auxiliaryNet;
 
         Mat sourceImage;
-        Mat rotationMatrix;
-        float minConfidence;
+        Mat displayImage;
+        float displayScale;
         Mat scaledImage;
 
         OpenCvSharp.Size targetSize;
@@ -39,13 +39,13 @@ namespace OpenCvOp
             if (backgroundImage != null) backgroundImage.Dispose();
             if (faceMeshDetector != null) faceMeshDetector.Dispose();
             if (faceNet != null) faceNet.Dispose();
-            if (landmarkNet != null) landmarkNet.Dispose();
+            if (segmentationNet != null) segmentationNet.Dispose();
             if (auxiliaryNet != null) auxiliaryNet.Dispose();
 
             backgroundImage = null;
             faceMeshDetector = null;
             faceNet = null;
-            landmarkNet = null;
+            segmentationNet = null;
             auxiliaryNet = null;
             // After Dispose, both GetFaceDnn methods return the not-ready result.
             detectorReady = false;
@@ -64,7 +64,7 @@ namespace OpenCvOp
         void DisposeWorkImages()
         {
             DisposeMat(ref sourceImage);
-            DisposeMat(ref rotationMatrix);
+            DisposeMat(ref displayImage);
             DisposeMat(ref scaledImage);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -83,7 +83,7 @@ namespace OpenCvOp
             }
             try
             {
-                landmarkNet = (Net)ReadOnnxNet(GetOnnxModelBytes());
+                segmentationNet = (Net)ReadOnnxNet(GetOnnxModelBytes());
             }
             catch (Exception e2)
             {
