@@ -26,7 +26,7 @@ namespace OpenCvOp
             }
             int i = 0;
             int index = -1;
-            float xRightUp = 0, yRightUp = 0, xLeftDown = 0, yLeftDown = 0;
+            float xMin = 0, yMin = 0, xMax = 0, yMax = 0;
             // Only the first 7 rows are examined. The loop stops at the first row below the
             // threshold, so later rows are never checked.
             for (i = 0; i < 7 && i < detections.Rows; i++)
@@ -35,14 +35,14 @@ namespace OpenCvOp
                 {
                     break;
                 }
-                xRightUp = detections.At<float>(i, 3);
-                yRightUp = detections.At<float>(i, 4);
-                xLeftDown = detections.At<float>(i, 5);
-                yLeftDown = detections.At<float>(i, 6);
+                xMin = detections.At<float>(i, 3);
+                yMin = detections.At<float>(i, 4);
+                xMax = detections.At<float>(i, 5);
+                yMax = detections.At<float>(i, 6);
                 // The box must overlap the central region and have its right and bottom edges
                 // inside the image. For example, a box spanning x 0.1–0.35 passes because its
                 // right edge is beyond 0.3.
-                if (xLeftDown > 0.3 && yLeftDown > 0.25 && xRightUp < 0.7 && yRightUp < 0.75 && xLeftDown < 1 && yLeftDown < 1)
+                if (xMax > 0.3 && yMax > 0.25 && xMin < 0.7 && yMin < 0.75 && xMax < 1 && yMax < 1)
                 {
                     index = i;
                     break;
@@ -55,17 +55,17 @@ namespace OpenCvOp
             }
 
             // Converts normalized coordinates to pixels, e.g. 0.4 × 640 columns gives 256.
-            int left = Convert.ToInt32(xRightUp * this.sourceImage.Cols);
-            int top = Convert.ToInt32(yRightUp * this.sourceImage.Rows);
-            int right = Convert.ToInt32(xLeftDown * this.sourceImage.Cols);
-            int bottom = Convert.ToInt32(yLeftDown * this.sourceImage.Rows);
+            int left = Convert.ToInt32(xMin * this.sourceImage.Cols);
+            int top = Convert.ToInt32(yMin * this.sourceImage.Rows);
+            int right = Convert.ToInt32(xMax * this.sourceImage.Cols);
+            int bottom = Convert.ToInt32(yMax * this.sourceImage.Rows);
             outRect = new Rect(left, top, right - left, bottom - top);
 
             return "";
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private GetImgResult CropFaceImage(System.Drawing.Size desSz, bool enableXAngle, bool enableYAngle, float yRate)
+        private GetImgResult CropFaceImage(System.Drawing.Size desSz, bool isRote, bool roateByHeadMid, float addAngle)
         {
             Rect outRect = default(Rect);
             this.faceRect = default(Rect);
@@ -77,13 +77,13 @@ namespace OpenCvOp
                 return getImgResult;
             }
 
-            if (enableXAngle)
+            if (isRote)
             {
                 double roll;
                 // If no usable angle is found, the method returns the unrotated face rectangle
                 // without producing a crop.
-                bool enableHollow = !this.TryGetFaceAngle(outRect, enableYAngle, out roll);
-                if (enableHollow)//空洞可以返回了
+                bool noAngle = !this.TryGetFaceAngle(outRect, roateByHeadMid, out roll);
+                if (noAngle)//空洞可以返回了
                 {
                     SetResultInformation(getImgResult, "空洞可以返回了");
                     this.faceRect = outRect;
@@ -91,7 +91,7 @@ namespace OpenCvOp
                     return getImgResult;
                 }
 
-                roll -= yRate;
+                roll -= addAngle;
                 Console.WriteLine("Roll: " + roll.ToString());
 
                 if (Math.Abs(roll) > 0.1)
@@ -145,7 +145,7 @@ namespace OpenCvOp
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool TryGetFaceAngle(Rect faceRect, bool detectX, out double angle)
+        private bool TryGetFaceAngle(Rect faceRect, bool byHeadMid, out double angle)
         {
             angle = 0;
 
@@ -173,13 +173,13 @@ namespace OpenCvOp
 
             // The reference points must be at least 15% of the face width apart, e.g. 30 px for a
             // 200 px wide face.
-            double gapftop = Math.Sqrt(Math.Pow(second.X - first.X, 2) + Math.Pow(second.Y - first.Y, 2));
-            if (gapftop < faceRect.Width * 0.15)
+            double eyeGap = Math.Sqrt(Math.Pow(second.X - first.X, 2) + Math.Pow(second.Y - first.Y, 2));
+            if (eyeGap < faceRect.Width * 0.15)
             {
                 return false;
             }
 
-            if (detectX)
+            if (byHeadMid)
             {
                 double x = 0;
                 double y = 0;

@@ -42,8 +42,8 @@ namespace OpenCvOp
 
 				unsafe
 				{
-					var sbyte_ptrBitmap = (byte*)ptrBitmap.ToPointer();
-					var sbyte_ptrMat = (byte*)ptrMat.ToPointer();
+					var bytesBitmap = (byte*)ptrBitmap.ToPointer();
+					var bytesMat = (byte*)ptrMat.ToPointer();
 
 					if (rgb)
 					{
@@ -52,8 +52,8 @@ namespace OpenCvOp
 							// Each side advances by its own stride because bitmap rows are padded
 							// to 4 bytes. For a width of 5 at 24 bpp, a row has 15 pixel bytes and
 							// a stride of 16.
-							var scanlineBitmap = sbyte_ptrBitmap + y * strideBitmap;
-							var scanlineMat = sbyte_ptrMat + y * strideMat;
+							var scanlineBitmap = bytesBitmap + y * strideBitmap;
+							var scanlineMat = bytesMat + y * strideMat;
 
 							for (int x = 0; x < width; x++)
 							{
@@ -67,8 +67,8 @@ namespace OpenCvOp
 					{
 						for (int y = 0; y < height; y++)
 						{
-							var scanlineBitmap = sbyte_ptrBitmap + y * strideBitmap;
-							var scanlineMat = sbyte_ptrMat + y * strideMat;
+							var scanlineBitmap = bytesBitmap + y * strideBitmap;
+							var scanlineMat = bytesMat + y * strideMat;
 
 							for (int x = 0; x < width; x++)
 							{
@@ -88,8 +88,8 @@ namespace OpenCvOp
 						int rowLength = Math.Min(strideBitmap, strideMat);
 						for (int y = 0; y < height; y++)
 						{
-							var scanlineBitmap = sbyte_ptrBitmap + y * strideBitmap;
-							var scanlineMat = sbyte_ptrMat + y * strideMat;
+							var scanlineBitmap = bytesBitmap + y * strideBitmap;
+							var scanlineMat = bytesMat + y * strideMat;
 
 							for (int x = 0; x < rowLength; x++)
 							{
@@ -189,13 +189,13 @@ namespace OpenCvOp
 
 				unsafe
 				{
-					var sbyte_ptrBitmap = (byte*)ptrBitmap.ToPointer();
-					var sbyte_ptrMat = (byte*)ptrMat.ToPointer();
+					var bytesBitmap = (byte*)ptrBitmap.ToPointer();
+					var bytesMat = (byte*)ptrMat.ToPointer();
 
 					for(int y = 0; y < mat.Rows; y++)
 					{
-						var scanline0 = sbyte_ptrBitmap + y * bd.Stride;
-						var scanline1 = sbyte_ptrMat + y * strideMat;
+						var scanline0 = bytesBitmap + y * bd.Stride;
+						var scanline1 = bytesMat + y * strideMat;
 
 						if(hasAlpha)
 						{

@@ -20,14 +20,14 @@ namespace OpenCvOp
             Mat[] hsv;
             // Hue is touched only when hueDelta is nonzero, and saturation only when the scale
             // differs from 1.0.
-            bool adjustLightness = hueDelta != 0;
+            bool adjustHue = hueDelta != 0;
             bool adjustSaturation = saturationScale != 1.0;
 
             // Convert BGR to HSV
             Cv2.CvtColor(src, dst, ColorConversionCodes.BGR2HSV);
             hsv = Cv2.Split(dst);
 
-            if (adjustLightness)
+            if (adjustHue)
             {
                 // Adjust hue and clamp
                 Cv2.Add(hsv[0], new Scalar(hueDelta), hsv[0]);
@@ -101,13 +101,13 @@ namespace OpenCvOp
 
 
             // Step 2: Convert to HSV color space
-            Mat hlsImage = new Mat();
-            Cv2.CvtColor(floatSrc, hlsImage, ColorConversionCodes.BGR2HSV);
+            Mat hsvImage = new Mat();
+            Cv2.CvtColor(floatSrc, hsvImage, ColorConversionCodes.BGR2HSV);
 
             // Step 3: Shadow, Midtone, and Highlight Masks
-            Mat[] hlsChannels = Cv2.Split(hlsImage);
+            Mat[] hsvChannels = Cv2.Split(hsvImage);
             // Index 2 of HSV is V. Dividing by 255 maps it to 0..1.
-            Mat lightnessChannel = hlsChannels[2];
+            Mat lightnessChannel = hsvChannels[2];
 
             Mat normalizedLightness = new Mat();
             lightnessChannel.ConvertTo(normalizedLightness, MatType.CV_32F, 1.0 / 255.0);
@@ -200,30 +200,30 @@ namespace OpenCvOp
             // correction.
             if (preserveLuminosity)
             {
-                Mat hslCorrected = new Mat();
-                Cv2.CvtColor(floatSrc, hslCorrected, ColorConversionCodes.BGR2Lab);
-                Mat[] hslChannels = Cv2.Split(hslCorrected);
+                Mat labCorrected = new Mat();
+                Cv2.CvtColor(floatSrc, labCorrected, ColorConversionCodes.BGR2Lab);
+                Mat[] labChannels = Cv2.Split(labCorrected);
 
-                Mat hslOrigina = new Mat();
-                Cv2.CvtColor(src, hslOrigina, ColorConversionCodes.BGR2Lab);
-                Mat[] hslOriginalChannels = Cv2.Split(hslOrigina);
+                Mat labOriginal = new Mat();
+                Cv2.CvtColor(src, labOriginal, ColorConversionCodes.BGR2Lab);
+                Mat[] labOriginalChannels = Cv2.Split(labOriginal);
 
                 // Replace the luminosity channel with the original
-                hslChannels[0].Dispose();
-                hslChannels[0] = hslOriginalChannels[0];
-                Cv2.Merge(hslChannels, hslCorrected);
-                Cv2.CvtColor(hslCorrected, floatSrc, ColorConversionCodes.Lab2BGR);
-                foreach (Mat a in hslChannels)
+                labChannels[0].Dispose();
+                labChannels[0] = labOriginalChannels[0];
+                Cv2.Merge(labChannels, labCorrected);
+                Cv2.CvtColor(labCorrected, floatSrc, ColorConversionCodes.Lab2BGR);
+                foreach (Mat a in labChannels)
                 {
                     a.Dispose();
                 }
-                foreach (Mat b in hslOriginalChannels)
+                foreach (Mat b in labOriginalChannels)
                 {
                     b.Dispose();
                 }
 
-                hslCorrected.Dispose();
-                hslOrigina.Dispose();
+                labCorrected.Dispose();
+                labOriginal.Dispose();
             }
 
           
@@ -233,11 +233,11 @@ namespace OpenCvOp
             highlightMask.Dispose();
             totalMask.Dispose();
             epsilonMat.Dispose();
-            foreach (Mat channel in hlsChannels)
+            foreach (Mat channel in hsvChannels)
             {
                 channel.Dispose();
             }
-            hlsImage.Dispose();
+            hsvImage.Dispose();
             return floatSrc;
         }
 

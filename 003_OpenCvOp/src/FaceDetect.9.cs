@@ -36,9 +36,9 @@ namespace OpenCvOp
                     continue;
                 // The reference is the background just above the run. It leaves a two-row gap
                 // before tempStart, and ComputeRangeAverage clamps the window to the array.
-                HsvMean tempMInSig = ComputeRangeAverage(hueList, satList, valueList, tempStart - length - 2, tempStart - 2);
-                HsvMean tempMInSigLastLight = ComputeRangeAverage(hueList, satList, valueList, tempStart + 2, tempStart + 2 + lookahead);
-                if (!(ComputeColorDistance(tempMInSig, tempMInSigLastLight, valueOnly) > std_threshold))
+                HsvMean aboveStart = ComputeRangeAverage(hueList, satList, valueList, tempStart - length - 2, tempStart - 2);
+                HsvMean belowStart = ComputeRangeAverage(hueList, satList, valueList, tempStart + 2, tempStart + 2 + lookahead);
+                if (!(ComputeColorDistance(aboveStart, belowStart, valueOnly) > std_threshold))
                     continue;
                 int continueBgCount = 0;
                 bool islight = true;
@@ -48,7 +48,7 @@ namespace OpenCvOp
                 for (int bgIndex = tempStart; bgIndex < end; bgIndex++)
                 {
                     HsvMean current = ComputeRangeAverage(hueList, satList, valueList, bgIndex, bgIndex);
-                    if (ComputeColorDistance(tempMInSig, current, valueOnly) < std_threshold)
+                    if (ComputeColorDistance(aboveStart, current, valueOnly) < std_threshold)
                     {
                         continueBgCount++;
                         if (continueBgCount > maxBgCount)

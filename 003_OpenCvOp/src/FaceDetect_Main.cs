@@ -217,7 +217,7 @@ namespace OpenCvOp
         {
             Models.GetImgResult res = new GetImgResult();
             Mat srcMat   = null;
-            RectangleF  arg2_rect = RectangleF.Empty;
+            RectangleF  cutRect = RectangleF.Empty;
 
             if (!detectorReady)
             {
@@ -238,7 +238,7 @@ namespace OpenCvOp
                 return res;
             }
 
-            arg2_rect = cropRect;
+            cutRect = cropRect;
 
             try
             {
@@ -261,7 +261,7 @@ namespace OpenCvOp
                         srcMat = new Mat(canvasImage, new Rect(reg.X, reg.Y, reg.Width, reg.Height));
                         // The crop rectangle is moved into the region's coordinates, because
                         // srcMat now starts at the region's top-left corner.
-                        arg2_rect = new RectangleF(
+                        cutRect = new RectangleF(
                             cropRect.X - reg.X, cropRect.Y - reg.Y, cropRect.Width, cropRect.Height);
                     }
                     else
@@ -283,15 +283,15 @@ namespace OpenCvOp
                 double sin = Math.Sin(theta);
 
                 // 裁剪矩形的中心（原图坐标）
-                float rectCenterX = arg2_rect.X + arg2_rect.Width / 2f;
-                float rectCenterY = arg2_rect.Y + arg2_rect.Height / 2f;
+                float rectCenterX = cutRect.X + cutRect.Width / 2f;
+                float rectCenterY = cutRect.Y + cutRect.Height / 2f;
 
                 // 计算旋转角度后的 AABB
                 double minX = double.MaxValue, minY = double.MaxValue, maxX = double.MinValue, maxY = double.MinValue;
                 for (int i = 0; i < 4; i++)
                 {
-                    double px = ((i % 2 == 0) ? -1 : 1) * arg2_rect.Width / 2.0;    // 使用 RectangleF 尺寸的一半
-                    double py = ((i < 2) ? -1 : 1) * arg2_rect.Height / 2.0;
+                    double px = ((i % 2 == 0) ? -1 : 1) * cutRect.Width / 2.0;    // 使用 RectangleF 尺寸的一半
+                    double py = ((i < 2) ? -1 : 1) * cutRect.Height / 2.0;
                     double rx = rectCenterX + px * cos - py * sin;
                     double ry = rectCenterY + px * sin + py * cos;
                     minX = Math.Min(minX, rx);
@@ -314,7 +314,7 @@ namespace OpenCvOp
                 Scalar bg = Scalar.White;
 
                 Mat baseMat = srcMat;
-                bool tmpDisposed = false;
+                bool bordered = false;
                 // Every pad starts at 2, so the sum is at least 8. It exceeds 8 only when a
                 // rotated corner of the crop falls outside the image, and only then is a bordered
                 // copy made.
@@ -323,12 +323,12 @@ namespace OpenCvOp
                     Mat tmp = new Mat();
                     Cv2.CopyMakeBorder(baseMat, tmp, padTop, padBottom, padLeft, padRight, borderType, bg);
                     baseMat = tmp;
-                    tmpDisposed = true;
+                    bordered = true;
                 }
 
                 try
                 {
-                    Point2f rotCenter = tmpDisposed ? new Point2f(rectCenterX + padLeft, rectCenterY + padTop) : new Point2f(rectCenterX, rectCenterY);
+                    Point2f rotCenter = bordered ? new Point2f(rectCenterX + padLeft, rectCenterY + padTop) : new Point2f(rectCenterX, rectCenterY);
 
                     // 角度为 0 时直接使用 baseMat
                     bool isZeroAngle = Math.Abs(angleDeg) < 0.01f;
@@ -380,8 +380,8 @@ namespace OpenCvOp
                     try
                     {
                         // 目标裁剪矩形（转后坐标）
-                        int destW = Math.Min((int)Math.Round(arg2_rect.Width), w);
-                        int destH = Math.Min((int)Math.Round(arg2_rect.Height), h);
+                        int destW = Math.Min((int)Math.Round(cutRect.Width), w);
+                        int destH = Math.Min((int)Math.Round(cutRect.Height), h);
 
                         int tlX = Math.Max(0, Math.Min((int)Math.Round(posInRotated.X - destW / 2.0), w - destW));
                         int tlY = Math.Max(0, Math.Min((int)Math.Round(posInRotated.Y - destH / 2.0), h - destH));
@@ -415,9 +415,9 @@ namespace OpenCvOp
                 }
                 finally
                 {
-                    // tmpDisposed marks that baseMat is the bordered copy made here rather than
+                    // bordered marks that baseMat is the bordered copy made here rather than
                     // srcMat, so only that copy is released.
-                    if (tmpDisposed) baseMat.Dispose();
+                    if (bordered) baseMat.Dispose();
                 }
             }
             catch (Exception ex)

@@ -12,9 +12,9 @@ namespace OpenCvOp
         private readonly string[] _outNames;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public MediaPipeFaceMeshDetector(byte[] onnxModelPath)
+        public MediaPipeFaceMeshDetector(byte[] onnxModel)
         {
-            _net = CvDnn.ReadNetFromOnnx(onnxModelPath);
+            _net = CvDnn.ReadNetFromOnnx(onnxModel);
             _net.SetPreferableBackend(Backend.OPENCV);
             _net.SetPreferableTarget(Target.CPU);
             _outNames = _net.GetUnconnectedOutLayersNames();
@@ -36,9 +36,9 @@ namespace OpenCvOp
             var pt1 = kps![468];
             var pt2 = kps![473];
             // Ordering the points by X keeps the measured angle within (-90°, 90°].
-            var pt1X = pt1.X <= pt2.X ? pt1 : pt2;
-            var pt2X = pt1.X <= pt2.X ? pt2 : pt1;
-            var degree = Math.Atan2(pt2X.Y - pt1X.Y, pt2X.X - pt1X.X) * 180 / Math.PI;
+            var leftPoint = pt1.X <= pt2.X ? pt1 : pt2;
+            var rightPoint = pt1.X <= pt2.X ? pt2 : pt1;
+            var degree = Math.Atan2(rightPoint.Y - leftPoint.Y, rightPoint.X - leftPoint.X) * 180 / Math.PI;
             // Re-runs only for tilts over 5° and up to 45°. If the second pass fails, the
             // first-pass points are kept.
             if (Math.Abs(degree) is > 5 and <= 45)
