@@ -35,7 +35,7 @@ namespace OpenCvOp
             Size scaledSize = new Size(scaledWidth, scaledHeight);
 
             Mat resized = new Mat();
-            ResizeImage(ToInputArray2(image), ToOutputArray(resized), scaledSize, 0, 0,
+            ResizeImage(MatToInputArray(image), ToOutputArray(resized), scaledSize, 0, 0,
                 InterpolationFlags.Linear);
 
             Mat canvas = new Mat(new Size(512, 512), GetMatType(image), borderColor);
@@ -86,13 +86,13 @@ namespace OpenCvOp
                             Mat mask = new Mat();
                             try
                             {
-                                ResizeImage(ToInputArray2(probabilityRoi), ToOutputArray(mask),
+                                ResizeImage(MatToInputArray(probabilityRoi), ToOutputArray(mask),
                                     GetMatSizeAsSize(image), 0, 0, InterpolationFlags.Linear);
                                 // Scale 255 maps probabilities from 0..1 to 0..255.
                                 ConvertMatTo(mask, ToOutputArray(mask), MatType.CV_8UC1, 255, 0);
                                 // Only values above 128 become 255 and the rest become 0, giving a
                                 // hard mask.
-                                ApplyThreshold(ToInputArray2(mask), ToOutputArray(mask), 128, 255,
+                                ApplyThreshold(MatToInputArray(mask), ToOutputArray(mask), 128, 255,
                                     ThresholdTypes.Binary);
 
                                 Mat distance = new Mat();
@@ -109,11 +109,11 @@ namespace OpenCvOp
                                 ConvertMatTo(distance, ToOutputArray(distance8U), MatType.CV_8UC1, 1, 0);
 
                                 Mat farRegion = new Mat();
-                                ApplyThreshold(ToInputArray2(distance8U), ToOutputArray(farRegion), 5, 255,
+                                ApplyThreshold(MatToInputArray(distance8U), ToOutputArray(farRegion), 5, 255,
                                     ThresholdTypes.Binary);
 
                                 Mat blurred = new Mat();
-                                ApplyGaussianBlur(ToInputArray2(mask), ToOutputArray(blurred), new Size(7, 7), 0, 0,
+                                ApplyGaussianBlur(MatToInputArray(mask), ToOutputArray(blurred), new Size(7, 7), 0, 0,
                                     BorderTypes.Default);
 
                                 // Pixels within 5 px of the person, the person included, take the
@@ -121,7 +121,7 @@ namespace OpenCvOp
                                 // keep the hard 0/255 value.
                                 using Mat result = new Mat(GetMatSizeAsSize(mask), MatType.CV_8UC1, Scalar.Black);
                                 CopyMatTo(blurred, result, ToInputArray(SubtractFromScalar(ToScalar(255), farRegion)));
-                                CopyMatTo(mask, result, ToInputArray2(farRegion));
+                                CopyMatTo(mask, result, MatToInputArray(farRegion));
 
                                 DisposeObject(distance);
                                 DisposeObject(distance8U);
@@ -165,8 +165,8 @@ namespace OpenCvOp
             using Mat eroded = new Mat();
             // A 13x13 rectangle applied once pulls the mask in by 6 px on each side.
             using Mat kernel = (Mat)GetStructuringElement(MorphShapes.Rect, new Size(13, 13));
-            Cv2.Erode((InputArray)ToInputArray2(mask), (OutputArray)ToOutputArray(eroded),
-                (InputArray)ToInputArray2(kernel), null, 1, BorderTypes.Constant, null);
+            Cv2.Erode((InputArray)MatToInputArray(mask), (OutputArray)ToOutputArray(eroded),
+                (InputArray)MatToInputArray(kernel), null, 1, BorderTypes.Constant, null);
             return (Mat)CloneMat(eroded);
         }
 
@@ -188,7 +188,7 @@ namespace OpenCvOp
                 ConvertMatTo(person, ToOutputArray(foreground), MatType.CV_32FC3, 1, 0);
                 // Color is premultiplied by alpha before the alpha channel is appended, so the
                 // BGRA result carries premultiplied color.
-                MultiplyArrays(ToInputArray2(foreground), ToInputArray2(alpha), ToOutputArray(foreground), 1, -1);
+                MultiplyArrays(MatToInputArray(foreground), MatToInputArray(alpha), ToOutputArray(foreground), 1, -1);
 
                 using Mat foreground8U = new Mat();
                 ConvertMatTo(foreground, ToOutputArray(foreground8U), MatType.CV_8UC3, 1, 0);
@@ -218,15 +218,15 @@ namespace OpenCvOp
 
                 using Mat foreground = new Mat();
                 ConvertMatTo(person, ToOutputArray(foreground), MatType.CV_32FC3, 1, 0);
-                MultiplyArrays(ToInputArray2(foreground), ToInputArray2(alpha), ToOutputArray(foreground), 1, -1);
+                MultiplyArrays(MatToInputArray(foreground), MatToInputArray(alpha), ToOutputArray(foreground), 1, -1);
 
                 using Mat back = new Mat();
                 ConvertMatTo(background, ToOutputArray(back), MatType.CV_32FC3, 1, 0);
-                MultiplyArrays(ToInputArray2(back),
+                MultiplyArrays(MatToInputArray(back),
                     ToInputArray(SubtractFromScalar(CreateScalarAll(1), alpha)), ToOutputArray(back), 1, -1);
 
                 using Mat blended = new Mat();
-                AddArrays(ToInputArray2(foreground), ToInputArray2(back), ToOutputArray(blended), null, -1);
+                AddArrays(MatToInputArray(foreground), MatToInputArray(back), ToOutputArray(blended), null, -1);
                 ConvertMatTo(blended, ToOutputArray(blended), MatType.CV_8UC3, 1, 0);
 
                 result = (Mat)CloneMat(blended);
@@ -250,7 +250,7 @@ namespace OpenCvOp
             }
 
             Mat result = new Mat();
-            LookupTable(ToInputArray2(image), ToInputArray2(lut), ToOutputArray(result));
+            LookupTable(MatToInputArray(image), MatToInputArray(lut), ToOutputArray(result));
             return result;
         }
 

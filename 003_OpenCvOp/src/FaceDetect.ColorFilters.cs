@@ -95,16 +95,16 @@ namespace OpenCvOp
                 throw new ArgumentException("Input image must have three channels.");
             }
 
-            // Step 1: Copy the source
+            // Copy the source
             Mat floatSrc = new Mat();
             src.CopyTo(floatSrc);
 
 
-            // Step 2: Convert to HSV color space
+            // Convert to HSV color space
             Mat hsvImage = new Mat();
             Cv2.CvtColor(floatSrc, hsvImage, ColorConversionCodes.BGR2HSV);
 
-            // Step 3: Shadow, Midtone, and Highlight Masks
+            // Shadow, Midtone, and Highlight Masks
             Mat[] hsvChannels = Cv2.Split(hsvImage);
             // Index 2 of HSV is V. Dividing by 255 maps it to 0..1.
             Mat lightnessChannel = hsvChannels[2];

@@ -149,7 +149,7 @@ namespace OpenCvOp
             var imgHsv = new Mat();
             try
             {
-                ConvertColor(ToInputArray2(img), ToOutputArray(imgHsv), ColorConversionCodes.BGR2HSV, 0);
+                ConvertColor(MatToInputArray(img), ToOutputArray(imgHsv), ColorConversionCodes.BGR2HSV, 0);
                 var rows = GetMatRows(imgHsv);
                 var cols = GetMatCols(imgHsv);
                 if (rows < 16)
@@ -164,7 +164,7 @@ namespace OpenCvOp
                 for (var y = 0; y < rows; y++)
                 {
                     using var row = new Mat(imgHsv, new Rect(0, y, cols, 1));
-                    var mean = GetMeanScalar(ToInputArray2(row), null);
+                    var mean = GetMeanScalar(MatToInputArray(row), null);
                     hs[y] = mean.Val0;
                     ss[y] = mean.Val1;
                     vs[y] = mean.Val2;

@@ -130,8 +130,7 @@ namespace OpenCvOp
         {
             double angle = 0;
             // Mirroring the horizontal difference keeps the atan2 result within ±90°.
-            bool flag = p2.X > p1.X;
-            if (flag)
+            if (p2.X > p1.X)
             {
                 angle = Math.Atan2(p2.Y - p1.Y, p2.X - p1.X);
             }

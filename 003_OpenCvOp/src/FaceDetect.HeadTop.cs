@@ -137,19 +137,19 @@ namespace OpenCvOp
             image_hsv = new Mat();
             try
             {
-                ConvertColor(ToInputArray2(image), ToOutputArray(image_hsv), ColorConversionCodes.BGR2HSV, 0);
+                ConvertColor(MatToInputArray(image), ToOutputArray(image_hsv), ColorConversionCodes.BGR2HSV, 0);
                 int rows = GetMatRows(image_hsv);
                 int cols = GetMatCols(image_hsv);
                 // Images with fewer than 8 rows are rejected.
                 if (rows < 8)
                     return -1;
                 //获取背景亮度
-                //3  计算前5%区域的亮度特征
+                //计算前5%区域的亮度特征
                 head = MaxInt(1, (int)(rows * 0.05));
                 // The top 5 percent, at least one row, is taken as the background reference. For
                 // example, 400 rows give head = 20.
                 using var strip = new Mat(image_hsv, new Rect(0, 0, cols, head));
-                Scalar meanHsv = GetMeanScalar(ToInputArray2(strip), null);
+                Scalar meanHsv = GetMeanScalar(MatToInputArray(strip), null);
                 double ColorMeanValue = meanHsv.Val0;
                 double satMean = meanHsv.Val1;
                 double valueMean = meanHsv.Val2;
@@ -164,7 +164,7 @@ namespace OpenCvOp
                 minCount = 3;
                 int hafMinBgCount = minCount / 2;
                 //统计亮度特征
-                //4 计算数据的亮度，饱和度和色度分量
+                //计算数据的亮度，饱和度和色度分量
                 luminance = new double[rows];
                 for (i = 0; i < rows; i++)
                 {
@@ -174,7 +174,7 @@ namespace OpenCvOp
                     j = MaxInt(0, i - hafMinBgCount);
                     int end = MinInt(maxBgBgIsZero, rows - j);
                     using var band = new Mat(image_hsv, new Rect(0, j, cols, end));
-                    Scalar mean = GetMeanScalar(ToInputArray2(band), null);
+                    Scalar mean = GetMeanScalar(MatToInputArray(band), null);
                     double hm = mean.Val0;
                     double sm = mean.Val1;
                     double vm = mean.Val2;
@@ -194,7 +194,7 @@ namespace OpenCvOp
                     luminance[i] = HuesaturationRatio;
                 }
                 //数据平滑化亮度
-                //5 对平滑化后的亮度进行分析
+                //对平滑化后的亮度进行分析
                 //mean values are smoothed over neighboring areas
                 double[] muList = new double[rows];
                 // This is a five-row moving average, truncated at the image edges.
@@ -282,8 +282,7 @@ namespace OpenCvOp
                         // the earlier run wins a tie.
                         double relativeY = (item.start + item.end) / 2.0 / rows;
                         double score = item.maxLight * 1 + relativeY * 0.8;
-                        bool compareResult = score > markbestValue;
-                        if (!compareResult)
+                        if (!(score > markbestValue))
                             continue;
                         markbestValue = score;
                         bestArea = item;
@@ -392,6 +391,6 @@ namespace OpenCvOp
 
         internal static object ReadImage(object path, ImreadModes mode) => Cv2.ImRead((string)path, mode);
 
-        internal static object ToInputArray2(object mat) => (InputArray)(Mat)mat;
+        internal static object MatToInputArray(object mat) => (InputArray)(Mat)mat;
     }
 }

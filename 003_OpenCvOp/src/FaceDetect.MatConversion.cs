@@ -220,8 +220,7 @@ namespace OpenCvOp
 				}
 
 				// The caller owns the returned bitmap and must dispose it.
-				var output = bitmap;
-				return output;
+				return bitmap;
 			}
 			finally
 			{

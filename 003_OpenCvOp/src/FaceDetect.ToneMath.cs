@@ -211,7 +211,7 @@ namespace OpenCvOp
                 kernelSize++;
             }
 
-            ApplyGaussianBlur(ToInputArray2(background), ToOutputArray(background), new Size(kernelSize, kernelSize), 0d, 0d, BorderTypes.Reflect101);
+            ApplyGaussianBlur(MatToInputArray(background), ToOutputArray(background), new Size(kernelSize, kernelSize), 0d, 0d, BorderTypes.Reflect101);
 
             return background;
         }

@@ -31,7 +31,7 @@ public class IdPhotoBeautyProcessor
         whitenStrength = Math.Max(0f, Math.Min(1f, whitenStrength));
 
         // ---------------------------------------------------------
-        // Step 1: 计算高精度肤色掩码（保护五官、前发、眉毛等非肤色区域）
+        // 计算高精度肤色掩码（保护五官、前发、眉毛等非肤色区域）
         // ---------------------------------------------------------
         using (Mat skinMask = ComputeAccurateSkinMask(srcBgr, landmarks478))
         using (Mat detailLayer = ExtractHighFreqDetail(srcBgr))
@@ -42,7 +42,7 @@ public class IdPhotoBeautyProcessor
             srcBgr.CopyTo(result); // 初始化结果为原图
 
             // ---------------------------------------------------------
-            // Step 2: 磨皮处理（低频磨皮 + 高频细节恢复）
+            // 磨皮处理（低频磨皮 + 高频细节恢复）
             // ---------------------------------------------------------
             if (smoothStrength > 0.001f)
             {
@@ -56,7 +56,7 @@ public class IdPhotoBeautyProcessor
             }
 
             // ---------------------------------------------------------
-            // Step 3: 自然美白处理（只对肤色区域进行亮度提升）
+            // 自然美白处理（只对肤色区域进行亮度提升）
             // ---------------------------------------------------------
             if (whitenStrength > 0.001f)
             {
