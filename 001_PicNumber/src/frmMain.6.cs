@@ -37,7 +37,7 @@ namespace PicNumber
 				return;
 			}
 			// When set, the output keeps the source file's extension instead of the chosen one.
-			bool flag = outPathHelper.OutMode == 3 || this.cboOutExt.Text == "原格式";
+			bool keepSourceExt = outPathHelper.OutMode == 3 || this.cboOutExt.Text == "原格式";
 			long quality = 100L;
 			// The control value is in KB, so 200 gives 204800 bytes.
 			long sizeLimit = Convert.ToInt64(this.numMaxMemory.Value) * 1024L;
@@ -82,7 +82,7 @@ namespace PicNumber
 			}
 			// Set after shaping, so the resolution lands on the bitmap that is saved.
 			bitmap.SetResolution(this.outPar.dpi, this.outPar.dpi);
-			if (flag)
+			if (keepSourceExt)
 			{
 				string extName = Path.GetExtension(strFileName).TrimStart('.').ToLower();
 				if (extName != this.extNameNow)

@@ -29,18 +29,18 @@ namespace PicNumber
                 return;
 
             bool bRegOk = false;
-            bool bVue = outPathHelper.OutMode == 3 || cboOutExt.Text == "原格式";
+            bool keepSourceExt = outPathHelper.OutMode == 3 || cboOutExt.Text == "原格式";
 
             //检查内存
             long quality = 100;
             // The spin-box value is multiplied by 1024 before comparing with encoded output, so
             // 200 becomes a limit of 204800.
-            long lMaxMemnery = Convert.ToInt64(numMaxMemory.Value) * 1024;
+            long sizeLimit = Convert.ToInt64(numMaxMemory.Value) * 1024;
             // Index 9 selects per-file quality from the memory limit instead of a fixed quality
             // from the list.
-            bool bCutbacks = cboCompression.SelectedIndex == 9;
+            bool autoSize = cboCompression.SelectedIndex == 9;
 
-            if (!bCutbacks)
+            if (!autoSize)
                 quality = getQuality(cboCompression.SelectedIndex);
 
             ReleaseEncoder();
@@ -111,20 +111,20 @@ namespace PicNumber
 
             string stopMsg = string.Empty;
             string sFile = string.Empty;
-            bool bHasXToAdd = cboLayout.SelectedIndex > 0;
-            if (bHasXToAdd && !verifWrong(cboLayout.SelectedIndex))
+            bool hasLayout = cboLayout.SelectedIndex > 0;
+            if (hasLayout && !verifWrong(cboLayout.SelectedIndex))
                 return;
 
             // The cut area is read once so that every file is cut with the same size.
             Size cutSize = picSplitArea.Size;
 
-            bool bVueDone = false;
+            bool isStopped = false;
 
             for (i = 0; i <= iEnd; i++)
             {
                 if (cancellationToken.IsCancellationRequested)
                 {
-                    bVueDone = true;
+                    isStopped = true;
                     break;
                 }
 
@@ -134,7 +134,7 @@ namespace PicNumber
                 await Task.Yield();
                 if (cancellationToken.IsCancellationRequested)
                 {
-                    bVueDone = true;
+                    isStopped = true;
                     break;
                 }
                 sFile = lvFileList.Items[i].Text;
@@ -150,8 +150,8 @@ namespace PicNumber
                 {
                     // The checkbox is read on the UI thread, because the lambda runs on a pool
                     // thread and must not touch controls.
-                    bool bUnSimple = chkCorrectAngle.Checked;
-                    imgResult = await Task.Run(() => GetInfo(bigBitmap, cutSize, bUnSimple));
+                    bool isRote = chkCorrectAngle.Checked;
+                    imgResult = await Task.Run(() => GetInfo(bigBitmap, cutSize, isRote));
                 }
                 finally
                 {
@@ -170,7 +170,7 @@ namespace PicNumber
 
                 if (cancellationToken.IsCancellationRequested)
                 {
-                    bVueDone = true;
+                    isStopped = true;
                     break;
                 }
 
@@ -180,7 +180,7 @@ namespace PicNumber
 
                 //统一宽度
                 Bitmap sizeBitmap = null;
-                if (bHasXToAdd)
+                if (hasLayout)
                 {
                     sizeBitmap = GetBitmap(pbResult.Image,
                         cboLayout.SelectedIndex,
@@ -191,7 +191,7 @@ namespace PicNumber
 
                 bitmap.SetResolution(this.outPar.dpi, this.outPar.dpi);
 
-                if (bVue)
+                if (keepSourceExt)
                 {
                     // The file's own extension; one without an encoder keeps the previous pair.
                     string extName = Path.GetExtension(sFile).TrimStart('.').ToLower();
@@ -205,9 +205,9 @@ namespace PicNumber
                 string sOutFile = outPathHelper.GetNewOutPath(sFile);
 
                 //仅优化jpg动态生成最明显的质量参数
-                if (bCutbacks && ici.MimeType == "image/jpeg")
+                if (autoSize && ici.MimeType == "image/jpeg")
                 {
-                    quality = SearchQuality(bitmap, ici, lMaxMemnery);
+                    quality = SearchQuality(bitmap, ici, sizeLimit);
 
                     // A quality of 15 or less counts as unreachable, and the file is skipped
                     // without writing any output.
@@ -244,7 +244,7 @@ namespace PicNumber
             }
 
             // tspb.Value counts files that were started, including ones that failed.
-            stopMsg = bVueDone
+            stopMsg = isStopped
                 ? string.Format("操作终止，共处理文件：{0}/{1}", tspb.Value, iEnd + 1)
                 : lvErr.Items.Count == 0
                     ? "切图完成。"

@@ -94,7 +94,7 @@ namespace PicNumber
 
         #endregion
 
-        #region 方法安干发toy
+        #region 方法
 
         /// <summary>
         /// 释放压缩参数
@@ -376,7 +376,7 @@ namespace PicNumber
 
         void ShowSelectedPic()
         {
-            #region 暂时性方法
+            #region 预览
             if (lvFileList.SelectedItems.Count < 1)
                 return;
             try
@@ -402,13 +402,13 @@ namespace PicNumber
         /// </summary>
         /// <param name="sourceBmp"></param>
         /// <param name="size"></param>
-        /// <param name="isSilent"></param>
+        /// <param name="isRote"></param>
         /// <returns></returns>
-        GetImgResult GetInfo(Bitmap sourceBmp, Size size, bool isSilent)
+        GetImgResult GetInfo(Bitmap sourceBmp, Size size, bool isRote)
         {
             GetImgResult cutOut;
             GetImgResult result;
-            cutOut = faceDetect.GetFaceDnnBySysImage(sourceBmp, size, isSilent, outPar.RoateByHeadMid, outPar.AddAngle);
+            cutOut = faceDetect.GetFaceDnnBySysImage(sourceBmp, size, isRote, outPar.RoateByHeadMid, outPar.AddAngle);
             // When detection reports an error, a copy of the source is returned instead of a
             // crop. Otherwise the default image is returned with the rectangle found by the
             // detection.
