@@ -50,18 +50,8 @@ namespace Models
         /// </summary>
         public StrPar()
         {
-            this.strInfor = strInfor;
-            this.FontColor = FontColor;
-
-            this.BorderColor = BorderColor;
             this.BorderWide = 2;
             this.IsBorder = false;
-
-            this.FontName = FontName;
-            this.FileName = FileName;
-            this.OutPath = OutPath;
-            this.FontSize = FontSize;
-            this.IsFontBold = IsFontBold;
         }
     }
 }
