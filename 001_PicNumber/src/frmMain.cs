@@ -148,7 +148,7 @@ namespace PicNumber
             string[] fileNames;
             int i;
             FolderBrowserDialog fbDialog;
-            List<string> ttt;
+            List<string> folders;
             #endregion
 
             #region 代码段器
@@ -185,15 +185,15 @@ namespace PicNumber
                     return;
                 var dir = fbDialog.SelectedPath + "\\";
                 sourceFolders.Add(dir);
-                ttt = new List<string>();
+                folders = new List<string>();
                 // The chosen folder itself is scanned, not just its subfolders.
-                ttt.Add(dir);
+                folders.Add(dir);
                 // Only subfolders go through SubDir's error handling. A failure listing the chosen
                 // top folder itself is not caught here.
-                SubFolder(Directory.GetDirectories(dir), ttt);
+                SubFolder(Directory.GetDirectories(dir), folders);
                 fileNames = new string[] { ".png", ".jpg", ".jpeg", ".bmp", ".PNG", ".JPG", ".JPEG" };
 
-                foreach (string fileDir in ttt)
+                foreach (string fileDir in folders)
                 {
                     // A folder that can't be listed is skipped, as SubDir skips its subfolders.
                     string[] picrars;
@@ -207,12 +207,12 @@ namespace PicNumber
                     }
                     foreach (var file in picrars)
                     {
-                        bool exit = false;
+                        bool isPicture = false;
                         string extension = Path.GetExtension(file);
                         // The extension is lowercased before matching, so ".PNG" files match
                         // ".png".
-                        exit = fileNames.Contains(extension.ToLower());
-                        if (!exit)
+                        isPicture = fileNames.Contains(extension.ToLower());
+                        if (!isPicture)
                         {
                             continue;
                         }

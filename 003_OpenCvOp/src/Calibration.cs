@@ -10,9 +10,9 @@ namespace OpenCvOp
         /// 检查棋盘标定图片
         /// </summary>
         /// <param name="picStr">图片路径</param>
-        /// <param name="temByte">角点数据</param>
+        /// <param name="cornerText">角点数据</param>
         /// <returns></returns>
-        public bool CheckChessboardPIc(string picStr, out string temByte)
+        public bool CheckChessboardPIc(string picStr, out string cornerText)
         {
             using Mat temMat = new Mat();
             using Mat tmpMat = new Mat(picStr, ImreadModes.AnyColor);
@@ -24,10 +24,10 @@ namespace OpenCvOp
                 ChessboardFlags.Exhaustive);
             if (found)
             {
-                temByte = temMat.Dump();
+                cornerText = temMat.Dump();
                 return true;
             }
-            temByte = string.Empty;
+            cornerText = string.Empty;
             return false;
         }
 

@@ -80,30 +80,30 @@ public class IdPhotoBeautyProcessor
         using (Mat initialMask = new Mat(h, w, MatType.CV_8UC1, Scalar.Black))
         {
             // 1. 绘制面部整体凸包（覆盖脸颊、额头）
-            Point[] jaw = GetPts(landmarks, FACE_OVAL);
-            Cv2.FillConvexPoly(initialMask, jaw, Scalar.White);
+            Point[] faceOval = GetPts(landmarks, FACE_OVAL);
+            Cv2.FillConvexPoly(initialMask, faceOval, Scalar.White);
 
             // 排除嘴唇、眉毛等非肤色区域
-            using (Mat jawMask = new Mat(h, w, MatType.CV_8UC1, Scalar.Black))
+            using (Mat excludeMask = new Mat(h, w, MatType.CV_8UC1, Scalar.Black))
             {
-                Cv2.Polylines(jawMask, new[] { GetPts(landmarks, JAW_OUTLINE) }, false, Scalar.White);
-                Cv2.FillPoly(jawMask, new[] { GetPts(landmarks, LIP_OUTER) }, Scalar.White);
-                Cv2.FillPoly(jawMask, new[] { GetPts(landmarks, LEFT_EYEBROW) }, Scalar.White);
-                Cv2.FillPoly(jawMask, new[] { GetPts(landmarks, RIGHT_EYEBROW) }, Scalar.White);
-                Cv2.FillPoly(jawMask, new[] { GetPts(landmarks, NOSE_BRIDGE_SKIN) }, Scalar.White);
+                Cv2.Polylines(excludeMask, new[] { GetPts(landmarks, JAW_OUTLINE) }, false, Scalar.White);
+                Cv2.FillPoly(excludeMask, new[] { GetPts(landmarks, LIP_OUTER) }, Scalar.White);
+                Cv2.FillPoly(excludeMask, new[] { GetPts(landmarks, LEFT_EYEBROW) }, Scalar.White);
+                Cv2.FillPoly(excludeMask, new[] { GetPts(landmarks, RIGHT_EYEBROW) }, Scalar.White);
+                Cv2.FillPoly(excludeMask, new[] { GetPts(landmarks, NOSE_BRIDGE_SKIN) }, Scalar.White);
 
                 // 稍微膨胀以覆盖边缘
                 int kSize = Math.Max(3, (int)(w * 0.008));
                 if (kSize % 2 == 0) kSize++;
                 using (Mat k = Cv2.GetStructuringElement(MorphShapes.Ellipse, new Size(kSize, kSize)))
                 {
-                    Cv2.Dilate(jawMask, jawMask, k);
+                    Cv2.Dilate(excludeMask, excludeMask, k);
                 }
 
                 // After inversion the jaw outline and the feature polygons are 0, so the AND
                 // removes them from the face hull.
-                Cv2.BitwiseNot(jawMask, jawMask);
-                Cv2.BitwiseAnd(initialMask, jawMask, initialMask);
+                Cv2.BitwiseNot(excludeMask, excludeMask);
+                Cv2.BitwiseAnd(initialMask, excludeMask, initialMask);
             }
 
             // 2. 利用 YCrCb 颜色空间进行二次肤色过滤
